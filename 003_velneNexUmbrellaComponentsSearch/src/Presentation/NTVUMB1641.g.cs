@@ -1,0 +1,43 @@
+using System;
+using System.Reactive;
+using velneNex.Umbrella;
+using velneNex.Umbrella.Presentation;
+
+using System.Threading.Tasks;
+
+using System.Reactive.Concurrency;
+using System.Reactive.Disposables;
+using System.Reactive.Linq;
+
+using velneNex.Umbrella.Extensions;
+using velneNex.Umbrella.Extensions.Reactive;
+using velneNex.Umbrella.Extensions.Reflection;
+using velneNex.Umbrella.Extensions.Threading;
+using velneNex.Umbrella.Extensions.Threading.Tasks;
+using velneNex.Umbrella.Presentation.Activity;
+using velneNex.Umbrella.Presentation.Message;
+using velneNex.Umbrella.Presentation.Light;
+using velneNex.Umbrella.Presentation.Validation;
+using velneNex.Umbrella.Components.Search.Presentation;
+using velneNex.Umbrella.Components.Search;
+
+namespace velneNex.Umbrella.Components.Search.Presentation
+{
+	public interface ISearchQuery<TResult>
+	{
+		Task<TResult[]> Execute(System.Threading.CancellationToken ct, string searchTerm, SearchMode searchMode);
+		IObservable<Unit> ObserveResultsChanged();
+	}
+	
+	public enum SearchMode
+	{
+		AutoSearch,
+		QuerySubmitted
+	}
+	
+	public enum SearchQueryType
+	{
+        Results,
+        Suggestions
+	}
+}

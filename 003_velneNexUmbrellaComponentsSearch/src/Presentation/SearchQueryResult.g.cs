@@ -1,0 +1,36 @@
+using velneNex.Umbrella;
+using velneNex.Umbrella.Presentation;
+
+
+using System.Reactive.Concurrency;
+using System.Reactive.Disposables;
+using System.Reactive.Linq;
+
+using velneNex.Umbrella.Extensions;
+using velneNex.Umbrella.Extensions.Reactive;
+using velneNex.Umbrella.Extensions.Reflection;
+using velneNex.Umbrella.Extensions.Threading;
+using velneNex.Umbrella.Extensions.Threading.Tasks;
+using velneNex.Umbrella.Presentation.Activity;
+using velneNex.Umbrella.Presentation.Message;
+using velneNex.Umbrella.Presentation.Light;
+using velneNex.Umbrella.Presentation.Validation;
+
+namespace velneNex.Umbrella.Components.Search.Presentation
+{
+	public class SearchQueryResult<T>
+	{
+		public SearchQueryResult(string term, SearchMode mode, T[] results)
+		{
+			Results = results;
+			Mode = mode;
+			Term = term;
+		}
+
+		public string Term {get; private set;}
+
+		public SearchMode Mode { get; private set; }
+
+		public T[] Results { get; private set; }
+	}
+}

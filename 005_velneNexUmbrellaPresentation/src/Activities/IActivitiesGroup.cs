@@ -1,0 +1,7 @@
+namespace velneNex.Umbrella.Presentation.Activities
+{
+	public interface IActivitiesGroup
+	{
+		string Name { get; }
+	}
+}

@@ -1,0 +1,19 @@
+using System;
+using System.Reactive.Linq;
+using Microsoft.Practices.ServiceLocation;
+using velneNex.Umbrella.Patterns.WeakEventAggregation;
+
+namespace velneNex.Umbrella.Presentation.Activities.Prerequisites
+{
+	public interface IConditionDefinition
+	{
+		/// <summary>
+		/// A one-time check, the live check as a stream, and an attempt to make the condition true.
+		/// </summary>
+		FuncAsync<IActivity, IServiceLocator, bool> IsSatisfied();
+
+		Func<IServiceLocator, IObservable<bool>> GetAndObserveIsSatisfied();
+
+		FuncAsync<IServiceLocator, PrerequisiteResult> Acquire();
+	}
+}

@@ -1,0 +1,9 @@
+namespace velneNex.Umbrella.Presentation.Activities.ViewActivities
+{
+	public interface IViewActivityRegistry
+	{
+		ViewActivityInfos FindActivity(string name);
+
+		ViewActivityInfos GetHomeActivity();
+	}
+}

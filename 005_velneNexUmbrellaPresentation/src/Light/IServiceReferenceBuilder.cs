@@ -1,0 +1,17 @@
+using System;
+using Microsoft.Practices.ServiceLocation;
+using velneNex.Umbrella.Threading.ManagedDispatching;
+
+namespace velneNex.Umbrella.Presentation.Light
+{
+	public interface IServiceReferenceBuilder
+	{
+		/// <summary>
+		/// The out field is filled right away, while the Func form below resolves the service only
+		/// when it is called.
+		/// </summary>
+		IServiceReferenceBuilder Resolve<T>(out T fieldSetter, string name = null) where T : class;
+
+		IServiceReferenceBuilder Resolve<T>(out Func<T> lazyFieldSetter, string name = null) where T : class;
+	}
+}

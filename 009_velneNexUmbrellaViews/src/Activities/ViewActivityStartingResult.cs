@@ -1,0 +1,28 @@
+namespace velneNex.Umbrella.Views.Activities
+{
+	/// <summary>
+	/// Utility to indicate the pre-polluting necessary to start an activity.
+	/// </summary>
+	internal enum ViewActivityStartingResult
+	{
+		/// <summary>
+		/// Indicates that <see cref="IViewActivitiesController.Start"/> could start the activity now.
+		/// </summary>
+		Started,
+
+		/// <summary>
+		/// Indicates that an activity with the same type is currently running with different parameters.
+		/// </summary>
+		AlreadyRunningWithDifferentParameters,
+
+		/// <summary>
+		/// Indicates that an activity with the same type is currently running with same parameters.
+		/// </summary>
+		AlreadyRunningWithSameParameters,
+
+		/// <summary>
+		/// Indicates that the activity was aborted.
+		/// </summary>
+		Aborted,
+	}
+}

@@ -1,0 +1,38 @@
+using System;
+using Windows.UI.Xaml;
+
+namespace velneNex.Umbrella.Views.Extensions
+{
+    /// <summary>
+    /// Bit flags, so options combine; Default already holds StartLoaded and
+    /// ResubscribeOnLoadEvenIfCompleted, and DetectIsLoaded must be added to it when needed.
+    /// </summary>
+    [Flags]
+    public enum SubscribeToElementOptions : byte
+    {
+        /// <summary>
+        /// Don't set a flag.
+        /// </summary>
+        None = 0,
+
+        /// <summary>
+        /// Whether or not to start checking if the element is loaded when calling SubscribeToElement or StartLoaded.
+        /// </summary>
+        StartLoaded = 1 << 0,
+
+        /// <summary>
+        /// Whether or not to continue receiving Loaded events after detecting the element has been loaded.
+        /// </summary>
+        ResubscribeOnLoadEvenIfCompleted = 1 << 1,
+
+        /// <summary>
+        /// If the element is loaded after calling SubscribeToElement, detect it as if the event occured.
+        /// </summary>
+        DetectIsLoaded = 1 << 2,
+
+        /// <summary>
+        /// The default option of StartLoaded | ResubscribeOnLoadEvenIfCompleted.
+        /// </summary>
+        Default = StartLoaded | ResubscribeOnLoadEvenIfCompleted
+    }
+}

@@ -1,0 +1,14 @@
+using velneNex.Umbrella;
+using Newtonsoft.Json;
+using velneNex.Umbrella.Web.Serialization.Json;
+using Windows.UI.Xaml.Data;
+
+namespace Solridex.Business.Contracts
+{
+    [Bindable]
+    [Immutable]
+    [InternalsWriteableFrom("Solridex.Support.Serialization")]
+    public partial class RemoveFromLibraryResponseData : ResponseBase
+    {
+    }
+}

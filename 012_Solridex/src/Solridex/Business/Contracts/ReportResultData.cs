@@ -1,0 +1,15 @@
+using velneNex.Umbrella;
+using velneNex.Umbrella.Extensions;
+using Newtonsoft.Json;
+using velneNex.Umbrella.Web.Serialization.Json;
+using Windows.UI.Xaml.Data;
+
+namespace Solridex.Business.Contracts
+{
+    [Bindable]
+    [Immutable]
+    [InternalsWriteableFrom("Solridex.Support.Serialization")]
+    public partial class ReportResultData : ResponseBase
+    {
+    }
+}

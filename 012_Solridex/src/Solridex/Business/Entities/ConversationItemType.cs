@@ -1,0 +1,11 @@
+namespace Solridex.Business.Entities {
+    /// <remarks/>
+    public enum ConversationItemType {
+        /// <remarks/>
+        Message,
+        /// <remarks/>
+        StoryAttachment,
+        /// <remarks/>
+        ReadingListAttachment,
+    }
+}

@@ -1,0 +1,11 @@
+namespace Solridex.Business.Entities { 
+    /// <remarks/>
+    public enum EditProfilePictureType {
+        /// <remarks/>
+        NotSpecified,
+        /// <remarks/>
+        Profile,
+        /// <remarks/>
+        Background
+    }
+}

@@ -1,0 +1,9 @@
+namespace Solridex.Business.Entities {
+    /// <remarks/>
+    public enum MediaType {
+        /// <remarks/>
+        Photo,
+        /// <remarks/>
+        Video
+    }
+}

@@ -1,0 +1,11 @@
+namespace Solridex.Business.Entities {
+    /// <remarks/>
+    public enum ParagraphMediaType {
+        /// <remarks/>
+        Text,
+        /// <remarks/>
+        Image,
+        /// <remarks/>
+        Video,
+    }
+}

@@ -1,0 +1,13 @@
+using Microsoft.Practices.ServiceLocation;
+
+namespace Solridex.Business.Repositories {
+    /// <remarks/>
+    public interface IRepositoryProvider {
+        /// <summary>
+        /// Locator through which repositories are resolved.
+        /// </summary>
+        IServiceLocator ServiceLocator {
+            get;
+        }
+    }
+}

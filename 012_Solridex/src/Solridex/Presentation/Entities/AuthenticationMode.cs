@@ -1,0 +1,10 @@
+namespace Solridex.Presentation.Entities {
+    /// <remarks/>
+    public enum AuthenticationMode {
+        /// <remarks/>
+        SignUp,
+
+        /// <remarks/>
+        Login,
+    }
+}

@@ -1,0 +1,11 @@
+namespace Solridex.Presentation.Entities { 
+    
+    /// <remarks/>
+    public enum LibraryMode {
+        /// <remarks/>
+        Library,
+        
+        /// <remarks/>
+        Archive,
+    }
+}

@@ -1,0 +1,11 @@
+namespace Solridex.Presentation.Entities { 
+    public enum ValidationErrorType {
+        Username,
+        Password,
+        Email,
+        /// <summary>
+        /// None means no field failed validation.
+        /// </summary>
+        None
+    }
+}

@@ -1,0 +1,7 @@
+namespace Solridex.Presentation {
+    /// <remarks/>
+    public enum ViewTypes {
+        /// <remarks/>
+        Main,
+    }
+}
