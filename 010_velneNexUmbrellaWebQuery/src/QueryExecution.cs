@@ -23,7 +23,7 @@ namespace velneNex.Umbrella.Web.Query
 	using velneNex.Umbrella.Web.Query.Cache;
 	using System.IO;
 
-	using Microsoft.Practices.ServiceLocation;
+	using CommonServiceLocator;
 
 	public class QueryExecution : IQuery
 	{

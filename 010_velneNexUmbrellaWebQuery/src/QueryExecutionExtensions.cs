@@ -1,7 +1,7 @@
 using System;
 using velneNex.Umbrella.Services.ServiceRegistry;
 using System.Net.Http;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Windows.Security.Cryptography.Certificates;
 using Windows.Web.Http.Filters;
 using velneNex.Umbrella.Extensions;

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Net;
 using System.Reactive;
 using System.Reactive.Linq;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using velneNex.Umbrella.Collections;
 using velneNex.Umbrella.Diagnostics.Eventing;
 using velneNex.Umbrella.Extensions;

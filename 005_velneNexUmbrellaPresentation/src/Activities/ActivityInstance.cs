@@ -1,5 +1,5 @@
 using velneNex.Umbrella.Extensions;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -1,10 +1,10 @@
 using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Patterns;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using System.Collections.Generic;
 using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Patterns;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using velneNex.Umbrella.Presentation.Activities.Prerequisites;
 
 namespace velneNex.Umbrella.Presentation.Activities

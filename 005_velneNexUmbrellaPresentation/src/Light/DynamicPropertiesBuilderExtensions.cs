@@ -7,7 +7,7 @@ namespace velneNex.Umbrella.Presentation.Light
     using System.Linq;
     using velneNex.Umbrella.Client.Commands;
     using System.Reactive;
-    using Microsoft.Practices.ServiceLocation;
+    using CommonServiceLocator;
     using velneNex.Umbrella.Extensions;
     using velneNex.Umbrella.Presentation.Light.Extensions;
     using velneNex.Umbrella.Presentation.Light.Extensions.DynamicProperties;

@@ -13,7 +13,7 @@ using System.Reactive.Concurrency;
 using System.Reactive;
 using velneNex.Umbrella.Presentation.Light.Patterns;
 using System.Reactive.Disposables;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 namespace velneNex.Umbrella.Presentation.Light
 {

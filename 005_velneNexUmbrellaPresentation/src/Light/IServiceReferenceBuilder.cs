@@ -1,5 +1,5 @@
 using System;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using velneNex.Umbrella.Threading.ManagedDispatching;
 
 namespace velneNex.Umbrella.Presentation.Light

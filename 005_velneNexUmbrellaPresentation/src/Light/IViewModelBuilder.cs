@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Reactive.Concurrency;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using velneNex.Umbrella.Collections;
 
 namespace velneNex.Umbrella.Presentation.Light

@@ -27,7 +27,7 @@ namespace velneNex.Umbrella.Presentation.Light
 
 		private class ServiceReferenceBuilder : IServiceReferenceBuilder
 		{
-			private readonly Microsoft.Practices.ServiceLocation.IServiceLocator _serviceLocator;
+			private readonly CommonServiceLocator.IServiceLocator _serviceLocator;
 
 			internal ServiceReferenceBuilder(IServiceLocatorProvider serviceLocatorProvider)
 			{

@@ -1,7 +1,7 @@
 using System;
 using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Presentation.Light.Settings;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using System.Reactive;
 using velneNex.Umbrella.Services.Contract.Settings;
 

@@ -22,7 +22,7 @@ using velneNex.Umbrella.Presentation.Light.Extensions;
 using velneNex.Umbrella.Services.Diagnostics;
 using velneNex.Umbrella.Threading;
 using Windows.UI.Xaml;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using velneNex.Umbrella.Decorator;
 using velneNex.Umbrella.Extensions.Reactive;
 using velneNex.Umbrella.Presentation.Light.Internal;
@@ -299,7 +299,7 @@ namespace velneNex.Umbrella.Presentation.Light
 		[NonBindable]
 		public override IServiceLocator ServiceLocator
 		{
-			get { return IsInDesignMode ? Microsoft.Practices.ServiceLocation.ServiceLocator.Current : base.ServiceLocator; }
+			get { return IsInDesignMode ? CommonServiceLocator.ServiceLocator.Current : base.ServiceLocator; }
 			set { base.ServiceLocator = value; }
 		}
 

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Immutable;
 using System.Diagnostics.Contracts;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using velneNex.Umbrella.Client;
 using velneNex.Umbrella.Client.ChangeSets;
 using velneNex.Umbrella.Client.Commands;

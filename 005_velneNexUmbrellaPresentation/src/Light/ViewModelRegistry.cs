@@ -8,7 +8,7 @@ using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Logging;
 using velneNex.Umbrella.Presentation.Navigation;
 using velneNex.Umbrella.Services.Diagnostics;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using System.Threading.Tasks;
 using System.Reactive.Concurrency;
 using System.Reactive.Linq;

@@ -21,7 +21,7 @@ using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Logging;
 using velneNex.Umbrella.Patterns;
 using velneNex.Umbrella.Services.Input;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using velneNex.Umbrella.Services.Contract;
 
 namespace velneNex.Umbrella.Presentation.Navigation

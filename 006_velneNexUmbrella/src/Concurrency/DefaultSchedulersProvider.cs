@@ -2,7 +2,7 @@ using System;
 using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Logging;
 using System.Reactive.Concurrency;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 
 namespace velneNex.Umbrella.Concurrency

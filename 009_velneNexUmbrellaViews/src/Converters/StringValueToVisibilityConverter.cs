@@ -11,7 +11,7 @@ using velneNex.Umbrella.Client.ViewModels;
 using velneNex.Umbrella.Utilities.Core.ExtensionMethods;
 using velneNex.Umbrella.Patterns.Commands;
 using Windows.UI.Xaml.Controls;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using velneNex.Umbrella.Services.Contract;
 using velneNex.Umbrella.Utilities.Core;
 using velneNex.Umbrella.Views.Extensions;

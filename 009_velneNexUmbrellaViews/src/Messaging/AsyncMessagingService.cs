@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using velneNex.Umbrella.Services.Messaging;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using System.Reactive.Linq;
 using Windows.UI.Xaml;
 using velneNex.Umbrella.Presentation;

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Net;
 using System.Reactive;
 using System.Reactive.Linq;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using velneNex.Umbrella;
 using System.IO;
 using velneNex.Umbrella.Concurrency;
@@ -46,7 +46,7 @@ namespace velneNex.Umbrella.Web.Query.Cache
 		public TimeSpan DefaultTimeToLive { get; private set; }
 
 		public ICacheService CacheService { get; private set; }
-		public Microsoft.Practices.ServiceLocation.IServiceLocator ServiceLocator => ((IServiceLocatorProvider)SourceQuery).ServiceLocator;
+		public CommonServiceLocator.IServiceLocator ServiceLocator => ((IServiceLocatorProvider)SourceQuery).ServiceLocator;
 
 		public ISchedulers Schedulers { get; private set; }
 

@@ -5,7 +5,7 @@ using Windows.Storage;
 using velneNex.Umbrella.Patterns;
 using velneNex.Umbrella.Patterns.Sources;
 using velneNex.Umbrella.Services.Contract;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Windows.UI.Xaml;
 
 namespace Solridex

@@ -13,7 +13,7 @@ using ApplicationFramework.Concurrency;
 using ApplicationFramework.Contracts;
 using ApplicationFramework.Serialization;
 using ApplicationFramework.Services;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using velneNex.Umbrella;
 using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Logging;

@@ -2,7 +2,7 @@ using System;
 using System.Reactive.Threading.Tasks;
 using System.Threading;
 using System.Threading.Tasks;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 namespace velneNex.Umbrella.Presentation.Activities.Prerequisites
 {

@@ -1,4 +1,4 @@
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using velneNex.Umbrella.Utilities.Tiles;
 using velneNex.Umbrella.WinRT.Utilities.Core.Tiles.Layouts;
 using velneNex.Umbrella.WinRT.Utilities.Core.Tiles.Layouts.WinRTLayout;

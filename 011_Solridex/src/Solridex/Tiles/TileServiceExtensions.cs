@@ -1,4 +1,4 @@
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using System.Reactive.Concurrency;
 using velneNex.Umbrella.Utilities.Tiles;
 

@@ -2,7 +2,7 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Reactive.Threading.Tasks;
 using System.Threading;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using velneNex.Umbrella;
 using velneNex.Umbrella.WinRT.Utilities.Core.Tiles.Layouts;
 using velneNex.Umbrella.WinRT.Utilities.Core.Tiles.Layouts.WinRTLayout;

@@ -1,6 +1,6 @@
 using System;
 using velneNex.Umbrella.Web.Query;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using velneNex.Umbrella;
 using velneNex.Umbrella.Extensions;
 

@@ -2,7 +2,7 @@ using ApplicationFramework.Concurrency;
 using ApplicationFramework.Contracts;
 using ApplicationFramework.Repositories;
 using ApplicationFramework.Services;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using velneNex.Umbrella.Concurrency;
 using velneNex.Umbrella.Patterns.IoC;
 using velneNex.Umbrella.Patterns.Persistence;

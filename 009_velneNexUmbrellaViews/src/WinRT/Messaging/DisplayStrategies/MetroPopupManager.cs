@@ -3,7 +3,7 @@ using System.Linq;
 using System.Reactive.Disposables;
 using Windows.UI.Xaml;
 using Windows.UI.Xaml.Controls;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using velneNex.Umbrella.Framework;
 using System.Reactive.Concurrency;
 using velneNex.Umbrella.Extensions;

@@ -1,5 +1,5 @@
 using HtmlAgilityPack;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using velneNex.Umbrella;
 using velneNex.Umbrella.Concurrency;
 using velneNex.Umbrella.Extensions;

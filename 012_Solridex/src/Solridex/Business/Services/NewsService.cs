@@ -1,7 +1,7 @@
 using System;
 using System.Threading;
 using System.Threading.Tasks;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Solridex.Business.Contracts;
 using Solridex.Business.Extensions;
 using Solridex.Business.Repositories;

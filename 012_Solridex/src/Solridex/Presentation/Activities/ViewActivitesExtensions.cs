@@ -20,7 +20,7 @@ using velneNex.Umbrella.Presentation.Light.Resources;
 using velneNex.Umbrella.Services.Contract.Settings;
 using System.Diagnostics.CodeAnalysis;
 using velneNex.Umbrella.Navigation.Windows;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 namespace Solridex.Presentation.Activities
 {

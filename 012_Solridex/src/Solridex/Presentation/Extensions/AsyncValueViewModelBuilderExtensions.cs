@@ -20,7 +20,7 @@ namespace Solridex.Presentation.Extensions
 
         private static IObservable<Unit> GetAndObserveRefreshAvvmInNoNetworkError(
             IAsyncValueViewModel avvm,
-            Microsoft.Practices.ServiceLocation.IServiceLocator serviceLocator
+            CommonServiceLocator.IServiceLocator serviceLocator
         )
         {
             var stateService = serviceLocator.GetInstance<IApplicationStateService>();

@@ -5,7 +5,7 @@ namespace Solridex.Support.Serialization
     using System.Collections;
     using System.Collections.Generic;
     using System.IO;
-    using Microsoft.Practices.ServiceLocation;
+    using CommonServiceLocator;
     using velneNex.Umbrella;
     using velneNex.Umbrella.ComponentModel;
     using velneNex.Umbrella.Extensions;

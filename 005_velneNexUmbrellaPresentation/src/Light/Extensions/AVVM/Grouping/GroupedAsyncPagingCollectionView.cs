@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Input;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using velneNex.Umbrella.Extensions;
 using System.Reactive.Concurrency;
 using velneNex.Umbrella.Presentation.Light.Extensions.AVVM.Paging;

@@ -11,7 +11,7 @@ using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Logging;
 
 using System.Collections.ObjectModel;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using System.Reactive.Disposables;
 using System.Reactive;
 

@@ -12,7 +12,7 @@ using velneNex.Umbrella.Concurrency;
 using velneNex.Umbrella.Extensions;
 using System.Reactive.Concurrency;
 using System.Reactive.Disposables;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 namespace velneNex.Umbrella.WinRT.Utilities.Core.Proximity
 {

@@ -3,7 +3,7 @@ using System.Reactive.Threading.Tasks;
 using System.Threading;
 using System.Threading.Tasks;
 using ApplicationFramework.Presentation;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Presentation.Behaviors;
 using velneNex.Umbrella.Presentation.DependencyInjection;

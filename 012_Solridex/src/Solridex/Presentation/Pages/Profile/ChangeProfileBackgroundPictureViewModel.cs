@@ -7,7 +7,7 @@ using velneNex.Umbrella.Presentation.Light.Extensions.DynamicProperties;
 using velneNex.Umbrella.Presentation.Messaging;
 using Windows.Storage.Pickers;
 using Windows.ApplicationModel.Activation;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using velneNex.Umbrella.Core;
 using Solridex.Business.BusinessFeatures.IBusiness;
 using System.Reactive.Concurrency;
