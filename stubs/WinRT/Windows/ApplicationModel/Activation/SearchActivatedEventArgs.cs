@@ -1,0 +1,24 @@
+// Part of the stand-in for the Windows Runtime.
+using System;
+
+namespace Windows.ApplicationModel.Activation
+{
+	public sealed class SearchActivatedEventArgs : IActivatedEventArgs
+	{
+		internal SearchActivatedEventArgs(string queryText, ApplicationExecutionState previousExecutionState)
+		{
+			QueryText = queryText ?? string.Empty;
+			PreviousExecutionState = previousExecutionState;
+		}
+
+		public string QueryText { get; }
+
+		public string Language { get; } = "en-US";
+
+		public ActivationKind Kind => ActivationKind.Search;
+
+		public ApplicationExecutionState PreviousExecutionState { get; }
+
+		public SplashScreen SplashScreen { get; } = new SplashScreen();
+	}
+}

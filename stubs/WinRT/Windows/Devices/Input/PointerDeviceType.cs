@@ -1,0 +1,12 @@
+// Part of the stand-in for the Windows Runtime.
+using System;
+
+namespace Windows.Devices.Input
+{
+	public enum PointerDeviceType
+	{
+		Touch = 0,
+		Pen = 1,
+		Mouse = 2,
+	}
+}

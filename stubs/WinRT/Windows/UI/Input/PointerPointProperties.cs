@@ -1,0 +1,18 @@
+// Part of the stand-in for the Windows Runtime.
+using System;
+
+namespace Windows.UI.Input
+{
+	public sealed class PointerPointProperties
+	{
+		internal PointerPointProperties()
+		{
+		}
+
+		public bool IsLeftButtonPressed { get; internal set; }
+
+		public bool IsRightButtonPressed { get; internal set; }
+
+		public int MouseWheelDelta { get; internal set; }
+	}
+}

@@ -1,0 +1,151 @@
+// Part of the stand-in for the Windows Runtime.
+using System;
+using System.Linq;
+using Windows.ApplicationModel;
+using Windows.ApplicationModel.Activation;
+using Windows.UI.Core;
+
+namespace Windows.UI.Xaml
+{
+	/// <summary>
+	/// The app. <see cref="Start"/> plays the host: it creates the window and its UI thread, creates the app
+	/// there, calls OnWindowCreated and OnLaunched (a fresh launch), and returns when the window closes.
+	/// Errors thrown on the UI thread go to <see cref="UnhandledException"/>.
+	/// </summary>
+	public class Application
+	{
+		private static Application _current;
+
+		public Application()
+		{
+			_current = this;
+		}
+
+		public static Application Current => _current;
+
+		public ResourceDictionary Resources { get; set; } = new ResourceDictionary();
+
+		public DebugSettings DebugSettings { get; } = new DebugSettings();
+
+		public ApplicationTheme RequestedTheme { get; set; } = ApplicationTheme.Dark;
+
+		public event SuspendingEventHandler Suspending;
+
+		public event EventHandler<object> Resuming;
+
+		public event UnhandledExceptionEventHandler UnhandledException;
+
+		/// <summary>Runs the app: creates it on the UI thread, launches it, and waits until the window closes.</summary>
+		public static void Start(ApplicationInitializationCallback callback)
+		{
+			if (callback == null) throw new ArgumentNullException(nameof(callback));
+			var window = Window.Current;
+			ConsoleCancelEventHandler onCancel = (s, e) =>
+			{
+				e.Cancel = true;
+				window.Dispatcher.Post(CoreDispatcherPriority.High, () =>
+				{
+					_current?.Suspend();
+					window.Close();
+				});
+			};
+			Console.CancelKeyPress += onCancel;
+			window.Dispatcher.Post(CoreDispatcherPriority.Normal, () =>
+			{
+				callback(new ApplicationInitializationCallbackParams());
+				var app = _current ?? throw new InvalidOperationException("The initialization callback created no Application.");
+				app.OnWindowCreated(new WindowCreatedEventArgs(window));
+				var arguments = string.Join(" ", Environment.GetCommandLineArgs().Skip(1));
+				app.Activate(new LaunchActivatedEventArgs(arguments, ApplicationExecutionState.NotRunning));
+			});
+			try
+			{
+				window.Dispatcher.Stopped.WaitOne();
+			}
+			finally
+			{
+				Console.CancelKeyPress -= onCancel;
+			}
+		}
+
+		/// <summary>Ends the app: the window closes and Start returns.</summary>
+		public void Exit()
+		{
+			var window = Window.Current;
+			if (window.Dispatcher.HasThreadAccess) window.Close();
+			else window.Dispatcher.Post(CoreDispatcherPriority.High, window.Close);
+		}
+
+		protected virtual void OnLaunched(LaunchActivatedEventArgs args)
+		{
+		}
+
+		protected virtual void OnActivated(IActivatedEventArgs args)
+		{
+		}
+
+		protected virtual void OnSearchActivated(SearchActivatedEventArgs args)
+		{
+		}
+
+		protected virtual void OnFileSavePickerActivated(FileSavePickerActivatedEventArgs args)
+		{
+		}
+
+		protected virtual void OnCachedFileUpdaterActivated(CachedFileUpdaterActivatedEventArgs args)
+		{
+		}
+
+		protected virtual void OnWindowCreated(WindowCreatedEventArgs args)
+		{
+		}
+
+		/// <summary>
+		/// The host activates the running app (on its UI thread): launches go to OnLaunched, searches to
+		/// OnSearchActivated, files and contracts to their own methods, everything else (continuations) to OnActivated.
+		/// </summary>
+		internal void Activate(IActivatedEventArgs args)
+		{
+			switch (args)
+			{
+				case LaunchActivatedEventArgs launch: OnLaunched(launch); break;
+				case SearchActivatedEventArgs search: OnSearchActivated(search); break;
+				case FileSavePickerActivatedEventArgs savePicker: OnFileSavePickerActivated(savePicker); break;
+				case CachedFileUpdaterActivatedEventArgs updater: OnCachedFileUpdaterActivated(updater); break;
+				default: OnActivated(args); break;
+			}
+		}
+
+		/// <summary>Hands an activation (e.g. a picker or sign-in continuation) to the running app on its UI thread.</summary>
+		internal static void ActivateFromHost(IActivatedEventArgs args)
+		{
+			var window = Window.Current;
+			window.Dispatcher.Post(CoreDispatcherPriority.Normal, () => _current?.Activate(args));
+		}
+
+		/// <summary>Raises Suspending and waits (up to five seconds) for the deferrals taken to complete.</summary>
+		internal void Suspend()
+		{
+			var operation = new SuspendingOperation(DateTimeOffset.Now.AddSeconds(5));
+			Suspending?.Invoke(this, new SuspendingEventArgs(operation));
+			operation.WaitForDeferrals(TimeSpan.FromSeconds(5));
+		}
+
+		internal void Resume() => Resuming?.Invoke(this, null);
+
+		/// <summary>Gives an error thrown on the UI thread to UnhandledException; unhandled ones are written to the error output.</summary>
+		internal static void ReportUnhandled(Exception exception)
+		{
+			var args = new UnhandledExceptionEventArgs(exception);
+			try
+			{
+				_current?.UnhandledException?.Invoke(_current, args);
+			}
+			catch (Exception ex)
+			{
+				Console.Error.WriteLine("UnhandledException handler failed: " + ex);
+			}
+			if (!args.Handled) Console.Error.WriteLine("Unhandled exception on the UI thread: " + exception);
+		}
+	}
+}

@@ -1,0 +1,16 @@
+// Part of the stand-in for the Windows Runtime.
+using System;
+
+namespace Windows.UI.Xaml.Controls
+{
+	public sealed class ControlTemplate : FrameworkTemplate
+	{
+		public ControlTemplate()
+		{
+		}
+
+		public Type TargetType { get; set; }
+
+		internal UIElement CreateContent(Control templatedParent) => BuildContent() as UIElement;
+	}
+}

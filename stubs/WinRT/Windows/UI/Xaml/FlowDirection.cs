@@ -1,0 +1,11 @@
+// Part of the stand-in for the Windows Runtime.
+using System;
+
+namespace Windows.UI.Xaml
+{
+	public enum FlowDirection
+	{
+		LeftToRight = 0,
+		RightToLeft = 1,
+	}
+}

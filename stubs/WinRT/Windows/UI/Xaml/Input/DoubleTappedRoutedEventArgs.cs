@@ -1,0 +1,24 @@
+// Part of the stand-in for the Windows Runtime.
+using System;
+using Windows.Foundation;
+
+namespace Windows.UI.Xaml.Input
+{
+	public sealed class DoubleTappedRoutedEventArgs : RoutedEventArgs
+	{
+		private readonly Point _position;
+
+		public DoubleTappedRoutedEventArgs()
+		{
+		}
+
+		internal DoubleTappedRoutedEventArgs(Point position)
+		{
+			_position = position;
+		}
+
+		public bool Handled { get => HandledCore; set => HandledCore = value; }
+
+		public Point GetPosition(UIElement relativeTo) => PointerPositions.Relative(_position, relativeTo);
+	}
+}

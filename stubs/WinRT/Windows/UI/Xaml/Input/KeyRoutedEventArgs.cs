@@ -1,0 +1,18 @@
+// Part of the stand-in for the Windows Runtime.
+using System;
+using Windows.System;
+
+namespace Windows.UI.Xaml.Input
+{
+	public sealed class KeyRoutedEventArgs : RoutedEventArgs
+	{
+		internal KeyRoutedEventArgs(VirtualKey key)
+		{
+			Key = key;
+		}
+
+		public VirtualKey Key { get; }
+
+		public bool Handled { get => HandledCore; set => HandledCore = value; }
+	}
+}

@@ -1,0 +1,12 @@
+// Part of the stand-in for the Windows Runtime.
+using System;
+
+namespace Windows.UI.Xaml
+{
+	public enum LineStackingStrategy
+	{
+		MaxHeight = 0,
+		BlockLineHeight = 1,
+		BaselineToBaseline = 2,
+	}
+}

@@ -1,0 +1,30 @@
+// Part of the stand-in for the Windows Runtime.
+using System;
+using System.Linq;
+using Windows.Foundation;
+
+namespace Windows.UI.Xaml
+{
+	public static class RectHelper
+	{
+		public static bool Contains(Rect target, Point point) => target.Contains(point);
+
+		public static Rect Intersect(Rect target, Rect rect)
+		{
+			target.Intersect(rect);
+			return target;
+		}
+
+		public static Rect Union(Rect target, Rect rect)
+		{
+			target.Union(rect);
+			return target;
+		}
+
+		public static Rect Empty => Rect.Empty;
+
+		public static Rect FromCoordinatesAndDimensions(float x, float y, float width, float height) => new Rect(x, y, width, height);
+
+		public static bool GetIsEmpty(Rect target) => target.IsEmpty;
+	}
+}

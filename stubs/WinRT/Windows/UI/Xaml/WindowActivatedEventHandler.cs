@@ -1,0 +1,8 @@
+// Part of the stand-in for the Windows Runtime.
+using System;
+using Windows.UI.Core;
+
+namespace Windows.UI.Xaml
+{
+	public delegate void WindowActivatedEventHandler(object sender, WindowActivatedEventArgs e);
+}
