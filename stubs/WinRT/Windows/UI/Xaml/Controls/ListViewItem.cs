@@ -1,0 +1,13 @@
+// Part of the stand-in for the Windows Runtime.
+using System;
+using Windows.UI.Xaml.Controls.Primitives;
+
+namespace Windows.UI.Xaml.Controls
+{
+	public class ListViewItem : SelectorItem
+	{
+		public ListViewItem()
+		{
+		}
+	}
+}

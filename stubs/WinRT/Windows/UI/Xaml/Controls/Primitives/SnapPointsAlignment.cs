@@ -1,0 +1,12 @@
+// Part of the stand-in for the Windows Runtime.
+using System;
+
+namespace Windows.UI.Xaml.Controls.Primitives
+{
+	public enum SnapPointsAlignment
+	{
+		Near = 0,
+		Center = 1,
+		Far = 2,
+	}
+}

@@ -1,0 +1,13 @@
+// Part of the stand-in for the Windows Runtime.
+using System;
+
+namespace Windows.UI.Xaml.Controls
+{
+	public enum ScrollBarVisibility
+	{
+		Disabled = 0,
+		Auto = 1,
+		Hidden = 2,
+		Visible = 3,
+	}
+}
