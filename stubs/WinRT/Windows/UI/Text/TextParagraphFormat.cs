@@ -1,0 +1,16 @@
+// Part of the stand-in for the Windows Runtime.
+using System;
+
+namespace Windows.UI.Text
+{
+	internal sealed class TextParagraphFormat : ITextParagraphFormat
+	{
+		public float SpaceAfter { get; private set; }
+
+		public float SpaceBefore { get; private set; }
+
+		public void SetSpaceAfter(float value) => SpaceAfter = value;
+
+		public ITextParagraphFormat GetClone() => new TextParagraphFormat { SpaceAfter = SpaceAfter, SpaceBefore = SpaceBefore };
+	}
+}

@@ -1,0 +1,15 @@
+// Part of the stand-in for the Windows Runtime.
+using System;
+
+namespace Windows.UI.Text
+{
+	public enum UnderlineType
+	{
+		Undefined = 0,
+		None = 1,
+		Single = 2,
+		Words = 3,
+		Double = 4,
+		Dotted = 5,
+	}
+}

@@ -1,0 +1,12 @@
+// Part of the stand-in for the Windows Runtime.
+using System;
+
+namespace Windows.UI.Xaml.Documents
+{
+	public class Inline : TextElement
+	{
+		protected Inline()
+		{
+		}
+	}
+}

@@ -1,0 +1,37 @@
+// Part of the stand-in for the Windows Runtime.
+using System;
+using Windows.Foundation;
+
+namespace Windows.UI.Xaml.Documents
+{
+	/// <summary>A position in rich text: the element it is inside and its offset from the start of the whole text.</summary>
+	public sealed class TextPointer
+	{
+		internal TextPointer(DependencyObject parent, int offset, LogicalDirection direction)
+		{
+			Parent = parent;
+			Offset = offset;
+			LogicalDirection = direction;
+		}
+
+		public DependencyObject Parent { get; }
+
+		public int Offset { get; }
+
+		public LogicalDirection LogicalDirection { get; }
+
+		public FrameworkElement VisualParent => TextLayout.Host(Parent as TextElement) ?? Parent as FrameworkElement;
+
+		public TextPointer GetPositionAtOffset(int offset, LogicalDirection direction)
+		{
+			var host = VisualParent;
+			return host == null ? null : TextLayout.PointerAt(host, Offset + offset, direction);
+		}
+
+		public Rect GetCharacterRect(LogicalDirection direction)
+		{
+			var host = VisualParent;
+			return host == null ? Rect.Empty : TextLayout.CharacterRect(host, Offset);
+		}
+	}
+}
