@@ -1,0 +1,16 @@
+// Part of the stand-in for the Windows Runtime.
+namespace Windows.Graphics.Imaging
+{
+	/// <summary>Scale and rotation to apply to an image (zero scaled sides mean "keep the size").</summary>
+	public sealed class BitmapTransform
+	{
+		public uint ScaledWidth { get; set; }
+		public uint ScaledHeight { get; set; }
+		public BitmapRotation Rotation { get; set; }
+
+		internal bool IsIdentityFor(uint width, uint height)
+			=> Rotation == BitmapRotation.None
+				&& (ScaledWidth == 0 || ScaledWidth == width)
+				&& (ScaledHeight == 0 || ScaledHeight == height);
+	}
+}

@@ -1,0 +1,14 @@
+// Part of the stand-in for the Windows Runtime.
+namespace Windows.Storage.Search
+{
+	/// <summary>How a folder lists its files.</summary>
+	public enum CommonFileQuery
+	{
+		DefaultQuery = 0,
+		OrderByName = 1,
+		OrderByTitle = 2,
+		OrderByMusicProperties = 3,
+		OrderBySearchRank = 4,
+		OrderByDate = 5,
+	}
+}
