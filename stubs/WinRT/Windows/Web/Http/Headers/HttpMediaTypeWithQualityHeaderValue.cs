@@ -1,0 +1,57 @@
+// Part of the stand-in for the Windows Runtime.
+using System.Net.Http.Headers;
+
+namespace Windows.Web.Http.Headers
+{
+	/// <summary>An Accept value: media type with an optional quality.</summary>
+	public sealed class HttpMediaTypeWithQualityHeaderValue
+	{
+		private readonly MediaTypeWithQualityHeaderValue _value;
+
+		public HttpMediaTypeWithQualityHeaderValue(string mediaType)
+		{
+			_value = new MediaTypeWithQualityHeaderValue(mediaType);
+		}
+
+		public HttpMediaTypeWithQualityHeaderValue(string mediaType, double quality)
+		{
+			_value = new MediaTypeWithQualityHeaderValue(mediaType, quality);
+		}
+
+		private HttpMediaTypeWithQualityHeaderValue(MediaTypeWithQualityHeaderValue value)
+		{
+			_value = value;
+		}
+
+		public string MediaType
+		{
+			get => _value.MediaType;
+			set => _value.MediaType = value;
+		}
+
+		public string CharSet
+		{
+			get => _value.CharSet;
+			set => _value.CharSet = value;
+		}
+
+		public double? Quality
+		{
+			get => _value.Quality;
+			set => _value.Quality = value;
+		}
+
+		public static HttpMediaTypeWithQualityHeaderValue Parse(string input)
+			=> new HttpMediaTypeWithQualityHeaderValue(MediaTypeWithQualityHeaderValue.Parse(input));
+
+		public static bool TryParse(string input, out HttpMediaTypeWithQualityHeaderValue mediaTypeWithQualityHeaderValue)
+		{
+			mediaTypeWithQualityHeaderValue = MediaTypeWithQualityHeaderValue.TryParse(input, out var value)
+				? new HttpMediaTypeWithQualityHeaderValue(value)
+				: null;
+			return mediaTypeWithQualityHeaderValue != null;
+		}
+
+		public override string ToString() => _value.ToString();
+	}
+}

@@ -1,0 +1,46 @@
+// Part of the stand-in for the Windows Runtime.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace Windows.Web.Http.Headers
+{
+	/// <summary>The headers of a request; Accept and Expect are also seen as typed lists.</summary>
+	public sealed class HttpRequestHeaderCollection : IDictionary<string, string>
+	{
+		internal HttpRequestHeaderCollection()
+		{
+			Store = new HeaderStore();
+		}
+
+		/// <summary>The headers with all their values, as they are sent or were received.</summary>
+		internal HeaderStore Store { get; }
+
+		/// <summary>The Accept header as a list of media types.</summary>
+		public HttpMediaTypeWithQualityHeaderValueCollection Accept => new HttpMediaTypeWithQualityHeaderValueCollection(Store);
+
+		/// <summary>The Expect header as a list of expectations.</summary>
+		public HttpExpectationHeaderValueCollection Expect => new HttpExpectationHeaderValueCollection(Store);
+
+		public void Append(string name, string value) => Store.Append(name, value);
+
+		public bool TryAppendWithoutValidation(string name, string value) => Store.TryAppend(name, value);
+
+		public string this[string key] { get => Store[key]; set => Store[key] = value; }
+		public ICollection<string> Keys => Store.Keys;
+		public ICollection<string> Values => Store.Values;
+		public int Count => Store.Count;
+		public bool IsReadOnly => false;
+		public void Add(string key, string value) => Store.Add(key, value);
+		public void Add(KeyValuePair<string, string> item) => Store.Add(item);
+		public bool Remove(string key) => Store.Remove(key);
+		public bool Remove(KeyValuePair<string, string> item) => Store.Remove(item);
+		public void Clear() => Store.Clear();
+		public bool ContainsKey(string key) => Store.ContainsKey(key);
+		public bool Contains(KeyValuePair<string, string> item) => Store.Contains(item);
+		public bool TryGetValue(string key, out string value) => Store.TryGetValue(key, out value);
+		public void CopyTo(KeyValuePair<string, string>[] array, int arrayIndex) => Store.CopyTo(array, arrayIndex);
+		public IEnumerator<KeyValuePair<string, string>> GetEnumerator() => Store.GetEnumerator();
+		IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+	}
+}
