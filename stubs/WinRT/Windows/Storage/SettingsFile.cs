@@ -124,11 +124,11 @@ namespace Windows.Storage
 				case uint v: writer.WriteNumberValue(v); break;
 				case long v: writer.WriteNumberValue(v); break;
 				case ulong v: writer.WriteNumberValue(v); break;
-				case float v: writer.WriteStringValue(v.ToString("R", System.Globalization.CultureInfo.InvariantCulture)); break;
-				case double v: writer.WriteStringValue(v.ToString("R", System.Globalization.CultureInfo.InvariantCulture)); break;
+				case float v: writer.WriteStringValue(v.ToString("R", global::System.Globalization.CultureInfo.InvariantCulture)); break;
+				case double v: writer.WriteStringValue(v.ToString("R", global::System.Globalization.CultureInfo.InvariantCulture)); break;
 				case char v: writer.WriteStringValue(v.ToString()); break;
 				case string v: writer.WriteStringValue(v); break;
-				case DateTimeOffset v: writer.WriteStringValue(v.ToString("O", System.Globalization.CultureInfo.InvariantCulture)); break;
+				case DateTimeOffset v: writer.WriteStringValue(v.ToString("O", global::System.Globalization.CultureInfo.InvariantCulture)); break;
 				case TimeSpan v: writer.WriteNumberValue(v.Ticks); break;
 				case Guid v: writer.WriteStringValue(v); break;
 				case byte[] v: writer.WriteBase64StringValue(v); break;
@@ -159,7 +159,7 @@ namespace Windows.Storage
 
 		private static object ReadValue(string type, JsonElement value)
 		{
-			var invariant = System.Globalization.CultureInfo.InvariantCulture;
+			var invariant = global::System.Globalization.CultureInfo.InvariantCulture;
 			switch (type)
 			{
 				case nameof(Boolean): return value.GetBoolean();
@@ -174,7 +174,7 @@ namespace Windows.Storage
 				case nameof(Double): return double.Parse(value.GetString(), invariant);
 				case nameof(Char): return value.GetString()[0];
 				case nameof(String): return value.GetString();
-				case nameof(DateTimeOffset): return DateTimeOffset.Parse(value.GetString(), invariant, System.Globalization.DateTimeStyles.RoundtripKind);
+				case nameof(DateTimeOffset): return DateTimeOffset.Parse(value.GetString(), invariant, global::System.Globalization.DateTimeStyles.RoundtripKind);
 				case nameof(TimeSpan): return TimeSpan.FromTicks(value.GetInt64());
 				case nameof(Guid): return value.GetGuid();
 				case "Byte[]": return value.GetBytesFromBase64();

@@ -18,17 +18,17 @@ namespace Windows.Storage
 
 		internal StorageFile(string path)
 		{
-			_path = System.IO.Path.GetFullPath(path);
+			_path = global::System.IO.Path.GetFullPath(path);
 		}
 
 		public string Path => _path;
 
-		public string Name => System.IO.Path.GetFileName(_path);
+		public string Name => global::System.IO.Path.GetFileName(_path);
 
-		public string DisplayName => System.IO.Path.GetFileNameWithoutExtension(_path);
+		public string DisplayName => global::System.IO.Path.GetFileNameWithoutExtension(_path);
 
 		/// <summary>The extension with its dot, e.g. ".png"; empty when there is none.</summary>
-		public string FileType => System.IO.Path.GetExtension(_path);
+		public string FileType => global::System.IO.Path.GetExtension(_path);
 
 		public string ContentType => StorageIO.ContentTypeOf(_path);
 
@@ -70,9 +70,9 @@ namespace Windows.Storage
 			if (uri == null) throw new ArgumentNullException(nameof(uri));
 			return AsyncInfo.Run(async ct =>
 			{
-				var folder = System.IO.Path.Combine(ApplicationData.Current.TemporaryFolder.Path, "Streamed", Guid.NewGuid().ToString("N"));
+				var folder = global::System.IO.Path.Combine(ApplicationData.Current.TemporaryFolder.Path, "Streamed", Guid.NewGuid().ToString("N"));
 				Directory.CreateDirectory(folder);
-				var path = StorageIO.Combine(folder, System.IO.Path.GetFileName(displayNameWithExtension));
+				var path = StorageIO.Combine(folder, global::System.IO.Path.GetFileName(displayNameWithExtension));
 				Stream source;
 				if (uri.Scheme == Uri.UriSchemeHttp || uri.Scheme == Uri.UriSchemeHttps)
 				{
@@ -141,7 +141,7 @@ namespace Windows.Storage
 			if (string.IsNullOrWhiteSpace(desiredName)) throw new ArgumentException("The name cannot be empty.", nameof(desiredName));
 			return AsyncInfo.Run(ct => StorageIO.Run(() =>
 			{
-				var target = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(_path), desiredName);
+				var target = global::System.IO.Path.Combine(global::System.IO.Path.GetDirectoryName(_path), desiredName);
 				if (string.Equals(target, _path, StringComparison.Ordinal)) return;
 				MoveTo(target, option);
 			}));
@@ -193,7 +193,7 @@ namespace Windows.Storage
 			lock (this)
 			{
 				if (!File.Exists(_path)) throw StorageIO.FileMissing(_path);
-				target = StorageIO.Resolve(System.IO.Path.GetFullPath(target), option);
+				target = StorageIO.Resolve(global::System.IO.Path.GetFullPath(target), option);
 				File.Move(_path, target, overwrite: true);
 				_path = target;
 			}

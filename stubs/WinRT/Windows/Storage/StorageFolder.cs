@@ -17,12 +17,12 @@ namespace Windows.Storage
 
 		internal StorageFolder(string path)
 		{
-			_path = System.IO.Path.GetFullPath(path);
+			_path = global::System.IO.Path.GetFullPath(path);
 		}
 
 		public string Path => _path;
 
-		public string Name => System.IO.Path.GetFileName(System.IO.Path.TrimEndingDirectorySeparator(_path));
+		public string Name => global::System.IO.Path.GetFileName(global::System.IO.Path.TrimEndingDirectorySeparator(_path));
 
 		public string DisplayName => Name;
 
@@ -132,7 +132,7 @@ namespace Windows.Storage
 				if (!Directory.Exists(path)) throw StorageIO.FileMissing(path);
 				IEnumerable<string> files = Directory.GetFiles(path);
 				files = query == CommonFileQuery.OrderByName
-					? files.OrderBy(System.IO.Path.GetFileName, StringComparer.CurrentCultureIgnoreCase)
+					? files.OrderBy(global::System.IO.Path.GetFileName, StringComparer.CurrentCultureIgnoreCase)
 					: files.OrderBy(f => f, StringComparer.Ordinal);
 				return files.Select(f => new StorageFile(f)).ToList();
 			}));
@@ -160,7 +160,7 @@ namespace Windows.Storage
 				lock (this)
 				{
 					if (!Directory.Exists(_path)) throw StorageIO.FileMissing(_path);
-					var target = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(System.IO.Path.TrimEndingDirectorySeparator(_path)), desiredName);
+					var target = global::System.IO.Path.Combine(global::System.IO.Path.GetDirectoryName(global::System.IO.Path.TrimEndingDirectorySeparator(_path)), desiredName);
 					if (string.Equals(target, _path, StringComparison.Ordinal)) return;
 					if (File.Exists(target) || Directory.Exists(target))
 					{

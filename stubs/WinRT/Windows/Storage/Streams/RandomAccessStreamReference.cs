@@ -54,7 +54,7 @@ namespace Windows.Storage.Streams
 				clone.Seek(0);
 				var result = clone as IRandomAccessStreamWithContentType
 					?? new NetStreamAdapter(((INetStreamBacked)clone).Stream, null, ownsStream: true);
-				return System.Threading.Tasks.Task.FromResult(result);
+				return global::System.Threading.Tasks.Task.FromResult(result);
 			}));
 		}
 

@@ -86,11 +86,11 @@ namespace Windows.Web.Http
 			});
 
 		/// <summary>The body for System.Net.Http, with the same headers.</summary>
-		public async Task<System.Net.Http.HttpContent> ToNetAsync(CancellationToken ct)
+		public async Task<global::System.Net.Http.HttpContent> ToNetAsync(CancellationToken ct)
 		{
-			System.Net.Http.HttpContent content = _bytes != null
-				? new System.Net.Http.ByteArrayContent(_bytes)
-				: new System.Net.Http.StreamContent(await OpenOnceAsync(ct).ConfigureAwait(false));
+			global::System.Net.Http.HttpContent content = _bytes != null
+				? new global::System.Net.Http.ByteArrayContent(_bytes)
+				: new global::System.Net.Http.StreamContent(await OpenOnceAsync(ct).ConfigureAwait(false));
 			foreach (var header in Headers.Store.Raw)
 			{
 				content.Headers.TryAddWithoutValidation(header.Key, header.Value);

@@ -71,7 +71,7 @@ namespace Windows.Web.Http.Filters
 
 		private async Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken ct, IProgress<HttpProgress> progress)
 		{
-			var net = new System.Net.Http.HttpRequestMessage(new System.Net.Http.HttpMethod(request.Method.Method), request.RequestUri);
+			var net = new global::System.Net.Http.HttpRequestMessage(new global::System.Net.Http.HttpMethod(request.Method.Method), request.RequestUri);
 			if (request.Content != null)
 			{
 				net.Content = request.Content is IHttpContentSource source

@@ -34,7 +34,7 @@ namespace Windows.Web.Http.Headers
 			set
 			{
 				if (value == null) Store.Remove("Content-Length");
-				else Store["Content-Length"] = value.Value.ToString(System.Globalization.CultureInfo.InvariantCulture);
+				else Store["Content-Length"] = value.Value.ToString(global::System.Globalization.CultureInfo.InvariantCulture);
 			}
 		}
 
