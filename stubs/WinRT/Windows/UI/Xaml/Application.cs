@@ -88,6 +88,10 @@ namespace Windows.UI.Xaml
 		{
 		}
 
+		protected virtual void OnFileActivated(FileActivatedEventArgs args)
+		{
+		}
+
 		protected virtual void OnFileSavePickerActivated(FileSavePickerActivatedEventArgs args)
 		{
 		}
@@ -110,6 +114,7 @@ namespace Windows.UI.Xaml
 			{
 				case LaunchActivatedEventArgs launch: OnLaunched(launch); break;
 				case SearchActivatedEventArgs search: OnSearchActivated(search); break;
+				case FileActivatedEventArgs file: OnFileActivated(file); break;
 				case FileSavePickerActivatedEventArgs savePicker: OnFileSavePickerActivated(savePicker); break;
 				case CachedFileUpdaterActivatedEventArgs updater: OnCachedFileUpdaterActivated(updater); break;
 				default: OnActivated(args); break;

@@ -1,0 +1,28 @@
+// Part of the stand-in for the Windows Runtime.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Windows.Storage;
+
+namespace Windows.ApplicationModel.Activation
+{
+	public sealed class FileActivatedEventArgs : IActivatedEventArgs
+	{
+		internal FileActivatedEventArgs(IReadOnlyList<IStorageItem> files, string verb, ApplicationExecutionState previousExecutionState)
+		{
+			Files = files;
+			Verb = verb;
+			PreviousExecutionState = previousExecutionState;
+		}
+
+		public IReadOnlyList<IStorageItem> Files { get; }
+
+		public string Verb { get; }
+
+		public ActivationKind Kind => ActivationKind.File;
+
+		public ApplicationExecutionState PreviousExecutionState { get; }
+
+		public SplashScreen SplashScreen { get; } = new SplashScreen();
+	}
+}
