@@ -1,5 +1,6 @@
 // Part of the stand-in for the Windows Runtime.
 using System;
+using Windows.UI.Popups;
 
 namespace Windows.UI.Xaml.Controls.Primitives
 {

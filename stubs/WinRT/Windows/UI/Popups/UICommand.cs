@@ -1,0 +1,36 @@
+// Part of the stand-in for the Windows Runtime.
+using System;
+
+namespace Windows.UI.Popups
+{
+	public sealed class UICommand : IUICommand
+	{
+		public UICommand()
+		{
+		}
+
+		public UICommand(string label)
+		{
+			Label = label;
+		}
+
+		public UICommand(string label, UICommandInvokedHandler action)
+		{
+			Label = label;
+			Invoked = action;
+		}
+
+		public UICommand(string label, UICommandInvokedHandler action, object commandId)
+		{
+			Label = label;
+			Invoked = action;
+			Id = commandId;
+		}
+
+		public string Label { get; set; }
+
+		public UICommandInvokedHandler Invoked { get; set; }
+
+		public object Id { get; set; }
+	}
+}

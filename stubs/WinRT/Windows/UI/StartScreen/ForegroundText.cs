@@ -1,0 +1,11 @@
+// Part of the stand-in for the Windows Runtime.
+using System;
+
+namespace Windows.UI.StartScreen
+{
+	public enum ForegroundText
+	{
+		Dark = 0,
+		Light = 1,
+	}
+}

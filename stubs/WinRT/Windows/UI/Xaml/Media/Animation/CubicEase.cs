@@ -1,0 +1,10 @@
+// Part of the stand-in for the Windows Runtime.
+using System;
+
+namespace Windows.UI.Xaml.Media.Animation
+{
+	public sealed class CubicEase : EasingFunctionBase
+	{
+		internal override double EaseInCore(double t) => t * t * t;
+	}
+}
