@@ -1,0 +1,9 @@
+// Part of the stand-in for the Windows Runtime.
+namespace Windows.ApplicationModel.Contacts
+{
+	public enum ContactSelectionMode
+	{
+		Contacts = 0,
+		Fields = 1,
+	}
+}

@@ -1,0 +1,10 @@
+// Part of the stand-in for the Windows Runtime.
+namespace Windows.Data.Xml.Dom
+{
+	/// <summary>Finds nodes by XPath.</summary>
+	public interface IXmlNodeSelector
+	{
+		IXmlNode SelectSingleNode(string xpath);
+		XmlNodeList SelectNodes(string xpath);
+	}
+}

@@ -1,0 +1,15 @@
+// Part of the stand-in for the Windows Runtime.
+using System;
+
+namespace Windows.Security.Authentication.Web
+{
+	[Flags]
+	public enum WebAuthenticationOptions : uint
+	{
+		None = 0,
+		SilentMode = 1,
+		UseTitle = 2,
+		UseHttpPost = 4,
+		UseCorporateNetwork = 8,
+	}
+}
