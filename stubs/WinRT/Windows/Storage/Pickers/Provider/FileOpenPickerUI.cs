@@ -1,0 +1,68 @@
+// Part of the stand-in for the Windows Runtime.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Windows.Foundation;
+
+namespace Windows.Storage.Pickers.Provider
+{
+	/// <summary>
+	/// The picker of another app while this app provides files to it: keeps the files the app adds (by id), takes only
+	/// the allowed types, one file in single selection; <see cref="FileRemoved"/> tells when the user takes one out.
+	/// </summary>
+	public sealed class FileOpenPickerUI
+	{
+		private readonly Dictionary<string, IStorageFile> _files = new Dictionary<string, IStorageFile>(StringComparer.Ordinal);
+
+		internal FileOpenPickerUI(IReadOnlyList<string> allowedFileTypes, FileSelectionMode selectionMode)
+		{
+			AllowedFileTypes = allowedFileTypes ?? new[] { "*" };
+			SelectionMode = selectionMode;
+		}
+
+		public event TypedEventHandler<FileOpenPickerUI, FileRemovedEventArgs> FileRemoved;
+
+		public IReadOnlyList<string> AllowedFileTypes { get; }
+
+		public FileSelectionMode SelectionMode { get; }
+
+		public string Title { get; set; }
+
+		/// <summary>The files added so far, by id.</summary>
+		internal IReadOnlyDictionary<string, IStorageFile> Files
+		{
+			get { lock (_files) return _files.ToDictionary(p => p.Key, p => p.Value); }
+		}
+
+		public AddFileResult AddFile(string id, IStorageFile file)
+		{
+			if (id == null) throw new ArgumentNullException(nameof(id));
+			if (file == null) throw new ArgumentNullException(nameof(file));
+			if (!CanAddFile(file)) return AddFileResult.NotAllowed;
+			lock (_files)
+			{
+				if (_files.ContainsKey(id)) return AddFileResult.AlreadyAdded;
+				if (SelectionMode == FileSelectionMode.Single) _files.Clear();
+				_files[id] = file;
+				return AddFileResult.Added;
+			}
+		}
+
+		public bool CanAddFile(IStorageFile file)
+			=> AllowedFileTypes.Any(t => t == "*" || string.Equals(t, file.FileType, StringComparison.OrdinalIgnoreCase));
+
+		/// <summary>The app takes a file out of the selection (no event: the event tells of the user's removals).</summary>
+		public void RemoveFile(string id)
+		{
+			lock (_files) _files.Remove(id);
+		}
+
+		/// <summary>The user takes a file out of the selection.</summary>
+		internal void RemoveByUser(string id)
+		{
+			bool removed;
+			lock (_files) removed = _files.Remove(id);
+			if (removed) FileRemoved?.Invoke(this, new FileRemovedEventArgs(id));
+		}
+	}
+}

@@ -1,0 +1,14 @@
+// Part of the stand-in for the Windows Runtime.
+namespace Windows.Storage.Pickers.Provider
+{
+	/// <summary>A file taken out of the picker's selection by the user.</summary>
+	public sealed class FileRemovedEventArgs
+	{
+		internal FileRemovedEventArgs(string id)
+		{
+			Id = id;
+		}
+
+		public string Id { get; }
+	}
+}

@@ -1,0 +1,9 @@
+// Part of the stand-in for the Windows Runtime.
+namespace Windows.Storage.Provider
+{
+	public enum ReadActivationMode
+	{
+		NotNeeded = 0,
+		BeforeAccess = 1,
+	}
+}
