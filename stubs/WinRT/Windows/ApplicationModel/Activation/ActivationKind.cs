@@ -1,5 +1,8 @@
 // Part of the stand-in for the Windows Runtime.
 using System;
+using Windows.ApplicationModel.Contacts;
+using Windows.Storage.Pickers;
+using Windows.Storage.Provider;
 
 namespace Windows.ApplicationModel.Activation
 {

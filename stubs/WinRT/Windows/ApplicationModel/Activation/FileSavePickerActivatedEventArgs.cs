@@ -1,5 +1,6 @@
 // Part of the stand-in for the Windows Runtime.
 using System;
+using Windows.Storage.Pickers;
 
 namespace Windows.ApplicationModel.Activation
 {

@@ -1,0 +1,11 @@
+// Part of the stand-in for the Windows Runtime.
+using System;
+
+namespace Windows.UI.Notifications
+{
+	public enum BadgeTemplateType
+	{
+		BadgeGlyph = 0,
+		BadgeNumber = 1,
+	}
+}

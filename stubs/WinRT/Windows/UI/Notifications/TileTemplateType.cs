@@ -1,0 +1,13 @@
+// Part of the stand-in for the Windows Runtime.
+using System;
+
+namespace Windows.UI.Notifications
+{
+	public enum TileTemplateType
+	{
+		TileSquareImage,
+		TileSquarePeekImageAndText02,
+		TileWideImage,
+		TileWidePeekImage06,
+	}
+}
