@@ -19,7 +19,7 @@ namespace velneNex.Umbrella.Views.Controls.VirtualizingPanel
 	/// Hands out one reusable content element per data template to the recycling presenters of one
 	/// ItemsControl, pooling elements whose presenter gives them up so they are not rebuilt.
 	/// </summary>
-	[Bindable]
+	[Windows.UI.Xaml.Data.Bindable]
 	public class RecyclingManager
 	{
 		/// <summary>

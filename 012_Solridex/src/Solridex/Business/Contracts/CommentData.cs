@@ -10,7 +10,7 @@ namespace Solridex.Business.Contracts
 	/// <summary>
 	/// Comment response data.
 	/// </summary>
-	[Bindable]
+	[Windows.UI.Xaml.Data.Bindable]
 	[velneNex.Umbrella.Immutable]
 	[velneNex.Umbrella.InternalsWriteableFrom("Solridex.Support.Serialization")]
 	public class CommentData : ResponseBase

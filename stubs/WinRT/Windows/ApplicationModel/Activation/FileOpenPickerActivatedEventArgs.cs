@@ -1,6 +1,5 @@
 // Part of the stand-in for the Windows Runtime.
 using System;
-using Windows.Storage.Pickers;
 using Windows.Storage.Pickers.Provider;
 
 namespace Windows.ApplicationModel.Activation

@@ -1,13 +1,13 @@
 // Part of the stand-in for the Windows Runtime.
 using System;
 using System.Collections.Generic;
+using System.Reactive.Windows.Threading;
 using System.Reflection;
 using System.Runtime.InteropServices.WindowsRuntime;
 using System.Threading;
 using System.Threading.Tasks;
 using Windows.Foundation;
 using Windows.UI.Xaml;
-using Windows.UI.Xaml.Documents;
 
 namespace Windows.UI.Core
 {

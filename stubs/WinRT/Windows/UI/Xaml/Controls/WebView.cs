@@ -7,7 +7,6 @@ using System.Runtime.InteropServices.WindowsRuntime;
 using System.Threading.Tasks;
 using Windows.Foundation;
 using Windows.UI.Core;
-using Windows.UI.Xaml.Documents;
 using Windows.UI.Xaml.Navigation;
 using Windows.Web;
 

@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using Windows.UI.Text;
-using Windows.UI.Xaml.Input;
 using Windows.UI.Xaml.Media;
 
 namespace Windows.UI.Xaml.Documents

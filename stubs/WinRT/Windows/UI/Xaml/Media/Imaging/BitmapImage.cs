@@ -5,7 +5,6 @@ using System.Net.Http;
 using System.Threading.Tasks;
 using Windows.Storage;
 using Windows.UI.Core;
-using Windows.UI.Xaml.Documents;
 
 namespace Windows.UI.Xaml.Media.Imaging
 {
