@@ -75,13 +75,13 @@ namespace Solridex.Business
         static void RegisterRepositories(Container container)
         {
             container.Register<IRepository>("V4Repository",
-                c => new CustomRepository(c, "https://api.storyhub.example"));
+                c => new CustomRepository(c, System.Environment.GetEnvironmentVariable("SOLRIDEX_SERVER") ?? "https://api.storyhub.example"));
 
             container.Register<IRepository>("V3AndV2Repository",
-                c => new CustomRepository(c, "https://www.storyhub.example"));
+                c => new CustomRepository(c, System.Environment.GetEnvironmentVariable("SOLRIDEX_SERVER") ?? "https://www.storyhub.example"));
 
             container.Register<IRepository>("GoogleRepository",
-                c => new CustomRepository(c, "https://www.googleapis.com"));
+                c => new CustomRepository(c, System.Environment.GetEnvironmentVariable("SOLRIDEX_SERVER") ?? "https://www.googleapis.com"));
 
             container.Register<IRepositoryProvider>(
                 c => new RepositoryProvider(c));
