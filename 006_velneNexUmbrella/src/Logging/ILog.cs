@@ -1,0 +1,38 @@
+using System;
+
+namespace velneNex.Umbrella.Logging
+{
+	/// <summary>
+	/// A named log. The Is…Enabled properties tell whether any registered logger records that
+	/// level, so callers can skip building messages nobody reads.
+	/// </summary>
+	public interface ILog
+	{
+		string Name { get; }
+
+		bool IsTraceEnabled { get; }
+		bool IsDebugEnabled { get; }
+		bool IsInfoEnabled { get; }
+		bool IsWarnEnabled { get; }
+		bool IsErrorEnabled { get; }
+		bool IsFatalEnabled { get; }
+
+		void Trace(object message, Exception exception = null);
+		void TraceFormat(string format, params object[] args);
+
+		void Debug(object message, Exception exception = null);
+		void DebugFormat(string format, params object[] args);
+
+		void Info(object message, Exception exception = null);
+		void InfoFormat(string format, params object[] args);
+
+		void Warn(object message, Exception exception = null);
+		void WarnFormat(string format, params object[] args);
+
+		void Error(object message, Exception exception = null);
+		void ErrorFormat(string format, params object[] args);
+
+		void Fatal(object message, Exception exception = null);
+		void FatalFormat(string format, params object[] args);
+	}
+}
