@@ -1,0 +1,351 @@
+using System;
+using System.Reactive;
+using System.Reactive.Concurrency;
+using System.Reactive.Disposables;
+using System.Reactive.Linq;
+using System.Reactive.Threading.Tasks;
+using System.Threading;
+using System.Threading.Tasks;
+using velneNex.Umbrella.Logging;
+
+namespace velneNex.Umbrella.Extensions
+{
+	/// <summary>
+	/// Observable operators missing from Rx.
+	/// </summary>
+	public static class ObservableExtensions
+	{
+		#region Switching
+
+		/// <summary>
+		/// For each value, subscribes the observable made from it and drops (disposes) the one made
+		/// from the previous value.
+		/// </summary>
+		public static IObservable<TResult> SelectManyDisposePrevious<TSource, TResult>(this IObservable<TSource> source, Func<TSource, IObservable<TResult>> selector)
+		{
+			return source.Select(selector).Switch();
+		}
+
+		/// <summary>
+		/// For each value, starts a task (on <paramref name="scheduler"/> when given) and cancels
+		/// the task started for the previous value.
+		/// </summary>
+		public static IObservable<TResult> SelectManyDisposePrevious<TSource, TResult>(this IObservable<TSource> source, Func<TSource, CancellationToken, Task<TResult>> selector, IScheduler scheduler = null)
+		{
+			return source
+				.Select(value => Start(Observable.FromAsync(ct => selector(value, ct)), scheduler))
+				.Switch();
+		}
+
+		/// <summary>
+		/// For each value, starts a task (on <paramref name="scheduler"/> when given) and cancels
+		/// the task started for the previous value; gives <see cref="Unit"/> when a task completes.
+		/// </summary>
+		public static IObservable<Unit> SelectManyDisposePrevious<TSource>(this IObservable<TSource> source, Func<TSource, CancellationToken, Task> selector, IScheduler scheduler = null)
+		{
+			return source
+				.Select(value => Start(Observable.FromAsync(ct => selector(value, ct)), scheduler))
+				.Switch();
+		}
+
+		private static IObservable<T> Start<T>(IObservable<T> work, IScheduler scheduler)
+		{
+			return scheduler == null ? work : work.SubscribeOn(scheduler);
+		}
+
+		#endregion
+
+		#region Projections and filters
+
+		public static IObservable<Unit> SelectUnit<T>(this IObservable<T> source)
+		{
+			return source.Select(_ => Unit.Default);
+		}
+
+		public static IObservable<bool> WhereTrue(this IObservable<bool> source)
+		{
+			return source.Where(value => value);
+		}
+
+		public static IObservable<bool> WhereFalse(this IObservable<bool> source)
+		{
+			return source.Where(value => !value);
+		}
+
+		public static IObservable<bool> Negate(this IObservable<bool> source)
+		{
+			return source.Select(value => !value);
+		}
+
+		/// <summary>
+		/// Starts with a <see cref="Unit"/>, sent on <paramref name="scheduler"/>.
+		/// </summary>
+		public static IObservable<Unit> StartWithUnit(this IObservable<Unit> source, IScheduler scheduler)
+		{
+			return source.StartWith(scheduler, Unit.Default);
+		}
+
+		/// <summary>
+		/// Pairs each value with the one before it (default(T) for the first value).
+		/// </summary>
+		public static IObservable<TResult> SelectWithPreviousValue<T, TResult>(this IObservable<T> source, Func<T, T, TResult> selector)
+		{
+			return Observable.Defer(() =>
+			{
+				var previous = default(T);
+				return source.Select(current =>
+				{
+					var result = selector(previous, current);
+					previous = current;
+					return result;
+				});
+			});
+		}
+
+		/// <summary>
+		/// Like TakeWhile, but also gives the first value that fails the predicate before it
+		/// completes.
+		/// </summary>
+		public static IObservable<T> TakeWhileWithLast<T>(this IObservable<T> source, Func<T, bool> predicate)
+		{
+			return Observable.Create<T>(observer =>
+			{
+				var subscription = new SingleAssignmentDisposable();
+				subscription.Disposable = source.Subscribe(
+					value =>
+					{
+						bool goOn;
+						try
+						{
+							goOn = predicate(value);
+						}
+						catch (Exception e)
+						{
+							observer.OnError(e);
+							subscription.Dispose();
+							return;
+						}
+
+						observer.OnNext(value);
+						if (!goOn)
+						{
+							observer.OnCompleted();
+							subscription.Dispose();
+						}
+					},
+					observer.OnError,
+					observer.OnCompleted);
+
+				return subscription;
+			});
+		}
+
+		/// <summary>
+		/// Runs <paramref name="action"/> on each value when <paramref name="condition"/> is true;
+		/// the source unchanged otherwise.
+		/// </summary>
+		public static IObservable<T> DoIf<T>(this IObservable<T> source, bool condition, Action<T> action)
+		{
+			return condition ? source.Do(action) : source;
+		}
+
+		/// <summary>
+		/// Runs <paramref name="onSubscribe"/> each time the observable is subscribed, before the
+		/// subscription.
+		/// </summary>
+		public static IObservable<T> DoOnSubscribe<T>(this IObservable<T> source, Action onSubscribe)
+		{
+			return Observable.Defer(() =>
+			{
+				onSubscribe();
+				return source;
+			});
+		}
+
+		/// <summary>
+		/// Continues with the observable made by <paramref name="fallback"/> when the source
+		/// completes without any value.
+		/// </summary>
+		public static IObservable<T> WhenEmpty<T>(this IObservable<T> source, Func<IObservable<T>> fallback)
+		{
+			return Observable.Create<T>(observer =>
+			{
+				var subscription = new SerialDisposable();
+				var hasValue = false;
+
+				subscription.Disposable = source.Subscribe(
+					value =>
+					{
+						hasValue = true;
+						observer.OnNext(value);
+					},
+					observer.OnError,
+					() =>
+					{
+						if (hasValue)
+						{
+							observer.OnCompleted();
+							return;
+						}
+
+						IObservable<T> next;
+						try
+						{
+							next = fallback();
+						}
+						catch (Exception e)
+						{
+							observer.OnError(e);
+							return;
+						}
+
+						subscription.Disposable = next.Subscribe(observer);
+					});
+
+				return subscription;
+			});
+		}
+
+		/// <summary>
+		/// The source, failing with the first exception that <paramref name="errors"/> gives.
+		/// </summary>
+		public static IObservable<T> MergeException<T>(this IObservable<T> source, IObservable<Exception> errors)
+		{
+			return source.Merge(errors.SelectMany(error => Observable.Throw<T>(error)));
+		}
+
+		#endregion
+
+		#region Timing and sharing
+
+		/// <summary>
+		/// Gives the latest value at most once per <paramref name="minDelay"/>: a value starts a
+		/// delay, and when it ends the latest value received is sent. Values are thus at least
+		/// <paramref name="minDelay"/> apart, and none waits longer than that. A value still waiting
+		/// when the source completes is sent before the completion.
+		/// </summary>
+		public static IObservable<T> MinDelaySample<T>(this IObservable<T> source, TimeSpan minDelay, IScheduler scheduler)
+		{
+			return Observable.Create<T>(observer =>
+			{
+				var gate = new object();
+				var timer = new SerialDisposable();
+				var subscription = new SingleAssignmentDisposable();
+				var hasPending = false;
+				var isWaiting = false;
+				var isCompleted = false;
+				var pending = default(T);
+
+				Action<IScheduler> tick = null;
+				tick = _ =>
+				{
+					lock (gate)
+					{
+						isWaiting = false;
+						if (hasPending)
+						{
+							var value = pending;
+							hasPending = false;
+							pending = default(T);
+							observer.OnNext(value);
+						}
+
+						if (isCompleted)
+						{
+							observer.OnCompleted();
+						}
+					}
+				};
+
+				subscription.Disposable = source.Subscribe(
+					value =>
+					{
+						lock (gate)
+						{
+							pending = value;
+							hasPending = true;
+							if (!isWaiting)
+							{
+								isWaiting = true;
+								timer.Disposable = scheduler.Schedule(minDelay, () => tick(scheduler));
+							}
+						}
+					},
+					error =>
+					{
+						lock (gate)
+						{
+							timer.Dispose();
+							observer.OnError(error);
+						}
+					},
+					() =>
+					{
+						lock (gate)
+						{
+							isCompleted = true;
+							if (!isWaiting)
+							{
+								observer.OnCompleted();
+							}
+						}
+					});
+
+				return new CompositeDisposable(subscription, timer);
+			});
+		}
+
+		/// <summary>
+		/// Shares one subscription to the source while there are subscribers, replaying the latest
+		/// value to each new one on <paramref name="scheduler"/>.
+		/// </summary>
+		public static IObservable<T> ReplayOneRefCount<T>(this IObservable<T> source, IScheduler scheduler)
+		{
+			return source.Replay(1, scheduler).RefCount();
+		}
+
+		#endregion
+
+		#region Awaiting and subscribing
+
+		/// <summary>
+		/// The first value, as a task; cancelling the token disposes the subscription.
+		/// </summary>
+		public static Task<T> FirstAsync<T>(this IObservable<T> source, CancellationToken ct)
+		{
+			return TaskObservableExtensions.ToTask(source.Take(1), ct);
+		}
+
+		/// <summary>
+		/// The first value, or <paramref name="defaultValue"/> when the source completes empty.
+		/// </summary>
+		public static Task<T> FirstOrDefaultAsync<T>(this IObservable<T> source, CancellationToken ct, T defaultValue = default(T))
+		{
+			return TaskObservableExtensions.ToTask(source.Take(1).DefaultIfEmpty(defaultValue), ct);
+		}
+
+		/// <summary>
+		/// Sends <see cref="Unit.Default"/>.
+		/// </summary>
+		public static void OnNext(this IObserver<Unit> observer)
+		{
+			observer.OnNext(Unit.Default);
+		}
+
+		/// <summary>
+		/// Subscribes for as long as <paramref name="subscriptions"/> is not disposed, logging an
+		/// error of the source with <paramref name="errorMessage"/>.
+		/// </summary>
+		public static IDisposable SubscribeUntilDisposed<T>(this IObservable<T> source, CompositeDisposable subscriptions, ILog log, string errorMessage)
+		{
+			var subscription = source.Subscribe(
+				_ => { },
+				e => (log ?? source.Log()).Error(errorMessage, e));
+
+			subscriptions.Add(subscription);
+			return subscription;
+		}
+
+		#endregion
+	}
+}

@@ -1,0 +1,54 @@
+using System;
+using System.ComponentModel;
+using System.Linq.Expressions;
+using System.Reactive.Linq;
+
+namespace velneNex.Umbrella.Extensions
+{
+	/// <summary>
+	/// Observes the property changes of an <see cref="INotifyPropertyChanged"/>.
+	/// </summary>
+	public static class ObservePropertyExtensions
+	{
+		/// <summary>
+		/// The PropertyChanged events of one property (and those for all properties: a null or
+		/// empty name).
+		/// </summary>
+		public static IObservable<PropertyChangedEventArgs> ObserveProperty(this INotifyPropertyChanged source, string propertyName)
+		{
+			if (source == null)
+			{
+				throw new ArgumentNullException(nameof(source));
+			}
+
+			return Observable
+				.FromEventPattern<PropertyChangedEventHandler, PropertyChangedEventArgs>(
+					h => source.PropertyChanged += h,
+					h => source.PropertyChanged -= h)
+				.Select(e => e.EventArgs)
+				.Where(e => string.IsNullOrEmpty(e.PropertyName) || e.PropertyName == propertyName);
+		}
+
+		/// <summary>
+		/// The new values of the property that <paramref name="property"/> reads, at each change.
+		/// </summary>
+		public static IObservable<TProperty> ObserveProperty<T, TProperty>(this T source, Expression<Func<T, TProperty>> property)
+			where T : INotifyPropertyChanged
+		{
+			if (property == null)
+			{
+				throw new ArgumentNullException(nameof(property));
+			}
+
+			var member = property.Body as MemberExpression
+				?? (property.Body as UnaryExpression)?.Operand as MemberExpression;
+			if (member == null)
+			{
+				throw new ArgumentException("The expression must read a property.", nameof(property));
+			}
+
+			var read = property.Compile();
+			return source.ObserveProperty(member.Member.Name).Select(_ => read(source));
+		}
+	}
+}
