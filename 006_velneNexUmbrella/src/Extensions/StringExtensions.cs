@@ -1,0 +1,75 @@
+using System;
+using System.Globalization;
+
+namespace velneNex.Umbrella.Extensions
+{
+	/// <summary>
+	/// Extensions on strings.
+	/// </summary>
+	public static class StringExtensions
+	{
+		/// <summary>
+		/// Formats the string with the invariant culture.
+		/// </summary>
+		public static string InvariantCultureFormat(this string format, params object[] args)
+		{
+			return string.Format(CultureInfo.InvariantCulture, format, args);
+		}
+
+		/// <summary>
+		/// Formats the string with the invariant culture.
+		/// </summary>
+		public static string FormatInvariant(this string format, params object[] args)
+		{
+			return string.Format(CultureInfo.InvariantCulture, format, args);
+		}
+
+		/// <summary>
+		/// Formats the string with the current culture.
+		/// </summary>
+		public static string CurrentCultureFormat(this string format, params object[] args)
+		{
+			return string.Format(CultureInfo.CurrentCulture, format, args);
+		}
+
+		/// <summary>
+		/// Tells whether the string is neither null nor empty.
+		/// </summary>
+		public static bool HasValue(this string value)
+		{
+			return !string.IsNullOrEmpty(value);
+		}
+
+		/// <summary>
+		/// Tells whether the string has something other than white space.
+		/// </summary>
+		public static bool HasValueTrimmed(this string value)
+		{
+			return !string.IsNullOrWhiteSpace(value);
+		}
+
+		/// <summary>
+		/// Tells whether the string is null or empty.
+		/// </summary>
+		public static bool IsNullOrEmpty(this string value)
+		{
+			return string.IsNullOrEmpty(value);
+		}
+
+		/// <summary>
+		/// Tells whether the string is null, empty or only white space.
+		/// </summary>
+		public static bool IsNullOrWhiteSpace(this string value)
+		{
+			return string.IsNullOrWhiteSpace(value);
+		}
+
+		/// <summary>
+		/// Compares two strings by ordinal, a null string coming first.
+		/// </summary>
+		public static int SafeCompareTo(this string value, string other)
+		{
+			return string.CompareOrdinal(value, other);
+		}
+	}
+}
