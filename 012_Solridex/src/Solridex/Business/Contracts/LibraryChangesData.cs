@@ -1,5 +1,5 @@
 using System;
-using velneNex.Umbrella.Web.Serialization.Json;
+using Umbrella.Web.Serialization.Json;
 using Newtonsoft.Json;
 using velneNex.Umbrella;
 using velneNex.Umbrella.Extensions;

@@ -1,7 +1,7 @@
 using Windows.UI.Xaml.Data;
 using velneNex.Umbrella;
 using velneNex.Umbrella.Extensions;
-using velneNex.Umbrella.Web.Serialization.Json;
+using Umbrella.Web.Serialization.Json;
 using Newtonsoft.Json;
 
 namespace Solridex.Business.Contracts

@@ -1,6 +1,6 @@
 using velneNex.Umbrella;
 using velneNex.Umbrella.Extensions;
-using velneNex.Umbrella.Web.Serialization.Json;
+using Umbrella.Web.Serialization.Json;
 using Newtonsoft.Json;
 using Windows.UI.Xaml.Data;
 

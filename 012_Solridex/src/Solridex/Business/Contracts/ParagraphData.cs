@@ -1,5 +1,5 @@
 using velneNex.Umbrella;
-using velneNex.Umbrella.Web.Serialization.Json;
+using Umbrella.Web.Serialization.Json;
 using Newtonsoft.Json;
 using Windows.UI.Xaml.Data;
 

@@ -1,6 +1,6 @@
 using Newtonsoft.Json;
 using velneNex.Umbrella;
-using velneNex.Umbrella.Web.Serialization.Json;
+using Umbrella.Web.Serialization.Json;
 using Windows.UI.Xaml.Data;
 
 namespace Solridex.Business.Contracts

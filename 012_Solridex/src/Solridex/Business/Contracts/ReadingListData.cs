@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using velneNex.Umbrella;
 using velneNex.Umbrella.Extensions;
 using Newtonsoft.Json;
-using velneNex.Umbrella.Web.Serialization.Json;
+using Umbrella.Web.Serialization.Json;
 using System.Diagnostics.CodeAnalysis;
 using Windows.UI.Xaml.Data;
 

@@ -2,7 +2,7 @@ using System;
 using Windows.UI.Xaml.Data;
 using velneNex.Umbrella;
 using velneNex.Umbrella.Extensions;
-using velneNex.Umbrella.Web.Serialization.Json;
+using Umbrella.Web.Serialization.Json;
 using Newtonsoft.Json;
 using System.Globalization;
 using System.Diagnostics;

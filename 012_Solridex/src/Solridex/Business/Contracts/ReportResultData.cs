@@ -1,7 +1,7 @@
 using velneNex.Umbrella;
 using velneNex.Umbrella.Extensions;
 using Newtonsoft.Json;
-using velneNex.Umbrella.Web.Serialization.Json;
+using Umbrella.Web.Serialization.Json;
 using Windows.UI.Xaml.Data;
 
 namespace Solridex.Business.Contracts

@@ -2,7 +2,7 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using velneNex.Umbrella;
 using velneNex.Umbrella.Extensions;
-using velneNex.Umbrella.Web.Serialization.Json;
+using Umbrella.Web.Serialization.Json;
 using Newtonsoft.Json;
 
 namespace Solridex.Business.Contracts

@@ -55,7 +55,7 @@ namespace Solridex.Support.Serialization
         {
             JsonReaderExtension.CollectionType ct = reader.OpenCollection(reader.ReadNonWhiteSpaceChar(), out overChar);
 
-            if (ct == JsonReaderExtension.CollectionType.StartsAtCurrentCharacter)
+            if (ct == JsonReaderExtension.CollectionType.SingleItem)
             {
                 System.Collections.Generic.List<int> collection = new System.Collections.Generic.List<int> { };
 
@@ -68,7 +68,7 @@ namespace Solridex.Support.Serialization
                 return;
             }
 
-            if (ct == JsonReaderExtension.CollectionType.StartsAtNextCharacter)
+            if (ct == JsonReaderExtension.CollectionType.Collection)
             {
                 System.Collections.Generic.List<int> collection = new System.Collections.Generic.List<int> { };
 
@@ -90,7 +90,7 @@ namespace Solridex.Support.Serialization
         {
             JsonReaderExtension.CollectionType ct = reader.OpenCollection(reader.ReadNonWhiteSpaceChar(), out overChar);
 
-            if (ct == JsonReaderExtension.CollectionType.StartsAtCurrentCharacter)
+            if (ct == JsonReaderExtension.CollectionType.SingleItem)
             {
                 System.Collections.Generic.List<int> collection = new System.Collections.Generic.List<int> { };
 
@@ -103,7 +103,7 @@ namespace Solridex.Support.Serialization
                 return;
             }
 
-            if (ct == JsonReaderExtension.CollectionType.StartsAtNextCharacter)
+            if (ct == JsonReaderExtension.CollectionType.Collection)
             {
                 System.Collections.Generic.List<int> collection = new System.Collections.Generic.List<int> { };
 
@@ -125,7 +125,7 @@ namespace Solridex.Support.Serialization
         {
             JsonReaderExtension.CollectionType ct = reader.OpenCollection(reader.ReadNonWhiteSpaceChar(), out overChar);
 
-            if (ct == JsonReaderExtension.CollectionType.StartsAtCurrentCharacter)
+            if (ct == JsonReaderExtension.CollectionType.SingleItem)
             {
                 System.Collections.Generic.List<int> collection = new System.Collections.Generic.List<int> { };
 
@@ -138,7 +138,7 @@ namespace Solridex.Support.Serialization
                 return;
             }
 
-            if (ct == JsonReaderExtension.CollectionType.StartsAtNextCharacter)
+            if (ct == JsonReaderExtension.CollectionType.Collection)
             {
                 System.Collections.Generic.List<int> collection = new System.Collections.Generic.List<int> { };
 

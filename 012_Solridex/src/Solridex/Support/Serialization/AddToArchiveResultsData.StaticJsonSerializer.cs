@@ -50,7 +50,7 @@ namespace Solridex.Support.Serialization
         {
             JsonReaderExtension.CollectionType ct = reader.OpenCollection(reader.ReadNonWhiteSpaceChar(), out overChar);
 
-            if (ct == JsonReaderExtension.CollectionType.StartsAtCurrentCharacter)
+            if (ct == JsonReaderExtension.CollectionType.SingleItem)
             {
                 System.Collections.Generic.List<int> collection = new System.Collections.Generic.List<int> { };
 
@@ -63,7 +63,7 @@ namespace Solridex.Support.Serialization
                 return;
             }
 
-            if (ct == JsonReaderExtension.CollectionType.StartsAtNextCharacter)
+            if (ct == JsonReaderExtension.CollectionType.Collection)
             {
                 System.Collections.Generic.List<int> collection = new System.Collections.Generic.List<int> { };
 

@@ -93,7 +93,7 @@ namespace Solridex.Support.Serialization
         private void ReadStoriesValue(Solridex.Business.Contracts.ModuleItemsData entity, JsonReader reader, out char? overChar)
         {
             var type = reader.OpenCollection(reader.ReadNonWhiteSpaceChar(), out overChar);
-            if (type == JsonReaderExtension.CollectionType.SingleItemArray)
+            if (type == JsonReaderExtension.CollectionType.SingleItem)
             {
                 var items = new List<Solridex.Business.Contracts.StoryData>();
                 Solridex.Business.Contracts.StoryData item = null;
@@ -103,7 +103,7 @@ namespace Solridex.Support.Serialization
                 items.Add(item);
                 entity.Stories = items.ToArray();
             }
-            else if (type == JsonReaderExtension.CollectionType.NormalArray)
+            else if (type == JsonReaderExtension.CollectionType.Collection)
             {
                 var items = new List<Solridex.Business.Contracts.StoryData>();
                 Solridex.Business.Contracts.StoryData item = null;
@@ -120,7 +120,7 @@ namespace Solridex.Support.Serialization
         private void ReadReadingListsValue(Solridex.Business.Contracts.ModuleItemsData entity, JsonReader reader, out char? overChar)
         {
             var type = reader.OpenCollection(reader.ReadNonWhiteSpaceChar(), out overChar);
-            if (type == JsonReaderExtension.CollectionType.SingleItemArray)
+            if (type == JsonReaderExtension.CollectionType.SingleItem)
             {
                 var items = new List<Solridex.Business.Contracts.ReadingListData>();
                 Solridex.Business.Contracts.ReadingListData item = null;
@@ -130,7 +130,7 @@ namespace Solridex.Support.Serialization
                 items.Add(item);
                 entity.ReadingLists = items.ToArray();
             }
-            else if (type == JsonReaderExtension.CollectionType.NormalArray)
+            else if (type == JsonReaderExtension.CollectionType.Collection)
             {
                 var items = new List<Solridex.Business.Contracts.ReadingListData>();
                 Solridex.Business.Contracts.ReadingListData item = null;
@@ -147,7 +147,7 @@ namespace Solridex.Support.Serialization
         private void ReadUsersValue(Solridex.Business.Contracts.ModuleItemsData entity, JsonReader reader, out char? overChar)
         {
             var type = reader.OpenCollection(reader.ReadNonWhiteSpaceChar(), out overChar);
-            if (type == JsonReaderExtension.CollectionType.SingleItemArray)
+            if (type == JsonReaderExtension.CollectionType.SingleItem)
             {
                 var items = new List<Solridex.Business.Contracts.UserData>();
                 Solridex.Business.Contracts.UserData item = null;
@@ -157,7 +157,7 @@ namespace Solridex.Support.Serialization
                 items.Add(item);
                 entity.Users = items.ToArray();
             }
-            else if (type == JsonReaderExtension.CollectionType.NormalArray)
+            else if (type == JsonReaderExtension.CollectionType.Collection)
             {
                 var items = new List<Solridex.Business.Contracts.UserData>();
                 Solridex.Business.Contracts.UserData item = null;

@@ -209,7 +209,7 @@ namespace Solridex.Support.Serialization
             char readChar = reader.ReadNonWhiteSpaceChar();
             JsonReaderExtension.CollectionType collectionType = reader.OpenCollection(readChar, out overChar);
             
-            if (collectionType == JsonReaderExtension.CollectionType.IsObject)
+            if (collectionType == JsonReaderExtension.CollectionType.SingleItem)
             {
                 var items = new List<Solridex.Business.Contracts.EditStoryErrorsData>();
                 Solridex.Business.Contracts.EditStoryErrorsData value = null;
@@ -221,7 +221,7 @@ namespace Solridex.Support.Serialization
                 
                 entity.Errors = items.ToArray();
             }
-            else if (collectionType == JsonReaderExtension.CollectionType.IsArray)
+            else if (collectionType == JsonReaderExtension.CollectionType.Collection)
             {
                 var items = new List<Solridex.Business.Contracts.EditStoryErrorsData>();
                 Solridex.Business.Contracts.EditStoryErrorsData value = null;

@@ -7,7 +7,6 @@ namespace Solridex.Support.Serialization
 	using System.CodeDom.Compiler;
 	using System.Globalization;
 	using Umbrella.Web.Serialization.Json;
-	using Umbrella.Web.Serialization.Json.Serializers;
 	
 	
 	[GeneratedCode("Umbrella", "2.1.0.8493")]

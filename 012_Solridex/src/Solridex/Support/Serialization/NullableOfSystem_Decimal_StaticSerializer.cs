@@ -6,7 +6,6 @@ namespace Solridex.Support.Serialization
 	using System;
 	using System.CodeDom.Compiler;
 	using Umbrella.Web.Serialization.Json;
-	using Umbrella.Web.Serialization.Json.Serializers;
 	
 	
 	[GeneratedCode("Umbrella", "2.1.0.8493")]

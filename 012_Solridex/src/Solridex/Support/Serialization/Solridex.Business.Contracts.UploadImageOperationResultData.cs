@@ -67,7 +67,7 @@ namespace Solridex.Support.Serialization
 				items1.Add(item);
 				entity.Urls = items1.ToArray();
 			}
-			else if ( collectionType == JsonReaderExtension.CollectionType.MultipleItems)
+			else if ( collectionType == JsonReaderExtension.CollectionType.Collection)
 			{
 				var items2 = new List<String>();
 				String item;
@@ -91,7 +91,7 @@ namespace Solridex.Support.Serialization
 				items1.Add(item);
 				entity.Widths = items1.ToArray();
 			}
-			else if ( collectionType == JsonReaderExtension.CollectionType.MultipleItems)
+			else if ( collectionType == JsonReaderExtension.CollectionType.Collection)
 			{
 				var items2 = new List<Int32>();
 				Int32 item;
@@ -115,7 +115,7 @@ namespace Solridex.Support.Serialization
 				items1.Add(item);
 				entity.Heights = items1.ToArray();
 			}
-			else if ( collectionType == JsonReaderExtension.CollectionType.MultipleItems)
+			else if ( collectionType == JsonReaderExtension.CollectionType.Collection)
 			{
 				var items2 = new List<Int32>();
 				Int32 item;

@@ -83,7 +83,7 @@ namespace Solridex.Support.Serialization
 
                 entity.Users = tmpEntity.ToArray();
             }
-            else if (collectionType == JsonReaderExtension.CollectionType.MultiCollection)
+            else if (collectionType == JsonReaderExtension.CollectionType.Collection)
             {
                 var tmpEntity = new List<UserData>();
                 UserData itemValue = null;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using velneNex.Umbrella.Extensions;
-using Umbrella.Text.Json;
 using Umbrella.Web.Serialization.Json;
 using Solridex.Business.Contracts;
 
@@ -89,7 +88,7 @@ namespace Solridex.Support.Serialization
         {
             // A bare single object and an array with items both become a FeedData array.
             Umbrella.Web.Serialization.Json.JsonReaderExtension.CollectionType v0 = reader.OpenCollection(reader.ReadNonWhiteSpaceChar(), out overChar);
-            if (v0 == JsonReaderExtension.CollectionType.JustOneItem)
+            if (v0 == JsonReaderExtension.CollectionType.SingleItem)
             {
                 List<Solridex.Business.Contracts.FeedData> v1 = new List<Solridex.Business.Contracts.FeedData>();
                 Solridex.Business.Contracts.FeedData v2 = null;
@@ -104,7 +103,7 @@ namespace Solridex.Support.Serialization
             {
                 // Feeds is assigned only for an array with items. Any other kind of collection
                 // leaves the property as it was.
-                if (v0 == JsonReaderExtension.CollectionType.MultipleItems)
+                if (v0 == JsonReaderExtension.CollectionType.Collection)
                 {
                     List<Solridex.Business.Contracts.FeedData> v3 = new List<Solridex.Business.Contracts.FeedData>();
                     Solridex.Business.Contracts.FeedData v4 = null;

@@ -44,7 +44,7 @@ namespace Solridex.Support.Serialization
                     tmpCol0.Add(tmpItem0);
                     entity.StoriesSuccessfullyAdded = tmpCol0.ToArray();
                     break;
-                case JsonReaderExtension.CollectionType.MultipleItems:
+                case JsonReaderExtension.CollectionType.Collection:
                     var tmpCol1 = new List<global::System.Int32>();
                     global::System.Int32 tmpItem1 = default(global::System.Int32);
                     while (reader.MoveToNextCollectionItem(ref overChar))

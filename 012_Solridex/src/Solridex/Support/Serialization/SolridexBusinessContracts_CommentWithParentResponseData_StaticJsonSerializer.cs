@@ -23,7 +23,7 @@ namespace Solridex.Support.Serialization
         /// Initializes a new instance of <see cref="SolridexBusinessContracts_CommentWithParentResponseData_StaticJsonSerializer" />.
         /// </summary>
         public SolridexBusinessContracts_CommentWithParentResponseData_StaticJsonSerializer()
-            : base(isNullable: false)
+            : base(forMemberNames: false)
         {
         }
 

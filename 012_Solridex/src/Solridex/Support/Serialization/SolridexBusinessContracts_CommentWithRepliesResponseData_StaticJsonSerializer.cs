@@ -1,8 +1,5 @@
 using velneNex.Umbrella.Extensions;
 using Umbrella.Web;
-using Umbrella.Web.Configuration;
-using Umbrella.Web.Converters;
-using Umbrella.Web.JsonContext;
 using Umbrella.Web.Serialization;
 using Umbrella.Web.Serialization.Json;
 
@@ -122,7 +119,7 @@ namespace Solridex.Support.Serialization
 				list.Add(item);
 				entity.Replies = list.ToArray();
 			}
-			else if (type == Umbrella.Web.Serialization.Json.JsonReaderExtension.CollectionType.Array)
+			else if (type == Umbrella.Web.Serialization.Json.JsonReaderExtension.CollectionType.Collection)
 			{
 				// this is a list of items
 				var list = new System.Collections.Generic.List<Solridex.Business.Contracts.CommentData>();

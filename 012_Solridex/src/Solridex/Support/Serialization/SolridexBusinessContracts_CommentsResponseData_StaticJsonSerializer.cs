@@ -22,7 +22,7 @@ namespace Solridex.Support.Serialization
         /// Initializes a new instance of <see cref="SolridexBusinessContracts_CommentsResponseData_StaticJsonSerializer" />.
         /// </summary>
         public SolridexBusinessContracts_CommentsResponseData_StaticJsonSerializer()
-            : base(isNullable: false)
+            : base(forMemberNames: false)
         {
         }
 
@@ -79,7 +79,7 @@ namespace Solridex.Support.Serialization
         {
             var collectionType = JsonReaderExtension.OpenCollection(reader, JsonReaderExtension.ReadNonWhiteSpaceChar(reader), out overChar);
 
-            if (collectionType == JsonReaderExtension.CollectionType.Object)
+            if (collectionType == JsonReaderExtension.CollectionType.SingleItem)
             {
                 var columnList = new global::System.Collections.Generic.List<Solridex.Business.Contracts.CommentData>();
 
@@ -89,7 +89,7 @@ namespace Solridex.Support.Serialization
 
                 entity.Comments = columnList.ToArray();
             }
-            else if (collectionType == JsonReaderExtension.CollectionType.Array)
+            else if (collectionType == JsonReaderExtension.CollectionType.Collection)
             {
                 var columnList = new global::System.Collections.Generic.List<Solridex.Business.Contracts.CommentData>();
 

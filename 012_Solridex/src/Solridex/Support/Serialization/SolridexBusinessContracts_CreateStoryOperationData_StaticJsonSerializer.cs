@@ -270,7 +270,7 @@ namespace Solridex.Support.Serialization
         {
             var collType = reader.OpenCollection(reader.ReadNonWhiteSpaceChar(), out overChar);
             
-            if (collType == JsonReaderExtension.CollectionType.EmptyCollection)
+            if (collType == JsonReaderExtension.CollectionType.SingleItem)
             {
                 var tmpList = new List<Solridex.Business.Contracts.EditStoryErrorsData>();
                 Solridex.Business.Contracts.EditStoryErrorsData item = null;
@@ -280,7 +280,7 @@ namespace Solridex.Support.Serialization
 
                 entity.Errors = tmpList.ToArray();
             }
-            else if (collType == JsonReaderExtension.CollectionType.CollectionWithItems)
+            else if (collType == JsonReaderExtension.CollectionType.Collection)
             {
                 var tmpList = new List<Solridex.Business.Contracts.EditStoryErrorsData>();
                 Solridex.Business.Contracts.EditStoryErrorsData item = null;

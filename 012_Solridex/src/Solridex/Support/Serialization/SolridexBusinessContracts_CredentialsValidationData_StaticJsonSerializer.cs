@@ -16,7 +16,7 @@ namespace Solridex.Support.Serialization
 		/// <summary>
 		/// Initializes a new instance of the <see cref="T:Solridex.Support.Serialization.SolridexBusinessContracts_CredentialsValidationData_StaticJsonSerializer">SolridexBusinessContracts_CredentialsValidationData_StaticJsonSerializer</see>
 		/// </summary>
-		public SolridexBusinessContracts_CredentialsValidationData_StaticJsonSerializer() : base( useCamelCase: false )
+		public SolridexBusinessContracts_CredentialsValidationData_StaticJsonSerializer() : base( forMemberNames: false )
 		{
 		}
 
@@ -86,7 +86,7 @@ namespace Solridex.Support.Serialization
 		private void ReadFieldsInErrorValue( CredentialsValidationData entity, JsonReader reader, out char? overChar )
 		{
 			var say = reader.OpenCollection( reader.ReadNonWhiteSpaceChar(), out overChar );
-			if( say == JsonReaderExtension.CollectionType.CompleteCollection )
+			if( say == JsonReaderExtension.CollectionType.SingleItem )
 			{
 				List<String> items = new List<String>();
 				String item = default( String );

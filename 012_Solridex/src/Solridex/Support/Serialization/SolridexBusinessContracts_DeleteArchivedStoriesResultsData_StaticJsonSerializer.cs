@@ -6,7 +6,6 @@ using velneNex.Umbrella.Extensions;
 using Umbrella;
 using Umbrella.Web;
 using Umbrella.Web.Serialization.Json;
-using Umbrella.Web.Utilities;
 using Solridex.Business.Contracts;
 namespace Solridex.Support.Serialization
 {
@@ -46,7 +45,7 @@ namespace Solridex.Support.Serialization
 		private void ReadStoriesSuccessfullyRemovedValue(Solridex.Business.Contracts.DeleteArchivedStoriesResultsData entity, JsonReader reader, out char? overChar)
 		{
 			var type = reader.OpenCollection(reader.ReadNonWhiteSpaceChar(), out overChar);
-			if (type == JsonReaderExtension.CollectionType.FromValue)
+			if (type == JsonReaderExtension.CollectionType.SingleItem)
 			{
 				var list = new List<int>();
 				int i = 0;
@@ -54,7 +53,7 @@ namespace Solridex.Support.Serialization
 				list.Add(i);
 				entity.StoriesSuccessfullyRemoved = list.ToArray();
 			}
-			else if (type == JsonReaderExtension.CollectionType.Array)
+			else if (type == JsonReaderExtension.CollectionType.Collection)
 			{
 				var list = new List<int>();
 				int i = 0;

@@ -4,7 +4,6 @@ namespace Solridex.Support.Serialization
 	using System.Collections.Generic;
 	using System.Diagnostics.CodeAnalysis;
 	using velneNex.Umbrella.Extensions;
-	using Umbrella.Utilities.Mementos;
 	using Umbrella.Web.Serialization.Json;
 	using Solridex.Business.Contracts;
 

@@ -85,7 +85,7 @@ namespace Solridex.Support.Serialization
             out char? overChar)
         {
             var collectionType = reader.OpenCollection(reader.ReadNonWhiteSpaceChar(), out overChar);
-            if (collectionType == JsonReaderExtension.CollectionType.Single)
+            if (collectionType == JsonReaderExtension.CollectionType.SingleItem)
             {
                 var list = new List<Solridex.Business.Contracts.EditStoryErrorsData>();
                 Solridex.Business.Contracts.EditStoryErrorsData typedValue = null;
@@ -93,7 +93,7 @@ namespace Solridex.Support.Serialization
                 list.Add(typedValue);
                 entity.Errors = list.ToArray();
             }
-            else if (collectionType == JsonReaderExtension.CollectionType.Multiple)
+            else if (collectionType == JsonReaderExtension.CollectionType.Collection)
             {
                 var list = new List<Solridex.Business.Contracts.EditStoryErrorsData>();
                 Solridex.Business.Contracts.EditStoryErrorsData typedValue = null;

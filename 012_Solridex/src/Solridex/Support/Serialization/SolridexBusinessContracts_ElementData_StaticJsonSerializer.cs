@@ -5,7 +5,6 @@ using velneNex.Umbrella.Extensions;
 using Umbrella;
 using Umbrella.Web;
 using Umbrella.Web.Serialization.Json;
-using Umbrella.Web.Utilities;
 using Solridex.Business.Contracts;
 namespace Solridex.Support.Serialization
 {

@@ -6,7 +6,6 @@ using velneNex.Umbrella.Extensions;
 using Umbrella;
 using Umbrella.Web;
 using Umbrella.Web.Serialization.Json;
-using Umbrella.Web.Utilities;
 using Solridex.Business.Contracts;
 namespace Solridex.Support.Serialization
 {
@@ -50,7 +49,7 @@ namespace Solridex.Support.Serialization
 		private void ReadNotFoundValue(Solridex.Business.Contracts.FailedArchivedStoriesData entity, JsonReader reader, out char? overChar)
 		{
 			var type = reader.OpenCollection(reader.ReadNonWhiteSpaceChar(), out overChar);
-			if (type == JsonReaderExtension.CollectionType.FromValue)
+			if (type == JsonReaderExtension.CollectionType.SingleItem)
 			{
 				var list = new List<int>();
 				int i = 0;
@@ -58,7 +57,7 @@ namespace Solridex.Support.Serialization
 				list.Add(i);
 				entity.NotFound = list.ToArray();
 			}
-			else if (type == JsonReaderExtension.CollectionType.Array)
+			else if (type == JsonReaderExtension.CollectionType.Collection)
 			{
 				var list = new List<int>();
 				int i = 0;
@@ -73,7 +72,7 @@ namespace Solridex.Support.Serialization
 		private void ReadNotInLibraryValue(Solridex.Business.Contracts.FailedArchivedStoriesData entity, JsonReader reader, out char? overChar)
 		{
 			var type = reader.OpenCollection(reader.ReadNonWhiteSpaceChar(), out overChar);
-			if (type == JsonReaderExtension.CollectionType.FromValue)
+			if (type == JsonReaderExtension.CollectionType.SingleItem)
 			{
 				var list = new List<int>();
 				int i = 0;
@@ -81,7 +80,7 @@ namespace Solridex.Support.Serialization
 				list.Add(i);
 				entity.NotInLibrary = list.ToArray();
 			}
-			else if (type == JsonReaderExtension.CollectionType.Array)
+			else if (type == JsonReaderExtension.CollectionType.Collection)
 			{
 				var list = new List<int>();
 				int i = 0;
@@ -96,7 +95,7 @@ namespace Solridex.Support.Serialization
 		private void ReadNotMovedValue(Solridex.Business.Contracts.FailedArchivedStoriesData entity, JsonReader reader, out char? overChar)
 		{
 			var type = reader.OpenCollection(reader.ReadNonWhiteSpaceChar(), out overChar);
-			if (type == JsonReaderExtension.CollectionType.FromValue)
+			if (type == JsonReaderExtension.CollectionType.SingleItem)
 			{
 				var list = new List<int>();
 				int i = 0;
@@ -104,7 +103,7 @@ namespace Solridex.Support.Serialization
 				list.Add(i);
 				entity.NotMoved = list.ToArray();
 			}
-			else if (type == JsonReaderExtension.CollectionType.Array)
+			else if (type == JsonReaderExtension.CollectionType.Collection)
 			{
 				var list = new List<int>();
 				int i = 0;

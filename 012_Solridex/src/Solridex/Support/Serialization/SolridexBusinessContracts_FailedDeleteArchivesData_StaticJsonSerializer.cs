@@ -45,7 +45,7 @@ namespace Solridex.Support.Serialization
                     tmpCol0.Add(tmpItem0);
                     entity.NotFound = tmpCol0.ToArray();
                     break;
-                case JsonReaderExtension.CollectionType.MultipleItems:
+                case JsonReaderExtension.CollectionType.Collection:
                     var tmpCol1 = new List<global::System.Int32>();
                     global::System.Int32 tmpItem1 = default(global::System.Int32);
                     while (reader.MoveToNextCollectionItem(ref overChar))
@@ -69,7 +69,7 @@ namespace Solridex.Support.Serialization
                     tmpCol0.Add(tmpItem0);
                     entity.NotInArchive = tmpCol0.ToArray();
                     break;
-                case JsonReaderExtension.CollectionType.MultipleItems:
+                case JsonReaderExtension.CollectionType.Collection:
                     var tmpCol1 = new List<global::System.Int32>();
                     global::System.Int32 tmpItem1 = default(global::System.Int32);
                     while (reader.MoveToNextCollectionItem(ref overChar))
@@ -93,7 +93,7 @@ namespace Solridex.Support.Serialization
                     tmpCol0.Add(tmpItem0);
                     entity.NotMoved = tmpCol0.ToArray();
                     break;
-                case JsonReaderExtension.CollectionType.MultipleItems:
+                case JsonReaderExtension.CollectionType.Collection:
                     var tmpCol1 = new List<global::System.Int32>();
                     global::System.Int32 tmpItem1 = default(global::System.Int32);
                     while (reader.MoveToNextCollectionItem(ref overChar))

@@ -111,7 +111,7 @@ namespace Solridex.Support.Serialization {
         
         private void ReadChildrenValue(Solridex.Business.Contracts.FeedData entity, JsonReader reader, out char? overChar) {
             JsonReaderExtension.CollectionType valueType1 = reader.OpenCollection(reader.ReadNonWhiteSpaceChar(), out overChar);
-            if ((valueType1 == JsonReaderExtension.CollectionType.ArrayStarted)) {
+            if ((valueType1 == JsonReaderExtension.CollectionType.SingleItem)) {
                 List<string> innerValue1 = new List<string>();
                 string arrayItem1 = null;
                 arrayItem1 = reader.ReadString(overChar.Value, out overChar);
@@ -119,7 +119,7 @@ namespace Solridex.Support.Serialization {
                 entity.Children = innerValue1.ToArray();
                 return;
             }
-            if ((valueType1 == JsonReaderExtension.CollectionType.ListStarted)) {
+            if ((valueType1 == JsonReaderExtension.CollectionType.Collection)) {
                 List<string> innerValue2 = new List<string>();
                 string listItem1 = null;
                 for (

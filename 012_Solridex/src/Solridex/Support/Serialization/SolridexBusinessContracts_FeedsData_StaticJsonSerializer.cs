@@ -1,7 +1,6 @@
 using System;
 using System.CodeDom.Compiler;
 using System.Collections.Generic;
-using Umbrella.Serialization;
 using Umbrella.Web.Serialization.Json;
 using velneNex.Umbrella.Extensions;
 
@@ -82,14 +81,14 @@ namespace Solridex.Support.Serialization
 			var collectionType = reader.OpenCollection(reader.ReadNonWhiteSpaceChar(), out overChar);
 			switch(collectionType)
 			{
-				case JsonReaderExtension.CollectionType.Array:
+				case JsonReaderExtension.CollectionType.SingleItem:
 					var list = new List<Solridex.Business.Contracts.FeedData>();
 					Solridex.Business.Contracts.FeedData item = null;
 					item = SolridexBusinessContracts_FeedData_StaticJsonSerializer.Instance.Deserialize(reader, overChar.Value, out overChar);
 					list.Add(item);
 					entity.Feeds = list.ToArray();
 					break;
-				case JsonReaderExtension.CollectionType.List:
+				case JsonReaderExtension.CollectionType.Collection:
 					var list2 = new List<Solridex.Business.Contracts.FeedData>();
 					Solridex.Business.Contracts.FeedData item2 = null;
 					while (reader.MoveToNextCollectionItem(ref overChar))

@@ -1,7 +1,6 @@
 using System;
 using System.CodeDom.Compiler;
 using System.Collections.Generic;
-using Umbrella.Serialization;
 using Umbrella.Web.Serialization.Json;
 using velneNex.Umbrella.Extensions;
 

@@ -66,7 +66,7 @@ namespace Solridex.Support.Serialization {
         
         private void ReadUserIdsValue(Solridex.Business.Contracts.IgnoreResultData entity, JsonReader reader, out char? overChar) {
             JsonReaderExtension.CollectionType valueType1 = reader.OpenCollection(reader.ReadNonWhiteSpaceChar(), out overChar);
-            if ((valueType1 == JsonReaderExtension.CollectionType.ArrayStarted)) {
+            if ((valueType1 == JsonReaderExtension.CollectionType.SingleItem)) {
                 List<string> innerValue1 = new List<string>();
                 string arrayItem1 = null;
                 arrayItem1 = reader.ReadString(overChar.Value, out overChar);
@@ -74,7 +74,7 @@ namespace Solridex.Support.Serialization {
                 entity.UserIds = innerValue1.ToArray();
                 return;
             }
-            if ((valueType1 == JsonReaderExtension.CollectionType.ListStarted)) {
+            if ((valueType1 == JsonReaderExtension.CollectionType.Collection)) {
                 List<string> innerValue2 = new List<string>();
                 string listItem1 = null;
                 for (

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using velneNex.Umbrella.Extensions;
-using Umbrella.Text.Json;
 using Umbrella.Web.Serialization.Json;
 using Solridex.Business.Contracts;
 

@@ -69,7 +69,7 @@ namespace Solridex.Support.Serialization
             out char? overChar)
         {
             var collectionType = reader.OpenCollection(reader.ReadNonWhiteSpaceChar(), out overChar);
-            if (collectionType == JsonReaderExtension.CollectionType.Single)
+            if (collectionType == JsonReaderExtension.CollectionType.SingleItem)
             {
                 var list = new List<Solridex.Business.Contracts.LibraryChangePartData>();
                 Solridex.Business.Contracts.LibraryChangePartData typedValue = null;
@@ -77,7 +77,7 @@ namespace Solridex.Support.Serialization
                 list.Add(typedValue);
                 entity.Parts = list.ToArray();
             }
-            else if (collectionType == JsonReaderExtension.CollectionType.Multiple)
+            else if (collectionType == JsonReaderExtension.CollectionType.Collection)
             {
                 var list = new List<Solridex.Business.Contracts.LibraryChangePartData>();
                 Solridex.Business.Contracts.LibraryChangePartData typedValue = null;

@@ -16,7 +16,7 @@ namespace Solridex.Support.Serialization
 		/// <summary>
 		/// Initializes a new instance of the <see cref="T:Solridex.Support.Serialization.SolridexBusinessContracts_LibraryChangesData_StaticJsonSerializer">SolridexBusinessContracts_LibraryChangesData_StaticJsonSerializer</see>
 		/// </summary>
-		public SolridexBusinessContracts_LibraryChangesData_StaticJsonSerializer() : base( useCamelCase: false )
+		public SolridexBusinessContracts_LibraryChangesData_StaticJsonSerializer() : base( forMemberNames: false )
 		{
 		}
 
@@ -90,7 +90,7 @@ namespace Solridex.Support.Serialization
 		private void ReadChangesValue( LibraryChangesData entity, JsonReader reader, out char? overChar )
 		{
 			var say = reader.OpenCollection( reader.ReadNonWhiteSpaceChar(), out overChar );
-			if( say == JsonReaderExtension.CollectionType.CompleteCollection )
+			if( say == JsonReaderExtension.CollectionType.SingleItem )
 			{
 				List<LibraryChangeData> items = new List<LibraryChangeData>();
 				LibraryChangeData item = default( LibraryChangeData );

@@ -87,7 +87,7 @@ namespace Solridex.Support.Serialization
 		private void ReadStoriesInLibraryValue(Solridex.Business.Contracts.LibraryResponseData entity, Umbrella.Web.Serialization.Json.JsonReader reader, out char? overChar)
 		{
 			var type = reader.OpenCollection(reader.ReadNonWhiteSpaceChar(), out overChar);
-			if (type == Umbrella.Web.Serialization.Json.JsonReaderExtension.CollectionType.Single)
+			if (type == Umbrella.Web.Serialization.Json.JsonReaderExtension.CollectionType.SingleItem)
 			{
 				var list = new System.Collections.Generic.List<Solridex.Business.Contracts.StoryData>();
 				var item = default(Solridex.Business.Contracts.StoryData);
@@ -95,7 +95,7 @@ namespace Solridex.Support.Serialization
 				list.Add(item);
 				entity.StoriesInLibrary = list.ToArray();
 			}
-			else if (type == Umbrella.Web.Serialization.Json.JsonReaderExtension.CollectionType.Multiple)
+			else if (type == Umbrella.Web.Serialization.Json.JsonReaderExtension.CollectionType.Collection)
 			{
 				var list = new System.Collections.Generic.List<Solridex.Business.Contracts.StoryData>();
 				var item = default(Solridex.Business.Contracts.StoryData);

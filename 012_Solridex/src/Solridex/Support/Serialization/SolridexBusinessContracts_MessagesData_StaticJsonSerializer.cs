@@ -112,7 +112,7 @@ namespace Solridex.Support.Serialization
 		{
 			var collectionType = reader.OpenCollection(reader.ReadNonWhiteSpaceChar(), out overChar);
 			
-			if (collectionType == JsonReaderExtension.CollectionType.Object)
+			if (collectionType == JsonReaderExtension.CollectionType.SingleItem)
 			{
 				var entity_list = new List<MessageData>();
 				MessageData entity_item = null;
@@ -122,7 +122,7 @@ namespace Solridex.Support.Serialization
 
 				entity.Messages = entity_list.ToArray();
 			}
-			else if (collectionType == JsonReaderExtension.CollectionType.Array)
+			else if (collectionType == JsonReaderExtension.CollectionType.Collection)
 			{
 				var entity_list = new List<MessageData>();
 				MessageData entity_item = null;

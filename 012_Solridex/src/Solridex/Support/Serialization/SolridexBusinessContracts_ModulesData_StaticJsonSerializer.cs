@@ -77,7 +77,7 @@ namespace Solridex.Support.Serialization
                 entity.Modules = list.ToArray();
                 return;
             }
-            else if (collectionType == global::Umbrella.Web.Serialization.Json.JsonReaderExtension.CollectionType.WithItem)
+            else if (collectionType == global::Umbrella.Web.Serialization.Json.JsonReaderExtension.CollectionType.Collection)
             {
                 var list = new System.Collections.Generic.List<global::Solridex.Business.Contracts.ModuleData>();
                 var value = (global::Solridex.Business.Contracts.ModuleData)null;

@@ -64,14 +64,14 @@ namespace Solridex.Support.Serialization {
 
 		private void ReadFeedValue(Solridex.Business.Contracts.NotificationsData entity, JsonReader reader, out Char? overChar) {
 			var collectionType = reader.OpenCollection(reader.ReadNonWhiteSpaceChar(), out overChar);
-			if (collectionType == JsonReaderExtension.CollectionType.Array) {
+			if (collectionType == JsonReaderExtension.CollectionType.SingleItem) {
 				var target = new List<Solridex.Business.Contracts.FeedData>();
 				
 				Solridex.Business.Contracts.FeedData value = default(Solridex.Business.Contracts.FeedData);
 				value = SolridexBusinessContracts_FeedData_StaticJsonSerializer.Instance.Deserialize(reader, overChar.Value, out overChar);
 				target.Add(value);
 				entity.Feed = target.ToArray();
-			} else if (collectionType == JsonReaderExtension.CollectionType.List) {
+			} else if (collectionType == JsonReaderExtension.CollectionType.Collection) {
 				var target = new List<Solridex.Business.Contracts.FeedData>();
 				
 				Solridex.Business.Contracts.FeedData value = default(Solridex.Business.Contracts.FeedData);

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using velneNex.Umbrella.Extensions;
-using Umbrella.Text.Json;
 using Umbrella.Web.Serialization.Json;
 using Solridex.Business.Contracts;
 
@@ -88,7 +87,7 @@ namespace Solridex.Support.Serialization
             // A single object sent without brackets still becomes a one-element array. In that
             // case OpenCollection has already read the item's first character into overChar, so it
             // is passed on as .Value rather than read again.
-            if (v0 == JsonReaderExtension.CollectionType.JustOneItem)
+            if (v0 == JsonReaderExtension.CollectionType.SingleItem)
             {
                 List<Solridex.Business.Contracts.MessageData> v1 = new List<Solridex.Business.Contracts.MessageData>();
                 Solridex.Business.Contracts.MessageData v2 = null;
@@ -101,7 +100,7 @@ namespace Solridex.Support.Serialization
             {
                 // Only an array with items assigns Replies. For any other kind of collection the
                 // property keeps the value it already had.
-                if (v0 == JsonReaderExtension.CollectionType.MultipleItems)
+                if (v0 == JsonReaderExtension.CollectionType.Collection)
                 {
                     List<Solridex.Business.Contracts.MessageData> v3 = new List<Solridex.Business.Contracts.MessageData>();
                     Solridex.Business.Contracts.MessageData v4 = null;

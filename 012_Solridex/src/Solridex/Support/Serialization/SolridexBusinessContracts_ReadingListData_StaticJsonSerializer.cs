@@ -155,7 +155,7 @@ namespace Solridex.Support.Serialization
         {
             switch (reader.OpenCollection(reader.ReadNonWhiteSpaceChar(), out overChar))
             {
-                case JsonReaderExtension.CollectionType.NoValue:
+                case JsonReaderExtension.CollectionType.SingleItem:
                     {
                         List<global::System.String> SampleCovers_nullableList;
                         SampleCovers_nullableList = new List<global::System.String>();
@@ -166,7 +166,7 @@ namespace Solridex.Support.Serialization
                         entity.SampleCovers = SampleCovers_nullableList.ToArray();
                         break;
                     }
-                case JsonReaderExtension.CollectionType.Value:
+                case JsonReaderExtension.CollectionType.Collection:
                     {
                         List<global::System.String> SampleCovers_list;
                         SampleCovers_list = new List<global::System.String>();
@@ -218,7 +218,7 @@ namespace Solridex.Support.Serialization
         {
             switch (reader.OpenCollection(reader.ReadNonWhiteSpaceChar(), out overChar))
             {
-                case JsonReaderExtension.CollectionType.NoValue:
+                case JsonReaderExtension.CollectionType.SingleItem:
                     {
                         List<global::System.String> Tags_nullableList;
                         Tags_nullableList = new List<global::System.String>();
@@ -229,7 +229,7 @@ namespace Solridex.Support.Serialization
                         entity.Tags = Tags_nullableList.ToArray();
                         break;
                     }
-                case JsonReaderExtension.CollectionType.Value:
+                case JsonReaderExtension.CollectionType.Collection:
                     {
                         List<global::System.String> Tags_list;
                         Tags_list = new List<global::System.String>();

@@ -15,7 +15,7 @@ namespace Solridex.Support.Serialization
 		/// <summary>
 		/// Initializes a new instance of the <see cref="T:Solridex.Support.Serialization.SolridexBusinessContracts_ReadingListOperationResultData_StaticJsonSerializer">SolridexBusinessContracts_ReadingListOperationResultData_StaticJsonSerializer</see>
 		/// </summary>
-		public SolridexBusinessContracts_ReadingListOperationResultData_StaticJsonSerializer() : base( useCamelCase: false )
+		public SolridexBusinessContracts_ReadingListOperationResultData_StaticJsonSerializer() : base( forMemberNames: false )
 		{
 		}
 

@@ -95,7 +95,7 @@ namespace Solridex.Support.Serialization
                 item.Add(element);
                 entity.Lists = item.ToArray();
             }
-            else if(collectionType == JsonReaderExtension.CollectionType.ManyItems)
+            else if(collectionType == JsonReaderExtension.CollectionType.Collection)
             {
                 var item = new List<global::Solridex.Business.Contracts.ReadingListData>();
                 global::Solridex.Business.Contracts.ReadingListData element = null;

@@ -87,7 +87,7 @@ namespace Solridex.Support.Serialization
                 list.Add(item);
                 entity.SearchTerms = list.ToArray();
             }
-            else if (collectionType == JsonReaderExtension.CollectionType.MultipleItemCollection)
+            else if (collectionType == JsonReaderExtension.CollectionType.Collection)
             {
                 // This is a multiple-string collection
                 var list = new List<string>();

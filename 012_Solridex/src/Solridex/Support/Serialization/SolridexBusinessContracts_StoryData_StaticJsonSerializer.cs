@@ -259,7 +259,7 @@ namespace Solridex.Support.Serialization
 				return;
 			}
 
-			if (collectionType == Umbrella.Web.Serialization.Json.JsonReaderExtension.CollectionType.MultipleItem)
+			if (collectionType == Umbrella.Web.Serialization.Json.JsonReaderExtension.CollectionType.Collection)
 			{
 				var collection = new List<int>();
 				int item = default(int);
@@ -330,7 +330,7 @@ namespace Solridex.Support.Serialization
 				return;
 			}
 
-			if (collectionType == Umbrella.Web.Serialization.Json.JsonReaderExtension.CollectionType.MultipleItem)
+			if (collectionType == Umbrella.Web.Serialization.Json.JsonReaderExtension.CollectionType.Collection)
 			{
 				var collection = new List<Solridex.Business.Contracts.PartData>();
 				Solridex.Business.Contracts.PartData item = null;

@@ -98,7 +98,7 @@ namespace Solridex.Support.Serialization
 
         private void ReadZendeskFieldsValue(global::Solridex.Business.Contracts.SupportTreeData entity, JsonReader reader, out System.Nullable<System.Char> overChar) {
             switch (reader.OpenCollection(reader.ReadNonWhiteSpaceChar(), out overChar)) {
-                case JsonReaderExtension.CollectionType.Single:
+                case JsonReaderExtension.CollectionType.SingleItem:
                     var collection = new List<System.String>();
                     var item = default(System.String);
                     item = reader.ReadString(overChar.Value, out overChar);
@@ -106,7 +106,7 @@ namespace Solridex.Support.Serialization
                     entity.ZendeskFields = collection.ToArray();
                     break;
 
-                case JsonReaderExtension.CollectionType.Multi:
+                case JsonReaderExtension.CollectionType.Collection:
                     var collection2 = new List<System.String>();
                     var item2 = default(System.String);
                     while (reader.MoveToNextCollectionItem(ref overChar)) {
@@ -120,7 +120,7 @@ namespace Solridex.Support.Serialization
 
         private void ReadFlowsValue(global::Solridex.Business.Contracts.SupportTreeData entity, JsonReader reader, out System.Nullable<System.Char> overChar) {
             switch (reader.OpenCollection(reader.ReadNonWhiteSpaceChar(), out overChar)) {
-                case JsonReaderExtension.CollectionType.Single:
+                case JsonReaderExtension.CollectionType.SingleItem:
                     var collection = new List<global::Solridex.Business.Contracts.ReportFlowData>();
                     var item = default(global::Solridex.Business.Contracts.ReportFlowData);
                     item = global::Solridex.Support.Serialization.SolridexBusinessContracts_ReportFlowData_StaticJsonSerializer.Instance.Deserialize(reader, overChar.Value, out overChar);
@@ -128,7 +128,7 @@ namespace Solridex.Support.Serialization
                     entity.Flows = collection.ToArray();
                     break;
 
-                case JsonReaderExtension.CollectionType.Multi:
+                case JsonReaderExtension.CollectionType.Collection:
                     var collection2 = new List<global::Solridex.Business.Contracts.ReportFlowData>();
                     var item2 = default(global::Solridex.Business.Contracts.ReportFlowData);
                     while (reader.MoveToNextCollectionItem(ref overChar)) {

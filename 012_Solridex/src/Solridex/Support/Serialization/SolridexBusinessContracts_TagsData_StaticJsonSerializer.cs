@@ -73,7 +73,7 @@ namespace Solridex.Support.Serialization
         {
             switch (reader.OpenCollection(reader.ReadNonWhiteSpaceChar(), out overChar))
             {
-                case JsonReaderExtension.CollectionType.Array:
+                case JsonReaderExtension.CollectionType.SingleItem:
                     var item = new List<TagData>();
 
                     var arrayObj = Solridex.Support.Serialization.SolridexBusinessContracts_TagData_StaticJsonSerializer.Instance.Deserialize(reader, overChar.Value, out overChar);

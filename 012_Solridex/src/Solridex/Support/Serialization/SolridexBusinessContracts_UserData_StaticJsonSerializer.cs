@@ -499,7 +499,7 @@ namespace Solridex.Support.Serialization
             // Only the two collection kinds below assign PreferredCategories.
             switch (collectionType)
             {
-                case JsonReaderExtension.CollectionType.EmptyCollection: // A single value is read as a one-item array
+                case JsonReaderExtension.CollectionType.SingleItem: // A single value is read as a one-item array
                     var emptyArray = new List<global::Solridex.Business.Contracts.CategoryData>();
 
                     global::Solridex.Business.Contracts.CategoryData emptyArrayItem = null;
@@ -515,7 +515,7 @@ namespace Solridex.Support.Serialization
                     entity.PreferredCategories = emptyArray.ToArray();
                     
                     break;
-                case JsonReaderExtension.CollectionType.ArrayCollection: // The array contains values
+                case JsonReaderExtension.CollectionType.Collection: // The array contains values
                     var readArray = new List<global::Solridex.Business.Contracts.CategoryData>();
 
                     global::Solridex.Business.Contracts.CategoryData readArrayItem = null;
@@ -603,7 +603,7 @@ namespace Solridex.Support.Serialization
             // Only the two collection kinds below assign RecommendedTags.
             switch (collectionType)
             {
-                case JsonReaderExtension.CollectionType.EmptyCollection: // A single value is read as a one-item array
+                case JsonReaderExtension.CollectionType.SingleItem: // A single value is read as a one-item array
                     var emptyArray = new List<string>();
 
                     string emptyArrayItem = null;
@@ -617,7 +617,7 @@ namespace Solridex.Support.Serialization
                     entity.RecommendedTags = emptyArray.ToArray();
                     
                     break;
-                case JsonReaderExtension.CollectionType.ArrayCollection: // The array contains values
+                case JsonReaderExtension.CollectionType.Collection: // The array contains values
                     var readArray = new List<string>();
 
                     string readArrayItem = null;

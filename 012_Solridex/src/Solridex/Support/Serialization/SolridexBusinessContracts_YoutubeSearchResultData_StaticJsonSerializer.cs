@@ -81,7 +81,7 @@ namespace Solridex.Support.Serialization
 		{
 			switch (reader.OpenCollection(reader.ReadNonWhiteSpaceChar(), out overChar))
 			{
-				case Umbrella.Web.Serialization.Json.JsonReaderExtension.CollectionType.Single:
+				case Umbrella.Web.Serialization.Json.JsonReaderExtension.CollectionType.SingleItem:
 					var writableList = new System.Collections.Generic.List<Solridex.Business.Contracts.YoutubeItemData>();
 					Solridex.Business.Contracts.YoutubeItemData itemInstance0 = null;
 
@@ -91,7 +91,7 @@ namespace Solridex.Support.Serialization
 					entity.Items = writableList.ToArray();
 					break;
 
-				case Umbrella.Web.Serialization.Json.JsonReaderExtension.CollectionType.Multiple:
+				case Umbrella.Web.Serialization.Json.JsonReaderExtension.CollectionType.Collection:
 					var writableList0 = new System.Collections.Generic.List<Solridex.Business.Contracts.YoutubeItemData>();
 					Solridex.Business.Contracts.YoutubeItemData itemInstance;
 					while (reader.MoveToNextCollectionItem(ref overChar))

@@ -13,7 +13,7 @@ namespace Solridex.Support.Serialization
     public sealed class SolridexBusinessContracts_FeedContentData_StaticJsonSerializer : StaticJsonSerializerBase<global::Solridex.Business.Contracts.FeedContentData>
     {
         public SolridexBusinessContracts_FeedContentData_StaticJsonSerializer()
-            : base(useManagedBuffer: false)
+            : base(forMemberNames: false)
         {
         }
 
@@ -271,7 +271,7 @@ namespace Solridex.Support.Serialization
     public sealed class SolridexBusinessContracts_ReportFlowData_StaticJsonSerializer : StaticJsonSerializerBase<global::Solridex.Business.Contracts.ReportFlowData>
     {
         public SolridexBusinessContracts_ReportFlowData_StaticJsonSerializer()
-            : base(useManagedBuffer: false)
+            : base(forMemberNames: false)
         {
         }
 
@@ -421,7 +421,7 @@ namespace Solridex.Support.Serialization
         private void ReadItemsValue(global::Solridex.Business.Contracts.ReportFlowData entity, JsonReader reader, out char? overChar)
         {
             var collectionType = reader.OpenCollection(reader.ReadNonWhiteSpaceChar(), out overChar);
-            if (collectionType == JsonReaderExtension.CollectionType.Object)
+            if (collectionType == JsonReaderExtension.CollectionType.SingleItem)
             {
                 var items = new List<global::Solridex.Business.Contracts.SupportNodeData>();
                 var result = default(global::Solridex.Business.Contracts.SupportNodeData);
@@ -429,7 +429,7 @@ namespace Solridex.Support.Serialization
                 items.Add(result);
                 entity.Items = items.ToArray();
             }
-            else if (collectionType == JsonReaderExtension.CollectionType.Array)
+            else if (collectionType == JsonReaderExtension.CollectionType.Collection)
             {
                 var items = new List<global::Solridex.Business.Contracts.SupportNodeData>();
                 var result = default(global::Solridex.Business.Contracts.SupportNodeData);
