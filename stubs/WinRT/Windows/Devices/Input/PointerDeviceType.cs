@@ -1,6 +1,4 @@
 // Part of the stand-in for the Windows Runtime.
-using System;
-
 namespace Windows.Devices.Input
 {
 	public enum PointerDeviceType
