@@ -4,5 +4,7 @@ namespace velneNex.Umbrella.Presentation
 	{
 		Completed,
 		Aborted,
+		Continue = Completed,
+		Abort = Aborted,
 	}
 }

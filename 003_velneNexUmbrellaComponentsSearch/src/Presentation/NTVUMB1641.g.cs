@@ -32,7 +32,9 @@ namespace velneNex.Umbrella.Components.Search.Presentation
 	public enum SearchMode
 	{
 		AutoSearch,
-		QuerySubmitted
+		QuerySubmitted,
+		Changed,
+		Cached
 	}
 	
 	public enum SearchQueryType

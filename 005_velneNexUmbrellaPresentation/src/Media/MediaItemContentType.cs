@@ -13,6 +13,10 @@ namespace velneNex.Umbrella.Presentation.Media
 		/// <summary>
 		/// The content is defined by a stream provider.
 		/// </summary>
-		StreamProvider
+		StreamProvider,
+		/// <summary>
+		/// The content is a stream, given by a stream provider (same as <see cref="StreamProvider"/>).
+		/// </summary>
+		Stream = StreamProvider
 	}
 }

@@ -26,6 +26,10 @@ namespace velneNex.Umbrella.Presentation.StructuredContent
         /// <remarks>
         /// An error result should be fatal and prevent any submission.
         /// </remarks>
-        Error
+        Error,
+        /// <summary>
+        /// Defines a result whose level is not known yet (same as <see cref="NotEvaluated"/>)
+        /// </summary>
+        Unknown = NotEvaluated
 	}
 }

@@ -24,5 +24,10 @@ namespace velneNex.Umbrella.Views.Activities
 		/// Indicates that the activity was aborted.
 		/// </summary>
 		Aborted,
+
+		/// <summary>
+		/// Indicates that the instance was created by this start request (it had never been started before).
+		/// </summary>
+		Created,
 	}
 }

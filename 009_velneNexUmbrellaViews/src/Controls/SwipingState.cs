@@ -7,6 +7,7 @@ namespace velneNex.Umbrella.Views.Controls
 	public enum SwipingState
 	{
 		NotSwiped = 0,
+		Resting = NotSwiped,
 		SwipingNear = 1,
 		SwipedNear = 2,
 		LongSwipingNear = 3,

@@ -33,6 +33,22 @@ namespace velneNex.Umbrella.Views.Extensions
         /// <summary>
         /// The default option of StartLoaded | ResubscribeOnLoadEvenIfCompleted.
         /// </summary>
-        Default = StartLoaded | ResubscribeOnLoadEvenIfCompleted
+        Default = StartLoaded | ResubscribeOnLoadEvenIfCompleted,
+        /// <summary>
+        /// Runs the handlers on the dispatcher of the element.
+        /// </summary>
+        ScheduleOnDispatcher = 1 << 3,
+        /// <summary>
+        /// If the element is already loaded, handles it at once, on the subscribing thread.
+        /// </summary>
+        WhenLoadedSync = 1 << 4,
+        /// <summary>
+        /// The default options, with the handlers run on the dispatcher of the element.
+        /// </summary>
+        Dispatcher = Default | ScheduleOnDispatcher,
+        /// <summary>
+        /// All the options.
+        /// </summary>
+        All = StartLoaded | ResubscribeOnLoadEvenIfCompleted | DetectIsLoaded | ScheduleOnDispatcher | WhenLoadedSync
     }
 }

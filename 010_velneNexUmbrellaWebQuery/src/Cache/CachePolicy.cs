@@ -27,6 +27,27 @@ namespace velneNex.Umbrella.Web.Query.Cache
 
 		CacheAndRefresh = 3,
 		CacheThenRefresh = 4,
-		Discard = 5
+		Discard = 5,
+
+		// Names the callers give to the policies above, by what they ask of the cache.
+
+		/// <summary>The policy of the request (its transaction) applies.</summary>
+		PerRequest = Inherit,
+
+		/// <summary>Always asks the source; the response still updates the cache.</summary>
+		ForceRefresh = NoCache,
+		DoNotUseCacheAndCacheResponse = NoCache,
+		Update = NoCache,
+		RefreshWhenTriggered = NoCache,
+
+		/// <summary>Only what the cache holds, however old, with no request to the source.</summary>
+		StaleNoRefresh = CacheOnly,
+
+		/// <summary>A fresh cache entry if there is one, else the source.</summary>
+		MemoryElseDownload = CacheThenRefresh,
+
+		/// <summary>The source wins; the cache answers only until it does, or when it fails.</summary>
+		CacheFirstThenUpdateCache = CacheAndRefresh,
+		RefreshElseRetrieveElseFetch = CacheAndRefresh,
 	}
 }

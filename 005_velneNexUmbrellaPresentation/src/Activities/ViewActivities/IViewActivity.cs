@@ -15,6 +15,9 @@ namespace velneNex.Umbrella.Presentation.Activities.ViewActivities
 		Requested, // When an instance has explicitly been requested to be created / activated.
 		View, // When an instance is the default mode to be activated when its linked view is requested to be shown.
 		Dependency, // When an instance view is request to be displayed only because it's a dependency for an other view.
+		All, // When any instance will do: the existing ones first, then a new one.
+		Existing, // When the existing instances are tried first, a new one being created only once they are all passed by.
+		Instantiate, // When the most recent instance is wanted, a new one being created if there is none.
 	}
 
 	public enum InstanceLaunchMode
@@ -22,6 +25,9 @@ namespace velneNex.Umbrella.Presentation.Activities.ViewActivities
 		New,
 		Reuse,
 		ReuseWithDifferentParameters,
+		SameParametersFound = Reuse,
+		DifferentParametersFound = ReuseWithDifferentParameters,
+		Internal,
 	}
 	
 	/// <summary>
@@ -35,6 +41,20 @@ namespace velneNex.Umbrella.Presentation.Activities.ViewActivities
 
 		Locked = 1 << 2,
 		Obfuscated = 1 << 3,
+		Destroying = 1 << 4,
+
+		// Names given by the layouts (what they do to the view) for the states above.
+		Focused = Primary,
+		Presented = Visible,
+		Layouted = Visible,
+		Loaded = Visible,
+		Rendered = Visible,
+		Unloaded = Destroying,
+
+		// Names read by the layout instances and the view activities.
+		IsVisible = Visible,
+		IsPrimaryVisible = Primary | Visible,
+		IsNotActive = Destroying,
 	}
 
 	public enum InstanceValidity
@@ -42,12 +62,17 @@ namespace velneNex.Umbrella.Presentation.Activities.ViewActivities
 		Valid,
 		InvalidActivityInstance,
 		InvalidGroupInstance,
+		Matched = Valid,
+		Invalid = InvalidActivityInstance,
+		Abort = InvalidGroupInstance,
 	}
 
 	public enum ActivityMultiplicity
 	{
 		Single,
 		Multiple,
+		SingleInstancePerGroup = Single,
+		MultipleInstancesPerGroup = Multiple,
 	}
 
 	/// <summary>

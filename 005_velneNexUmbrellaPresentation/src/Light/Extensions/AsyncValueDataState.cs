@@ -39,5 +39,30 @@ namespace velneNex.Umbrella.Presentation.Light.Extensions
 		/// An error occured
 		/// </summary>
 		Error = 210,
+
+		/// <summary>
+		/// Not set yet (same as <see cref="NotInitialized"/>)
+		/// </summary>
+		NotSet = NotInitialized,
+
+		/// <summary>
+		/// First of the waiting states: a refresh, a retrieve from the cache or a fetch is awaited
+		/// </summary>
+		WaitingForRefreshAndRetrieveAndFetch = Waiting,
+
+		/// <summary>
+		/// Loading a value (same as <see cref="Waiting"/>)
+		/// </summary>
+		Loading = Waiting,
+
+		/// <summary>
+		/// A value is pending (same as <see cref="Waiting"/>)
+		/// </summary>
+		Pending = Waiting,
+
+		/// <summary>
+		/// The load was cancelled because a new one was started; first of the completed states
+		/// </summary>
+		CancelledByNewOne = 190,
 	}
 }

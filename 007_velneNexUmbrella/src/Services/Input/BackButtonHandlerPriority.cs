@@ -28,6 +28,18 @@ namespace velneNex.Umbrella.Services.Input
 
         public static BackButtonHandlerPriority AsyncMessaging { get; } = new BackButtonHandlerPriority(500);
 
+        /// <summary>
+        /// Levels for the handlers of the content: a popup shown over a page first, then the page
+        /// itself, then normal and low handlers, all before the ViewActivitiesController goes back.
+        /// </summary>
+        public static BackButtonHandlerPriority ContentPopup { get; } = new BackButtonHandlerPriority(600);
+
+        public static BackButtonHandlerPriority Page { get; } = new BackButtonHandlerPriority(700);
+
+        public static BackButtonHandlerPriority Normal { get; } = new BackButtonHandlerPriority(800);
+
+        public static BackButtonHandlerPriority Low { get; } = new BackButtonHandlerPriority(900);
+
         private readonly int _value;
     }
 }

@@ -11,7 +11,13 @@ namespace velneNex.Umbrella.Services.Pickers
         Music,
         Video,
         Documents,
-        Downloads
+        Downloads,
+
+        // The library names of the same locations.
+        PicturesLibrary = Pictures,
+        MusicLibrary = Music,
+        VideosLibrary = Video,
+        DocumentsLibrary = Documents
     }
 
     public enum FileViewMode

@@ -32,5 +32,11 @@ namespace velneNex.Umbrella.Presentation.Light.Extensions.DynamicProperties
 		SubscribeOnGetValue = 0x10,
 
 		Default = SubscribeOnViewLoaded,
+
+		/// <summary>Subscribes at once, whatever the view does.</summary>
+		Direct = KeepAlive,
+
+		/// <summary>Subscribes when the view is loaded, following the view's life.</summary>
+		Reactive = SubscribeOnViewLoaded,
 	}
 }

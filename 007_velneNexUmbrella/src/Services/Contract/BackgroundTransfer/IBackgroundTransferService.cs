@@ -19,7 +19,8 @@ namespace velneNex.Umbrella.Services.Contract.BackgroundTransfer
 		WaitingForWifi = 1 << 1,
 		WaitingForPower = 1 << 2,
 		BatteryTooLow = 1 << 3,
-		WaitingForNetwork = 1 << 4
+		WaitingForNetwork = 1 << 4,
+		RequestedByUser = 1 << 5
 	}
 
 	public enum TransferState
@@ -31,6 +32,8 @@ namespace velneNex.Umbrella.Services.Contract.BackgroundTransfer
 		Transferring,
 
 		Complete,
+
+		Completed = Complete,
 
         /// <summary>
         /// WaitingRetry and Error come last, so the earlier states keep their numeric values.
@@ -47,6 +50,10 @@ namespace velneNex.Umbrella.Services.Contract.BackgroundTransfer
         QueuedForWifi,
         WaitingForNetwork,
         WaitingToRetry,
+        ApplicationPaused,
+        WaitingForSystemPolicy,
+        WaitingForWifi = QueuedForWifi,
+        WaitingToReconnect = WaitingForNetwork,
     }
 
     public enum ErrorReason
@@ -66,7 +73,14 @@ namespace velneNex.Umbrella.Services.Contract.BackgroundTransfer
         Forbidden,
         NotFound,
         InternalServerError,
-        GatewayTimeout
+        GatewayTimeout,
+        NetworkError,
+        NetworkUnavailable,
+        AppError,
+        AppAuthenicationError,
+        AppAuthorizationError,
+        AppFileNotFoundError,
+        AppDeviceError
     }
 
 	public interface IBackgroundTransferService

@@ -9,7 +9,9 @@ namespace velneNex.Umbrella.Services.Contract.Push
     {
         Listening,
         CannotListen,
-        NotListening
+        NotListening,
+        Inactive = NotListening,
+        Suspended = CannotListen
     }
 
     public interface IPushNotificationService

@@ -44,6 +44,8 @@ namespace velneNex.Umbrella.Services.Contract.Transfers
         Complete = 501,
         Cancelled = 502,
         Error = 503,
+        Completed = Complete,
+        Failed = Error,
     }
 
     public interface ITransferService<T>

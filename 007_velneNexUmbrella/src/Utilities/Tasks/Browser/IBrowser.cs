@@ -31,7 +31,12 @@ namespace velneNex.Umbrella.Utilities.Tasks.Browser
         /// <summary>
         /// Display the app view to the right of the rectangle you obtain from the GetPlacementTarget method.
         /// </summary>
-        Right
+        Right,
+
+        /// <summary>
+        /// No placement asked for (same as <see cref="Default"/>).
+        /// </summary>
+        NoPreference = Default,
     }
 
     /// <summary>
@@ -72,7 +77,12 @@ namespace velneNex.Umbrella.Utilities.Tasks.Browser
         /// However, some usage scenarios need to snap the app view over the currently active app. 
         /// For these scenarios, you can request the rendering position that meets your needs by using a combination of DesiredRemainingView and PaymentOperation.PlacementTarget specifying a minimal rectangle or a rectangle whose top left corner is the application window’s default top left.
         /// </remarks>
-        UseNone
+        UseNone,
+
+        /// <summary>
+        /// No size asked for (same as <see cref="Default"/>).
+        /// </summary>
+        NotSet = Default,
     }
 
     public interface IBrowser

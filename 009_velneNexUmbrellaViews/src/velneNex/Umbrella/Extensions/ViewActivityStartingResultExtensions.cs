@@ -29,6 +29,7 @@ namespace velneNex.Umbrella.Extensions
 			switch (result)
 			{
 				case ViewActivityStartingResult.Started:
+				case ViewActivityStartingResult.Created:
 					return InstanceLaunchMode.New;
 
 				case ViewActivityStartingResult.AlreadyRunningWithSameParameters:

@@ -41,7 +41,10 @@ namespace velneNex.Umbrella.Services.Contract.BackgroundTransfer.Legacy
 		Paused,
 		Transferring,
 		Complete,
-		WaitingRetry
+		WaitingRetry,
+		Error,
+		Completed = Complete,
+		Pending = Waiting
 	}
 
 	public enum ServiceState

@@ -11,6 +11,11 @@ namespace velneNex.Umbrella.Utilities.Core.Ads.Entity
 		Unknown = 0,
 
 		/// <summary>
+		/// No content set yet (the default value, same as <see cref="Unknown"/>).
+		/// </summary>
+		Unset = Unknown,
+
+		/// <summary>
 		/// Text content.
 		/// </summary>
 		Text = 1,
