@@ -28,7 +28,7 @@ namespace velneNex.Umbrella.Presentation.Activities
 
 			foreach (var prerequisite in activity.Prerequisites)
 			{
-				if (await prerequisite(ct, context) == PrerequisiteResult.Aborted)
+				if (await prerequisite.Invoke(ct, context) == PrerequisiteResult.Aborted)
 				{
 					// Remaining prerequisites are skipped and no instance is built; the shared
 					// Aborted sentinel is returned instead.

@@ -19,7 +19,7 @@ namespace velneNex.Umbrella.Presentation.Activities.Prerequisites
 	/// </summary>
 	public sealed class Condition : PresentationActivities.Prerequisites.IActivityConditionPrerequisite
 	{
-		private readonly FuncAsync<Building.IActivity, IServiceLocator, bool> _isSatisfied;
+		private readonly FuncAsync<IActivity, IServiceLocator, bool> _isSatisfied;
 		private readonly Func<IServiceLocator, IObservable<bool>> _getAndObserveIsSatisfied;
 		private readonly FuncAsync<IServiceLocator, PrerequisiteResult> _acquire;
 		private readonly Func<IServiceLocator, Validator> _getValidator;
@@ -31,7 +31,7 @@ namespace velneNex.Umbrella.Presentation.Activities.Prerequisites
 		/// <param name="isSatisfied">The function that checks if the condition is satisfied.</param>
 		/// <param name="getAndObserveIsSatisfied">The function that gets an observable for the dynamic evaluation of the condition.</param>
 		/// <param name="acquire">Function to prepare the prerequisites before activity execution.</param>
-		public Condition(string name, FuncAsync<Building.IActivity, IServiceLocator, bool> isSatisfied, Func<IServiceLocator, IObservable<bool>> getAndObserveIsSatisfied, FuncAsync<IServiceLocator, PrerequisiteResult> acquire)
+		public Condition(string name, FuncAsync<IActivity, IServiceLocator, bool> isSatisfied, Func<IServiceLocator, IObservable<bool>> getAndObserveIsSatisfied, FuncAsync<IServiceLocator, PrerequisiteResult> acquire)
 		{
 			Name = name;
 			_isSatisfied = isSatisfied;
@@ -50,7 +50,7 @@ namespace velneNex.Umbrella.Presentation.Activities.Prerequisites
 		/// <param name="name">The name of the condition.</param>
 		/// <param name="isSatisfied">The function that checks if the condition is satisfied.</param>
 		/// <param name="acquire">Optional function to prepare the prerequisites before activity execution.</param>
-		public Condition(string name, FuncAsync<Building.IActivity, IServiceLocator, bool> isSatisfied, FuncAsync<IServiceLocator, PrerequisiteResult> acquire = null) 
+		public Condition(string name, FuncAsync<IActivity, IServiceLocator, bool> isSatisfied, FuncAsync<IServiceLocator, PrerequisiteResult> acquire = null) 
 			: this(name, isSatisfied, null, acquire)
 		{
 		}

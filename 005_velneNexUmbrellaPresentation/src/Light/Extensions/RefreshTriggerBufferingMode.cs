@@ -14,5 +14,11 @@ namespace velneNex.Umbrella.Presentation.Light.Extensions
 		/// Gate
 		/// </summary>
 		Gate = 1,
+
+		/// <summary>
+		/// Triggers raised while the page is unloaded are buffered, the last one substituting the
+		/// others when the page is loaded again (same as <see cref="Page"/>)
+		/// </summary>
+		Substitution = Page,
 	}
 }
