@@ -1,0 +1,16 @@
+using System.Diagnostics.CodeAnalysis;
+
+namespace Solridex.Business.Contracts
+{
+	/// <summary>
+	/// An array response object for CategoryData.
+	/// </summary>
+	[SuppressMessage("velnenex.Usage", "NV0067", Justification = "Simple typed version of base class with no extra member declaration")]
+	[velneNex.Umbrella.Immutable]
+	[velneNex.Umbrella.InternalsWriteableFrom("Solridex.Support.Serialization")]
+	[Umbrella.Web.Serialization.Json.CustomDeserializer(typeof(CategoryArrayResponseDataSerializer))]
+	public class CategoryArrayResponseData
+		: ArrayResponseData<CategoryData>
+	{
+	}
+}

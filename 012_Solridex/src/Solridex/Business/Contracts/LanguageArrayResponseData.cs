@@ -1,0 +1,16 @@
+using System.Diagnostics.CodeAnalysis;
+
+namespace Solridex.Business.Contracts
+{
+	/// <summary>
+	/// An array response object for LanguageData.
+	/// </summary>
+	[SuppressMessage("velnenex.Usage", "NV0067", Justification = "Simple typed version of base class with no extra member declaration")]
+	[velneNex.Umbrella.Immutable]
+	[velneNex.Umbrella.InternalsWriteableFrom("Solridex.Support.Serialization")]
+	[Umbrella.Web.Serialization.Json.CustomDeserializer(typeof(LanguageArrayResponseDataSerializer))]
+	public class LanguageArrayResponseData
+		: ArrayResponseData<LanguageData>
+	{
+	}
+}

@@ -1,0 +1,39 @@
+using System.Linq;
+using Solridex.Business.Contracts;
+using velneNex.Umbrella;
+using velneNex.Umbrella.Extensions;
+
+namespace Solridex.Business.Entities
+{
+    /// <summary>
+    /// Comments added or removed on this device, pushed to the comment lists so they update
+    /// without a new fetch.
+    /// </summary>
+    [Immutable]
+    public class LocalCommentsDataChangeInfo
+    {
+        public LocalCommentsDataChangeInfo(CommentData[] added, string[] removedIds, CommentListType? targetList)
+        {
+            this.Added = added;
+            this.Removed = removedIds;
+            this.TargetList = targetList;
+        }
+
+        /// <summary>
+        /// The comments added; null when none.
+        /// </summary>
+        public CommentData[] Added { get; }
+
+        /// <summary>
+        /// The ids of the comments removed; null when none.
+        /// </summary>
+        public string[] Removed { get; }
+
+        /// <summary>
+        /// The list the added comments belong to; null when not known.
+        /// </summary>
+        public CommentListType? TargetList { get; }
+
+        public bool HasChanges => Added.Safe().Any() || Removed.Safe().Any();
+    }
+}
