@@ -114,7 +114,7 @@ namespace StoryHub
 
 		public static JsonArray Strings(IEnumerable<string> items) => new JsonArray(items.Select(s => (JsonNode)JsonValue.Create(s)).ToArray());
 
-		static readonly JsonSerializerOptions options = new JsonSerializerOptions { WriteIndented = false };
+		static readonly JsonSerializerOptions options = new JsonSerializerOptions { WriteIndented = false, Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
 
 		public static async Task Write(HttpContext c, object result)
 		{

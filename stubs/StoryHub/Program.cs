@@ -648,7 +648,7 @@ Map("GET", "v4/users/{u}/library/changes", r =>   // E39
 		var s = st.Stories.TryGetValue(g.Key, out var story) ? story : null;
 		var inLibrary = r.Me.Library.FirstOrDefault(x => x.StoryId == g.Key);
 		var storyOp = g.LastOrDefault(c => c.Op != "UPDATE")?.Op;
-		var op = inLibrary == null ? "REMOVE" : storyOp == "ADD" && since > 0 || storyOp == "ADD" ? "ADD" : "UPDATE";
+		var op = inLibrary == null ? "REMOVE" : storyOp == "ADD" || since == 0 ? "ADD" : "UPDATE";
 		if (since == 0 && inLibrary == null) continue;
 		var item = new JsonObject
 		{
