@@ -1525,4 +1525,11 @@ Map("POST", "rpc", r =>   // E95: the YouTube search, answered from the seeded v
 	return new JsonObject { ["id"] = Req.Find(r.Json, "id")?.DeepClone() ?? "gapiRpc", ["result"] = result };
 });
 
+// Anything else is not part of the API.
+app.MapFallback(async (HttpContext c) =>
+{
+	c.Response.StatusCode = StatusCodes.Status404NotFound;
+	await Reply.Write(c, Reply.Error(1001, "Unknown API endpoint: " + c.Request.Method + " " + c.Request.Path, "InvalidApiEndpoint"));
+});
+
 app.Run();
