@@ -863,7 +863,7 @@ namespace Solridex.Business.Extensions
 		public static async Task<UploadImageOperationResultData> UploadStoryPartImage(this IRepositoryProvider repositoryProvider, CancellationToken ct, string partId, string fileName, Stream stream)
 		{
 			return await repositoryProvider
-				.GetUrlRepository("https://media-upload.example")
+				.GetUrlRepository(System.Environment.GetEnvironmentVariable("SOLRIDEX_SERVER") ?? "https://media-upload.example")
 				.PostFile(stream, fileName, "image/jpeg", "photo")
 				.AppendPath("story_parts/{0}/images/".InvariantCultureFormat(partId))
 				.ToData<UploadImageOperationResultData>(ct);
