@@ -386,7 +386,7 @@ namespace velneNex.Umbrella.Views.Controls
 			return disposables;
 		}
 
-		private IDisposable HideAppBar(AppBar appBar)
+		private IDisposable HideAppBar(Windows.UI.Xaml.Controls.AppBar appBar)
 		{
 			if (appBar is null)
 			{

@@ -32,8 +32,8 @@ namespace velneNex.Umbrella.Views.Services
         private readonly IScheduler _dispatcherScheduler;
         private readonly bool _preventMultipleAppBars;
 
-        private readonly Dictionary<Page, AppBar> _pagesWithRemovedTopBars = new Dictionary<Page, AppBar>();
-        private readonly Dictionary<Page, AppBar> _pagesWithRemovedBottomBars = new Dictionary<Page, AppBar>();
+        private readonly Dictionary<Page, Windows.UI.Xaml.Controls.AppBar> _pagesWithRemovedTopBars = new Dictionary<Page, Windows.UI.Xaml.Controls.AppBar>();
+        private readonly Dictionary<Page, Windows.UI.Xaml.Controls.AppBar> _pagesWithRemovedBottomBars = new Dictionary<Page, Windows.UI.Xaml.Controls.AppBar>();
 
         public ActivityScreenPropertiesService(IViewActivitiesController activitiesController, IScheduler dispatcherScheduler, bool preventMultipleAppBars = false)
         {
@@ -83,7 +83,7 @@ namespace velneNex.Umbrella.Views.Services
         /// The removed bars are remembered per page so they can be returned when that page becomes
         /// the top again.
         /// </summary>
-        private void HandleAppBarsVisibility(Page[] pages, IDictionary<Page, AppBar> pagesWithRemovedBars, Func<Page, AppBar> appBarSelector, Action<Page, AppBar> appBarSetter)
+        private void HandleAppBarsVisibility(Page[] pages, IDictionary<Page, Windows.UI.Xaml.Controls.AppBar> pagesWithRemovedBars, Func<Page, Windows.UI.Xaml.Controls.AppBar> appBarSelector, Action<Page, Windows.UI.Xaml.Controls.AppBar> appBarSetter)
         {
             var firstActivePage = pages?.FirstOrDefault();
 
@@ -95,7 +95,7 @@ namespace velneNex.Umbrella.Views.Services
                 // There is no app bar on the top page (non-overlay activities can have modal activities over them and this is the case).
                 if (appBarOnTop == null)
                 {
-                    AppBar removedBar;
+                    Windows.UI.Xaml.Controls.AppBar removedBar;
 
                     // Except that an app bar was removed earlier from the top page.
                     if (pagesWithRemovedBars.TryGetValue(firstActivePage, out removedBar))
