@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Windows.Foundation;
 using Windows.UI.Xaml.Data;
+using Windows.UI.Xaml.Documents;
 
 namespace Windows.UI.Xaml
 {
@@ -82,9 +83,14 @@ namespace Windows.UI.Xaml
 			return FindNameCore(this, name);
 		}
 
-		internal static FrameworkElement FindNameCore(UIElement root, string name)
+		internal static DependencyObject FindNameCore(UIElement root, string name)
 		{
 			if (root is FrameworkElement fe && fe.Name == name) return fe;
+			foreach (var element in TextLayout.TopElements(root))
+			{
+				var named = element.FindName(name);
+				if (named != null) return named;
+			}
 			foreach (var child in root.GetChildElements())
 			{
 				var found = FindNameCore(child, name);

@@ -100,8 +100,6 @@ namespace Windows.UI.Xaml.Controls
 		/// <summary>The position of the character shown at <paramref name="point"/> (in this element's coordinates).</summary>
 		public TextPointer GetPositionFromPoint(Point point) => PositionAt(this, 0, point);
 
-		public DependencyObject FindName(string name) => Blocks.Select(b => b.FindName(name)).FirstOrDefault(f => f != null);
-
 		internal void RaiseContextMenuOpening(ContextMenuEventArgs e) => ContextMenuOpening?.Invoke(this, e);
 
 		internal override IEnumerable<UIElement> GetChildElements() => TextLayout.UIChildren(this);
