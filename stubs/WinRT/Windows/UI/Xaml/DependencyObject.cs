@@ -41,6 +41,7 @@ namespace Windows.UI.Xaml
 				ClearValue(dp);
 				return;
 			}
+			value = dp.Coerce(value);
 			var old = GetValue(dp);
 			_values[dp] = value;
 			RaiseIfChanged(dp, old, value);

@@ -51,10 +51,24 @@ namespace Windows.UI.Xaml
 			{
 				value = Activator.CreateInstance(PropertyType);
 			}
-			return value;
+			return Coerce(value);
 		}
 
 		internal PropertyChangedCallback ChangedCallback => _metadata.PropertyChangedCallback;
+
+		/// <summary>A number given for a property of another number type (an int default for a double property) is converted.</summary>
+		internal object Coerce(object value)
+		{
+			if (value == null || PropertyType == null || PropertyType == typeof(object)) return value;
+			var target = Nullable.GetUnderlyingType(PropertyType) ?? PropertyType;
+			var type = value.GetType();
+			if (type == target || !IsNumber(type) || !IsNumber(target)) return value;
+			return Convert.ChangeType(value, target, global::System.Globalization.CultureInfo.InvariantCulture);
+		}
+
+		private static bool IsNumber(Type type)
+			=> type == typeof(double) || type == typeof(float) || type == typeof(int) || type == typeof(long) || type == typeof(short)
+				|| type == typeof(byte) || type == typeof(uint) || type == typeof(ulong) || type == typeof(ushort) || type == typeof(sbyte) || type == typeof(decimal);
 
 		/// <summary>Finds the non-attached property called <paramref name="name"/> on <paramref name="type"/> or its bases.</summary>
 		internal static DependencyProperty Find(Type type, string name)

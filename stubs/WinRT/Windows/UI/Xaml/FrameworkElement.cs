@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Windows.Foundation;
+using Windows.UI.Core;
 using Windows.UI.Xaml.Data;
 using Windows.UI.Xaml.Documents;
 
@@ -15,6 +16,8 @@ namespace Windows.UI.Xaml
 	public class FrameworkElement : UIElement
 	{
 		private ResourceDictionary _resources;
+		private int _treeGeneration;
+		private bool _loadedRaised;
 		private readonly Dictionary<DependencyProperty, BindingExpression> _bindings = new Dictionary<DependencyProperty, BindingExpression>();
 
 		public FrameworkElement()
@@ -185,13 +188,23 @@ namespace Windows.UI.Xaml
 			ApplyTemplateCore();
 		}
 
+		/// <summary>Loaded is raised after the element entered the tree, once the work queued before has run (as the platform does after layout).</summary>
 		internal override void OnEnteredLiveTree()
 		{
-			Loaded?.Invoke(this, new RoutedEventArgs { OriginalSource = this });
+			var generation = ++_treeGeneration;
+			Window.Current.Dispatcher.Post(CoreDispatcherPriority.Normal, () =>
+			{
+				if (!IsInLiveTree || generation != _treeGeneration || _loadedRaised) return;
+				_loadedRaised = true;
+				Loaded?.Invoke(this, new RoutedEventArgs { OriginalSource = this });
+			});
 		}
 
 		internal override void OnLeftLiveTree()
 		{
+			_treeGeneration++;
+			if (!_loadedRaised) return;
+			_loadedRaised = false;
 			Unloaded?.Invoke(this, new RoutedEventArgs { OriginalSource = this });
 		}
 
