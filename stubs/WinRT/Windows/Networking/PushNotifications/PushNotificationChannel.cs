@@ -1,0 +1,22 @@
+// Part of the stand-in for the Windows Runtime.
+using System;
+using Windows.Foundation;
+
+namespace Windows.Networking.PushNotifications
+{
+	/// <summary>A channel the push service delivers notifications to.</summary>
+	public sealed class PushNotificationChannel
+	{
+		internal PushNotificationChannel(string uri, DateTimeOffset expirationTime)
+		{
+			Uri = uri;
+			ExpirationTime = expirationTime;
+		}
+
+		public event TypedEventHandler<PushNotificationChannel, PushNotificationReceivedEventArgs> PushNotificationReceived;
+
+		public string Uri { get; }
+
+		public DateTimeOffset ExpirationTime { get; }
+	}
+}

@@ -1,0 +1,14 @@
+// Part of the stand-in for the Windows Runtime.
+namespace Windows.Networking.PushNotifications
+{
+	/// <summary>A push notification with app-defined content.</summary>
+	public sealed class RawNotification
+	{
+		internal RawNotification(string content)
+		{
+			Content = content;
+		}
+
+		public string Content { get; }
+	}
+}
