@@ -1,8 +1,11 @@
 // Part of the stand-in for the Windows Runtime.
+using Windows.UI.Popups;
+
 namespace Windows.System
 {
 	/// <summary>Where the launch confirmation would be shown.</summary>
 	public sealed class LauncherUIOptions
 	{
+		public Placement PreferredPlacement { get; set; }
 	}
 }

@@ -1,16 +1,24 @@
 // Part of the stand-in for the Windows Runtime.
+using Windows.UI.Notifications;
+
 namespace Windows.Networking.PushNotifications
 {
 	/// <summary>A notification delivered to a channel.</summary>
 	public sealed class PushNotificationReceivedEventArgs
 	{
-		internal PushNotificationReceivedEventArgs(PushNotificationType notificationType, RawNotification rawNotification)
+		internal PushNotificationReceivedEventArgs(PushNotificationType notificationType, object notification)
 		{
 			NotificationType = notificationType;
-			RawNotification = rawNotification;
+			RawNotification = notification as RawNotification;
+			BadgeNotification = notification as BadgeNotification;
+			TileNotification = notification as TileNotification;
+			ToastNotification = notification as ToastNotification;
 		}
 
 		public PushNotificationType NotificationType { get; }
 		public RawNotification RawNotification { get; }
+		public BadgeNotification BadgeNotification { get; }
+		public TileNotification TileNotification { get; }
+		public ToastNotification ToastNotification { get; }
 	}
 }

@@ -1,12 +1,14 @@
 // Part of the stand-in for the Windows Runtime.
 using System;
+using Windows.ApplicationModel.Activation;
 using Windows.Foundation.Collections;
+using Windows.UI.Xaml;
 
 namespace Windows.Security.Authentication.Web
 {
 	/// <summary>
 	/// Web sign-in. On the phone the broker shows the sign-in page and then activates the app again with the result.
-	/// This machine has no user to sign in: the result is always that the user cancelled.
+	/// This machine has no user to sign in: the app is always activated with the result that the user cancelled.
 	/// </summary>
 	public static class WebAuthenticationBroker
 	{
@@ -25,8 +27,11 @@ namespace Windows.Security.Authentication.Web
 			Continue(new WebAuthenticationResult(WebAuthenticationStatus.UserCancel, string.Empty, 0), continuationData ?? new ValueSet());
 		}
 
+		/// <summary>Activates the running app with the result, as the phone does when the broker closes.</summary>
 		private static void Continue(WebAuthenticationResult result, ValueSet continuationData)
 		{
+			if (Application.Current == null || Window.Current == null) return;
+			Application.ActivateFromHost(new WebAuthenticationBrokerContinuationEventArgs(result, continuationData, ApplicationExecutionState.Running));
 		}
 	}
 }
