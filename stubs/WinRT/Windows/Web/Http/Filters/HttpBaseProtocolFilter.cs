@@ -1,5 +1,6 @@
 // Part of the stand-in for the Windows Runtime.
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
@@ -17,9 +18,12 @@ namespace Windows.Web.Http.Filters
 	/// <summary>
 	/// The filter that talks to the network, over System.Net.Http: redirects, decompression, connection limit,
 	/// client certificate and ignorable server certificate errors as set, cookies from the process-wide jar.
+	/// As on the platform, connections are pooled for the whole process: filters with the same settings share one handler.
 	/// </summary>
 	public sealed class HttpBaseProtocolFilter : IHttpFilter
 	{
+		private static readonly ConcurrentDictionary<string, HttpMessageInvoker> Shared = new ConcurrentDictionary<string, HttpMessageInvoker>();
+
 		private readonly object _gate = new object();
 		private HttpMessageInvoker _invoker;
 		private bool _allowAutoRedirect = true;
@@ -121,26 +125,37 @@ namespace Windows.Web.Http.Filters
 			lock (_gate)
 			{
 				if (_invoker != null) return _invoker;
-				var handler = new SocketsHttpHandler
-				{
-					AllowAutoRedirect = _allowAutoRedirect,
-					AutomaticDecompression = _automaticDecompression ? DecompressionMethods.All : DecompressionMethods.None,
-					MaxConnectionsPerServer = (int)Math.Min(_maxConnectionsPerServer, int.MaxValue),
-					UseCookies = true,
-					CookieContainer = HttpCookieManager.Jar,
-				};
-				if (_clientCertificate != null)
-				{
-					handler.SslOptions.ClientCertificates = new X509CertificateCollection { _clientCertificate.X509 };
-				}
-				var ignorable = IgnorableServerCertificateErrors.ToList();
-				if (ignorable.Count > 0)
-				{
-					handler.SslOptions.RemoteCertificateValidationCallback = (sender, certificate, chain, errors) => Accept(errors, chain, ignorable);
-				}
-				_invoker = new HttpMessageInvoker(handler, disposeHandler: true);
+				var ignorable = IgnorableServerCertificateErrors.Distinct().OrderBy(e => e).ToList();
+				var key = string.Join("|",
+					_allowAutoRedirect,
+					_automaticDecompression,
+					_maxConnectionsPerServer,
+					_clientCertificate?.X509.Thumbprint ?? "-",
+					string.Join(",", ignorable));
+				_invoker = Shared.GetOrAdd(key, _ => Build(ignorable));
 				return _invoker;
 			}
+		}
+
+		private HttpMessageInvoker Build(List<ChainValidationResult> ignorable)
+		{
+			var handler = new SocketsHttpHandler
+			{
+				AllowAutoRedirect = _allowAutoRedirect,
+				AutomaticDecompression = _automaticDecompression ? DecompressionMethods.All : DecompressionMethods.None,
+				MaxConnectionsPerServer = (int)Math.Min(_maxConnectionsPerServer, int.MaxValue),
+				UseCookies = true,
+				CookieContainer = HttpCookieManager.Jar,
+			};
+			if (_clientCertificate != null)
+			{
+				handler.SslOptions.ClientCertificates = new X509CertificateCollection { _clientCertificate.X509 };
+			}
+			if (ignorable.Count > 0)
+			{
+				handler.SslOptions.RemoteCertificateValidationCallback = (sender, certificate, chain, errors) => Accept(errors, chain, ignorable);
+			}
+			return new HttpMessageInvoker(handler, disposeHandler: true);
 		}
 
 		private static bool Accept(SslPolicyErrors errors, X509Chain chain, List<ChainValidationResult> ignorable)
@@ -184,13 +199,10 @@ namespace Windows.Web.Http.Filters
 			}
 		}
 
+		/// <summary>Lets go of the shared handler (the process keeps its connections, as the platform does).</summary>
 		public void Dispose()
 		{
-			lock (_gate)
-			{
-				_invoker?.Dispose();
-				_invoker = null;
-			}
+			lock (_gate) _invoker = null;
 		}
 	}
 }
