@@ -1,5 +1,6 @@
 // Part of the stand-in for the Windows Runtime.
 using System;
+using System.Collections.Generic;
 using System.Threading;
 
 namespace Windows.System.Threading
@@ -7,6 +8,9 @@ namespace Windows.System.Threading
 	/// <summary>A one-shot timer that calls its handler on a thread-pool thread after a delay, unless cancelled.</summary>
 	public sealed class ThreadPoolTimer
 	{
+		/// <summary>The timers not yet fired or cancelled, held so that they are not collected before they fire.</summary>
+		private static readonly HashSet<ThreadPoolTimer> Pending = new HashSet<ThreadPoolTimer>();
+
 		private readonly Timer _timer;
 		private int _cancelled;
 
@@ -15,8 +19,10 @@ namespace Windows.System.Threading
 			Delay = delay;
 			_timer = new Timer(_ =>
 			{
+				lock (Pending) Pending.Remove(this);
 				if (Volatile.Read(ref _cancelled) == 0) handler(this);
 			});
+			lock (Pending) Pending.Add(this);
 			_timer.Change(delay < TimeSpan.Zero ? TimeSpan.Zero : delay, Timeout.InfiniteTimeSpan);
 		}
 
@@ -31,6 +37,7 @@ namespace Windows.System.Threading
 		public void Cancel()
 		{
 			Interlocked.Exchange(ref _cancelled, 1);
+			lock (Pending) Pending.Remove(this);
 			_timer.Dispose();
 		}
 	}
