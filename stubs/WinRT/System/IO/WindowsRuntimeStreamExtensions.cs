@@ -8,27 +8,14 @@ namespace System.IO
 	{
 		public static Stream AsStreamForRead(this IInputStream windowsRuntimeStream) => AsStream(windowsRuntimeStream);
 
-		public static Stream AsStreamForRead(this IInputStream windowsRuntimeStream, int bufferSize) => AsStream(windowsRuntimeStream);
-
 		public static Stream AsStreamForWrite(this IOutputStream windowsRuntimeStream) => AsStream(windowsRuntimeStream);
 
-		public static Stream AsStreamForWrite(this IOutputStream windowsRuntimeStream, int bufferSize) => AsStream(windowsRuntimeStream);
-
 		public static Stream AsStream(this IRandomAccessStream windowsRuntimeStream) => AsStream((object)windowsRuntimeStream);
-
-		public static Stream AsStream(this IRandomAccessStream windowsRuntimeStream, int bufferSize) => AsStream((object)windowsRuntimeStream);
 
 		public static IInputStream AsInputStream(this Stream stream)
 		{
 			if (stream == null) throw new ArgumentNullException(nameof(stream));
 			if (!stream.CanRead) throw new NotSupportedException("The stream cannot be read.");
-			return new NetStreamAdapter(stream);
-		}
-
-		public static IOutputStream AsOutputStream(this Stream stream)
-		{
-			if (stream == null) throw new ArgumentNullException(nameof(stream));
-			if (!stream.CanWrite) throw new NotSupportedException("The stream cannot be written.");
 			return new NetStreamAdapter(stream);
 		}
 

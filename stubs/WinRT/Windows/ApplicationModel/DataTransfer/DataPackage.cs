@@ -1,8 +1,6 @@
 // Part of the stand-in for the Windows Runtime.
 using System;
 using System.Collections.Generic;
-using System.Linq;
-using Windows.Storage;
 using Windows.Storage.Streams;
 
 namespace Windows.ApplicationModel.DataTransfer
@@ -42,11 +40,6 @@ namespace Windows.ApplicationModel.DataTransfer
 		public void SetWebLink(Uri value) => SetData(StandardDataFormats.WebLink, value ?? throw new ArgumentNullException(nameof(value)));
 		public void SetApplicationLink(Uri value) => SetData(StandardDataFormats.ApplicationLink, value ?? throw new ArgumentNullException(nameof(value)));
 		public void SetBitmap(RandomAccessStreamReference value) => SetData(StandardDataFormats.Bitmap, value ?? throw new ArgumentNullException(nameof(value)));
-		public void SetRtf(string value) => SetData(StandardDataFormats.Rtf, value ?? throw new ArgumentNullException(nameof(value)));
-		public void SetHtmlFormat(string value) => SetData(StandardDataFormats.Html, value ?? throw new ArgumentNullException(nameof(value)));
-
-		public void SetStorageItems(IEnumerable<IStorageItem> value)
-			=> SetData(StandardDataFormats.StorageItems, (value ?? throw new ArgumentNullException(nameof(value))).ToList());
 
 		/// <summary>A read-only view of the package, as the receiving app sees it.</summary>
 		public DataPackageView GetView()

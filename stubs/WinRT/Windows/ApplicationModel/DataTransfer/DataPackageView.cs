@@ -25,11 +25,7 @@ namespace Windows.ApplicationModel.DataTransfer
 
 		public DataPackagePropertySet Properties { get; }
 
-		public IReadOnlyList<string> AvailableFormats => _values.Keys.Concat(_providers.Keys).Distinct().ToList();
-
 		public bool Contains(string formatId) => _values.ContainsKey(formatId) || _providers.ContainsKey(formatId);
-
-		public IAsyncOperation<object> GetDataAsync(string formatId) => AsyncInfo.Run(ct => GetAsync(formatId));
 
 		public IAsyncOperation<string> GetTextAsync() => Get<string>(StandardDataFormats.Text);
 		public IAsyncOperation<Uri> GetUriAsync() => Get<Uri>(StandardDataFormats.Uri);

@@ -15,12 +15,6 @@ namespace Windows.Storage.Provider
 			lock (_updates) _updates[file.Path] = new UpdateInformation(contentId, readMode, writeMode, options);
 		}
 
-		/// <summary>What was set for a file, or null.</summary>
-		internal static UpdateInformation Get(string path)
-		{
-			lock (_updates) return _updates.TryGetValue(path, out var information) ? information : null;
-		}
-
 		internal sealed class UpdateInformation
 		{
 			public UpdateInformation(string contentId, ReadActivationMode readMode, WriteActivationMode writeMode, CachedFileOptions options)

@@ -16,31 +16,15 @@ namespace Windows.Storage.Streams
 		private readonly MemoryStream _pending = new MemoryStream();
 		private IOutputStream _stream;
 
-		public DataWriter()
-		{
-		}
-
 		public DataWriter(IOutputStream outputStream)
 		{
 			_stream = outputStream ?? throw new ArgumentNullException(nameof(outputStream));
 		}
 
-		public uint UnstoredBufferLength => (uint)_pending.Length;
-
 		public void WriteBytes(byte[] value)
 		{
 			if (value == null) throw new ArgumentNullException(nameof(value));
 			_pending.Write(value, 0, value.Length);
-		}
-
-		public void WriteByte(byte value) => _pending.WriteByte(value);
-
-		/// <summary>Takes the collected bytes out as a buffer.</summary>
-		public IBuffer DetachBuffer()
-		{
-			var bytes = _pending.ToArray();
-			_pending.SetLength(0);
-			return bytes.AsBuffer();
 		}
 
 		public DataWriterStoreOperation StoreAsync()
@@ -59,13 +43,6 @@ namespace Windows.Storage.Streams
 		{
 			var stream = _stream ?? throw new InvalidOperationException("The writer has no stream.");
 			return stream.FlushAsync();
-		}
-
-		public IOutputStream DetachStream()
-		{
-			var stream = _stream;
-			_stream = null;
-			return stream;
 		}
 
 		public void Dispose()

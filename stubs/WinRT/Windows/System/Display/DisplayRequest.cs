@@ -6,8 +6,6 @@ namespace Windows.System.Display
 	{
 		private int _count;
 
-		internal int ActiveCount => _count;
-
 		public void RequestActive() => global::System.Threading.Interlocked.Increment(ref _count);
 
 		public void RequestRelease() => global::System.Threading.Interlocked.Decrement(ref _count);

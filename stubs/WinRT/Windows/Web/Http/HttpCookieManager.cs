@@ -26,20 +26,6 @@ namespace Windows.Web.Http
 			}
 		}
 
-		/// <summary>Adds or replaces a cookie; true when it replaced one.</summary>
-		public bool SetCookie(HttpCookie cookie) => SetCookie(cookie, false);
-
-		public bool SetCookie(HttpCookie cookie, bool thirdParty)
-		{
-			if (cookie == null) throw new ArgumentNullException(nameof(cookie));
-			lock (Jar)
-			{
-				var replaced = Find(cookie) != null;
-				Jar.Add(ToNet(cookie));
-				return replaced;
-			}
-		}
-
 		public void DeleteCookie(HttpCookie cookie)
 		{
 			if (cookie == null) throw new ArgumentNullException(nameof(cookie));
@@ -65,16 +51,5 @@ namespace Windows.Web.Http
 				HttpOnly = cookie.HttpOnly,
 				Secure = cookie.Secure,
 			};
-
-		private static Cookie ToNet(HttpCookie cookie)
-		{
-			var net = new Cookie(cookie.Name, cookie.Value ?? string.Empty, cookie.Path, cookie.Domain)
-			{
-				HttpOnly = cookie.HttpOnly,
-				Secure = cookie.Secure,
-			};
-			if (cookie.Expires.HasValue) net.Expires = cookie.Expires.Value.UtcDateTime;
-			return net;
-		}
 	}
 }

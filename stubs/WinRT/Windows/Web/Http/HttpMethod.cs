@@ -17,8 +17,6 @@ namespace Windows.Web.Http
 		public static HttpMethod Put { get; } = new HttpMethod("PUT");
 		public static HttpMethod Delete { get; } = new HttpMethod("DELETE");
 		public static HttpMethod Head { get; } = new HttpMethod("HEAD");
-		public static HttpMethod Options { get; } = new HttpMethod("OPTIONS");
-		public static HttpMethod Patch { get; } = new HttpMethod("PATCH");
 
 		public string Method { get; }
 

@@ -29,18 +29,6 @@ namespace Windows.Web.Http
 
 		public bool IsSuccessStatusCode => (int)StatusCode >= 200 && (int)StatusCode <= 299;
 
-		public HttpResponseMessage EnsureSuccessStatusCode()
-		{
-			if (!IsSuccessStatusCode)
-			{
-				throw new Exception("Response status code does not indicate success: " + (int)StatusCode + " (" + ReasonPhrase + ").")
-				{
-					HResult = unchecked((int)0x80190000) + (int)StatusCode,
-				};
-			}
-			return this;
-		}
-
 		public void Dispose() => Content?.Dispose();
 
 		public override string ToString() => (int)StatusCode + " " + ReasonPhrase;

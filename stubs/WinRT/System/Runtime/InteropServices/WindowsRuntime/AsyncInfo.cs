@@ -28,8 +28,5 @@ namespace System.Runtime.InteropServices.WindowsRuntime
 
 		/// <summary>An operation that has already failed with <paramref name="error"/>.</summary>
 		public static IAsyncOperation<TResult> FromException<TResult>(Exception error) => Run(_ => Task.FromException<TResult>(error));
-
-		/// <summary>An action that has already failed with <paramref name="error"/>.</summary>
-		public static IAsyncAction FromException(Exception error) => Run(_ => Task.FromException(error));
 	}
 }

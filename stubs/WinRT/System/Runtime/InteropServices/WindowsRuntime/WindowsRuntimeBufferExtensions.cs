@@ -53,21 +53,6 @@ namespace System.Runtime.InteropServices.WindowsRuntime
 			return new MemoryStream(buffer.Data, buffer.Offset, (int)buffer.Length, writable: true, publiclyVisible: false);
 		}
 
-		/// <summary>Copies the bytes in use into <paramref name="destination"/> from its start.</summary>
-		public static void CopyTo(this IBuffer source, byte[] destination)
-		{
-			if (source == null) throw new ArgumentNullException(nameof(source));
-			if (destination == null) throw new ArgumentNullException(nameof(destination));
-			Own(source).Span.CopyTo(destination);
-		}
-
-		public static byte GetByte(this IBuffer source, uint byteOffset)
-		{
-			if (source == null) throw new ArgumentNullException(nameof(source));
-			if (byteOffset >= source.Capacity) throw new ArgumentOutOfRangeException(nameof(byteOffset));
-			return Own(source).Whole[(int)byteOffset];
-		}
-
 		private static Buffer Own(IBuffer source)
 			=> source as Buffer ?? throw new ArgumentException("The buffer does not come from this runtime.", nameof(source));
 	}

@@ -27,17 +27,6 @@ namespace Windows.Web.Http.Headers
 			}
 		}
 
-		/// <summary>The Content-Length header, or null.</summary>
-		public ulong? ContentLength
-		{
-			get => Store.TryGetValue("Content-Length", out var value) && ulong.TryParse(value, out var length) ? length : (ulong?)null;
-			set
-			{
-				if (value == null) Store.Remove("Content-Length");
-				else Store["Content-Length"] = value.Value.ToString(global::System.Globalization.CultureInfo.InvariantCulture);
-			}
-		}
-
 		public void Append(string name, string value) => Store.Append(name, value);
 
 		public bool TryAppendWithoutValidation(string name, string value) => Store.TryAppend(name, value);

@@ -19,8 +19,6 @@ namespace Windows.Web.Http.Headers
 		public int Count => _items.Count;
 		public bool IsReadOnly => false;
 
-		public void ParseAdd(string input) => _items.Add(HttpMediaTypeWithQualityHeaderValue.Parse(input));
-
 		public bool TryParseAdd(string input)
 		{
 			if (!HttpMediaTypeWithQualityHeaderValue.TryParse(input, out var value)) return false;
