@@ -30,7 +30,7 @@ namespace System.Reactive.Concurrency
 			get
 			{
 				var window = CoreWindow.GetForCurrentThread();
-				return new CoreDispatcherScheduler(window != null ? window.Dispatcher : Window.Current.Dispatcher);
+				return new CoreDispatcherScheduler(window != null ? window.Dispatcher : Window.Main.Dispatcher);
 			}
 		}
 

@@ -11,7 +11,7 @@ namespace Windows.ApplicationModel.Activation
 		{
 		}
 
-		public Rect ImageLocation => Window.Current.Bounds;
+		public Rect ImageLocation => Window.Main.Bounds;
 
 		public event TypedEventHandler<SplashScreen, object> Dismissed;
 	}

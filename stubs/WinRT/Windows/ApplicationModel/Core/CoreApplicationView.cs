@@ -11,9 +11,9 @@ namespace Windows.ApplicationModel.Core
 		{
 		}
 
-		public CoreWindow CoreWindow => Window.Current.CoreWindow;
+		public CoreWindow CoreWindow => Window.Main.CoreWindow;
 
-		public CoreDispatcher Dispatcher => Window.Current.Dispatcher;
+		public CoreDispatcher Dispatcher => Window.Main.Dispatcher;
 
 		public bool IsMain => true;
 	}

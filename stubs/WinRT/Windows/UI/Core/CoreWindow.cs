@@ -22,7 +22,7 @@ namespace Windows.UI.Core
 
 		public Point PointerPosition { get; internal set; }
 
-		public Rect Bounds => Window.Current.Bounds;
+		public Rect Bounds => Window.Main.Bounds;
 
 		public bool Visible { get; internal set; }
 
@@ -39,8 +39,7 @@ namespace Windows.UI.Core
 		/// <summary>The window of the calling UI thread, or null on other threads.</summary>
 		public static CoreWindow GetForCurrentThread()
 		{
-			var window = Window.Current;
-			return window.Dispatcher.HasThreadAccess ? window.CoreWindow : null;
+			return Window.Current?.CoreWindow;
 		}
 
 		public CoreVirtualKeyStates GetKeyState(VirtualKey virtualKey)
@@ -51,9 +50,9 @@ namespace Windows.UI.Core
 			}
 		}
 
-		public void Activate() => Window.Current.Activate();
+		public void Activate() => Window.Main.Activate();
 
-		public void Close() => Window.Current.Close();
+		public void Close() => Window.Main.Close();
 
 		/// <summary>A key went down or up (the host's keyboard input).</summary>
 		internal void OnKey(VirtualKey key, bool down)

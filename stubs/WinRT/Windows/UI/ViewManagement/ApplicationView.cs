@@ -46,7 +46,7 @@ namespace Windows.UI.ViewManagement
 
 		private static Rect ComputeVisibleBounds()
 		{
-			var window = Window.Current.Bounds;
+			var window = Window.Main.Bounds;
 			var top = StatusBar.GetForCurrentView().OccludedRect.Height;
 			return new Rect(window.X, window.Y + top, window.Width, Math.Max(0, window.Height - top));
 		}

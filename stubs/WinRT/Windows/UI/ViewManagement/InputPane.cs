@@ -39,7 +39,7 @@ namespace Windows.UI.ViewManagement
 		internal void SetVisible(bool visible)
 		{
 			if (visible == Visible) return;
-			var bounds = Window.Current.Bounds;
+			var bounds = Window.Main.Bounds;
 			var height = Math.Round(bounds.Height * 0.4);
 			OccludedRect = visible ? new Rect(0, bounds.Height - height, bounds.Width, height) : new Rect(0, 0, 0, 0);
 			var args = new InputPaneVisibilityEventArgs(OccludedRect);

@@ -29,7 +29,7 @@ namespace Windows.UI.ViewManagement
 
 		public bool IsVisible { get; private set; } = true;
 
-		public Rect OccludedRect => IsVisible ? new Rect(0, 0, Window.Current.Bounds.Width, Height) : new Rect(0, 0, 0, 0);
+		public Rect OccludedRect => IsVisible ? new Rect(0, 0, Window.Main.Bounds.Width, Height) : new Rect(0, 0, 0, 0);
 
 		public event TypedEventHandler<StatusBar, object> Showing;
 

@@ -39,7 +39,7 @@ namespace Windows.UI.Xaml
 		public static void Start(ApplicationInitializationCallback callback)
 		{
 			if (callback == null) throw new ArgumentNullException(nameof(callback));
-			var window = Window.Current;
+			var window = Window.Main;
 			ConsoleCancelEventHandler onCancel = (s, e) =>
 			{
 				e.Cancel = true;
@@ -71,7 +71,7 @@ namespace Windows.UI.Xaml
 		/// <summary>Ends the app: the window closes and Start returns.</summary>
 		public void Exit()
 		{
-			var window = Window.Current;
+			var window = Window.Main;
 			if (window.Dispatcher.HasThreadAccess) window.Close();
 			else window.Dispatcher.Post(CoreDispatcherPriority.High, window.Close);
 		}
@@ -134,7 +134,7 @@ namespace Windows.UI.Xaml
 		/// <summary>Hands an activation (e.g. a picker or sign-in continuation) to the running app on its UI thread.</summary>
 		internal static void ActivateFromHost(IActivatedEventArgs args)
 		{
-			var window = Window.Current;
+			var window = Window.Main;
 			window.Dispatcher.Post(CoreDispatcherPriority.Normal, () => _current?.Activate(args));
 		}
 

@@ -22,7 +22,7 @@ namespace Windows.UI.Xaml
 		}
 
 		/// <summary>The dispatcher of the UI thread this object belongs to.</summary>
-		public CoreDispatcher Dispatcher => _dispatcher ?? Window.Current.Dispatcher;
+		public CoreDispatcher Dispatcher => _dispatcher ?? Window.Main.Dispatcher;
 
 		/// <summary>Raised after the effective value of any property changed (bindings listen here).</summary>
 		internal event Action<DependencyObject, DependencyPropertyChangedEventArgs> PropertyChangedInternal;

@@ -192,7 +192,7 @@ namespace Windows.UI.Xaml
 		internal override void OnEnteredLiveTree()
 		{
 			var generation = ++_treeGeneration;
-			Window.Current.Dispatcher.Post(CoreDispatcherPriority.Normal, () =>
+			Window.Main.Dispatcher.Post(CoreDispatcherPriority.Normal, () =>
 			{
 				if (!IsInLiveTree || generation != _treeGeneration || _loadedRaised) return;
 				_loadedRaised = true;

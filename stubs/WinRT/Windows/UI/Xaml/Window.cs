@@ -27,8 +27,22 @@ namespace Windows.UI.Xaml
 			CoreWindow = new CoreWindow(Dispatcher);
 		}
 
-		/// <summary>The app window (created with its UI thread on first use).</summary>
+		/// <summary>The window of the calling thread: the app window on its UI thread, null on other threads.</summary>
 		public static Window Current
+		{
+			get
+			{
+				var dispatcher = CoreDispatcher.ForCurrentThread;
+				if (dispatcher == null) return null;
+				lock (_gate)
+				{
+					return _current != null && _current.Dispatcher == dispatcher ? _current : null;
+				}
+			}
+		}
+
+		/// <summary>The app window, from any thread (created with its UI thread on first use).</summary>
+		internal static Window Main
 		{
 			get
 			{

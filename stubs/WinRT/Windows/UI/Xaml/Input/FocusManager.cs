@@ -15,7 +15,7 @@ namespace Windows.UI.Xaml.Input
 		/// <summary>Moves the focus to the next (or previous) enabled tab stop of the window's tree.</summary>
 		public static bool TryMoveFocus(FocusNavigationDirection focusNavigationDirection)
 		{
-			var root = Window.Current.Content;
+			var root = Window.Main.Content;
 			if (root == null) return false;
 			var stops = new List<Control>();
 			Collect(root, stops);

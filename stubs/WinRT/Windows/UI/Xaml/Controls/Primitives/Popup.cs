@@ -63,7 +63,7 @@ namespace Windows.UI.Xaml.Controls.Primitives
 			{
 				lock (_open) _open.Add(popup);
 				popup.Child?.EnterLiveTree();
-				Window.Current.RequestLayout();
+				Window.Main.RequestLayout();
 				popup.Opened?.Invoke(popup, null);
 			}
 			else
