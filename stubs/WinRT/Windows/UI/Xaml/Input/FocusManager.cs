@@ -1,11 +1,12 @@
 // Part of the stand-in for the Windows Runtime.
 using System;
 using System.Collections.Generic;
+using Windows.UI.ViewManagement;
 using Windows.UI.Xaml.Controls;
 
 namespace Windows.UI.Xaml.Input
 {
-	/// <summary>Keeps the focused control; moving focus raises LostFocus on the old one and GotFocus on the new.</summary>
+	/// <summary>Keeps the focused control; moving focus raises LostFocus on the old one and GotFocus on the new. The soft keyboard shows while a text box has the focus.</summary>
 	public static class FocusManager
 	{
 		private static Control _focused;
@@ -32,6 +33,7 @@ namespace Windows.UI.Xaml.Input
 			_focused = control;
 			if (old != null && old != control) old.OnFocusChanged(FocusState.Unfocused, false);
 			control.OnFocusChanged(state, true);
+			InputPane.GetForCurrentView().SetVisible(control is TextBox || control is PasswordBox || control is RichEditBox);
 		}
 
 		private static void Collect(UIElement element, List<Control> stops)
