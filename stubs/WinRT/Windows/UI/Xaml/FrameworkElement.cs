@@ -183,9 +183,17 @@ namespace Windows.UI.Xaml
 
 		internal void RaiseLayoutUpdated() => LayoutUpdated?.Invoke(this, null);
 
+		/// <summary>The template is built as the element enters the tree; as in a layout pass, an error there goes to Application.UnhandledException.</summary>
 		internal override void OnEnteringLiveTree()
 		{
-			ApplyTemplateCore();
+			try
+			{
+				ApplyTemplateCore();
+			}
+			catch (Exception ex)
+			{
+				Application.ReportUnhandled(ex);
+			}
 		}
 
 		/// <summary>Loaded is raised after the element entered the tree, once the work queued before has run (as the platform does after layout).</summary>
