@@ -104,6 +104,9 @@ namespace Windows.UI.Xaml
 
 		internal override DependencyObject InheritanceParent => ParentElement;
 
+		/// <summary>False for elements whose child is shown elsewhere (a popup's child is live only while the popup is open).</summary>
+		internal virtual bool ChildrenShareLiveTree => true;
+
 		/// <summary>The element's children in the tree (what VisualTreeHelper walks).</summary>
 		internal virtual IEnumerable<UIElement> GetChildElements()
 		{
@@ -239,7 +242,7 @@ namespace Windows.UI.Xaml
 			var oldContext = child.GetValue(FrameworkElement.DataContextProperty);
 			child.ParentElement = this;
 			child.OnInheritedValueChanged(FrameworkElement.DataContextProperty, oldContext, child.GetValue(FrameworkElement.DataContextProperty));
-			if (IsInLiveTree) child.EnterLiveTree();
+			if (IsInLiveTree && ChildrenShareLiveTree) child.EnterLiveTree();
 			Window.ScheduleLayout(this);
 		}
 

@@ -43,10 +43,8 @@ namespace Windows.UI.Xaml.Controls.Primitives
 			}
 		}
 
-		internal override IEnumerable<UIElement> GetChildElements()
-		{
-			if (Child != null) yield return Child;
-		}
+		/// <summary>The child is shown over the window (not inside the popup element) and is live while the popup is open.</summary>
+		internal override bool ChildrenShareLiveTree => false;
 
 		private static void OnChildChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
 		{
@@ -69,7 +67,7 @@ namespace Windows.UI.Xaml.Controls.Primitives
 			else
 			{
 				lock (_open) _open.Remove(popup);
-				if (popup.Child != null && !popup.IsInLiveTree) popup.Child.LeaveLiveTree();
+				popup.Child?.LeaveLiveTree();
 				popup.Closed?.Invoke(popup, null);
 			}
 		}
