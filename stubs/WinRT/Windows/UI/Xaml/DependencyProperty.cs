@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 
 namespace Windows.UI.Xaml
 {
@@ -73,6 +74,11 @@ namespace Windows.UI.Xaml
 		/// <summary>Finds the non-attached property called <paramref name="name"/> on <paramref name="type"/> or its bases.</summary>
 		internal static DependencyProperty Find(Type type, string name)
 		{
+			// The identifiers are registered by the static initializers, which may not have run yet.
+			for (var t = type; t != null; t = t.GetTypeInfo().BaseType)
+			{
+				RuntimeHelpers.RunClassConstructor(t.TypeHandle);
+			}
 			lock (_byOwner)
 			{
 				for (var t = type; t != null; t = t.GetTypeInfo().BaseType)
