@@ -1,6 +1,7 @@
 // Part of the stand-in for the Windows Runtime.
 using System;
 using System.Linq;
+using System.Threading;
 using Windows.ApplicationModel;
 using Windows.ApplicationModel.Activation;
 using Windows.UI.Core;
@@ -40,8 +41,11 @@ namespace Windows.UI.Xaml
 		{
 			if (callback == null) throw new ArgumentNullException(nameof(callback));
 			var window = Window.Main;
+			var cancelRequested = 0;
 			ConsoleCancelEventHandler onCancel = (s, e) =>
 			{
+				// The first Ctrl+C suspends the app and closes the window; a second one ends the process at once.
+				if (Interlocked.Exchange(ref cancelRequested, 1) != 0) return;
 				e.Cancel = true;
 				window.Dispatcher.Post(CoreDispatcherPriority.High, () =>
 				{
