@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Globalization;
 using System.Reflection;
 using Windows.UI.Core;
 using Windows.UI.Xaml.Controls;
@@ -55,7 +56,7 @@ namespace Windows.UI.Xaml.Data
 					var property = _leaf.GetType().GetRuntimeProperty(_leafName);
 					if (property == null || !property.CanWrite) return;
 					if (binding.Converter != null) value = binding.Converter.ConvertBack(value, property.PropertyType, binding.ConverterParameter, binding.ConverterLanguage);
-					property.SetValue(_leaf, value);
+					property.SetValue(_leaf, ToType(value, property.PropertyType));
 				}
 			}
 			finally
@@ -135,6 +136,7 @@ namespace Windows.UI.Xaml.Data
 				value = current;
 				if (value == null && binding.TargetNullValue != null) value = binding.TargetNullValue;
 				if (binding.Converter != null) value = binding.Converter.Convert(value, _property.PropertyType, binding.ConverterParameter, binding.ConverterLanguage);
+				else value = ToType(value, _property.PropertyType);
 			}
 			try
 			{
@@ -167,6 +169,32 @@ namespace Windows.UI.Xaml.Data
 				return FrameworkElement.FindNameCore(root, binding.ElementName);
 			}
 			return (_target as FrameworkElement)?.DataContext;
+		}
+
+		/// <summary>Converts simple values the way bindings do: anything to text for a string property, text and numbers between each other.</summary>
+		private static object ToType(object value, Type type)
+		{
+			if (value == null || type == null || type == typeof(object) || type.GetTypeInfo().IsAssignableFrom(value.GetType().GetTypeInfo())) return value;
+			var target = Nullable.GetUnderlyingType(type) ?? type;
+			try
+			{
+				if (target == typeof(string)) return value.ToString();
+				if (target.GetTypeInfo().IsEnum && value is string text) return Enum.Parse(target, text);
+				if (value is IConvertible && typeof(IConvertible).GetTypeInfo().IsAssignableFrom(target.GetTypeInfo())) return Convert.ChangeType(value, target, CultureInfo.CurrentCulture);
+			}
+			catch (FormatException)
+			{
+			}
+			catch (InvalidCastException)
+			{
+			}
+			catch (OverflowException)
+			{
+			}
+			catch (ArgumentException)
+			{
+			}
+			return value;
 		}
 
 		private static bool TryRead(object source, string name, out object value)
