@@ -33,7 +33,7 @@ namespace velneNex.Umbrella.Presentation.Light
 	/// <summary>
 	/// Provides a preconfigured ViewModel.
 	/// </summary>
-	[Bindable]
+	[velneNex.Umbrella.Binding.Bindable]
 	[Windows.UI.Xaml.Data.Bindable, System.Diagnostics.DebuggerTypeProxy(typeof(ViewModelBaseDebuggerProxy))]
 	public class ViewModelBase : Injectable, IDisposable, INotifyPropertyChanged, IViewModelExtensionProvider, IViewModelExtensionSource
 	{

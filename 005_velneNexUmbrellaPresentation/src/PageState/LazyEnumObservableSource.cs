@@ -9,7 +9,7 @@ using velneNex.Umbrella.Extensions;
 
 namespace velneNex.Umbrella.Presentation.PageState
 {
-	[Bindable]
+	[velneNex.Umbrella.Binding.Bindable]
 	public class LazyEnumObservableSource : IEnumObservableSource, INotifyPropertyChanged, IIndexable, IDisposable
 	{
 		/// <summary>

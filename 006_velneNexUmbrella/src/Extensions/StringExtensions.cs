@@ -65,6 +65,16 @@ namespace velneNex.Umbrella.Extensions
 		}
 
 		/// <summary>
+		/// Returns the string without the suffix, when it ends with it (compared as given).
+		/// </summary>
+		public static string TrimEnd(this string value, string suffix, StringComparison comparison)
+		{
+			return value != null && !string.IsNullOrEmpty(suffix) && value.EndsWith(suffix, comparison)
+				? value.Substring(0, value.Length - suffix.Length)
+				: value;
+		}
+
+		/// <summary>
 		/// Compares two strings by ordinal, a null string coming first.
 		/// </summary>
 		public static int SafeCompareTo(this string value, string other)

@@ -11,6 +11,7 @@ using velneNex.Umbrella.Concurrency;
 using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Logging;
 using velneNex.Umbrella.Web.Cache;
+using velneNex.Umbrella.Threading.Launchers;
 
 namespace velneNex.Umbrella.Web.Query.Cache
 {

@@ -24,7 +24,7 @@ using LogManager = velneNex.Umbrella.Logging.LogManager;
 namespace velneNex.Umbrella.Presentation.Light.Extensions {
 	[SuppressMessage("Microsoft.Maintainability", "CA1506:AvoidExcessiveClassCoupling")]
 	[DebuggerDisplay("State='{CurrentState}', LastValue='{_value.PeekLastValue()}', Instance=#{InstanceNo}", Name = "{Name,nq}")]
-	[Bindable]
+	[velneNex.Umbrella.Binding.Bindable]
 	[DebuggerTypeProxy(typeof (AsyncValueViewModelDebuggerProxy))]
 	public sealed class AsyncValueViewModel<TSource, TResult> : IAsyncValueViewModel<TResult>, IAsyncValueViewModel, IDisposable where TSource : class {
 		public static class TraceProvider {

@@ -37,7 +37,7 @@ namespace velneNex.Umbrella.Views.Activities.Layouts
         public static ILayout FindLayout(FrameworkElement layoutInstance)
         {
             // A view that was never linked with SetLayout yields null.
-            return _properties.GetValue(layoutInstance, "Layout", () => null);
+            return _properties.GetValue<ILayout>(layoutInstance, "Layout", () => null);
         }
 
         internal static bool IsStackableLayout(this ILayout layout)

@@ -1,0 +1,9 @@
+namespace velneNex.Umbrella.Diagnostics
+{
+	/// <summary>
+	/// The diagnostics runtime of the application, the target of diagnostics extensions.
+	/// </summary>
+	public interface IDiagnosticsRuntime
+	{
+	}
+}

@@ -1,0 +1,21 @@
+using System;
+
+namespace velneNex.Umbrella.Events
+{
+	/// <summary>
+	/// Event arguments that carry one value.
+	/// </summary>
+	public class EventArgs<T> : EventArgs
+	{
+		public EventArgs()
+		{
+		}
+
+		public EventArgs(T value)
+		{
+			Value = value;
+		}
+
+		public T Value { get; set; }
+	}
+}

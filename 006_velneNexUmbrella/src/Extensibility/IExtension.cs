@@ -1,0 +1,9 @@
+namespace velneNex.Umbrella.Extensibility
+{
+	/// <summary>
+	/// An extension that can be registered with an extensible object.
+	/// </summary>
+	public interface IExtension
+	{
+	}
+}
