@@ -44,7 +44,7 @@ namespace velneNex.Umbrella.Views
 			{
 				// The binding source is the element itself, so the hidden property follows the
 				// named property on that same element.
-				var binding = new Binding { Source = instance };
+				var binding = new global::Windows.UI.Xaml.Data.Binding { Source = instance };
 
 				Tuple<DependencyProperty, IObservable<DependencyPropertyChanged<TValue>>> buildPropertyObserverResult;
 				if (propertyName.HasValue())

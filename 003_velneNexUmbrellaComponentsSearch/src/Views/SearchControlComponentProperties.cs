@@ -116,7 +116,7 @@ namespace velneNex.Umbrella.Components.Search.Views
             SetBinding(SubmitProperty, CreateBinding(component.Submit));
         }
 
-        private Binding CreateBinding(
+        private global::Windows.UI.Xaml.Data.Binding CreateBinding(
             IDynamicProperty property,
             BindingMode mode = BindingMode.OneWay
             )
@@ -126,13 +126,13 @@ namespace velneNex.Umbrella.Components.Search.Views
             return CreateBinding(property.Name, mode);
         }
 
-        private Binding CreateBinding(
+        private global::Windows.UI.Xaml.Data.Binding CreateBinding(
             string propertyName,
             BindingMode mode = BindingMode.OneWay
             )
         {
             // For a name "X" the path is "ViewModel[X]", formatted with the invariant culture.
-            return new Binding()
+            return new global::Windows.UI.Xaml.Data.Binding()
             {
                 Path = new PropertyPath("ViewModel[{0}]".InvariantCultureFormat(propertyName)),
                 Source = _control,

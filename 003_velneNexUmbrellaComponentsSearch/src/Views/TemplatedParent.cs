@@ -34,7 +34,7 @@ namespace velneNex.Umbrella.Components.Search.Views
 			if ((bool)e.NewValue)
 			{
 				// OneTime, so the captured templated parent is not updated if it changes later.
-				element.SetBinding(InstanceValueProperty, new Binding { RelativeSource = new RelativeSource { Mode = RelativeSourceMode.TemplatedParent }, Mode = BindingMode.OneTime });
+				element.SetBinding(InstanceValueProperty, new global::Windows.UI.Xaml.Data.Binding { RelativeSource = new RelativeSource { Mode = RelativeSourceMode.TemplatedParent }, Mode = BindingMode.OneTime });
 			}
 			else
 			{

@@ -19,7 +19,7 @@ namespace velneNex.Umbrella.Views.Activities
 {
 	internal class ViewActivitiesGroupInstance : pval.IViewActivitiesGroupInstance
 	{
-		private readonly AsyncLock _launchGate = new AsyncLock();
+		private readonly Threading.AsyncLock _launchGate = new Threading.AsyncLock();
 		private readonly pva.Completion _completion;
 		private readonly ViewActivitiesController _parentController;
 		private readonly pva.IActivityLauncher _launcher;

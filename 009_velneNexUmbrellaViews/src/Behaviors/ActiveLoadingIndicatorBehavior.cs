@@ -60,7 +60,7 @@ namespace velneNex.Umbrella.Views.Behaviors
         // added to it later still count, while a collection set afterwards is not seen.
         pulseView.SetBinding(
           LoadingIndicator.IsActiveProperty,
-          new Binding
+          new global::Windows.UI.Xaml.Data.Binding
           {
             Source = presenter,
             Path = new PropertyPath("DataState"),

@@ -80,7 +80,7 @@ namespace velneNex.Umbrella.Views.Behaviors
 			// the first one; if none is found the source is null.
 			ring.SetBinding(
 				ProgressRing.IsActiveProperty,
-				new Binding
+				new global::Windows.UI.Xaml.Data.Binding
 				{
 					Source = ring.FindFirstParent<AsyncValuePresenter>(),
 					Path = new PropertyPath("DataState"),

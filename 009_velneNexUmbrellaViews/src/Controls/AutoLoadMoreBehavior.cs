@@ -331,7 +331,7 @@ namespace velneNex.Umbrella.Views.Controls
                 {
                     // The wrap grid lays items out across its own orientation and scrolls along
                     // the other axis, so the bound value is inverted.
-                    itemsControl.SetBinding(OrientationProperty, new Binding()
+                    itemsControl.SetBinding(OrientationProperty, new global::Windows.UI.Xaml.Data.Binding()
                         {
                             Converter = new InvertOrientationConverter(),
                             Path = new PropertyPath("Orientation"), Source = wrapGrid

@@ -236,23 +236,23 @@ namespace velneNex.Umbrella.Views.Controls
 
 			// Every binding uses this control as Source, so none depends on the DataContext.
 			this.RootPanel.SetBinding(PagePanel.OrientationProperty,
-				new Binding() { Path = new PropertyPath("Orientation"), Source = this, Mode = BindingMode.OneWay });
+				new global::Windows.UI.Xaml.Data.Binding() { Path = new PropertyPath("Orientation"), Source = this, Mode = BindingMode.OneWay });
 
 			// Two-way, so the reading position set by the panel flows back to Position.
 			this.RootPanel.SetBinding(PagePanel.PositionProperty,
-				new Binding() { Path = new PropertyPath("Position"), Source = this, Mode = BindingMode.TwoWay });
+				new global::Windows.UI.Xaml.Data.Binding() { Path = new PropertyPath("Position"), Source = this, Mode = BindingMode.TwoWay });
 
 			// One-way, so disabling taps on this control also disables them on the panel.
 			this.RootPanel.SetBinding(UIElement.IsTapEnabledProperty,
-				new Binding() { Path = new PropertyPath("IsTapEnabled"), Source = this, Mode = BindingMode.OneWay });
+				new global::Windows.UI.Xaml.Data.Binding() { Path = new PropertyPath("IsTapEnabled"), Source = this, Mode = BindingMode.OneWay });
 
 			// Two-way, so the panel can report taps back through IsTapped.
 			this.RootPanel.SetBinding(PagePanel.IsTappedProperty,
-				new Binding() { Path = new PropertyPath("IsTapped"), Source = this, Mode = BindingMode.TwoWay });
+				new global::Windows.UI.Xaml.Data.Binding() { Path = new PropertyPath("IsTapped"), Source = this, Mode = BindingMode.TwoWay });
 
 			// One-way: the panel only reads the tap paging area.
 			this.RootPanel.SetBinding(PagePanel.TapPagingAreaProperty,
-				new Binding() { Path = new PropertyPath("TapPagingArea"), Source = this, Mode = BindingMode.OneWay });
+				new global::Windows.UI.Xaml.Data.Binding() { Path = new PropertyPath("TapPagingArea"), Source = this, Mode = BindingMode.OneWay });
 		}
 	}
 }

@@ -326,7 +326,7 @@ namespace velneNex.Umbrella.Views.Controls
 			if (requiresBoundOrientation)
 			{
 				page.SetBinding(RichTextPage.OrientationProperty,
-				new Binding() { Path = new PropertyPath("Orientation"), Source = this, Mode = BindingMode.OneWay});
+				new global::Windows.UI.Xaml.Data.Binding() { Path = new PropertyPath("Orientation"), Source = this, Mode = BindingMode.OneWay});
 			}
 			else
 			{

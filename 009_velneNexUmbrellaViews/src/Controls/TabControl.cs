@@ -206,25 +206,25 @@ namespace velneNex.Umbrella.Views.Controls
         {
             // Headers come from a filtered copy of Items, so the selector's indexes follow that
             // filtered list.
-            _headers.SetBinding(ItemsControl.ItemsSourceProperty, new Binding
+            _headers.SetBinding(ItemsControl.ItemsSourceProperty, new global::Windows.UI.Xaml.Data.Binding
             {
                 Source = this,
                 Path = new PropertyPath("Items"),
                 Converter = new FromTabControlItemsToFilteredListConverter()
             });
-            _headers.SetBinding(Selector.SelectedIndexProperty, new Binding
+            _headers.SetBinding(Selector.SelectedIndexProperty, new global::Windows.UI.Xaml.Data.Binding
             {
                 Source = this,
                 Path = new PropertyPath("SelectedIndex"),
                 Mode = BindingMode.TwoWay
             });
-            _headers.SetBinding(Selector.SelectedItemProperty, new Binding
+            _headers.SetBinding(Selector.SelectedItemProperty, new global::Windows.UI.Xaml.Data.Binding
             {
                 Source = this,
                 Path = new PropertyPath("SelectedItem"),
                 Mode = BindingMode.TwoWay
             });
-            _headers.SetBinding(ItemsControl.ItemContainerStyleProperty, new Binding
+            _headers.SetBinding(ItemsControl.ItemContainerStyleProperty, new global::Windows.UI.Xaml.Data.Binding
             {
                 Source = this,
                 Path = new PropertyPath("ItemHeaderContainerStyle")

@@ -29,7 +29,7 @@ namespace velneNex.Umbrella.Views.Activities.Layouting
 	internal class LayoutInstance : IDisposable
 	{
 		private readonly ReplayOneSubject<ViewActivitiesStack> _observeStack;
-		private readonly AsyncLock _layoutGate = new AsyncLock();
+		private readonly Threading.AsyncLock _layoutGate = new Threading.AsyncLock();
 		private readonly Lazy<ILayout> _layout;
 		private readonly LayoutInfos _infos;
 		private readonly List<LayoutStackItem> _stack = new List<LayoutStackItem>();

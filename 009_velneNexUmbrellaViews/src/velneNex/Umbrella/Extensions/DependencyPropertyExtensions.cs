@@ -16,7 +16,7 @@ namespace velneNex.Umbrella.Extensions
 		/// Binds using the property's registered field, for example () =&gt; TextProperty. This
 		/// keeps the path name checked by the compiler instead of being a string.
 		/// </summary>
-		public static Binding Bind(
+		public static global::Windows.UI.Xaml.Data.Binding Bind(
 			this DependencyObject target,
 			DependencyProperty targetProperty,
 			DependencyObject source,
@@ -40,7 +40,7 @@ namespace velneNex.Umbrella.Extensions
 			return target.Bind(targetProperty, source, sourceProperty, mode, converter, converterParameter);
 		}
 
-		public static Binding Bind(
+		public static global::Windows.UI.Xaml.Data.Binding Bind(
 			this DependencyObject target,
 			DependencyProperty targetProperty,
 			object source,
@@ -58,7 +58,7 @@ namespace velneNex.Umbrella.Extensions
 				throw new ArgumentNullException("path");
 			}
 
-			var binding = new Binding() { Path = new PropertyPath(path), Mode = mode, Source = source, Converter = converter, ConverterParameter = converterParameter };
+			var binding = new global::Windows.UI.Xaml.Data.Binding() { Path = new PropertyPath(path), Mode = mode, Source = source, Converter = converter, ConverterParameter = converterParameter };
 
 			// SetBinding returns nothing here, so the binding that was built is returned instead.
 			BindingOperations.SetBinding(target, targetProperty, binding); // Note: WinRT returns void
