@@ -136,6 +136,38 @@ namespace velneNex.Umbrella
 			return Observable.Select(source, selector).AsAsyncValue();
 		}
 
+		/// <summary>
+		/// Chains an observable made from the value (its first value is the result).
+		/// </summary>
+		public static IAsyncValue<TResult> SelectMany<T, TResult>(this IAsyncValue<T> source, Func<T, IObservable<TResult>> selector)
+		{
+			return Observable.SelectMany(source, selector).AsAsyncValue();
+		}
+
+		/// <summary>
+		/// Combines the values of two async values once both are known.
+		/// </summary>
+		public static IAsyncValue<TResult> Zip<T1, T2, TResult>(this IAsyncValue<T1> first, IAsyncValue<T2> second, Func<T1, T2, TResult> resultSelector)
+		{
+			return Observable.Zip(first, second, resultSelector).AsAsyncValue();
+		}
+
+		/// <summary>
+		/// Subscribes to (so starts) the value on <paramref name="scheduler"/>.
+		/// </summary>
+		public static IAsyncValue<T> SubscribeOn<T>(this IAsyncValue<T> source, IScheduler scheduler)
+		{
+			return Observable.SubscribeOn(source, scheduler).AsAsyncValue();
+		}
+
+		/// <summary>
+		/// Delivers the value on <paramref name="scheduler"/>.
+		/// </summary>
+		public static IAsyncValue<T> ObserveOn<T>(this IAsyncValue<T> source, IScheduler scheduler)
+		{
+			return Observable.ObserveOn(source, scheduler).AsAsyncValue();
+		}
+
 		public static IAsyncValue<Unit> SelectUnit<T>(this IAsyncValue<T> source)
 		{
 			return Observable.Select(source, _ => Unit.Default).AsAsyncValue();

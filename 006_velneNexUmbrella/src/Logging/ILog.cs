@@ -4,7 +4,8 @@ namespace velneNex.Umbrella.Logging
 {
 	/// <summary>
 	/// A named log. The Is…Enabled properties tell whether any registered logger records that
-	/// level, so callers can skip building messages nobody reads.
+	/// level, so callers can skip building messages nobody reads. The …Format writers format a
+	/// string with its arguments; given an exception instead, they log it.
 	/// </summary>
 	public interface ILog
 	{
@@ -18,21 +19,21 @@ namespace velneNex.Umbrella.Logging
 		bool IsFatalEnabled { get; }
 
 		void Trace(object message, Exception exception = null);
-		void TraceFormat(string format, params object[] args);
+		void TraceFormat(object format, params object[] args);
 
 		void Debug(object message, Exception exception = null);
-		void DebugFormat(string format, params object[] args);
+		void DebugFormat(object format, params object[] args);
 
 		void Info(object message, Exception exception = null);
-		void InfoFormat(string format, params object[] args);
+		void InfoFormat(object format, params object[] args);
 
 		void Warn(object message, Exception exception = null);
-		void WarnFormat(string format, params object[] args);
+		void WarnFormat(object format, params object[] args);
 
 		void Error(object message, Exception exception = null);
-		void ErrorFormat(string format, params object[] args);
+		void ErrorFormat(object format, params object[] args);
 
 		void Fatal(object message, Exception exception = null);
-		void FatalFormat(string format, params object[] args);
+		void FatalFormat(object format, params object[] args);
 	}
 }

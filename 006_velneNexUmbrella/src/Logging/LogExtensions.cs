@@ -10,7 +10,7 @@ namespace velneNex.Umbrella.Logging
 		/// <summary>
 		/// Writes a debug entry made from a format and its arguments.
 		/// </summary>
-		public static void DebugFormat(ILog log, string format, params object[] args)
+		public static void DebugFormat(ILog log, object format, params object[] args)
 		{
 			log?.DebugFormat(format, args);
 		}

@@ -143,41 +143,49 @@ namespace velneNex.Umbrella.Logging
 			public bool IsFatalEnabled => IsEnabled(LogLevel.Fatal);
 
 			public void Trace(object message, Exception exception = null) => Write(Name, LogLevel.Trace, message, exception);
-			public void TraceFormat(string format, params object[] args) => WriteFormat(LogLevel.Trace, format, args);
+			public void TraceFormat(object format, params object[] args) => WriteFormat(LogLevel.Trace, format, args);
 
 			public void Debug(object message, Exception exception = null) => Write(Name, LogLevel.Debug, message, exception);
-			public void DebugFormat(string format, params object[] args) => WriteFormat(LogLevel.Debug, format, args);
+			public void DebugFormat(object format, params object[] args) => WriteFormat(LogLevel.Debug, format, args);
 
 			public void Info(object message, Exception exception = null) => Write(Name, LogLevel.Info, message, exception);
-			public void InfoFormat(string format, params object[] args) => WriteFormat(LogLevel.Info, format, args);
+			public void InfoFormat(object format, params object[] args) => WriteFormat(LogLevel.Info, format, args);
 
 			public void Warn(object message, Exception exception = null) => Write(Name, LogLevel.Warn, message, exception);
-			public void WarnFormat(string format, params object[] args) => WriteFormat(LogLevel.Warn, format, args);
+			public void WarnFormat(object format, params object[] args) => WriteFormat(LogLevel.Warn, format, args);
 
 			public void Error(object message, Exception exception = null) => Write(Name, LogLevel.Error, message, exception);
-			public void ErrorFormat(string format, params object[] args) => WriteFormat(LogLevel.Error, format, args);
+			public void ErrorFormat(object format, params object[] args) => WriteFormat(LogLevel.Error, format, args);
 
 			public void Fatal(object message, Exception exception = null) => Write(Name, LogLevel.Fatal, message, exception);
-			public void FatalFormat(string format, params object[] args) => WriteFormat(LogLevel.Fatal, format, args);
+			public void FatalFormat(object format, params object[] args) => WriteFormat(LogLevel.Fatal, format, args);
 
-			private void WriteFormat(LogLevel level, string format, object[] args)
+			private void WriteFormat(LogLevel level, object format, object[] args)
 			{
 				if (!IsEnabled(level))
 				{
 					return;
 				}
 
+				var exception = format as Exception;
+				if (exception != null && (args == null || args.Length == 0))
+				{
+					Write(Name, level, exception.Message, exception);
+					return;
+				}
+
+				var text = format?.ToString() ?? string.Empty;
 				string message;
 				try
 				{
 					message = args == null || args.Length == 0
-						? format
-						: string.Format(CultureInfo.InvariantCulture, format ?? string.Empty, args);
+						? text
+						: string.Format(CultureInfo.InvariantCulture, text, args);
 				}
 				catch (FormatException)
 				{
 					// A bad format string still gets logged, with its arguments after it.
-					message = format + " " + string.Join(", ", args);
+					message = text + " " + string.Join(", ", args);
 				}
 
 				Write(Name, level, message, null);
