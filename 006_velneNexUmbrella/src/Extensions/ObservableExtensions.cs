@@ -86,6 +86,15 @@ namespace velneNex.Umbrella.Extensions
 		}
 
 		/// <summary>
+		/// Starts with the result of <paramref name="valueFactory"/>, run on
+		/// <paramref name="scheduler"/> at each subscription, then gives the source's values.
+		/// </summary>
+		public static IObservable<T> StartWith<T>(this IObservable<T> source, Func<Task<T>> valueFactory, IScheduler scheduler)
+		{
+			return Observable.FromAsync(valueFactory).SubscribeOn(scheduler).Concat(source);
+		}
+
+		/// <summary>
 		/// Pairs each value with the one before it (default(T) for the first value).
 		/// </summary>
 		public static IObservable<TResult> SelectWithPreviousValue<T, TResult>(this IObservable<T> source, Func<T, T, TResult> selector)
