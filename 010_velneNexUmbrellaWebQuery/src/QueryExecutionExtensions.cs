@@ -1,12 +1,9 @@
 using System;
-using velneNex.Umbrella.Services.ServiceRegistry;
 using System.Net.Http;
 using CommonServiceLocator;
 using Windows.Security.Cryptography.Certificates;
 using Windows.Web.Http.Filters;
 using velneNex.Umbrella.Extensions;
-using velneNex.Umbrella.Services.Application;
-using velneNex.Umbrella.Services.Diagnostics.Tracing;
 
 namespace velneNex.Umbrella.Web.Query
 {

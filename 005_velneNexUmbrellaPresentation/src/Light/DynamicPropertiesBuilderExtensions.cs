@@ -18,7 +18,6 @@ namespace velneNex.Umbrella.Presentation.Light
     using velneNex.Umbrella.Presentation.Simple;
     using System.Threading.Tasks;
     using System.Threading;
-    using velneNex.Umbrella.Patterns.MVVM;
     using velneNex.Umbrella.Web.Query.Cache;
     using System.Windows.Input;
     using velneNex.Umbrella.Client;

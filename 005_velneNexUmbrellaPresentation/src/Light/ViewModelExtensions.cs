@@ -3,7 +3,6 @@ using System.Collections.Immutable;
 using System.Diagnostics.Contracts;
 using CommonServiceLocator;
 using velneNex.Umbrella.Client;
-using velneNex.Umbrella.Client.ChangeSets;
 using velneNex.Umbrella.Client.Commands;
 using velneNex.Umbrella.Exceptions;
 using velneNex.Umbrella.Extensions;

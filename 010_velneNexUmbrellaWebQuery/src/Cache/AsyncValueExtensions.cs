@@ -6,7 +6,6 @@ using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Logging;
 using velneNex.Umbrella.Patterns;
 using velneNex.Umbrella.Patterns.Serialization;
-using velneNex.Umbrella.ServiceLocation;
 using velneNex.Umbrella.Web.Query.Cache;
 using velneNex.Umbrella.Web.Query;
 

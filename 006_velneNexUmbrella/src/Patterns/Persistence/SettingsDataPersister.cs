@@ -3,7 +3,6 @@ using System.Linq;
 using System.Reactive.Threading.Tasks;
 using System.Threading;
 using System.Threading.Tasks;
-using velneNex.Umbrella.Data.Persistence;
 using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Services.Contract.Settings;
 using velneNex.Umbrella.Threading;

@@ -6,7 +6,6 @@ using System.Reactive.Linq;
 using System.Reactive.Threading.Tasks;
 using System.Threading;
 using velneNex.Umbrella.Concurrency;
-using velneNex.Umbrella.Patterns.Instrumentation;
 using velneNex.Umbrella.Patterns.Serialization;
 using System.IO;
 

@@ -3,7 +3,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using velneNex.Umbrella.Presentation.Errors;
 using velneNex.Umbrella.Utilities.Core;
-using velneNex.Umbrella.Utilities.Core.ExtensionMethods;
 using Windows.UI.Xaml;
 using Windows.UI.Xaml.Media;
 

@@ -1,4 +1,3 @@
-using velneNex.Umbrella.Client.Services;
 using velneNex.Umbrella.Services.Contract.BackgroundTransfer.Legacy;
 using System;
 using System.Net.NetworkInformation;

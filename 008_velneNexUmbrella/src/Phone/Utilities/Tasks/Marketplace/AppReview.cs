@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using velneNex.Umbrella.Client.Services;
 using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Logging;
 using Windows.ApplicationModel.Store;

@@ -17,8 +17,6 @@ using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Logging;
 using velneNex.Umbrella.Presentation.Light;
 using velneNex.Umbrella.Presentation.Navigation;
-using velneNex.Umbrella.Utilities.Services.Share;
-using velneNex.Umbrella.Utilities.Threading;
 
 namespace velneNex.Umbrella.WinRT.Utilities.Services.Share
 {

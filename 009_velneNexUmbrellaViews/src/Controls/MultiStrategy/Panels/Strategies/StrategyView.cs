@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using velneNex.Umbrella.Presentation.Patterns;
-using velneNex.Umbrella.Utilities.Core.Collections;
-using velneNex.Umbrella.Utilities.Core.ExtensionMethods;
 using velneNex.Umbrella.Views.Controls.VirtualizingPanel;
 using velneNex.Umbrella.Views.Controls.VirtualizingPanel.Strategies;
 using velneNex.Umbrella.Views.Controls.VirtualizingPanel.Strategies.Mosaic;

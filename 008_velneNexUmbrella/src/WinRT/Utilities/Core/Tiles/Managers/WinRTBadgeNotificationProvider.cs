@@ -5,7 +5,6 @@ using Windows.UI.Notifications;
 using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
 using velneNex.Umbrella.Extensions;
-using velneNex.Umbrella.Utilities.Tiles.Managers;
 using velneNex.Umbrella.WinRT.Utilities.Core.Tiles.Layouts;
 using velneNex.Umbrella.Phone.Utilities.Core.Tiles.Extensions;
 

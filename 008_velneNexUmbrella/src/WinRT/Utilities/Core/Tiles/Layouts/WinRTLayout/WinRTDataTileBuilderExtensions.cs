@@ -5,7 +5,6 @@ using Windows.UI;
 using Windows.UI.StartScreen;
 using velneNex.Umbrella.Concurrency;
 using velneNex.Umbrella.Observables;
-using velneNex.Umbrella.Services.Contract.Bootstrap;
 using velneNex.Umbrella.Utilities.Tiles;
 using TileOptions = Windows.UI.StartScreen.TileOptions;
 

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using velneNex.Umbrella.Concurrency;
 using velneNex.Umbrella.Observables;
-using velneNex.Umbrella.Services.Contract.Bootstrap;
 using velneNex.Umbrella.Utilities.Tiles;
 
 namespace velneNex.Umbrella.WinRT.Utilities.Core.Tiles.Layouts.WinRTLayout

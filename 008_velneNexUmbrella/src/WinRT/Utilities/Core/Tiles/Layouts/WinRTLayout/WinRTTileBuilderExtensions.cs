@@ -1,5 +1,4 @@
 using System;
-using velneNex.Umbrella.Utilities.DataBinding;
 using velneNex.Umbrella.Utilities.Tiles;
 using velneNex.Umbrella.WinRT.Utilities.Core.Tiles.Managers;
 using Windows.UI;

@@ -1,0 +1,8 @@
+namespace velneNex.Umbrella.Services.BackgroundTransfer.Legacy
+{
+	public enum BackgroundTransferQueueItemType
+	{
+		Download,
+		Upload,
+	}
+}
