@@ -8,6 +8,7 @@ using velneNex.Umbrella.Patterns.IoC;
 
 namespace Solridex
 {
+#if LEGACY_SERVICE_STARTER_VARIANT // IServiceStarter.2.cs declares the kept interface (with IDisposable)
 	/// <summary>
 	/// Provides a mechanism to start services within Solridex.
 	/// </summary>
@@ -43,6 +44,7 @@ namespace Solridex
 		/// <param name="dueTime">The time period to wait before starting service.</param>
 		void Start(Func<CancellationToken, IServiceLocator, Task> startingOperation, IScheduler startingScheduler, TimeSpan dueTime);
 	}
+#endif
 
 	/// <summary>
 	/// Extends the <see cref="IServiceStarter"/> interface.

@@ -19,7 +19,7 @@ namespace Solridex.Views.Behaviors
         /// </summary>
         public static readonly DependencyProperty ReadingModeProperty =
             DependencyProperty.RegisterAttached("ReadingMode", typeof(ReadingMode), typeof(ForceScrollModeBehavior),
-                new PropertyMetadata(ReadingMode.Scroll, OnReadingModeChanged));
+                new PropertyMetadata(ReadingMode.Scrolling, OnReadingModeChanged));
 
         public static ReadingMode GetReadingMode(DependencyObject obj)
         {
@@ -58,7 +58,7 @@ namespace Solridex.Views.Behaviors
         {
             switch (readingMode)
             {
-                case ReadingMode.Scroll:
+                case ReadingMode.Scrolling:
                     return ScrollMode.Disabled;
                 // Every mode other than Scroll pages sideways.
                 default:
@@ -70,7 +70,7 @@ namespace Solridex.Views.Behaviors
         {
             switch (readingMode)
             {
-                case ReadingMode.Scroll:
+                case ReadingMode.Scrolling:
                     return ScrollMode.Auto;
                 default:
                     return ScrollMode.Disabled;

@@ -13,7 +13,7 @@ namespace Solridex.Views.Behaviors
         /// </summary>
         public static readonly DependencyProperty ReadingModeProperty =
             DependencyProperty.RegisterAttached("ReadingMode", typeof(ReadingMode),
-                typeof(PanelOrientationBehavior), new PropertyMetadata(ReadingMode.Vertical, OnReadingModeChanged));
+                typeof(PanelOrientationBehavior), new PropertyMetadata(ReadingMode.Scrolling, OnReadingModeChanged));
 
         public static ReadingMode GetReadingMode(VirtualizingStackPanel panel)
         {
@@ -39,7 +39,7 @@ namespace Solridex.Views.Behaviors
                     // selection.
                     InterceptNextSelectionChange(panel);
 
-                    panel.Orientation = readingMode == ReadingMode.Vertical
+                    panel.Orientation = readingMode == ReadingMode.Scrolling
                         ? Orientation.Vertical
                         : Orientation.Horizontal;
 

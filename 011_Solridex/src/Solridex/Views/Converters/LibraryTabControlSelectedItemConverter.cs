@@ -17,15 +17,15 @@ namespace Solridex.Views.Converters
             {
                 switch (mode.Value)
                 {
-                    case LibraryMode.Offline:
+                    case LibraryMode.Library:
                         return LibraryTabSelectedItem.Offline;
-                    case LibraryMode.Mine:
+                    case LibraryMode.Archive:
                         return LibraryTabSelectedItem.Mine;
                 }
             }
 
             // Any default other than Offline selects the Mine tab.
-            return (DefaultLibraryMode == LibraryMode.Offline) ? LibraryTabSelectedItem.Offline : LibraryTabSelectedItem.Mine;
+            return (DefaultLibraryMode == LibraryMode.Library) ? LibraryTabSelectedItem.Offline : LibraryTabSelectedItem.Mine;
         }
 
         protected override object ConvertBack(object value, Type targetType, object parameter)
@@ -35,9 +35,9 @@ namespace Solridex.Views.Converters
             switch ((int)value)
             {
                 case LibraryTabSelectedItem.Offline:
-                    return LibraryMode.Offline;
+                    return LibraryMode.Library;
                 case LibraryTabSelectedItem.Mine:
-                    return LibraryMode.Mine;
+                    return LibraryMode.Archive;
                 default:
                     return DefaultLibraryMode;
             }

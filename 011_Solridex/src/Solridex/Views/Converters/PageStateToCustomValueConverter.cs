@@ -79,13 +79,13 @@ namespace Solridex.Views.Converters
 
             // PageState is used as a flag set, so each dimension is tested separately. For
             // example, SizePhone with OrientationPortrait picks the phone portrait value.
-            if ((state & PageState.SizePhone) > 0 && (state & PageState.OrientationPortrait) > 0)
+            if ((state & PageState.Phone) > 0 && (state & PageState.Portrait) > 0)
             {
                 // An unset phone value falls back to DefaultValue.
                 return this.PhonePortraitValue ?? this.DefaultValue;
             }
 
-            if ((state & PageState.SizePhone) > 0 && (state & PageState.OrientationLandscape) > 0)
+            if ((state & PageState.Phone) > 0 && (state & PageState.Landscape) > 0)
             {
                 return this.PhoneLandscapeValue ?? this.DefaultValue;
             }

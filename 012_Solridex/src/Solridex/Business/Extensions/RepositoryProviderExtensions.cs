@@ -10,8 +10,6 @@ using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.ServiceLocation;
 using velneNex.Umbrella.Web.Query;
 using velneNex.Umbrella.Web.Query.Cache;
-using velneNex.Umbrella.Web.Query.Configuration;
-using velneNex.Umbrella.Web.Query.DataContract;
 using Solridex.Business.Contracts;
 using Solridex.Business.Entities;
 using Solridex.Business.Repositories;

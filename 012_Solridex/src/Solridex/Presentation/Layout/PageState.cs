@@ -61,5 +61,18 @@ namespace Solridex.Presentation.Layout {
         /// Page is in Big state
         /// </summary>
         Big = 256,
+
+        // Snapped-view states and list direction, read by MaxItemsListViewBaseBehavior.
+        LandscapeMinSnap = 512,
+
+        LandscapeMaxSnap = 1024,
+
+        PortraitMinSnap = 2048,
+
+        PortraitMaxSnap = 4096,
+
+        Horizontal = 8192,
+
+        Vertical = 16384,
     }
 }

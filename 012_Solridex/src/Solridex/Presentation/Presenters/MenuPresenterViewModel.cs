@@ -227,7 +227,7 @@ namespace Solridex.Presentation.Presenters
                 .Authentication
                 .GetIsCurrentUser(ct, username);
 
-            return isCurrentUserProfile ? RootPage.ProfileSelf : RootPage.ProfileOthers;
+            return isCurrentUserProfile ? RootPage.UserProfile : RootPage.Unknown;
         }
 
         private async Task CloseMenuOnBack(CancellationToken ct)

@@ -59,10 +59,10 @@ namespace Solridex.Presentation.Content.News
 		protected override async Task<ParentedNotificationItem[]> GetItemsFromPage(CancellationToken ct, NotificationsData notificationsPage, bool isInitialPage)
 		{
 			// Feed may be null or the page itself null; Safe() turns either into an empty
-			// sequence, so an empty page yields an empty array instead of throwing. Normal and
+			// sequence, so an empty page yields an empty array instead of throwing. Unknown and
 			// excluded types are dropped before conversion.
 			var items = (notificationsPage?.Feed).Safe()
-				.Where(feedItem => feedItem.Type != FeedDataType.Normal)
+				.Where(feedItem => feedItem.Type != FeedDataType.Unknown)
 				.Where(feedItem => !PresentationConstants.ExcludedNotificationItemTypes.Contains(feedItem.Type))
 				.Select(feedItem => feedItem.ToNotification())
 				.Trim()

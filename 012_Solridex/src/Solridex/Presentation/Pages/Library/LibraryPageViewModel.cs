@@ -99,9 +99,9 @@ namespace Solridex.Presentation.Pages.Library
                 ct);
             IsPickerVisible.Value.OnNext(false);
             
-            // Unknown comes back when nothing was picked, and in that case the sort stays
+            // None comes back when nothing was picked, and in that case the sort stays
             // unchanged.
-            if(category != SortCategory.Unknown) {
+            if(category != SortCategory.None) {
                 await this.BusinessServices().SortService.SetLibrarySortCategory(ct, category);
             }
         }
