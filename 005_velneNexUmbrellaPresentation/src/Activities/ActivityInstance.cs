@@ -93,12 +93,12 @@ namespace velneNex.Umbrella.Presentation.Activities
 			// Restoring is allowed only while every added gate reports true; one closed gate
 			// blocks restoring for all conditions.
 			var gate = _restoreGateCombiner.Select(canRestores => canRestores.AllTrue());
-			// The summary stream ends after the first summary whose global state reaches Fail, and
+			// The summary stream ends after the first summary whose global state reaches Lost, and
 			// that failing summary is still emitted.
 			return conditions.Select(condition => condition.Validate(gate))
 										 .CombineLatest()
 										 .Select(validations => new ConditionsValidationSummary(validations.ToArray()))
-										 .TakeWhileWithLast(summary => summary.GlobalState < ValidationResult.Fail)
+										 .TakeWhileWithLast(summary => summary.GlobalState < ConditionValidationState.Lost)
 										 .Replay(1, scheduler);
 		}
 

@@ -1,4 +1,3 @@
-using velneNex.Umbrella.Threading.BlockingQueue;
 
 namespace velneNex.Umbrella.Presentation.Activities
 {

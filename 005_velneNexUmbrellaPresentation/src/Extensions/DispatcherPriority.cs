@@ -6,7 +6,6 @@ using Windows.Foundation;
 using Windows.UI.Xaml;
 using velneNex.Umbrella.Concurrency;
 using velneNex.Umbrella.Threading;
-using velneNex.Umbrella.Threading.ManagedDispatching;
 using CoreDispatcherPriority = Windows.UI.Core.CoreDispatcherPriority;
 
 namespace velneNex.Umbrella.Presentation.Extensions

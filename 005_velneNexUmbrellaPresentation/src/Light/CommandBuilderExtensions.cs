@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using velneNex.Umbrella.Client.Commands;
-using velneNex.Umbrella.Patterns.Service;
 using velneNex.Umbrella.Services.Contract;
 using velneNex.Umbrella.Web;
 using System.Reactive.Linq;

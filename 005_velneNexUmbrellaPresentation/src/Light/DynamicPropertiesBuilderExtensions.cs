@@ -15,10 +15,8 @@ namespace velneNex.Umbrella.Presentation.Light
     using System.Reactive.Linq;
     using System.Reactive.Subjects;
     using System.Reactive.Disposables;
-    using velneNex.Umbrella.Presentation.Simple;
     using System.Threading.Tasks;
     using System.Threading;
-    using velneNex.Umbrella.Patterns.MVVM;
     using velneNex.Umbrella.Web.Query.Cache;
     using System.Windows.Input;
     using velneNex.Umbrella.Client;

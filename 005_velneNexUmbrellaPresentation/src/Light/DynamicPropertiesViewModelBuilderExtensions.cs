@@ -6,12 +6,9 @@ using System.Runtime.CompilerServices;
 using velneNex.Umbrella.Concurrency;
 using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Presentation.Light.Extensions.DynamicProperties;
-using velneNex.Umbrella.Presentation.Light.Extensions.DynamicProperties.Fluent;
-using velneNex.Umbrella.Presentation.Light.Messages;
 using Windows.UI.Core;
 using System.Reactive.Concurrency;
 using System.Reactive;
-using velneNex.Umbrella.Presentation.Light.Patterns;
 using System.Reactive.Disposables;
 using CommonServiceLocator;
 

@@ -4,7 +4,6 @@ using System.Reactive.Subjects;
 using System.Threading;
 using System.Threading.Tasks;
 using velneNex.Umbrella.Presentation.Light.Extensions.DynamicProperties;
-using velneNex.Umbrella.Presentation.Light.Extensions.DynamicProperties.Fluent;
 
 namespace velneNex.Umbrella.Presentation.Light
 {

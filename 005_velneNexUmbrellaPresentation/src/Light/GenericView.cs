@@ -10,7 +10,6 @@ namespace velneNex.Umbrella.Presentation.Light
 	using Windows.UI.Xaml.Controls;
 	using velneNex.Umbrella.Extensions;
 	using velneNex.Umbrella.Observables;
-	using velneNex.Umbrella.Patterns.Messaging;
 
 	/// <summary>
 	/// Generic implementation of <see cref="IView"/>.

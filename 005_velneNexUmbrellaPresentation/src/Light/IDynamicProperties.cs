@@ -1,5 +1,3 @@
-using velneNex.Umbrella.Patterns.WeakEventAggregation;
-using velneNex.Umbrella.Presentation.Light.CrossThreadWeakEventAggregation;
 using System;
 using System.Collections.Generic;
 using System.Reactive.Subjects;

@@ -1,5 +1,4 @@
 using System.Reactive;
-using velneNex.Umbrella.Threading.ManagedDispatching;
 
 namespace velneNex.Umbrella.Presentation.Light
 {

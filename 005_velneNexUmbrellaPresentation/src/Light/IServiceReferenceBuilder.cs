@@ -1,6 +1,5 @@
 using System;
 using CommonServiceLocator;
-using velneNex.Umbrella.Threading.ManagedDispatching;
 
 namespace velneNex.Umbrella.Presentation.Light
 {

@@ -2,7 +2,6 @@ using System;
 using Windows.UI.Xaml;
 using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Threading;
-using velneNex.Umbrella.Threading.ManagedDispatching;
 
 namespace velneNex.Umbrella.Presentation.Light
 {

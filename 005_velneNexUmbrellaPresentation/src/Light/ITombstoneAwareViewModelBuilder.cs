@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Reactive.Linq;
 using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Threading;
-using velneNex.Umbrella.Threading.ManagedDispatching;
 
 namespace velneNex.Umbrella.Presentation.Light
 {

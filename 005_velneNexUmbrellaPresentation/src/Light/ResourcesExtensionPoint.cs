@@ -6,7 +6,6 @@ namespace velneNex.Umbrella.Presentation.Light
 	using velneNex.Umbrella.Extensions;
 	using velneNex.Umbrella.Observables;
 	using velneNex.Umbrella.Presentation.Localization;
-	using velneNex.Umbrella.Patterns.Messaging;
 	using velneNex.Umbrella.Presentation.Light.Resources;
 	using velneNex.Umbrella.Patterns;
 	using velneNex.Umbrella.Presentation;

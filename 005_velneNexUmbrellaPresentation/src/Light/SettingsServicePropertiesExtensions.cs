@@ -1,6 +1,5 @@
 using System;
 using velneNex.Umbrella.Extensions;
-using velneNex.Umbrella.Presentation.Light.Settings;
 using CommonServiceLocator;
 using System.Reactive;
 using velneNex.Umbrella.Services.Contract.Settings;

@@ -23,9 +23,6 @@ using velneNex.Umbrella.Services.Diagnostics;
 using velneNex.Umbrella.Threading;
 using Windows.UI.Xaml;
 using CommonServiceLocator;
-using velneNex.Umbrella.Decorator;
-using velneNex.Umbrella.Extensions.Reactive;
-using velneNex.Umbrella.Presentation.Light.Internal;
 
 
 namespace velneNex.Umbrella.Presentation.Light

@@ -2,8 +2,6 @@ namespace velneNex.Umbrella.Presentation.Navigation
 {
   using velneNex.Umbrella.Extensions;
   using velneNex.Umbrella.Logging;
-  using velneNex.Umbrella.Patterns.Mvvm;
-  using velneNex.Umbrella.Resources;
   using System;
   using System.Collections.Generic;
   using System.Linq;

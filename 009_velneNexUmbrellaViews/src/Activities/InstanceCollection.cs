@@ -4,7 +4,6 @@ using System.Linq;
 using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Patterns;
 using velneNex.Umbrella.Presentation.Activities.ViewActivities;
-using velneNex.Umbrella.Views.Presentation.Navigation;
 
 namespace velneNex.Umbrella.Views.Activities
 {

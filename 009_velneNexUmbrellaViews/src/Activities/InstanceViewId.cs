@@ -1,7 +1,6 @@
 using System;
 using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Presentation.Activities.ViewActivities;
-using velneNex.Umbrella.Services.Activities;
 using velneNex.Umbrella.Views.Services.ViewPresenters;
 
 namespace velneNex.Umbrella.Views.Activities

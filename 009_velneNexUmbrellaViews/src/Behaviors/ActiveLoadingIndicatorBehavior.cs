@@ -9,7 +9,6 @@ using Windows.UI.Xaml;
 using Windows.UI.Xaml.Controls.Primitives;
 using Windows.UI.Xaml.Data;
 using velneNex.Umbrella.Presentation.Light.Extensions;
-using velneNex.Umbrella.Presentation.Light.Diagnostics;
 
 
 namespace velneNex.Umbrella.Views.Behaviors

@@ -11,7 +11,6 @@ using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Presentation;
 using velneNex.Umbrella.Presentation.Extensions;
 using velneNex.Umbrella.Views.Extensions;
-using velneNex.Umbrella.Views.Named;
 using Windows.UI.Xaml.Markup;
 
 namespace velneNex.Umbrella.Views.Controls

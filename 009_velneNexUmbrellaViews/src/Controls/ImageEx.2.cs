@@ -24,7 +24,6 @@ using Windows.UI.Xaml.Media.Imaging;
 using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Client;
 using velneNex.Umbrella.Client.Extensions;
-using velneNex.Umbrella.Client.Models;
 using velneNex.Umbrella.Concurrency;
 using velneNex.Umbrella.Views.Contracts;
 using velneNex.Umbrella.Views.Extensions;

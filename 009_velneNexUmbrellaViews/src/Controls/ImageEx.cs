@@ -17,8 +17,6 @@ using Windows.UI.Xaml.Media;
 using Windows.UI.Xaml.Media.Animation;
 using Windows.UI.Xaml.Media.Imaging;
 using velneNex.Umbrella.Threading;
-using velneNex.Umbrella.Views.Experimental;
-using velneNex.Umbrella.Views.Helpers.Images;
 using velneNex.Umbrella.Views.Contracts;
 
 

@@ -10,7 +10,6 @@ using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Logging;
 using velneNex.Umbrella.Presentation;
 using velneNex.Umbrella.Presentation.Light.Extensions;
-using velneNex.Umbrella.Reactive;
 using velneNex.Umbrella.Views.Behaviors;
 using velneNex.Umbrella.Views.Extensions;
 using velneNex.Umbrella.Views.Panels;

@@ -17,7 +17,6 @@ using Windows.UI.Text;
 using Windows.UI.Xaml;
 using Windows.UI.Xaml.Controls;
 using Windows.UI.Xaml.Media;
-using velneNex.Umbrella.Views.Controls.VisualMining;
 
 #endregion
 

@@ -7,15 +7,11 @@ using DependencyProperty = Windows.UI.Xaml.DependencyProperty;
 using DependencyPropertyChangedCallback = Windows.UI.Xaml.DependencyPropertyChangedCallback;
 using Windows.System;
 using Windows.UI.Core;
-using velneNex.Umbrella.Client.ViewModels;
-using velneNex.Umbrella.Utilities.Core.ExtensionMethods;
-using velneNex.Umbrella.Patterns.Commands;
 using Windows.UI.Xaml.Controls;
 using CommonServiceLocator;
 using velneNex.Umbrella.Services.Contract;
 using velneNex.Umbrella.Utilities.Core;
 using velneNex.Umbrella.Views.Extensions;
-using velneNex.Umbrella.Views.Services.Localization;
 
 namespace velneNex.Umbrella.Views.Converters
 {

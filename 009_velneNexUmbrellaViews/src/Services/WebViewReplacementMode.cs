@@ -1,9 +1,7 @@
 using System.Reactive;
 using System.Reactive.Linq;
 using System.Reactive.Subjects;
-using velneNex.Umbrella.Utilities.Core.ExtensionMethods;
 using System.Reactive.Concurrency;
-using velneNex.Umbrella.Utilities.Core.Patterns.Disposables;
 using Windows.UI.Xaml;
 using Windows.UI.Xaml.Controls;
 

@@ -1,7 +1,6 @@
 using velneNex.Umbrella.Concurrency;
 using velneNex.Umbrella.Disposables;
 using velneNex.Umbrella.Extensions;
-using velneNex.Umbrella.Isolated;
 using velneNex.Umbrella.Logging;
 
 using velneNex.Umbrella.Patterns.Sources;

@@ -1,7 +1,6 @@
 using System;
 using System.Reactive.Linq;
 using CommonServiceLocator;
-using velneNex.Umbrella.Patterns.WeakEventAggregation;
 
 namespace velneNex.Umbrella.Presentation.Activities.Prerequisites
 {

@@ -7,8 +7,6 @@ using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Presentation.Extensions;
 using velneNex.Umbrella.Presentation.Light;
 using velneNex.Umbrella.Threading;
-using velneNex.Umbrella.Threading.BlockingQueue;
-using velneNex.Umbrella.Threading.ManagedDispatching;
 
 namespace velneNex.Umbrella.Presentation.Activities.ViewActivities
 {

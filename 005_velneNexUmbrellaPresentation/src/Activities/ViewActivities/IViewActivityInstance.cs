@@ -4,7 +4,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using Windows.UI.Xaml;
 using velneNex.Umbrella.Presentation.Light;
-using velneNex.Umbrella.Threading.BlockingQueue;
 
 namespace velneNex.Umbrella.Presentation.Activities.ViewActivities
 {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using velneNex.Umbrella.Threading.BlockingQueue;
 
 namespace velneNex.Umbrella.Presentation.Activities.ViewActivities
 {

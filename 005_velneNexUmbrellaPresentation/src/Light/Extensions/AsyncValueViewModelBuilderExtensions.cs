@@ -8,8 +8,6 @@ using System.Threading.Tasks;
 using System.Reactive.Concurrency;
 using System.Reactive.Linq;
 using velneNex.Umbrella.Extensions;
-using velneNex.Umbrella.Services.Configuration;
-using velneNex.Umbrella.Services.Navigation;
 using velneNex.Umbrella.Web;
 using System.Threading;
 using velneNex.Umbrella.Web.Query.Cache;

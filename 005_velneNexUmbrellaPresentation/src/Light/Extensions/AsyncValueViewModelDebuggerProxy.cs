@@ -1,7 +1,6 @@
 using System;
 using System.Reactive;
 using velneNex.Umbrella.Extensions;
-using velneNex.Umbrella.Services.Navigation;
 using velneNex.Umbrella.Web.Query.Cache;
 
 namespace velneNex.Umbrella.Presentation.Light.Extensions

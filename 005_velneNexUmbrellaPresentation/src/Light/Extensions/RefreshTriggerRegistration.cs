@@ -1,6 +1,5 @@
 using velneNex.Umbrella.Client;
 using velneNex.Umbrella.Extensions;
-using velneNex.Umbrella.Services.Navigation;
 using velneNex.Umbrella.Web.Query.Cache;
 using System;
 using System.Reactive;

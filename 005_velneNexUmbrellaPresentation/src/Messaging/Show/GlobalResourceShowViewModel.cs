@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using velneNex.Umbrella.Resources;
 using velneNex.Umbrella.Presentation.Light;
 
 namespace velneNex.Umbrella.Presentation.Messaging.Show

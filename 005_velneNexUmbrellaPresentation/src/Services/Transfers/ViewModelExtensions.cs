@@ -9,7 +9,6 @@ using velneNex.Umbrella.Collections;
 using velneNex.Umbrella.Presentation.Light;
 using velneNex.Umbrella.Presentation.Light.Extensions.DynamicProperties;
 using velneNex.Umbrella.Services.Contract.Transfers;
-using velneNex.Umbrella.Services.Contract.Transfers.Descriptors;
 using UnhandledExceptionEventArgs = Windows.UI.Xaml.UnhandledExceptionEventArgs;
 
 namespace velneNex.Umbrella.Presentation.Services.Transfers

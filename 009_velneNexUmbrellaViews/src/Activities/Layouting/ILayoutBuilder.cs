@@ -1,7 +1,6 @@
 namespace velneNex.Umbrella.Views.Activities.Layouting
 {
 	using velneNex.Umbrella.Activities.ViewActivities;
-	using velneNex.Umbrella.Patterns.Builder;
 
 	using System.Collections.Generic;
 	using System;

@@ -6,7 +6,6 @@ namespace velneNex.Umbrella.Views.Activities.Layouting
     using System.Threading.Tasks;
 
     using velneNex.Umbrella.Extensions;
-    using velneNex.Umbrella.Patterns.State;
     using velneNex.Umbrella.Presentation.Activities.ViewActivities;
     using velneNex.Umbrella.Views.Services.ViewPresenters;
 

@@ -2,10 +2,8 @@ using System;
 using System.Linq;
 using velneNex.Umbrella.Activities.ViewActivities;
 using velneNex.Umbrella.Extensions;
-using velneNex.Umbrella.Ioc;
 using velneNex.Umbrella.Views.Services.ViewPresenters;
 using velneNex.Umbrella.Views.Activities.Layouts;
-using velneNex.Umbrella.Views.Standard.Listing;
 using Windows.UI.Xaml;
 
 namespace velneNex.Umbrella.Views.Activities.Layouting

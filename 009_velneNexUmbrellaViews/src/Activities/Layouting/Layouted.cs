@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using velneNex.Umbrella.Activities.ViewActivities;
 using velneNex.Umbrella.Presentation.Activities.ViewActivities;
-using velneNex.Umbrella.Views.Standard.Control;
 using Windows.UI.Xaml;
 
 namespace velneNex.Umbrella.Views.Activities.Layouting

@@ -1,6 +1,5 @@
 namespace velneNex.Umbrella.Views.Activities.Layouts
 {
-    using velneNex.Umbrella.Views.Presenters.RegionPresenter;
     using System;
 using velneNex.Umbrella.Views.Services.ViewPresenters;
 	using System.Diagnostics.Contracts;

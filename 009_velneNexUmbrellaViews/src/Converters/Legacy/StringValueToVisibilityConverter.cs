@@ -6,15 +6,11 @@ using DependencyPropertyChangedCallback = Windows.UI.Xaml.DependencyPropertyChan
 using Windows.System;
 using Windows.UI.Core;
 using System.Collections.Concurrent;
-using velneNex.Umbrella.Client.ViewModels;
-using velneNex.Umbrella.Utilities.Core.ExtensionMethods;
-using velneNex.Umbrella.Patterns.Commands;
 using Windows.UI.Xaml.Controls;
 using CommonServiceLocator;
 using velneNex.Umbrella.Services.Contract;
 using velneNex.Umbrella.Utilities.Core;
 using velneNex.Umbrella.Views.Extensions;
-using velneNex.Umbrella.Views.Services.Localization;
 
 namespace velneNex.Umbrella.Views.Converters.Legacy
 {

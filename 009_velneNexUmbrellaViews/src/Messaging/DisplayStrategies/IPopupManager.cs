@@ -1,8 +1,6 @@
 using System.Reactive;
 using System.Reactive.Disposables;
 using System.Reactive.Linq;
-using velneNex.Umbrella.Utilities.Core.ExtensionMethods;
-using velneNex.Umbrella.Utilities.Core.Patterns.Disposables;
 using velneNex.Umbrella.Views.Extensions;
 using Windows.ApplicationModel.Core;
 using Windows.UI.Core;

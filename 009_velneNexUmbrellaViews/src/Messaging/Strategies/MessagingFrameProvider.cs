@@ -1,9 +1,7 @@
 using System;
 using System.Threading;
 using System.Threading.Tasks;
-using velneNex.Umbrella.Presentation.Errors;
 using velneNex.Umbrella.Utilities.Core;
-using velneNex.Umbrella.Utilities.Core.ExtensionMethods;
 using Windows.UI.Xaml;
 using Windows.UI.Xaml.Media;
 

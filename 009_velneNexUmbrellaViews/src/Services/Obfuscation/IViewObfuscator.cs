@@ -1,7 +1,6 @@
 using System.Reactive;
 using System.Threading;
 using System.Threading.Tasks;
-using velneNex.Umbrella.Utilities.Core.ExtensionMethods;
 using velneNex.Umbrella.Views.Extensions;
 using Windows.Foundation;
 using Windows.UI;

@@ -1,8 +1,6 @@
 using System;
 using System.Reactive.Disposables;
 using System.Reactive.Linq;
-using velneNex.Umbrella.Utilities.Core.ExtensionMethods;
-using velneNex.Umbrella.Utilities.Core.Rx;
 using velneNex.Umbrella.Views.Services.Obfuscation;
 using Windows.UI.Xaml;
 using Windows.UI.Xaml.Controls;

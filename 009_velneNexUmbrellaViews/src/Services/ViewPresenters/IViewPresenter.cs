@@ -1,9 +1,6 @@
 using System.Threading;
 using System.Threading.Tasks;
 using velneNex.Umbrella.Services.Contract;
-using velneNex.Umbrella.Utilities.Core.Collections;
-using velneNex.Umbrella.Utilities.Core.ExtensionMethods;
-using velneNex.Umbrella.Utilities.Core.Rx;
 using Windows.Foundation;
 using Windows.UI;
 using Windows.UI.Xaml;

@@ -2,7 +2,6 @@ using System;
 using System.Reactive;
 using System.Threading;
 using System.Threading.Tasks;
-using velneNex.Umbrella.Utilities.Core.ExtensionMethods;
 using Windows.UI.Xaml;
 using Windows.UI.Xaml.Controls;
 

@@ -1,4 +1,3 @@
-using velneNex.Umbrella.Utilities.Core.ExtensionMethods;
 using Windows.UI.Xaml;
 using Windows.UI.Xaml.Controls;
 

@@ -12,7 +12,6 @@ using System.Reactive.Subjects;
 using System.Reactive.Disposables;
 using System.Reactive;
 using System.Reactive.Concurrency;
-using velneNex.Umbrella.Presentation.Light.Internal;
 
 namespace velneNex.Umbrella.Presentation.Light.Extensions.DynamicProperties
 {

@@ -4,7 +4,6 @@ using System.Reactive.Disposables;
 using Windows.UI.Xaml;
 using Windows.UI.Xaml.Controls;
 using CommonServiceLocator;
-using velneNex.Umbrella.Framework;
 using System.Reactive.Concurrency;
 using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Views.Services;

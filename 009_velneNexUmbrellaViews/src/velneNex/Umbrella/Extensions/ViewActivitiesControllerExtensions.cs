@@ -3,8 +3,6 @@ using velneNex.Umbrella.Presentation.Activities.ViewActivities;
 using velneNex.Umbrella.Views.Activities;
 using velneNex.Umbrella.Views.Activities.Layouting;
 using velneNex.Umbrella.Views.Activities.Plugins;
-using velneNex.Umbrella.Views.Activities.Plugins.Confirmation;
-using velneNex.Umbrella.Views.Activities.Plugins.Messaging;
 using velneNex.Umbrella.Views.Services.ViewPresenters;
 using System.Collections.Generic;
 using System.Linq;

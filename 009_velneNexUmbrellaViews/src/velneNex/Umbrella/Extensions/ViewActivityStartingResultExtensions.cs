@@ -7,7 +7,6 @@ using velneNex.Umbrella.Presentation.Activities.ViewActivities;
 using velneNex.Umbrella.Presentation.Navigation;
 using velneNex.Umbrella.Views.Activities;
 using velneNex.Umbrella.Views.Activities.Plugins;
-using velneNex.Umbrella.Views.Activities.Plugins.Navigating;
 using velneNex.Umbrella.Views.Navigation;
 using velneNex.Umbrella.Extensibility;
 using velneNex.Umbrella.Validation;

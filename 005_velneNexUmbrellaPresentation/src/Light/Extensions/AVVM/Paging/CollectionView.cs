@@ -13,7 +13,6 @@ namespace velneNex.Umbrella.Presentation.Light.Extensions.AVVM.Paging
 	using System.Reactive.Linq;
 	using System.Reactive;
 	using Windows.UI.Xaml;
-	using velneNex.Umbrella.Patterns.Lazy;
 	using System.Reactive.Concurrency;
 	using System.Runtime.InteropServices.WindowsRuntime;
 	using velneNex.Umbrella.Presentation.Light.Extensions;

@@ -1,7 +1,4 @@
 using System.Collections.Generic;
-using velneNex.Umbrella.Presentation.Patterns;
-using velneNex.Umbrella.Utilities.Core.Collections;
-using velneNex.Umbrella.Utilities.Core.ExtensionMethods;
 using velneNex.Umbrella.Views.Controls.VirtualizingPanel;
 using velneNex.Umbrella.Views.Controls.VirtualizingPanel.Strategies;
 using velneNex.Umbrella.Views.Controls.VirtualizingPanel.Strategies.Mosaic;
@@ -10,7 +7,6 @@ using Windows.Graphics.Display;
 using Windows.UI.Xaml;
 using Windows.UI.Xaml.Controls;
 using Windows.UI.Xaml.Controls.Primitives;
-using velneNex.Umbrella.Views.ExtensionMethods;
 
 namespace velneNex.Umbrella.Views.Controls.MultiStrategy.Panels.Strategies
 {
