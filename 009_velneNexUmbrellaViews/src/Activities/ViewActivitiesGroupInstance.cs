@@ -6,7 +6,6 @@ using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Views.Activities.Layouting;
 using velneNex.Umbrella.Presentation.Light;
 using velneNex.Umbrella.Threading;
-using AsyncLock = velneNex.Umbrella.Threading.AsyncLock;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;

@@ -22,7 +22,6 @@ using velneNex.Umbrella.Presentation.Activities;
 using velneNex.Umbrella.Presentation.Activities.ViewActivities;
 using velneNex.Umbrella.Activities.ViewActivities;
 using velneNex.Umbrella.Threading;
-using AsyncLock = velneNex.Umbrella.Threading.AsyncLock;
 using velneNex.Umbrella.Views.Activities.Layouts;
 
 namespace velneNex.Umbrella.Views.Activities.Layouting
