@@ -18,9 +18,11 @@ namespace Solridex.Business.Contracts {
         Task<NotificationsData> GetNotificationsByIds(CancellationToken ct, int? limit = null, params string[] childNotificationsIds);
         Task GetAndUpdateLatestNotificationAndUnreadCount(CancellationToken ct);
         /// <summary>
-        /// Returns false on failure instead of throwing; updateLocalOnly skips the server call.
+        /// Tells the server all notifications are read, and returns whether there were unread
+        /// ones (false on failure instead of throwing). updateNotificationsInListAndUnreadCount
+        /// also sets the local unread count to 0.
         /// </summary>
-        Task<bool> SafeMarkAllNotificationsAsRead(CancellationToken ct, bool updateLocalOnly = false);
+        Task<bool> SafeMarkAllNotificationsAsRead(CancellationToken ct, bool updateNotificationsInListAndUnreadCount = false);
         /// <summary>
         /// Emits the current count first, then each change.
         /// </summary>
