@@ -32,6 +32,15 @@ namespace Solridex.Business.Contracts {
         /// <summary>
         /// One activity event of the user, looked up by its event id.
         /// </summary>
+        /// <summary>
+        /// A user's activity, read page after page (of pageSize items) until it holds at least
+        /// minimumItemCount items of a known type or there is no next page.
+        /// </summary>
+        Task<FeedsData> GetFilteredActivity(CancellationToken ct, string username, int minimumItemCount, int pageSize);
+        /// <summary>
+        /// The next pages of GetFilteredActivity, from a page's next url.
+        /// </summary>
+        Task<FeedsData> GetFilteredActivityFromUrl(CancellationToken ct, string url, int minimumItemCount);
         Task<FeedData> GetEventActivity(CancellationToken ct, string username, string eventId);
         Task<ReadingListsData> GetReadingLists(CancellationToken ct, string username, int? offset = null, int? limit = null);
         /// <summary>
@@ -42,6 +51,14 @@ namespace Solridex.Business.Contracts {
         /// <summary>
         /// Emits follow and unfollow changes made through this service.
         /// </summary>
+        /// <summary>
+        /// Follows (follow true) or unfollows a user; toggleSourceList as for FollowUser.
+        /// </summary>
+        Task<FollowPeopleResultData> ToggleFollowPeople(CancellationToken ct, bool follow, string username, Solridex.Business.Entities.UserListType? toggleSourceList = null);
+        /// <summary>
+        /// Drops the cached followers and following lists of a user, so they are read again.
+        /// </summary>
+        Task ClearCacheForFollow(CancellationToken ct, string username);
         IObservable<Solridex.Business.Entities.UserFollowStateChangeInfo> ObserveUserFollowStateChanged();
         /// <summary>
         /// Null arguments leave the matching profile fields unchanged.

@@ -20,6 +20,10 @@ namespace Solridex.Business.Contracts {
         /// </summary>
         Task<ReadingListOperationResultData> AddStoriesToReadingList(CancellationToken ct, string[] storyIds, string listId);
         /// <summary>
+        /// Adds every story to every list, one list after the other; one result per list.
+        /// </summary>
+        Task<ReadingListOperationResultData[]> AddStoriesToReadingLists(CancellationToken ct, string[] storyIds, string[] listIds);
+        /// <summary>
         /// Deletes the whole reading list, not only its stories.
         /// </summary>
         Task<ReadingListOperationResultData> Delete(CancellationToken ct, string listId);

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reactive;
 using System.Reactive.Disposables;
 using System.Reactive.Subjects;
@@ -7,6 +8,7 @@ using System.Threading.Tasks;
 using ApplicationFramework.Extensions;
 using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Services.Contract.Settings;
+using velneNex.Umbrella.Web.Query.Cache;
 using Solridex.Business.Contracts;
 using Solridex.Business.Entities;
 using Solridex.Business.Extensions;
@@ -63,6 +65,37 @@ namespace Solridex.Business.Services
         {
             // The two boolean flags are forwarded to GetFromUrl unchanged.
             return _repositoryProvider.ExecuteNoCache(ct, (ct2, provider) => provider.GetFromUrl<FeedsData>(ct2, url, false, true));
+        }
+
+        public async Task<FeedsData> GetFilteredActivity(CancellationToken ct, string username, int minimumItemCount, int pageSize)
+        {
+            var firstPage = await GetActivity(ct, username, pageSize);
+            return await GetFilteredActivityPages(ct, firstPage, minimumItemCount);
+        }
+
+        public async Task<FeedsData> GetFilteredActivityFromUrl(CancellationToken ct, string url, int minimumItemCount)
+        {
+            var firstPage = await GetActivityFromUrl(ct, url);
+            return await GetFilteredActivityPages(ct, firstPage, minimumItemCount);
+        }
+
+        /// <summary>
+        /// Follows the next pages until the items of a known type reach minimumItemCount, and
+        /// merges the pages into one (its next url is that of the last page read).
+        /// </summary>
+        private async Task<FeedsData> GetFilteredActivityPages(CancellationToken ct, FeedsData firstPage, int minimumItemCount)
+        {
+            if (firstPage == null)
+            {
+                return null;
+            }
+
+            var pages = await firstPage.GetPagesUntil(
+                ct,
+                GetActivityFromUrl,
+                readPages => readPages.SelectMany(page => page.Feeds.Safe()).Count(feed => feed.Type != FeedDataType.Unknown) < minimumItemCount);
+
+            return pages.Length == 1 ? firstPage : new FeedsData(pages);
         }
 
         public Task<FeedData> GetEventActivity(CancellationToken ct, string username, string eventId)
@@ -135,6 +168,24 @@ namespace Solridex.Business.Services
         {
             // Passing true means "currently following", so this branch sends an unfollow request.
             return ExecuteFollowStateChangeAndUpdateLocal(ct, usernameOfUserToUnFollow, true, toggleSourceList);
+        }
+
+        public Task<FollowPeopleResultData> ToggleFollowPeople(CancellationToken ct, bool follow, string username, UserListType? toggleSourceList = null)
+        {
+            return follow
+                ? FollowUser(ct, username, toggleSourceList)
+                : UnFollowUser(ct, username, toggleSourceList);
+        }
+
+        public async Task ClearCacheForFollow(CancellationToken ct, string username)
+        {
+            // The Discard policy removes the cached replies of these two requests without sending
+            // them.
+            using (new QueryCacheTransaction(CachePolicy.Discard))
+            {
+                await _repositoryProvider.GetFollowers(ct, username);
+                await _repositoryProvider.GetFollowing(ct, username);
+            }
         }
 
         /// <summary>

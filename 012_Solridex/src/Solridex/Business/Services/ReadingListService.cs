@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reactive;
 using System.Reactive.Concurrency;
@@ -67,6 +68,19 @@ namespace Solridex.Business.Services
             _readingListChanged.OnNext();
 
             return addToReadingListResult;
+        }
+
+        public async Task<ReadingListOperationResultData[]> AddStoriesToReadingLists(CancellationToken ct, string[] storyIds, string[] listIds)
+        {
+            var results = new List<ReadingListOperationResultData>();
+            foreach (var listId in listIds.Safe())
+            {
+                results.Add(await _repositoryProvider.AddStoriesToReadingList(ct, listId, storyIds));
+            }
+
+            _readingListChanged.OnNext();
+
+            return results.ToArray();
         }
 
         public async Task<StoriesOperationResultData> AddStoryToReadingLists(CancellationToken ct, string storyId, string[] listIds)

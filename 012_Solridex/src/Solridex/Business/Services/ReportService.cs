@@ -17,6 +17,10 @@ namespace Solridex.Business.Services
     {
         #region Fields
 
+        private const string UserReportSubject = "User Report";
+        private const string StoryReportSubject = "Story Report";
+        private const string CommentReportSubject = "Comment Report";
+
         private readonly IRepositoryProvider _repositoryProvider;
         private readonly IAuthenticationService _authenticationService;
         /// <summary>
@@ -40,6 +44,30 @@ namespace Solridex.Business.Services
         public Task<SupportTreeData> GetSupportTree(CancellationToken ct)
         {
             return _repositoryProvider.GetSupportTree(ct);
+        }
+
+        public async Task<ReportFlow> GetStoryReportFlow(CancellationToken ct, UserData user, StoryData story)
+        {
+            return new ReportFlow(await GetFlow(ct, StoryReportSubject), user, story: story);
+        }
+
+        public async Task<ReportFlow> GetUserReportFlow(CancellationToken ct, UserData user)
+        {
+            return new ReportFlow(await GetFlow(ct, UserReportSubject), user);
+        }
+
+        public async Task<ReportFlow> GetCommentReportFlow(CancellationToken ct, UserData user, CommentData comment)
+        {
+            return new ReportFlow(await GetFlow(ct, CommentReportSubject), user, comment: comment);
+        }
+
+        /// <summary>
+        /// Board messages are reported through the comment flow: SubmitTicket reports the
+        /// message when the flow has no comment.
+        /// </summary>
+        public async Task<ReportFlow> GetPublicMessageReportFlow(CancellationToken ct, UserData user, MessageData message)
+        {
+            return new ReportFlow(await GetFlow(ct, CommentReportSubject), user, message: message);
         }
 
         public async Task<ReportFlow> SubmitTicket(
@@ -154,6 +182,22 @@ namespace Solridex.Business.Services
         /// A report targets either a comment or a message: when the flow's comment is null or has
         /// an empty CommentId, the message is reported instead and must be present.
         /// </summary>
+        /// <summary>
+        /// The flow of the support tree for the given ticket subject; the tree is asked for each
+        /// time (it comes from the query cache while fresh).
+        /// </summary>
+        private async Task<ReportFlowData> GetFlow(CancellationToken ct, string ticketSubject)
+        {
+            var tree = await _repositoryProvider.GetSupportTree(ct);
+            var flow = (tree?.Flows).Safe().FirstOrDefault(f => string.Equals(f.TicketSubject, ticketSubject, StringComparison.OrdinalIgnoreCase));
+            if (flow == null)
+            {
+                throw new InvalidOperationException("The support tree has no \"{0}\" flow.".InvariantCultureFormat(ticketSubject));
+            }
+
+            return flow;
+        }
+
         private void GetCommentReportTicketFieldData(ReportFlow currentFlow, out string id, ref string comment)
         {
             var message = currentFlow.Message;
