@@ -1,4 +1,3 @@
-using velneNex.Umbrella.Presentation.Light.CrossThreadWeakEventAggregation;
 using System;
 using System.Collections.Generic;
 using System.Reactive.Subjects;

@@ -12,7 +12,6 @@ using CommonServiceLocator;
 using velneNex.Umbrella.Services.Contract;
 using velneNex.Umbrella.Utilities.Core;
 using velneNex.Umbrella.Views.Extensions;
-using velneNex.Umbrella.Views.Services.Localization;
 
 namespace velneNex.Umbrella.Views.Converters
 {
