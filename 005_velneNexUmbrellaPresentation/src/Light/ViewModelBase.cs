@@ -23,9 +23,6 @@ using velneNex.Umbrella.Services.Diagnostics;
 using velneNex.Umbrella.Threading;
 using Windows.UI.Xaml;
 using CommonServiceLocator;
-using velneNex.Umbrella.Decorator;
-using velneNex.Umbrella.Extensions.Reactive;
-using velneNex.Umbrella.Presentation.Light.Internal;
 
 
 namespace velneNex.Umbrella.Presentation.Light
@@ -33,7 +30,7 @@ namespace velneNex.Umbrella.Presentation.Light
 	/// <summary>
 	/// Provides a preconfigured ViewModel.
 	/// </summary>
-	[Bindable]
+	[velneNex.Umbrella.Binding.Bindable]
 	[Windows.UI.Xaml.Data.Bindable, System.Diagnostics.DebuggerTypeProxy(typeof(ViewModelBaseDebuggerProxy))]
 	public class ViewModelBase : Injectable, IDisposable, INotifyPropertyChanged, IViewModelExtensionProvider, IViewModelExtensionSource
 	{
