@@ -8,8 +8,8 @@ using Windows.Storage.Streams;
 namespace Windows.Graphics.Imaging
 {
 	/// <summary>
-	/// Reads an encoded image (PNG, JPEG, GIF, BMP). The stand-in reads the header (format, pixel size, orientation)
-	/// and keeps the encoded bytes; it has no pixel codec, so it cannot hand out decoded pixels.
+	/// Reads an encoded image (PNG, JPEG, GIF, BMP): the header gives format, pixel size and orientation. The stand-in
+	/// decodes the pixels of PNG images; for the other formats it has no pixel codec.
 	/// </summary>
 	public sealed class BitmapDecoder
 	{
@@ -50,12 +50,42 @@ namespace Windows.Graphics.Imaging
 			return AsyncInfo.FromResult(new BitmapFrame(PixelWidth, PixelHeight));
 		}
 
+		/// <summary>The pixels after the transform, as BGRA8 or RGBA8 with the alpha mode asked for (PNG images only).</summary>
 		public IAsyncOperation<PixelDataProvider> GetPixelDataAsync(
 			BitmapPixelFormat pixelFormat,
 			BitmapAlphaMode alphaMode,
 			BitmapTransform transform,
 			ExifOrientationMode exifOrientationMode,
 			ColorManagementMode colorManagementMode)
-			=> AsyncInfo.FromException<PixelDataProvider>(new NotSupportedException("The stand-in for the Windows Runtime has no image codec to decode pixels."));
+		{
+			if (pixelFormat != BitmapPixelFormat.Bgra8 && pixelFormat != BitmapPixelFormat.Rgba8)
+			{
+				throw new ArgumentException("Only the Bgra8 and Rgba8 formats are given out.", nameof(pixelFormat));
+			}
+			return AsyncInfo.Run(ct => global::System.Threading.Tasks.Task.Run(() =>
+			{
+				var image = (transform ?? new BitmapTransform()).Apply(Decode());
+				var pixels = pixelFormat == BitmapPixelFormat.Bgra8 ? image.ToBgra() : (byte[])image.Rgba.Clone();
+				for (var i = 0; i < pixels.Length; i += 4)
+				{
+					if (alphaMode == BitmapAlphaMode.Ignore)
+					{
+						pixels[i + 3] = 255;
+					}
+					else if (alphaMode == BitmapAlphaMode.Premultiplied && pixels[i + 3] != 255)
+					{
+						for (var c = 0; c < 3; c++) pixels[i + c] = (byte)((pixels[i + c] * pixels[i + 3] + 127) / 255);
+					}
+				}
+				return new PixelDataProvider(pixels);
+			}, ct));
+		}
+
+		/// <summary>The decoded pixels (PNG only: the stand-in has no codec for the other formats).</summary>
+		internal PixelImage Decode()
+		{
+			if (Header.ContentType == "image/png") return PngCodec.Decode(Encoded);
+			throw new NotSupportedException("The stand-in for the Windows Runtime decodes the pixels of PNG images only, not " + Header.ContentType + ".");
+		}
 	}
 }

@@ -8,8 +8,9 @@ using Windows.Storage.Streams;
 namespace Windows.Graphics.Imaging
 {
 	/// <summary>
-	/// Writes an image to a stream. Transcoding without a change (no rotation, the same size) writes the decoder's
-	/// bytes as they are; the stand-in has no pixel codec, so a real rescale or rotation fails with NotSupportedException.
+	/// Writes an image to a stream, in the decoder's format. Transcoding without a change (no rotation, the same size)
+	/// writes the decoder's bytes as they are; a rescale or rotation is done for PNG images (the stand-in has no codec
+	/// for the other formats: NotSupportedException).
 	/// </summary>
 	public sealed class BitmapEncoder
 	{
@@ -35,13 +36,12 @@ namespace Windows.Graphics.Imaging
 		{
 			return AsyncInfo.Run(async ct =>
 			{
-				if (!BitmapTransform.IsIdentityFor(_source.PixelWidth, _source.PixelHeight))
-				{
-					throw new NotSupportedException("The stand-in for the Windows Runtime has no image codec to scale or rotate images.");
-				}
+				var bytes = BitmapTransform.IsIdentityFor(_source.PixelWidth, _source.PixelHeight)
+					? _source.Encoded
+					: PngCodec.Encode(BitmapTransform.Apply(_source.Decode()));
 				var target = _stream.AsStream();
 				target.SetLength(0);
-				await target.WriteAsync(_source.Encoded, 0, _source.Encoded.Length, ct).ConfigureAwait(false);
+				await target.WriteAsync(bytes, 0, bytes.Length, ct).ConfigureAwait(false);
 				await target.FlushAsync(ct).ConfigureAwait(false);
 			});
 		}

@@ -12,5 +12,13 @@ namespace Windows.Graphics.Imaging
 			=> Rotation == BitmapRotation.None
 				&& (ScaledWidth == 0 || ScaledWidth == width)
 				&& (ScaledHeight == 0 || ScaledHeight == height);
+
+		/// <summary>The image scaled (a zero side keeps its size), then turned, as the platform applies a transform.</summary>
+		internal PixelImage Apply(PixelImage image)
+		{
+			var width = ScaledWidth == 0 ? image.Width : (int)ScaledWidth;
+			var height = ScaledHeight == 0 ? image.Height : (int)ScaledHeight;
+			return image.Scale(width, height).Rotate(Rotation);
+		}
 	}
 }
