@@ -9,7 +9,7 @@ namespace Windows.Graphics.Imaging
 {
 	/// <summary>
 	/// Reads an encoded image (PNG, JPEG, GIF, BMP): the header gives format, pixel size and orientation. The stand-in
-	/// decodes the pixels of PNG images; for the other formats it has no pixel codec.
+	/// decodes the pixels of PNG and (sequential) JPEG images; for the other formats it has no pixel codec.
 	/// </summary>
 	public sealed class BitmapDecoder
 	{
@@ -50,7 +50,10 @@ namespace Windows.Graphics.Imaging
 			return AsyncInfo.FromResult(new BitmapFrame(PixelWidth, PixelHeight));
 		}
 
-		/// <summary>The pixels after the transform, as BGRA8 or RGBA8 with the alpha mode asked for (PNG images only).</summary>
+		/// <summary>
+		/// The pixels after the transform, as BGRA8 or RGBA8 with the alpha mode asked for (PNG and JPEG images); with
+		/// <see cref="ExifOrientationMode.RespectExifOrientation"/> a JPEG is first turned upright as its EXIF tag says.
+		/// </summary>
 		public IAsyncOperation<PixelDataProvider> GetPixelDataAsync(
 			BitmapPixelFormat pixelFormat,
 			BitmapAlphaMode alphaMode,
@@ -64,7 +67,9 @@ namespace Windows.Graphics.Imaging
 			}
 			return AsyncInfo.Run(ct => global::System.Threading.Tasks.Task.Run(() =>
 			{
-				var image = (transform ?? new BitmapTransform()).Apply(Decode());
+				var decoded = Decode();
+				if (exifOrientationMode == ExifOrientationMode.RespectExifOrientation) decoded = decoded.Rotate(UprightRotation);
+				var image = (transform ?? new BitmapTransform()).Apply(decoded);
 				var pixels = pixelFormat == BitmapPixelFormat.Bgra8 ? image.ToBgra() : (byte[])image.Rgba.Clone();
 				for (var i = 0; i < pixels.Length; i += 4)
 				{
@@ -81,11 +86,35 @@ namespace Windows.Graphics.Imaging
 			}, ct));
 		}
 
-		/// <summary>The decoded pixels (PNG only: the stand-in has no codec for the other formats).</summary>
+		/// <summary>The decoded pixels (PNG and JPEG: the stand-in has no codec for the other formats).</summary>
 		internal PixelImage Decode()
 		{
 			if (Header.ContentType == "image/png") return PngCodec.Decode(Encoded);
-			throw new NotSupportedException("The stand-in for the Windows Runtime decodes the pixels of PNG images only, not " + Header.ContentType + ".");
+			if (Header.ContentType == "image/jpeg") return JpegDecoder.Decode(Encoded);
+			throw new NotSupportedException("The stand-in for the Windows Runtime decodes the pixels of PNG and JPEG images only, not " + Header.ContentType + ".");
+		}
+
+		/// <summary>Encodes pixels in this image's format (PNG or JPEG).</summary>
+		internal byte[] Encode(PixelImage image)
+		{
+			if (Header.ContentType == "image/png") return PngCodec.Encode(image);
+			if (Header.ContentType == "image/jpeg") return JpegEncoder.Encode(image);
+			throw new NotSupportedException("The stand-in for the Windows Runtime encodes PNG and JPEG images only, not " + Header.ContentType + ".");
+		}
+
+		/// <summary>The clockwise turn that makes the image upright, from its EXIF orientation (flips are not undone).</summary>
+		private BitmapRotation UprightRotation
+		{
+			get
+			{
+				switch (Header.ExifOrientation)
+				{
+					case 3: return BitmapRotation.Clockwise180Degrees;
+					case 6: return BitmapRotation.Clockwise90Degrees;
+					case 8: return BitmapRotation.Clockwise270Degrees;
+					default: return BitmapRotation.None;
+				}
+			}
 		}
 	}
 }

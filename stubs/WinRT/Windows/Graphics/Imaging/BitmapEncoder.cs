@@ -9,8 +9,8 @@ namespace Windows.Graphics.Imaging
 {
 	/// <summary>
 	/// Writes an image to a stream, in the decoder's format. Transcoding without a change (no rotation, the same size)
-	/// writes the decoder's bytes as they are; a rescale or rotation is done for PNG images (the stand-in has no codec
-	/// for the other formats: NotSupportedException).
+	/// writes the decoder's bytes as they are; a rescale or rotation is done for PNG and JPEG images (the stand-in has
+	/// no codec for the other formats: NotSupportedException). A re-encoded JPEG carries no EXIF data.
 	/// </summary>
 	public sealed class BitmapEncoder
 	{
@@ -38,7 +38,7 @@ namespace Windows.Graphics.Imaging
 			{
 				var bytes = BitmapTransform.IsIdentityFor(_source.PixelWidth, _source.PixelHeight)
 					? _source.Encoded
-					: PngCodec.Encode(BitmapTransform.Apply(_source.Decode()));
+					: _source.Encode(BitmapTransform.Apply(_source.Decode()));
 				var target = _stream.AsStream();
 				target.SetLength(0);
 				await target.WriteAsync(bytes, 0, bytes.Length, ct).ConfigureAwait(false);
