@@ -17,6 +17,7 @@ namespace System.Runtime.InteropServices.WindowsRuntime
 		private readonly object _gate = new object();
 		private readonly CancellationTokenSource _cancellation = new CancellationTokenSource();
 		private bool _completedHandlerSet;
+		private bool _completedHandlerCalled;
 		private Delegate _completed;
 		private Delegate _progress;
 
@@ -112,9 +113,10 @@ namespace System.Runtime.InteropServices.WindowsRuntime
 				if (_completedHandlerSet) throw new InvalidOperationException("The completed handler can be set only once.");
 				_completedHandlerSet = true;
 				_completed = handler;
-				callNow = Task.IsCompleted;
+				callNow = Task.IsCompleted && handler != null && !_completedHandlerCalled;
+				if (callNow) _completedHandlerCalled = true;
 			}
-			if (callNow && handler != null) InvokeCompleted(handler, Status);
+			if (callNow) InvokeCompleted(handler, Status);
 		}
 
 		protected TDelegate GetProgress<TDelegate>() where TDelegate : Delegate
@@ -143,7 +145,11 @@ namespace System.Runtime.InteropServices.WindowsRuntime
 		private void OnTaskEnded()
 		{
 			Delegate handler;
-			lock (_gate) handler = _completed;
+			lock (_gate)
+			{
+				handler = _completedHandlerCalled ? null : _completed;
+				if (handler != null) _completedHandlerCalled = true;
+			}
 			if (handler != null) InvokeCompleted(handler, Status);
 			_cancellation.Dispose();
 		}
