@@ -196,11 +196,11 @@ namespace Windows.UI.Xaml
 			}
 		}
 
-		/// <summary>Loaded is raised after the element entered the tree, once the work queued before has run (as the platform does after layout).</summary>
+		/// <summary>Loaded is raised after the element entered the tree, after the layout pass and the normal work queued (as the platform raises it after layout).</summary>
 		internal override void OnEnteredLiveTree()
 		{
 			var generation = ++_treeGeneration;
-			Window.Main.Dispatcher.Post(CoreDispatcherPriority.Normal, () =>
+			Window.Main.Dispatcher.Post(CoreDispatcherPriority.Low, () =>
 			{
 				if (!IsInLiveTree || generation != _treeGeneration || _loadedRaised) return;
 				_loadedRaised = true;

@@ -242,8 +242,8 @@ namespace Windows.UI.Xaml
 			var oldContext = child.GetValue(FrameworkElement.DataContextProperty);
 			child.ParentElement = this;
 			child.OnInheritedValueChanged(FrameworkElement.DataContextProperty, oldContext, child.GetValue(FrameworkElement.DataContextProperty));
-			if (IsInLiveTree && ChildrenShareLiveTree) child.EnterLiveTree();
 			Window.ScheduleLayout(this);
+			if (IsInLiveTree && ChildrenShareLiveTree) child.EnterLiveTree();
 		}
 
 		internal void DetachChild(UIElement child)

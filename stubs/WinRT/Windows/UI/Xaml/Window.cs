@@ -62,8 +62,8 @@ namespace Windows.UI.Xaml
 				if (old == value) return;
 				_content = value;
 				old?.LeaveLiveTree();
-				value?.EnterLiveTree();
 				RequestLayout();
+				value?.EnterLiveTree();
 			}
 		}
 

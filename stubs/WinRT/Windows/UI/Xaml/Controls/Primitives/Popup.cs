@@ -60,8 +60,8 @@ namespace Windows.UI.Xaml.Controls.Primitives
 			if ((bool)e.NewValue)
 			{
 				lock (_open) _open.Add(popup);
-				popup.Child?.EnterLiveTree();
 				Window.Main.RequestLayout();
+				popup.Child?.EnterLiveTree();
 				popup.Opened?.Invoke(popup, null);
 			}
 			else
