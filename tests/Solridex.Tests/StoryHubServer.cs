@@ -1,0 +1,91 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+
+namespace Solridex.Tests
+{
+	/// <summary>
+	/// Starts the story-server stand-in (stubs/StoryHub) as a child process on a free loopback
+	/// port, and points the app at it through SOLRIDEX_SERVER (and its data folder through
+	/// SOLRIDEX_DATA) for the tests of this process.
+	/// </summary>
+	public sealed class StoryHubServer : IDisposable
+	{
+		private readonly Process _process;
+
+		public StoryHubServer()
+		{
+			var listener = new TcpListener(IPAddress.Loopback, 0);
+			listener.Start();
+			var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+			listener.Stop();
+
+			BaseUri = "http://127.0.0.1:" + port;
+			DataFolder = Path.Combine(Path.GetTempPath(), "Solridex.Tests." + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(DataFolder);
+
+			var start = new ProcessStartInfo("dotnet")
+			{
+				WorkingDirectory = AppContext.BaseDirectory,
+				UseShellExecute = false,
+				RedirectStandardOutput = true,
+				RedirectStandardError = true,
+			};
+			start.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "StoryHub.dll"));
+			start.ArgumentList.Add("--urls");
+			start.ArgumentList.Add(BaseUri);
+			_process = Process.Start(start);
+			_process.OutputDataReceived += (s, e) => { };
+			_process.ErrorDataReceived += (s, e) => { };
+			_process.BeginOutputReadLine();
+			_process.BeginErrorReadLine();
+
+			var deadline = DateTime.UtcNow.AddSeconds(60);
+			while (true)
+			{
+				try
+				{
+					using (var client = new TcpClient())
+					{
+						client.Connect(IPAddress.Loopback, port);
+						break;
+					}
+				}
+				catch (SocketException) when (DateTime.UtcNow < deadline && !_process.HasExited)
+				{
+					Thread.Sleep(200);
+				}
+			}
+
+			Environment.SetEnvironmentVariable("SOLRIDEX_SERVER", BaseUri);
+			Environment.SetEnvironmentVariable("SOLRIDEX_DATA", DataFolder);
+		}
+
+		public string BaseUri { get; }
+
+		public string DataFolder { get; }
+
+		public void Dispose()
+		{
+			try
+			{
+				_process.Kill(entireProcessTree: true);
+				_process.WaitForExit(10000);
+			}
+			catch (InvalidOperationException)
+			{
+			}
+
+			try
+			{
+				Directory.Delete(DataFolder, true);
+			}
+			catch (IOException)
+			{
+			}
+		}
+	}
+}
