@@ -5,8 +5,8 @@ using System.IO;
 namespace Windows.Graphics.Imaging
 {
 	/// <summary>
-	/// Baseline and extended sequential JPEG decoding (Huffman, 8-bit, gray or YCbCr with any sampling, restart
-	/// intervals) into RGBA pixels. Progressive and arithmetic-coded JPEG are not decoded (NotSupportedException).
+	/// Baseline, extended sequential and progressive JPEG decoding (Huffman, 8-bit, gray or YCbCr with any sampling,
+	/// restart intervals) into RGBA pixels. Lossless and arithmetic-coded JPEG are not decoded (NotSupportedException).
 	/// </summary>
 	internal sealed class JpegDecoder
 	{
@@ -30,6 +30,8 @@ namespace Windows.Graphics.Imaging
 		private int _mcusY;
 		private int _restartInterval;
 		private bool _adobeTransformNone;
+		private bool _progressive;
+		private int _eobRun;
 
 		// bit reader
 		private int _at;
@@ -58,6 +60,7 @@ namespace Windows.Graphics.Imaging
 			public int BlocksY;
 			public byte[] Plane;
 			public int Stride;
+			public int[] Coefficients;
 		}
 
 		private sealed class Huffman
@@ -105,9 +108,12 @@ namespace Windows.Graphics.Imaging
 					case 0xC0:
 					case 0xC1: ReadFrame(body); break;
 					case 0xC2:
+						_progressive = true;
+						ReadFrame(body);
+						break;
 					case 0xC3:
 					case 0xC5: case 0xC6: case 0xC7: case 0xC9: case 0xCA: case 0xCB: case 0xCD: case 0xCE: case 0xCF:
-						throw new NotSupportedException("The stand-in decodes baseline and sequential JPEG only, not progressive, lossless or arithmetic-coded JPEG.");
+						throw new NotSupportedException("The stand-in decodes Huffman-coded baseline, sequential and progressive JPEG only, not lossless or arithmetic-coded JPEG.");
 					case 0xEE:
 						if (length >= 12 && _data[body] == 'A' && _data[body + 1] == 'd' && _data[body + 2] == 'o' && _data[body + 3] == 'b' && _data[body + 4] == 'e')
 						{
@@ -121,6 +127,7 @@ namespace Windows.Graphics.Imaging
 				at = end;
 			}
 			if (_components == null) throw new InvalidDataException("The JPEG image has no frame.");
+			if (_progressive) FinishProgressive();
 			return ToImage();
 		}
 
@@ -183,6 +190,7 @@ namespace Windows.Graphics.Imaging
 				component.BlocksY = _mcusY * component.V;
 				component.Stride = component.BlocksX * 8;
 				component.Plane = new byte[component.Stride * component.BlocksY * 8];
+				if (_progressive) component.Coefficients = new int[component.BlocksX * component.BlocksY * 64];
 			}
 		}
 
@@ -199,9 +207,20 @@ namespace Windows.Graphics.Imaging
 				scan[i].Ta = tables & 15;
 				scan[i].Pred = 0;
 			}
+			var spectralStart = _data[at + 1 + count * 2];
+			var spectralEnd = _data[at + 2 + count * 2];
+			var approximationHigh = _data[at + 3 + count * 2] >> 4;
+			var approximationLow = _data[at + 3 + count * 2] & 15;
 			_at = end;
 			_bits = 0;
 			_bitCount = 0;
+			_eobRun = 0;
+			Action<Component, int[], byte[], int, int> decode;
+			if (!_progressive) decode = DecodeBlock;
+			else if (spectralStart == 0 && approximationHigh == 0) decode = (c, b, s, x, y) => DecodeDcFirst(c, x, y, approximationLow);
+			else if (spectralStart == 0) decode = (c, b, s, x, y) => DecodeDcRefine(c, x, y, approximationLow);
+			else if (approximationHigh == 0) decode = (c, b, s, x, y) => DecodeAcFirst(c, x, y, spectralStart, spectralEnd, approximationLow);
+			else decode = (c, b, s, x, y) => DecodeAcRefine(c, x, y, spectralStart, spectralEnd, approximationLow);
 
 			var block = new int[64];
 			var samples = new byte[64];
@@ -217,7 +236,7 @@ namespace Windows.Graphics.Imaging
 					for (var bx = 0; bx < blocksX; bx++)
 					{
 						Restart(ref restartsLeft, scan);
-						DecodeBlock(c, block, samples, bx, by);
+						decode(c, block, samples, bx, by);
 					}
 				}
 			}
@@ -232,7 +251,7 @@ namespace Windows.Graphics.Imaging
 						{
 							for (var v = 0; v < c.V; v++)
 							{
-								for (var h = 0; h < c.H; h++) DecodeBlock(c, block, samples, mx * c.H + h, my * c.V + v);
+								for (var h = 0; h < c.H; h++) decode(c, block, samples, mx * c.H + h, my * c.V + v);
 							}
 						}
 					}
@@ -255,6 +274,7 @@ namespace Windows.Graphics.Imaging
 				while (_at + 1 < _data.Length && !(_data[_at] == 0xFF && _data[_at + 1] >= 0xD0 && _data[_at + 1] <= 0xD7)) _at++;
 				_at += 2;
 				foreach (var c in scan) c.Pred = 0;
+				_eobRun = 0;
 				restartsLeft = _restartInterval;
 			}
 			restartsLeft--;
@@ -289,6 +309,132 @@ namespace Windows.Graphics.Imaging
 			InverseDct(block, samples);
 			if (bx >= c.BlocksX || by >= c.BlocksY) return;
 			for (var y = 0; y < 8; y++) Array.Copy(samples, y * 8, c.Plane, (by * 8 + y) * c.Stride + bx * 8, 8);
+		}
+
+		// ---- progressive scans: coefficients gathered over the scans, then transformed ----
+
+		private int CoefficientIndex(Component c, int bx, int by) => (by * c.BlocksX + bx) * 64;
+
+		private void DecodeDcFirst(Component c, int bx, int by, int low)
+		{
+			var dc = _dc[c.Td] ?? throw new InvalidDataException("Missing JPEG DC table.");
+			var t = DecodeSymbol(dc);
+			c.Pred += t == 0 ? 0 : Extend(ReadBits(t), t);
+			if (bx < c.BlocksX && by < c.BlocksY) c.Coefficients[CoefficientIndex(c, bx, by)] = c.Pred * (1 << low);
+		}
+
+		private void DecodeDcRefine(Component c, int bx, int by, int low)
+		{
+			if (ReadBit() != 0 && bx < c.BlocksX && by < c.BlocksY) c.Coefficients[CoefficientIndex(c, bx, by)] |= 1 << low;
+		}
+
+		private void DecodeAcFirst(Component c, int bx, int by, int start, int end, int low)
+		{
+			if (_eobRun > 0)
+			{
+				_eobRun--;
+				return;
+			}
+			var ac = _ac[c.Ta] ?? throw new InvalidDataException("Missing JPEG AC table.");
+			var at = CoefficientIndex(c, bx, by);
+			for (var k = start; k <= end;)
+			{
+				var rs = DecodeSymbol(ac);
+				var r = rs >> 4;
+				var s = rs & 15;
+				if (s == 0)
+				{
+					if (r < 15)
+					{
+						_eobRun = (1 << r) - 1;
+						if (r > 0) _eobRun += ReadBits(r);
+						break;
+					}
+					k += 16;
+					continue;
+				}
+				k += r;
+				if (k > 63) break;
+				c.Coefficients[at + ZigZag[k]] = Extend(ReadBits(s), s) * (1 << low);
+				k++;
+			}
+		}
+
+		private void DecodeAcRefine(Component c, int bx, int by, int start, int end, int low)
+		{
+			var plus = 1 << low;
+			var minus = -1 << low;
+			var at = CoefficientIndex(c, bx, by);
+			var coefficients = c.Coefficients;
+			var k = start;
+			if (_eobRun == 0)
+			{
+				var ac = _ac[c.Ta] ?? throw new InvalidDataException("Missing JPEG AC table.");
+				for (; k <= end; k++)
+				{
+					var rs = DecodeSymbol(ac);
+					var r = rs >> 4;
+					var s = rs & 15;
+					var value = 0;
+					if (s != 0)
+					{
+						value = ReadBit() != 0 ? plus : minus;
+					}
+					else if (r != 15)
+					{
+						_eobRun = 1 << r;
+						if (r > 0) _eobRun += ReadBits(r);
+						break;
+					}
+					while (k <= end)
+					{
+						var z = at + ZigZag[k];
+						if (coefficients[z] != 0)
+						{
+							if (ReadBit() != 0 && (coefficients[z] & plus) == 0) coefficients[z] += coefficients[z] >= 0 ? plus : minus;
+						}
+						else
+						{
+							if (r == 0) break;
+							r--;
+						}
+						k++;
+					}
+					if (value != 0 && k <= end) coefficients[at + ZigZag[k]] = value;
+				}
+			}
+			if (_eobRun > 0)
+			{
+				for (; k <= end; k++)
+				{
+					var z = at + ZigZag[k];
+					if (coefficients[z] != 0 && ReadBit() != 0 && (coefficients[z] & plus) == 0)
+					{
+						coefficients[z] += coefficients[z] >= 0 ? plus : minus;
+					}
+				}
+				_eobRun--;
+			}
+		}
+
+		private void FinishProgressive()
+		{
+			var block = new int[64];
+			var samples = new byte[64];
+			foreach (var c in _components)
+			{
+				var quant = _quant[c.Tq] ?? throw new InvalidDataException("Missing JPEG quantization table.");
+				for (var by = 0; by < c.BlocksY; by++)
+				{
+					for (var bx = 0; bx < c.BlocksX; bx++)
+					{
+						var at = CoefficientIndex(c, bx, by);
+						for (var i = 0; i < 64; i++) block[i] = c.Coefficients[at + i] * quant[i];
+						InverseDct(block, samples);
+						for (var y = 0; y < 8; y++) Array.Copy(samples, y * 8, c.Plane, (by * 8 + y) * c.Stride + bx * 8, 8);
+					}
+				}
+			}
 		}
 
 		private int DecodeSymbol(Huffman table)
