@@ -215,8 +215,9 @@ namespace Windows.Storage
 		public IAsyncOperation<StorageItemThumbnail> GetThumbnailAsync(ThumbnailMode mode) => GetThumbnailAsync(mode, 0);
 
 		/// <summary>
-		/// The thumbnail of an image file is the image itself (the stand-in has no image scaler); other files have none
-		/// (the operation gives null, as the platform does when it has no thumbnail).
+		/// The thumbnail of an image file is the image, scaled down so that its longest side is
+		/// <paramref name="requestedSize"/> (PNG and JPEG; other images as they are); other files have none (the
+		/// operation gives null, as the platform does when it has no thumbnail).
 		/// </summary>
 		public IAsyncOperation<StorageItemThumbnail> GetThumbnailAsync(ThumbnailMode mode, uint requestedSize)
 		{
@@ -226,7 +227,8 @@ namespace Windows.Storage
 				if (!File.Exists(path)) throw StorageIO.FileMissing(path);
 				var type = StorageIO.ContentTypeOf(path);
 				if (!type.StartsWith("image/", StringComparison.Ordinal)) return null;
-				return new StorageItemThumbnail(File.ReadAllBytes(path), type);
+				var bytes = File.ReadAllBytes(path);
+				return new StorageItemThumbnail(Windows.Graphics.Imaging.Thumbnails.Shrink(bytes, requestedSize, out var thumbnailType) ?? bytes, thumbnailType ?? type);
 			}));
 		}
 
