@@ -18,6 +18,9 @@ using UnsubscribeObservable = System.IObservable<velneNex.Umbrella.Views.IDepend
 
 namespace velneNex.Umbrella.Views
 {
+	// The pair with T and U properties built below is the navigation one, not System.Tuple.
+	using velneNex.Umbrella.Presentation.Navigation;
+
 	/// <summary>
 	/// Watches a property of TType by binding it to a hidden dependency property and reporting the
 	/// hidden property's changes.

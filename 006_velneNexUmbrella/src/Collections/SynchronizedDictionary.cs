@@ -76,7 +76,18 @@ namespace velneNex.Umbrella.Collections
 			}
 		}
 
-		public bool Remove(TKey key)
+		/// <summary>
+		/// Removes the key, if present.
+		/// </summary>
+		public void Remove(TKey key)
+		{
+			lock (_gate)
+			{
+				_inner.Remove(key);
+			}
+		}
+
+		bool IDictionary<TKey, TValue>.Remove(TKey key)
 		{
 			lock (_gate)
 			{

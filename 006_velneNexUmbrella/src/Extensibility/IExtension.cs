@@ -5,5 +5,9 @@ namespace velneNex.Umbrella.Extensibility
 	/// </summary>
 	public interface IExtension
 	{
+		/// <summary>
+		/// Applies the extension to the target it was registered with.
+		/// </summary>
+		void ApplyTo(object target);
 	}
 }

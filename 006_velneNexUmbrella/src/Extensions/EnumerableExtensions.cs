@@ -212,6 +212,33 @@ namespace velneNex.Umbrella.Extensions
 		}
 
 		/// <summary>
+		/// Removes every item that matches the predicate.
+		/// </summary>
+		public static void Remove<T>(this IList<T> list, Func<T, bool> predicate)
+		{
+			for (var i = list.Count - 1; i >= 0; i--)
+			{
+				if (predicate(list[i]))
+				{
+					list.RemoveAt(i);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Returns the sequence followed by one more item.
+		/// </summary>
+		public static IEnumerable<T> Concat<T>(this IEnumerable<T> source, T item)
+		{
+			foreach (var existing in source)
+			{
+				yield return existing;
+			}
+
+			yield return item;
+		}
+
+		/// <summary>
 		/// Replaces every item that matches the predicate with the given one.
 		/// </summary>
 		public static void Replace<T>(this IList<T> list, Func<T, bool> predicate, T replacement)

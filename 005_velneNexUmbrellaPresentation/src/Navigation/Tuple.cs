@@ -1,13 +1,12 @@
 using System;
 using System.Collections.Generic;
 
-namespace velneNex.Umbrella
+namespace velneNex.Umbrella.Presentation.Navigation
 {
 	/// <summary>
 	/// A mutable pair, filled through its T and U properties (object initializer) or its
-	/// constructor. Inside the framework's namespaces this name hides <see cref="System.Tuple{T1,T2}"/>,
-	/// so it also reads as one: Item1 and Item2 are T and U, it converts to and from a system tuple,
-	/// and two pairs are equal when their items are.
+	/// constructor; two pairs are equal when their items are. Where this namespace encloses the
+	/// code (or is imported inside its namespace block), the name hides <see cref="System.Tuple{T1,T2}"/>.
 	/// </summary>
 	public class Tuple<TFirst, TSecond> : IEquatable<Tuple<TFirst, TSecond>>
 	{
@@ -24,20 +23,6 @@ namespace velneNex.Umbrella
 		public TFirst T { get; set; }
 
 		public TSecond U { get; set; }
-
-		public TFirst Item1 => T;
-
-		public TSecond Item2 => U;
-
-		public static implicit operator Tuple<TFirst, TSecond>(System.Tuple<TFirst, TSecond> tuple)
-		{
-			return tuple == null ? null : new Tuple<TFirst, TSecond>(tuple.Item1, tuple.Item2);
-		}
-
-		public static implicit operator System.Tuple<TFirst, TSecond>(Tuple<TFirst, TSecond> tuple)
-		{
-			return tuple == null ? null : System.Tuple.Create(tuple.T, tuple.U);
-		}
 
 		public bool Equals(Tuple<TFirst, TSecond> other)
 		{
