@@ -42,6 +42,19 @@ namespace velneNex.Umbrella.Extensions
 		}
 
 		/// <summary>
+		/// Adds an action that runs once when <paramref name="disposables"/> is disposed.
+		/// </summary>
+		public static void Add(this CompositeDisposable disposables, Action dispose)
+		{
+			if (disposables == null)
+			{
+				throw new ArgumentNullException(nameof(disposables));
+			}
+
+			disposables.Add(Disposable.Create(dispose));
+		}
+
+		/// <summary>
 		/// Disposes the disposable when it is not null.
 		/// </summary>
 		public static void SafeDispose(this IDisposable disposable)

@@ -3,7 +3,6 @@ using System.Reactive;
 using System.Reactive.Concurrency;
 using System.Reactive.Disposables;
 using System.Reactive.Linq;
-using System.Reactive.Threading.Tasks;
 using System.Threading;
 using System.Threading.Tasks;
 using velneNex.Umbrella.Logging;
@@ -83,6 +82,16 @@ namespace velneNex.Umbrella.Extensions
 		public static IObservable<Unit> StartWithUnit(this IObservable<Unit> source, IScheduler scheduler)
 		{
 			return source.StartWith(scheduler, Unit.Default);
+		}
+
+		/// <summary>
+		/// Starts with the result of <paramref name="valueFactory"/>, computed on
+		/// <paramref name="scheduler"/> at each subscription (so the current state at that time),
+		/// then gives the source's values.
+		/// </summary>
+		public static IObservable<T> StartWith<T>(this IObservable<T> source, Func<T> valueFactory, IScheduler scheduler)
+		{
+			return Observable.Defer(() => Observable.Return(valueFactory())).SubscribeOn(scheduler).Concat(source);
 		}
 
 		/// <summary>
@@ -216,6 +225,18 @@ namespace velneNex.Umbrella.Extensions
 		}
 
 		/// <summary>
+		/// <see cref="Unit"/> once the source completes, whatever values it gave.
+		/// </summary>
+		public static IAsyncValue<Unit> SelectCompletedAsUnit<T>(this IObservable<T> source)
+		{
+			return source
+				.IgnoreElements()
+				.Select(_ => Unit.Default)
+				.Concat(Observable.Return(Unit.Default))
+				.AsAsyncValue();
+		}
+
+		/// <summary>
 		/// The source, failing with the first exception that <paramref name="errors"/> gives.
 		/// </summary>
 		public static IObservable<T> MergeException<T>(this IObservable<T> source, IObservable<Exception> errors)
@@ -316,22 +337,6 @@ namespace velneNex.Umbrella.Extensions
 		#endregion
 
 		#region Awaiting and subscribing
-
-		/// <summary>
-		/// The first value, as a task; cancelling the token disposes the subscription.
-		/// </summary>
-		public static Task<T> FirstAsync<T>(this IObservable<T> source, CancellationToken ct)
-		{
-			return TaskObservableExtensions.ToTask(source.Take(1), ct);
-		}
-
-		/// <summary>
-		/// The first value, or <paramref name="defaultValue"/> when the source completes empty.
-		/// </summary>
-		public static Task<T> FirstOrDefaultAsync<T>(this IObservable<T> source, CancellationToken ct, T defaultValue = default(T))
-		{
-			return TaskObservableExtensions.ToTask(source.Take(1).DefaultIfEmpty(defaultValue), ct);
-		}
 
 		/// <summary>
 		/// Sends <see cref="Unit.Default"/>.

@@ -4,6 +4,8 @@ using System.Reactive;
 using System.Reactive.Concurrency;
 using System.Reactive.Disposables;
 using System.Reactive.Subjects;
+using System.Threading;
+using System.Threading.Tasks;
 
 namespace velneNex.Umbrella.Observables
 {
@@ -118,6 +120,14 @@ namespace velneNex.Umbrella.Observables
 			}
 
 			return subscription;
+		}
+
+		/// <summary>
+		/// The held value (or the next one when none is held yet), as a task.
+		/// </summary>
+		public Task<T> FirstAsync(CancellationToken ct)
+		{
+			return System.Reactive.Threading.Tasks.ObservableTaskExtensions.FirstAsync(this, ct);
 		}
 
 		public void OnNext(T value)

@@ -160,7 +160,7 @@ namespace velneNex.Umbrella.Views.Controls
 			// Every 60 seconds it drops entries older than TimeToLive. With the 1 minute default,
 			// an entry returned at t=0 is removed at the first scan after t=60 s, so no later than
 			// about t=120 s.
-			Scheduler.AsPeriodic(ThreadPoolScheduler.Default)
+			Scheduler.AsPeriodic(ThreadPoolScheduler.Instance)
 			.SchedulePeriodic(null,
 				TimeSpan.FromSeconds(60),
 				state =>

@@ -582,7 +582,7 @@ namespace Solridex
 
             // One safe thread-pool scheduler is shared by the cache service for both of its IO
             // roles.
-            var ioScheduler = ThreadPoolScheduler.Default.AsSafe(HandleException);
+            var ioScheduler = ThreadPoolScheduler.Instance.AsSafe(HandleException);
 
             coreContainer.Register<ICacheService>(
                 c => new velneNex.Umbrella.Web.Cache.CacheService(

@@ -254,7 +254,7 @@ namespace velneNex.Umbrella.Presentation.Light.Extensions {
 					CachePolicy policy = _refreshCachePolicy;
 
 					using (Performance.Measure(Name + "." + policy)) {
-						Scheduler.Schedule(_fetchScheduler, delegate { InitFetch(policy, _refreshCacheTtl); });
+						Scheduler.Schedule(_fetchScheduler, delegate () { InitFetch(policy, _refreshCacheTtl); });
 					}
 
 					// Still Waiting here means the cache gave nothing usable. Moving to
@@ -288,7 +288,7 @@ namespace velneNex.Umbrella.Presentation.Light.Extensions {
 							// The timer is added to the disposables so disposal cancels a pending
 							// refresh.
 							if (_autoRefreshDelay != null) {
-								Scheduler.Schedule(_fetchScheduler, _autoRefreshDelay.Value, delegate {
+								Scheduler.Schedule(_fetchScheduler, _autoRefreshDelay.Value, delegate () {
 									SetState(AsyncValueDataState.Refreshing, CurrentFullState.ValueContext, null);
 
 									using (Performance.Measure(Name + "." + _refreshCachePolicy)) {
@@ -348,7 +348,7 @@ namespace velneNex.Umbrella.Presentation.Light.Extensions {
 				// inside the scheduled work.
 				bool nextCallIsCacheOnly = cachePolicy == CachePolicy.CacheOnly;
 
-				Scheduler.Schedule(_fetchScheduler, delegate {
+				Scheduler.Schedule(_fetchScheduler, delegate () {
 					// ValuePresent is transient (to smooth out transitions)
 					SetState(AsyncValueDataState.Refreshing, CurrentFullState.ValueContext, null);
 					_startingData = null;
@@ -455,7 +455,7 @@ namespace velneNex.Umbrella.Presentation.Light.Extensions {
 			// their own policy or TTL fall back to the refresh settings.
 			if (_refreshTrigger != null && !_isRefreshTriggerSubscribed) {
 				_isRefreshTriggerSubscribed = true;
-				Scheduler.Schedule(_schedulers.ThreadPool, delegate {
+				Scheduler.Schedule(_schedulers.ThreadPool, delegate () {
 					_refreshTrigger.ObserveOn(_schedulers.ThreadPool).Subscribe(r => {
 						const bool onInitialization = false;
 						InvokeFetch(onInitialization, r.Policy ?? _refreshCachePolicy, r.Ttl ?? _refreshCacheTtl);
@@ -544,7 +544,7 @@ namespace velneNex.Umbrella.Presentation.Light.Extensions {
 				// State = Waiting will open the InitializationGate, causing a double-fetch scenario on the first run of AVVM
 				// (there may be something to do with the schedulers defined in the AVVM, but I didn't look deep enough
 				//  to find out why this is the way it is).
-				Scheduler.Schedule(_fetchScheduler, _autoFetchDelayOnInitialized.Value, delegate {
+				Scheduler.Schedule(_fetchScheduler, _autoFetchDelayOnInitialized.Value, delegate () {
 					// recheck initialization gate, as a Monitor.Wait is also a Wait over initialization gate for a Cache refresh
 					if (_initGate != null && _initGate.IsClosed()) {
 						_initGate.OnOpened(() => InvokeFetch(true, cachePolicy, cacheTtl));
@@ -566,7 +566,7 @@ namespace velneNex.Umbrella.Presentation.Light.Extensions {
 					}
 				}).DisposeWith(_disposables);
 			} else {
-				Scheduler.Schedule(_fetchScheduler, delegate {
+				Scheduler.Schedule(_fetchScheduler, delegate () {
 					SetState(fetchingState, CurrentFullState.ValueContext, null);
 
 					using (Performance.Measure(Name + "." + cachePolicy)) {
