@@ -15,7 +15,6 @@ namespace velneNex.Umbrella.Web.Query
 	using velneNex.Umbrella.Concurrency;
 	using velneNex.Umbrella.Extensions;
 	using velneNex.Umbrella.Services.Diagnostics;
-	using velneNex.Umbrella.Exceptions;
 	using velneNex.Umbrella.Diagnostics.Eventing;
 	using velneNex.Umbrella.Logging;
 	using velneNex.Umbrella.Patterns;

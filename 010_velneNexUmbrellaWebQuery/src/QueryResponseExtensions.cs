@@ -10,7 +10,6 @@ using velneNex.Umbrella.Diagnostics.Eventing;
 using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Patterns.Serialization;
 using velneNex.Umbrella.Services.Diagnostics;
-using velneNex.Umbrella.Text;
 using velneNex.Umbrella.Web.Query;
 
 namespace velneNex.Umbrella.Web.Query

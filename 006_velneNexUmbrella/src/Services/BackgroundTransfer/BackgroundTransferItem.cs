@@ -8,6 +8,7 @@ using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Observables;
 using velneNex.Umbrella.Services.Contract.BackgroundTransfer;
 using Windows.Networking.BackgroundTransfer;
+using BackgroundTransferPriority = velneNex.Umbrella.Services.Contract.BackgroundTransfer.BackgroundTransferPriority;
 using Windows.Storage;
 using Windows.Web;
 using System.Reactive.Threading.Tasks;

@@ -6,7 +6,6 @@ using System.Reactive;
 using System.Reactive.Concurrency;
 using Windows.Storage;
 using Windows.System;
-using velneNex.Umbrella.Exceptions;
 using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Services.Contract.Launchers;
 using velneNex.Umbrella.Utilities;

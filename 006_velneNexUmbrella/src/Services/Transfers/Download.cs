@@ -38,6 +38,11 @@ namespace velneNex.Umbrella.Services.Transfers
 		public DateTimeOffset? CompletedDate => _data?.CompletedDate;
 
 		/// <summary>
+		/// Like EnqueuedDate: from the data once completed, otherwise from the live transfer.
+		/// </summary>
+		public T Source => _data?.Source ?? _transfer.Source;
+
+		/// <summary>
 		/// Completion is signalled by having data, not by the transfer state.
 		/// </summary>
 		public bool IsCompleted => _data != null;

@@ -17,14 +17,14 @@ namespace velneNex.Umbrella.WinRT.Utilities.Status
 
 	public class AsyncValueViewModelProgressSourceDecorator : IProgressSource
 	{
-		private Presentation.Light.Extensions.IAsyncValueViewModel _avvm;
+		private global::velneNex.Umbrella.Presentation.Light.Extensions.IAsyncValueViewModel _avvm;
 		private readonly ProgressState _fetchingState;
 
 		/// <summary>
 		/// Callers can report loading as a state other than Busy, for example a quieter background
 		/// state.
 		/// </summary>
-		public AsyncValueViewModelProgressSourceDecorator(Presentation.Light.Extensions.IAsyncValueViewModel avvm, ProgressState fetchingState = ProgressState.Busy)
+		public AsyncValueViewModelProgressSourceDecorator(global::velneNex.Umbrella.Presentation.Light.Extensions.IAsyncValueViewModel avvm, ProgressState fetchingState = ProgressState.Busy)
 		{
 			if (avvm == null)
 			{
@@ -86,9 +86,9 @@ namespace velneNex.Umbrella.WinRT.Utilities.Status
 	
 	public class PagedViewModelProgressSourceDecorator : IProgressSource
 	{
-		private Presentation.Light.Extensions.AVVM.Paging.IAsyncPagingCollectionView _view;
+		private global::velneNex.Umbrella.Presentation.Light.Extensions.AVVM.Paging.IAsyncPagingCollectionView _view;
 
-		public PagedViewModelProgressSourceDecorator(Presentation.Light.Extensions.AVVM.Paging.IAsyncPagingCollectionView view)
+		public PagedViewModelProgressSourceDecorator(global::velneNex.Umbrella.Presentation.Light.Extensions.AVVM.Paging.IAsyncPagingCollectionView view)
 		{
 			_view = view;
 		}

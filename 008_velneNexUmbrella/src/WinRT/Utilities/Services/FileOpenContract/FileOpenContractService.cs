@@ -100,6 +100,17 @@ namespace velneNex.Umbrella.WinRT.Utilities.Services.FileOpenContract
             _files.Remove(id);
         }
 
+        /// <summary>
+        /// Removes every file this service added from the picker.
+        /// </summary>
+        public void ClearFiles()
+        {
+            foreach (var id in new List<string>(_files))
+            {
+                RemoveFile(id);
+            }
+        }
+
         public IEnumerable<string> Files
         {
             // Returns the live set, so callers see later changes and must not enumerate it during

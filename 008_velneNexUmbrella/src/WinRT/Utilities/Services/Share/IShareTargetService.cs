@@ -1,4 +1,3 @@
-using velneNex.Umbrella.Reactive;
 using System;
 using System.Collections.Generic;
 using System.Reactive;

@@ -7,7 +7,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using velneNex.Umbrella.Concurrency;
 using velneNex.Umbrella.Presentation.Light;
-using velneNex.Umbrella.Presentation.Utilities.Services.Share;
 using Windows.ApplicationModel.DataTransfer;
 using Windows.Foundation;
 using Windows.Storage.Streams;

@@ -8,7 +8,6 @@ using velneNex.Umbrella.Extensions;
 using Windows.UI.Notifications;
 using Windows.Networking.BackgroundTransfer;
 using velneNex.Umbrella.Utilities.Tiles;
-using velneNex.Umbrella.AsyncValueHelpers;
 
 namespace velneNex.Umbrella.WinRT.Utilities.Core.Tiles.Layouts.WinRTLayout
 {
