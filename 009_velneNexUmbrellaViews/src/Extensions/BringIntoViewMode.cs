@@ -1,7 +1,6 @@
 using System.Reactive.Disposables;
 using System.Reactive.Linq;
 using System.Reactive.Subjects;
-using velneNex.Umbrella.Presentation.Patterns.Collections;
 using Windows.Devices.Geolocation;
 using Windows.Foundation;
 using Windows.Phone.UI.Input;
@@ -13,7 +12,6 @@ using Windows.UI.Xaml.Controls;
 using Windows.UI.Xaml.Input;
 using Windows.UI.Xaml.Navigation;
 using CommonServiceLocator;
-using velneNex.Umbrella.Views.Helpers;
 using Windows.Devices.Input;
 using velneNex.Umbrella.Utilities.Core;
 using Windows.UI.Xaml.Automation;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using velneNex.Umbrella.Presentation.Patterns;
 using velneNex.Umbrella.Views.Controls.VirtualizingPanel;
 using velneNex.Umbrella.Views.Controls.VirtualizingPanel.Strategies;
 using velneNex.Umbrella.Views.Controls.VirtualizingPanel.Strategies.Mosaic;
@@ -8,7 +7,6 @@ using Windows.Graphics.Display;
 using Windows.UI.Xaml;
 using Windows.UI.Xaml.Controls;
 using Windows.UI.Xaml.Controls.Primitives;
-using velneNex.Umbrella.Views.ExtensionMethods;
 
 namespace velneNex.Umbrella.Views.Controls.MultiStrategy.Panels.Strategies
 {
