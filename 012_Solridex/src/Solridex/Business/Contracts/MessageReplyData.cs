@@ -19,7 +19,7 @@ namespace Solridex.Business.Contracts
 		public string Body { get; internal set; }
 
 		[JsonProperty("createDate")]
-		public DateTimeOffset CreateDate { get; internal set; }
+		public DateTimeOffset? CreateDate { get; internal set; }
 
 		[JsonProperty("from")]
 		public FromData From { get; internal set; }

@@ -35,5 +35,19 @@ namespace Solridex.Business.Entities
         public CommentListType? TargetList { get; }
 
         public bool HasChanges => Added.Safe().Any() || Removed.Safe().Any();
+
+        /// <summary>
+        /// Whether the change concerns the given list: it targets that list (or no list in
+        /// particular), and it removes comments or adds comments that belong to the list.
+        /// </summary>
+        public bool HasChangesForList(CommentListIdentity listIdentity)
+        {
+            if (TargetList.HasValue && TargetList.Value != listIdentity.ListType)
+            {
+                return false;
+            }
+
+            return Removed.Safe().Any() || Added.Safe().Any(comment => listIdentity.Filter(comment));
+        }
     }
 }

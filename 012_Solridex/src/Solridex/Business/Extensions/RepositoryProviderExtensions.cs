@@ -7,7 +7,6 @@ using System.Reactive.Threading.Tasks;
 using System.Threading;
 using System.Threading.Tasks;
 using velneNex.Umbrella.Extensions;
-using velneNex.Umbrella.ServiceLocation;
 using velneNex.Umbrella.Web.Query;
 using velneNex.Umbrella.Web.Query.Cache;
 using Solridex.Business.Contracts;
@@ -503,7 +502,7 @@ namespace Solridex.Business.Extensions
 				.ToData<LoginResponseData>(ct);
 		}
 
-		public static Task<LoginResponseData> FacebookSignUp(this IRepositoryProvider repositoryProvider, CancellationToken ct, string email, string token, string birthday)
+		public static Task<LoginResponseData> FacebookSignUp(this IRepositoryProvider repositoryProvider, CancellationToken ct, string email, string token, string birthday = null)
 		{
 			return repositoryProvider
 				.GetVersion4Repository()

@@ -11,7 +11,6 @@ using Windows.Web.Http.Filters;
 using Solridex.Business.Contracts;
 using Solridex.Business.Entities;
 using Solridex.Business.Repositories;
-using Solridex.Business.Utilities;
 using velneNex.Umbrella;
 using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Services.Contract.Settings;

@@ -1,3 +1,5 @@
+using Umbrella.Web.Serialization.Json;
+
 namespace Solridex.Support.Serialization
 {
 	[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Umbrella", "2.1.0.8493")]

@@ -1,9 +1,6 @@
 namespace Solridex.Support.Serialization
 {
-    using Newtonsoft.Json;
-    using Newtonsoft.Json.Linq;
     using velneNex.Umbrella;
-    using velneNex.Umbrella.Diagnostics.Contracts;
     using velneNex.Umbrella.Extensions;
     using System;
     using System.Collections.Generic;

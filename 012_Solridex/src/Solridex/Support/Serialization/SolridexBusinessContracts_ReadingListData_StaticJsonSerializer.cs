@@ -7,7 +7,6 @@ namespace Solridex.Support.Serialization
     using System.IO;
     using CommonServiceLocator;
     using velneNex.Umbrella;
-    using velneNex.Umbrella.ComponentModel;
     using velneNex.Umbrella.Extensions;
     using velneNex.Umbrella.Validation;
     using velneNex.Umbrella.Web;

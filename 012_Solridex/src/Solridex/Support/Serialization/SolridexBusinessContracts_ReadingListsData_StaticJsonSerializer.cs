@@ -8,16 +8,11 @@ namespace Solridex.Support.Serialization
     using velneNex.Umbrella;
     using velneNex.Umbrella.Extensions;
     using velneNex.Umbrella.Presentation;
-    using velneNex.Umbrella.Presentation.ComponentModel;
     using velneNex.Umbrella.Presentation.Media;
     using velneNex.Umbrella.Services;
     using velneNex.Umbrella.Services.Contract;
-    using velneNex.Umbrella.Utility;
-    using velneNex.Umbrella.ViewModels;
     using velneNex.Umbrella.Views;
-    using velneNex.Umbrella.Views.Collections;
     using Umbrella.Web.Serialization.Json;
-    using velneNex.Umbrella.Components.Core.Patterns;
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Umbrella", "2.1.0.8493")]
     public sealed class SolridexBusinessContracts_ReadingListsData_StaticJsonSerializer : StaticJsonSerializerBase<global::Solridex.Business.Contracts.ReadingListsData>
