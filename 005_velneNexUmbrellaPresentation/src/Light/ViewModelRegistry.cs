@@ -240,7 +240,7 @@ namespace velneNex.Umbrella.Presentation.Light
 		[SuppressMessage("Microsoft.Maintainability", "CA1506:AvoidExcessiveClassCoupling", Justification = "Should be refactored")]
 		private void RegisterNavigationEvents()
 		{
-			Task<Tuple<ViewModelBase, NavigationRequest>> pendingViewModel = null;
+			Task<System.Tuple<ViewModelBase, NavigationRequest>> pendingViewModel = null;
 
 			_navigationController.ObserveNavigating.Subscribe(e =>
 			{

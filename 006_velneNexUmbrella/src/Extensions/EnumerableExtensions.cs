@@ -134,6 +134,25 @@ namespace velneNex.Umbrella.Extensions
 		}
 
 		/// <summary>
+		/// Returns the first item that matches the predicate; when there is none, creates one with
+		/// the factory and adds it.
+		/// </summary>
+		public static T FindOrCreate<T>(this ICollection<T> collection, Func<T, bool> predicate, Func<T> factory)
+		{
+			foreach (var item in collection)
+			{
+				if (predicate(item))
+				{
+					return item;
+				}
+			}
+
+			var created = factory();
+			collection.Add(created);
+			return created;
+		}
+
+		/// <summary>
 		/// Joins the items with the separator.
 		/// </summary>
 		public static string JoinBy<T>(this IEnumerable<T> source, string separator)

@@ -65,6 +65,16 @@ namespace velneNex.Umbrella.Extensions
 		}
 
 		/// <summary>
+		/// Returns the string without the prefix, when it starts with it (compared as given).
+		/// </summary>
+		public static string TrimStart(this string value, string prefix, StringComparison comparison)
+		{
+			return value != null && !string.IsNullOrEmpty(prefix) && value.StartsWith(prefix, comparison)
+				? value.Substring(prefix.Length)
+				: value;
+		}
+
+		/// <summary>
 		/// Returns the string without the suffix, when it ends with it (compared as given).
 		/// </summary>
 		public static string TrimEnd(this string value, string suffix, StringComparison comparison)

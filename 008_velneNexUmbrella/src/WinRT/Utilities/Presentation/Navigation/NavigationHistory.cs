@@ -158,7 +158,7 @@ namespace velneNex.Umbrella.WinRT.Utilities.Presentation.Navigation
 		{
 			// Only the URIs of the entries are saved; the entity is kept for the first entry
 			// alone.
-			return new Tuple<XElement, object>
+			return new global::velneNex.Umbrella.Presentation.Navigation.Tuple<XElement, object>
 			{
 				T = new XElement("navigationHistory",
 					from request in this._navigationStack
@@ -173,7 +173,7 @@ namespace velneNex.Umbrella.WinRT.Utilities.Presentation.Navigation
 		/// <param name="state">The state to restore.</param>
 		public void LoadState(object state)
 		{
-			var memento = state as Tuple<XElement, object>;
+			var memento = state as global::velneNex.Umbrella.Presentation.Navigation.Tuple<XElement, object>;
 
 			if (memento != null)
 			{
