@@ -57,21 +57,9 @@ namespace velneNex.Umbrella
 				throw new ArgumentNullException(nameof(function));
 			}
 
-			var gate = new object();
-			Task<TResult> task = null;
+			var task = new Lazy<Task<TResult>>(() => function(CancellationToken.None), LazyThreadSafetyMode.ExecutionAndPublication);
 
-			return ct =>
-			{
-				lock (gate)
-				{
-					if (task == null)
-					{
-						task = Task.Run(() => function(CancellationToken.None));
-					}
-				}
-
-				return task.WaitAsync(ct);
-			};
+			return ct => task.Value.WaitAsync(ct);
 		}
 
 		/// <summary>
@@ -85,23 +73,12 @@ namespace velneNex.Umbrella
 				throw new ArgumentNullException(nameof(function));
 			}
 
-			var tasks = new Dictionary<Key<TParam>, Task<TResult>>();
+			var tasks = new ConcurrentDictionary<Key<TParam>, Lazy<Task<TResult>>>();
 
-			return (ct, param) =>
-			{
-				Task<TResult> task;
-				var key = new Key<TParam>(param);
-
-				lock (tasks)
-				{
-					if (!tasks.TryGetValue(key, out task))
-					{
-						tasks[key] = task = Task.Run(() => function(CancellationToken.None, param));
-					}
-				}
-
-				return task.WaitAsync(ct);
-			};
+			return (ct, param) => tasks
+				.GetOrAdd(new Key<TParam>(param), key => new Lazy<Task<TResult>>(() => function(CancellationToken.None, key.Value), LazyThreadSafetyMode.ExecutionAndPublication))
+				.Value
+				.WaitAsync(ct);
 		}
 
 		/// <summary>

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
+using velneNex.Umbrella.Logging;
 
 namespace velneNex.Umbrella.Extensions
 {
@@ -258,6 +259,24 @@ namespace velneNex.Umbrella.Extensions
 		}
 
 		/// <summary>
+		/// Returns the distinct items of the sequence other than the given ones, as
+		/// <see cref="Enumerable.Except{TSource}(IEnumerable{TSource}, IEnumerable{TSource})"/> does.
+		/// </summary>
+		public static IEnumerable<T> Except<T>(this IEnumerable<T> source, params T[] items)
+		{
+			return Enumerable.Except(source, items);
+		}
+
+		/// <summary>
+		/// Returns the distinct items of the sequence other than the given ones, compared with the
+		/// comparer.
+		/// </summary>
+		public static IEnumerable<T> Except<T>(this IEnumerable<T> source, IEqualityComparer<T> comparer, params T[] items)
+		{
+			return Enumerable.Except(source, items, comparer);
+		}
+
+		/// <summary>
 		/// Replaces every item that matches the predicate with the given one.
 		/// </summary>
 		public static void Replace<T>(this IList<T> list, Func<T, bool> predicate, T replacement)
@@ -287,6 +306,26 @@ namespace velneNex.Umbrella.Extensions
 			foreach (var item in source.ToArray())
 			{
 				item?.Dispose();
+			}
+		}
+
+		/// <summary>
+		/// Disposes every item; an item whose disposal throws is logged with the message and the
+		/// others are still disposed.
+		/// </summary>
+		public static void DisposeAllOrLog<T>(this IEnumerable<T> source, string errorMessage)
+			where T : IDisposable
+		{
+			foreach (var item in source.ToArray())
+			{
+				try
+				{
+					item?.Dispose();
+				}
+				catch (Exception e)
+				{
+					LogManager.GetLogger(typeof(EnumerableExtensions)).Error(errorMessage, e);
+				}
 			}
 		}
 

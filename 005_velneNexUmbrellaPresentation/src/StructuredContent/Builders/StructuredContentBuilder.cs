@@ -236,7 +236,7 @@ namespace velneNex.Umbrella.Presentation.StructuredContent.Builders
 					})
 					.Scan((IContentFieldBase previous, IContentFieldBase newField) =>
 					{
-						(previous as IDisposable).Do(x => x.Dispose());
+						(previous as IDisposable)?.Dispose();
 						return newField;
 					});
 			}
