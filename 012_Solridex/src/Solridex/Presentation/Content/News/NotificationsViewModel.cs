@@ -21,6 +21,7 @@ using velneNex.Umbrella.Presentation.Light.Vm;
 using velneNex.Umbrella.Web.Query.Cache;
 using Solridex.Business.Contracts;
 using Solridex.Business.Entities;
+using Notification = Solridex.Business.Entities.Notification;
 using Solridex.Business.Extensions;
 using Solridex.Business.Pins;
 using Solridex.Presentation.Stories.CreateStory;

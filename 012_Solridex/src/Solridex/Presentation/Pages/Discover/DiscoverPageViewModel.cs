@@ -1,5 +1,5 @@
 using velneNex.Umbrella;
-using velneNex.Umbrella.AsyncValueExtensions;
+using static velneNex.Umbrella.AsyncValueExtensions;
 using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Presentation.Light;
 using velneNex.Umbrella.Services.Input;

@@ -1,3 +1,4 @@
+using System;
 using velneNex.Umbrella.Concurrency;
 using Solridex.Business;
 using Solridex.Business.Extensions;
