@@ -18,6 +18,9 @@ using UnsubscribeObservable = System.IObservable<velneNex.Umbrella.Views.IDepend
 
 namespace velneNex.Umbrella.Views
 {
+	// The pair with T and U properties built below is the navigation one, not System.Tuple.
+	using velneNex.Umbrella.Presentation.Navigation;
+
 	/// <summary>
 	/// Watches a property of TType by binding it to a hidden dependency property and reporting the
 	/// hidden property's changes.
@@ -44,7 +47,7 @@ namespace velneNex.Umbrella.Views
 			{
 				// The binding source is the element itself, so the hidden property follows the
 				// named property on that same element.
-				var binding = new Binding { Source = instance };
+				var binding = new global::Windows.UI.Xaml.Data.Binding { Source = instance };
 
 				Tuple<DependencyProperty, IObservable<DependencyPropertyChanged<TValue>>> buildPropertyObserverResult;
 				if (propertyName.HasValue())

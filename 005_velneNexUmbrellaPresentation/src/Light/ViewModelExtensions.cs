@@ -4,7 +4,6 @@ using System.Diagnostics.Contracts;
 using CommonServiceLocator;
 using velneNex.Umbrella.Client;
 using velneNex.Umbrella.Client.Commands;
-using velneNex.Umbrella.Exceptions;
 using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Presentation.Light.Extensions;
 using velneNex.Umbrella.Presentation.Light.Extensions.DynamicProperties;

@@ -2,7 +2,6 @@ using System.Reactive;
 using System.Reactive.Disposables;
 using System.Reactive.Linq;
 using System.Reactive.Subjects;
-using velneNex.Umbrella.Presentation.Errors;
 using velneNex.Umbrella.Services.Contract;
 using velneNex.Umbrella.Utilities.Core;
 using velneNex.Umbrella.Views.Extensions;

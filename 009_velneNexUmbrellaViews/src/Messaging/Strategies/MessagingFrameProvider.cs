@@ -1,7 +1,6 @@
 using System;
 using System.Threading;
 using System.Threading.Tasks;
-using velneNex.Umbrella.Presentation.Errors;
 using velneNex.Umbrella.Utilities.Core;
 using Windows.UI.Xaml;
 using Windows.UI.Xaml.Media;

@@ -39,7 +39,7 @@ namespace Windows.UI.Xaml
 		public static void Start(ApplicationInitializationCallback callback)
 		{
 			if (callback == null) throw new ArgumentNullException(nameof(callback));
-			var window = Window.Current;
+			var window = Window.Main;
 			ConsoleCancelEventHandler onCancel = (s, e) =>
 			{
 				e.Cancel = true;
@@ -71,7 +71,7 @@ namespace Windows.UI.Xaml
 		/// <summary>Ends the app: the window closes and Start returns.</summary>
 		public void Exit()
 		{
-			var window = Window.Current;
+			var window = Window.Main;
 			if (window.Dispatcher.HasThreadAccess) window.Close();
 			else window.Dispatcher.Post(CoreDispatcherPriority.High, window.Close);
 		}
@@ -89,6 +89,14 @@ namespace Windows.UI.Xaml
 		}
 
 		protected virtual void OnFileActivated(FileActivatedEventArgs args)
+		{
+		}
+
+		protected virtual void OnShareTargetActivated(ShareTargetActivatedEventArgs args)
+		{
+		}
+
+		protected virtual void OnFileOpenPickerActivated(FileOpenPickerActivatedEventArgs args)
 		{
 		}
 
@@ -115,6 +123,8 @@ namespace Windows.UI.Xaml
 				case LaunchActivatedEventArgs launch: OnLaunched(launch); break;
 				case SearchActivatedEventArgs search: OnSearchActivated(search); break;
 				case FileActivatedEventArgs file: OnFileActivated(file); break;
+				case ShareTargetActivatedEventArgs share: OnShareTargetActivated(share); break;
+				case FileOpenPickerActivatedEventArgs openPicker: OnFileOpenPickerActivated(openPicker); break;
 				case FileSavePickerActivatedEventArgs savePicker: OnFileSavePickerActivated(savePicker); break;
 				case CachedFileUpdaterActivatedEventArgs updater: OnCachedFileUpdaterActivated(updater); break;
 				default: OnActivated(args); break;
@@ -124,7 +134,7 @@ namespace Windows.UI.Xaml
 		/// <summary>Hands an activation (e.g. a picker or sign-in continuation) to the running app on its UI thread.</summary>
 		internal static void ActivateFromHost(IActivatedEventArgs args)
 		{
-			var window = Window.Current;
+			var window = Window.Main;
 			window.Dispatcher.Post(CoreDispatcherPriority.Normal, () => _current?.Activate(args));
 		}
 

@@ -3,8 +3,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Windows.Foundation;
+using Windows.UI.Core;
 using Windows.UI.Xaml.Data;
-using Windows.UI.Xaml.Media;
+using Windows.UI.Xaml.Documents;
 
 namespace Windows.UI.Xaml
 {
@@ -15,6 +16,8 @@ namespace Windows.UI.Xaml
 	public class FrameworkElement : UIElement
 	{
 		private ResourceDictionary _resources;
+		private int _treeGeneration;
+		private bool _loadedRaised;
 		private readonly Dictionary<DependencyProperty, BindingExpression> _bindings = new Dictionary<DependencyProperty, BindingExpression>();
 
 		public FrameworkElement()
@@ -83,9 +86,14 @@ namespace Windows.UI.Xaml
 			return FindNameCore(this, name);
 		}
 
-		internal static FrameworkElement FindNameCore(UIElement root, string name)
+		internal static DependencyObject FindNameCore(UIElement root, string name)
 		{
 			if (root is FrameworkElement fe && fe.Name == name) return fe;
+			foreach (var element in TextLayout.TopElements(root))
+			{
+				var named = element.FindName(name);
+				if (named != null) return named;
+			}
 			foreach (var child in root.GetChildElements())
 			{
 				var found = FindNameCore(child, name);
@@ -180,13 +188,23 @@ namespace Windows.UI.Xaml
 			ApplyTemplateCore();
 		}
 
+		/// <summary>Loaded is raised after the element entered the tree, once the work queued before has run (as the platform does after layout).</summary>
 		internal override void OnEnteredLiveTree()
 		{
-			Loaded?.Invoke(this, new RoutedEventArgs { OriginalSource = this });
+			var generation = ++_treeGeneration;
+			Window.Main.Dispatcher.Post(CoreDispatcherPriority.Normal, () =>
+			{
+				if (!IsInLiveTree || generation != _treeGeneration || _loadedRaised) return;
+				_loadedRaised = true;
+				Loaded?.Invoke(this, new RoutedEventArgs { OriginalSource = this });
+			});
 		}
 
 		internal override void OnLeftLiveTree()
 		{
+			_treeGeneration++;
+			if (!_loadedRaised) return;
+			_loadedRaised = false;
 			Unloaded?.Invoke(this, new RoutedEventArgs { OriginalSource = this });
 		}
 
