@@ -3,6 +3,7 @@ using System.Reactive;
 using System.Reactive.Concurrency;
 using System.Reactive.Disposables;
 using System.Reactive.Linq;
+using System.Reactive.Threading.Tasks;
 using System.Threading;
 using System.Threading.Tasks;
 using velneNex.Umbrella.Logging;
@@ -242,6 +243,190 @@ namespace velneNex.Umbrella.Extensions
 		public static IObservable<T> MergeException<T>(this IObservable<T> source, IObservable<Exception> errors)
 		{
 			return source.Merge(errors.SelectMany(error => Observable.Throw<T>(error)));
+		}
+
+		#endregion
+
+		#region Errors and logging
+
+		/// <summary>
+		/// On an error of the source, logs <paramref name="message"/> with the error, then gives
+		/// <paramref name="fallback"/> (on <paramref name="scheduler"/>) and completes.
+		/// </summary>
+		public static IObservable<T> CatchAndLog<T>(this IObservable<T> source, Func<Exception, string> message, Func<T> fallback, IScheduler scheduler)
+		{
+			return source.Catch<T, Exception>(error =>
+			{
+				source.Log().Error(message(error), error);
+				return Observable.Defer(() => Observable.Return(fallback())).SubscribeOn(scheduler);
+			});
+		}
+
+		/// <summary>
+		/// Logs the subscriptions and notifications of the source at Debug level, under
+		/// <paramref name="name"/>.
+		/// </summary>
+		public static IObservable<T> LogDebug<T>(this IObservable<T> source, string name, ILog log = null)
+		{
+			return source.LogNotifications(log ?? LogManager.GetLogger(typeof(ObservableExtensions)), name, LogLevel.Debug);
+		}
+
+		/// <summary>
+		/// Logs the subscriptions and notifications of the source at Info level (errors at Error
+		/// level), under <paramref name="name"/>.
+		/// </summary>
+		public static IObservable<T> LogInfo<T>(this IObservable<T> source, ILog log, string name)
+		{
+			return source.LogNotifications(log ?? LogManager.GetLogger(typeof(ObservableExtensions)), name, LogLevel.Info);
+		}
+
+		private static IObservable<T> LogNotifications<T>(this IObservable<T> source, ILog log, string name, LogLevel level)
+		{
+			Func<bool> isEnabled = () => level == LogLevel.Debug ? log.IsDebugEnabled : log.IsInfoEnabled;
+			Action<string> write = text =>
+			{
+				if (level == LogLevel.Debug)
+				{
+					log.Debug(text);
+				}
+				else
+				{
+					log.Info(text);
+				}
+			};
+
+			return Observable.Create<T>(observer =>
+			{
+				if (isEnabled())
+				{
+					write(name + ": subscribed");
+				}
+
+				var subscription = source.Subscribe(
+					value =>
+					{
+						if (isEnabled())
+						{
+							write(name + ": OnNext(" + value + ")");
+						}
+						observer.OnNext(value);
+					},
+					error =>
+					{
+						log.Error(name + ": OnError", error);
+						observer.OnError(error);
+					},
+					() =>
+					{
+						if (isEnabled())
+						{
+							write(name + ": OnCompleted");
+						}
+						observer.OnCompleted();
+					});
+
+				return Disposable.Create(() =>
+				{
+					subscription.Dispose();
+					if (isEnabled())
+					{
+						write(name + ": disposed");
+					}
+				});
+			});
+		}
+
+		#endregion
+
+		#region Gating and tasks
+
+		/// <summary>
+		/// Holds the values of the source while <paramref name="isOpen"/> is false (or has given no
+		/// value yet), sends the held values in order when it turns true, and lets the values
+		/// through while it stays true.
+		/// </summary>
+		public static IObservable<T> GatedBuffer<T>(this IObservable<T> source, IObservable<bool> isOpen)
+		{
+			return Observable.Create<T>(observer =>
+			{
+				var gate = new object();
+				var held = new System.Collections.Generic.Queue<T>();
+				var open = false;
+
+				var gateSubscription = isOpen.Subscribe(
+					value =>
+					{
+						lock (gate)
+						{
+							open = value;
+							while (open && held.Count > 0)
+							{
+								observer.OnNext(held.Dequeue());
+							}
+						}
+					},
+					error =>
+					{
+						lock (gate)
+						{
+							observer.OnError(error);
+						}
+					});
+
+				var sourceSubscription = source.Subscribe(
+					value =>
+					{
+						lock (gate)
+						{
+							if (open)
+							{
+								observer.OnNext(value);
+							}
+							else
+							{
+								held.Enqueue(value);
+							}
+						}
+					},
+					error =>
+					{
+						lock (gate)
+						{
+							observer.OnError(error);
+						}
+					},
+					() =>
+					{
+						lock (gate)
+						{
+							observer.OnCompleted();
+						}
+					});
+
+				return new CompositeDisposable(gateSubscription, sourceSubscription);
+			});
+		}
+
+		/// <summary>
+		/// The result of the task, delivered on the synchronization context current when this is
+		/// called (where the task completes when there is none).
+		/// </summary>
+		public static IObservable<T> ToObservableWithCurrentSynchronizationContext<T>(this Task<T> task)
+		{
+			var context = SynchronizationContext.Current;
+			var result = task.ToObservable();
+			return context == null ? result : result.ObserveOn(context);
+		}
+
+		/// <summary>
+		/// <see cref="Unit"/> once the task completes, delivered on the synchronization context
+		/// current when this is called.
+		/// </summary>
+		public static IObservable<Unit> ToObservableWithCurrentSynchronizationContext(this Task task)
+		{
+			var context = SynchronizationContext.Current;
+			var result = task.ToObservable();
+			return context == null ? result : result.ObserveOn(context);
 		}
 
 		#endregion
