@@ -1,13 +1,14 @@
-using System;
 using System.Reactive.Concurrency;
 using System.Reactive.Disposables;
 using System.Threading;
 using System.Threading.Tasks;
 
-namespace velneNex.Umbrella
+namespace System
 {
 	/// <summary>
-	/// Running asynchronous work on a scheduler and awaiting its result.
+	/// Running asynchronous work on a scheduler and awaiting its result. In the System namespace,
+	/// as Rx's own Subscribe helpers are, because that is the one namespace all the callers
+	/// import.
 	/// </summary>
 	public static class SchedulerRunExtensions
 	{
