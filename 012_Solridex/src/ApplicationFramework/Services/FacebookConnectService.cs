@@ -9,7 +9,6 @@ using ApplicationFramework.Exceptions;
 using ApplicationFramework.Extensions;
 using velneNex.Umbrella;
 using velneNex.Umbrella.Web.Query;
-using velneNex.Umbrella.WinRT.Extensions;
 using velneNex.Umbrella.WinRT.Utilities.Services.ApplicationState;
 using System.Reactive.Threading.Tasks;
 using velneNex.Umbrella.Extensions;

@@ -7,7 +7,6 @@ using System.Reactive.Threading.Tasks;
 using System.Threading;
 using System.Threading.Tasks;
 using velneNex.Umbrella.Extensions;
-using velneNex.Umbrella.ServiceLocation;
 using velneNex.Umbrella.Web.Query;
 using velneNex.Umbrella.Web.Query.Cache;
 using Solridex.Business.Contracts;

@@ -11,7 +11,6 @@ using Solridex.Business.Contracts;
 using Solridex.Business.Extensions;
 using Solridex.Business.Repositories;
 using velneNex.Umbrella.Extensions;
-using velneNex.Umbrella.Services.Contract.Faults;
 using Windows.Foundation;
 using Windows.System;
 using HtmlAgilityPack;

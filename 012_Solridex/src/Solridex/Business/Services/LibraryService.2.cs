@@ -8,7 +8,6 @@ using Newtonsoft.Json.Linq;
 using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Logging;
 using velneNex.Umbrella.Services.Contract.BackgroundTransfer;
-using velneNex.Umbrella.Services.Json;
 using velneNex.Umbrella.ViewServices.Serialization;
 using Windows.Storage;
 using Solridex.Business.Entities;

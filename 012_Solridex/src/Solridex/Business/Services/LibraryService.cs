@@ -8,8 +8,6 @@ using velneNex.Umbrella.Patterns.Serialization;
 using velneNex.Umbrella.Services.BackgroundTransfer;
 using velneNex.Umbrella.Services.Contract.BackgroundTransfer;
 using velneNex.Umbrella.Services.Contract.Settings;
-using velneNex.Umbrella.Services.Settings.Constants;
-using velneNex.Umbrella.Services.Web;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;

@@ -4,7 +4,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Solridex.Business.Contracts;
-using velneNex.Umbrella.Client.Async;
 using velneNex.Umbrella.Client.Commands;
 using velneNex.Umbrella.Presentation.Light;
 using velneNex.Umbrella.Presentation.Light.Extensions;

@@ -12,7 +12,6 @@ namespace Solridex.Support.Serialization
     using velneNex.Umbrella.Presentation.Media;
     using velneNex.Umbrella.Services;
     using velneNex.Umbrella.Services.Contract;
-    using velneNex.Umbrella.Utility;
     using velneNex.Umbrella.ViewModels;
     using velneNex.Umbrella.Views;
     using velneNex.Umbrella.Views.Collections;

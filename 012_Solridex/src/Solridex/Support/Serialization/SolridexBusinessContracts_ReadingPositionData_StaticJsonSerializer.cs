@@ -1,6 +1,5 @@
 namespace Solridex.Support.Serialization
 {
-    using Newtonsoft.Json;
     using Newtonsoft.Json.Linq;
     using velneNex.Umbrella;
     using velneNex.Umbrella.Diagnostics.Contracts;

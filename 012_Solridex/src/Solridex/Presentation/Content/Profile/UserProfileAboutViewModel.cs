@@ -14,8 +14,6 @@ using velneNex.Umbrella.Presentation.Activities;
 using velneNex.Umbrella.Presentation.Messaging;
 using velneNex.Umbrella.Presentation.Light.Extensions;
 using velneNex.Umbrella.Presentation.Light.Extensions.DynamicProperties;
-using velneNex.Umbrella.Utilities.Core.Performance;
-using velneNex.Umbrella.Utilities.Core.Performance.Metrics;
 using velneNex.Umbrella.Web;
 using Solridex.Presentation.Content.Feed;
 using Solridex.Presentation.Shell;

@@ -23,7 +23,6 @@ using velneNex.Umbrella.Presentation.Messaging.Prompt;
 using velneNex.Umbrella.Presentation.Messaging.Show;
 using velneNex.Umbrella.Services;
 using velneNex.Umbrella.Services.Messaging;
-using velneNex.Umbrella.Services.Resources;
 using velneNex.Umbrella.Web.Query.Cache;
 
 namespace Solridex.Presentation.Content.Profile

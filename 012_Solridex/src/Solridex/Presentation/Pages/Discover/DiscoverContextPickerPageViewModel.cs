@@ -4,8 +4,6 @@ using velneNex.Umbrella;
 using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Presentation.Light;
 using velneNex.Umbrella.Services;
-using velneNex.Umbrella.Services.Data;
-using velneNex.Umbrella.Services.Navigation;
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;

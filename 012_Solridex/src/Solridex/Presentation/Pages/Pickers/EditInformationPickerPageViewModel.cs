@@ -8,7 +8,6 @@ using velneNex.Umbrella.Presentation.Light.Extensions.DynamicProperties;
 using System.Reactive.Linq;
 using Solridex.Business.Entities;
 using Solridex.Resources;
-using velneNex.Umbrella.Services.Dispatching;
 using System;
 using velneNex.Umbrella.Services;
 using Solridex.BusinessServices.Extensions;

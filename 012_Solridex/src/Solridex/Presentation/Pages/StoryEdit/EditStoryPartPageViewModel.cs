@@ -11,8 +11,6 @@ using velneNex.Umbrella.Presentation.Activities.ViewActivities;
 using velneNex.Umbrella.Presentation.Activities.ViewActivities.Navigate;
 using velneNex.Umbrella.Presentation.Light.Extensions.DynamicProperties;
 using velneNex.Umbrella.Presentation.Light.Extensions.Navigate;
-using velneNex.Umbrella.Services.Contract.Input;
-using velneNex.Umbrella.Services.Contract.Messaging;
 using velneNex.Umbrella.Services.Input;
 using velneNex.Umbrella.Services.Messaging;
 using velneNex.Umbrella.Presentation.Navigation;
