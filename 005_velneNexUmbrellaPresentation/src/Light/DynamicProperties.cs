@@ -21,7 +21,7 @@ namespace velneNex.Umbrella.Presentation.Light
 	/// It is safe to use <c>PropertyChangedMessage</c> without checking the <c>Source</c>
 	/// because it is already filtered in the dynamic properties
 	/// </remarks>
-	internal class DynamicProperties : IDynamicProperties
+	internal class DynamicProperties : IDynamicProperties, IDisposable
 	{
 		private const string DynamicPropertyBindingErrorCounter = "DynamicProperties.BindingErrors";
 

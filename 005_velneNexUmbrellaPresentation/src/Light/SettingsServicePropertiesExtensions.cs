@@ -3,6 +3,7 @@ using velneNex.Umbrella.Extensions;
 using CommonServiceLocator;
 using System.Reactive;
 using velneNex.Umbrella.Services.Contract.Settings;
+using velneNex.Umbrella.Presentation.Light.Extensions.DynamicProperties;
 
 namespace velneNex.Umbrella.Presentation.Light
 {

@@ -8,7 +8,6 @@ namespace velneNex.Umbrella.Presentation.Light
 	using System.Threading.Tasks;
 
 	using Extensions;
-	using Services.Contract.Navigation;
 	using Client;
 	using velneNex.Umbrella.Collections;
 	using velneNex.Umbrella.Services;

@@ -1,6 +1,7 @@
 using velneNex.Umbrella.Activities.ViewActivities;
 using pva=velneNex.Umbrella.Presentation.Activities;
 using pval=velneNex.Umbrella.Presentation.Activities.ViewActivities;
+using velneNex.Umbrella.Presentation.Activities.ViewActivities;
 using velneNex.Umbrella.Equality;
 using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Views.Activities.Layouting;

@@ -94,7 +94,7 @@ namespace velneNex.Umbrella.Views.Activities
 		/// <summary>
 		/// The view of this instance, once the layout has created it; null before.
 		/// </summary>
-		public IViewActivityView View => _layoutableView;
+		public IViewActivityView View => _layoutableView == null ? null : new ViewInfos(_layoutableView);
 
 		/// <summary>
 		/// The parameters the activity was started with (empty before it is started).
@@ -317,5 +317,24 @@ namespace velneNex.Umbrella.Views.Activities
 		}
 
 		public override string ToString() => "{0} ({1})".InvariantCultureFormat(Activity.Name, Id);
+
+		/// <summary>
+		/// Where and how the view of the instance is shown.
+		/// </summary>
+		private sealed class ViewInfos : IViewActivityView
+		{
+			private readonly ILayoutedView _view;
+
+			public ViewInfos(ILayoutedView view)
+			{
+				_view = view;
+			}
+
+			public int WindowId => _view.WindowId;
+
+			public IScheduler Dispatcher => _view.Dispatcher;
+
+			public LayoutingInfos LayoutingInfos => _view.LayoutingInfos;
+		}
 	}
 }

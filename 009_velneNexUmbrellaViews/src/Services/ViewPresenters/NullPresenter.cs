@@ -5,7 +5,6 @@ namespace velneNex.Umbrella.Views.Services.ViewPresenters
 	using System.Reactive.Linq;
 	using System.Threading.Tasks;
 	using Windows.UI.Xaml;
-	using Contract;
 
 	/// <summary>
 	/// Presenter whose views report one fixed state and never change it.

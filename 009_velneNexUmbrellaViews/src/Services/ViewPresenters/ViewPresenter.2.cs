@@ -63,7 +63,7 @@ namespace velneNex.Umbrella.Views.Services.ViewPresenters
 		{
 			return new ViewPresenter<TView>(
 				parent,
-				new ViewId(name ?? ViewPresenter.GetAnonymousName(), 0),
+				new ViewId(name ?? global::velneNex.Umbrella.Views.Services.ViewPresenters.ViewPresenter.GetAnonymousName(), 0),
 				(ct, presenter) => Task.FromResult(new TView()),
 				panelSelector,
 				Schedulers.Default);

@@ -19,7 +19,7 @@ namespace velneNex.Umbrella.Presentation.Light.Extensions.AVVM.VirtualSource.Lin
 	/// List that loads pages on demand and raises change events; enumeration always throws, so
 	/// consumers must read by index.
 	/// </summary>
-	public class PagedCollection<TItem> : IList<TItem>, IPagedCollection<TItem>, IList
+	public class PagedCollection<TItem> : IList<TItem>, IPagedCollection<TItem>, IList, IDisposable
 	{
 		#region Fields
 
