@@ -8,6 +8,7 @@ using velneNex.Umbrella.Logging;
 using velneNex.Umbrella.Patterns.Collections;
 using velneNex.Umbrella.Utilities.Core;
 using velneNex.Umbrella.Views.Controls.VirtualizingPanel.Strategies.Mosaic;
+using velneNex.Umbrella.Views.Controls.VirtualizingPanel.Utils;
 using Windows.Foundation;
 using System;
 using System.Collections.Generic;

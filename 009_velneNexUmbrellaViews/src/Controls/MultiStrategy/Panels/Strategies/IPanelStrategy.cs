@@ -3,6 +3,7 @@ namespace velneNex.Umbrella.Views.Controls.MultiStrategy.Panels.Strategies
 	using System.Collections.Generic;
 	using Windows.Foundation;
 	using Windows.UI.Xaml;
+	using velneNex.Umbrella.Views.Panels;
 
 	/// <summary>
 	/// Measure and Arrange act on the panel's children between OnAttached and OnDetached.
