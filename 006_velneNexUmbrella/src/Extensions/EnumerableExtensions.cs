@@ -134,6 +134,25 @@ namespace velneNex.Umbrella.Extensions
 		}
 
 		/// <summary>
+		/// Returns the first item that matches the predicate; when there is none, creates one with
+		/// the factory and adds it.
+		/// </summary>
+		public static T FindOrCreate<T>(this ICollection<T> collection, Func<T, bool> predicate, Func<T> factory)
+		{
+			foreach (var item in collection)
+			{
+				if (predicate(item))
+				{
+					return item;
+				}
+			}
+
+			var created = factory();
+			collection.Add(created);
+			return created;
+		}
+
+		/// <summary>
 		/// Joins the items with the separator.
 		/// </summary>
 		public static string JoinBy<T>(this IEnumerable<T> source, string separator)
@@ -209,6 +228,33 @@ namespace velneNex.Umbrella.Extensions
 			{
 				list.RemoveRange(index, list.Count - index);
 			}
+		}
+
+		/// <summary>
+		/// Removes every item that matches the predicate.
+		/// </summary>
+		public static void Remove<T>(this IList<T> list, Func<T, bool> predicate)
+		{
+			for (var i = list.Count - 1; i >= 0; i--)
+			{
+				if (predicate(list[i]))
+				{
+					list.RemoveAt(i);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Returns the sequence followed by one more item.
+		/// </summary>
+		public static IEnumerable<T> Concat<T>(this IEnumerable<T> source, T item)
+		{
+			foreach (var existing in source)
+			{
+				yield return existing;
+			}
+
+			yield return item;
 		}
 
 		/// <summary>
