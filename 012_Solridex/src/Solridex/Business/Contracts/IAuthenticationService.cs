@@ -19,6 +19,10 @@ namespace Solridex.Business.Contracts
 		/// These observables emit the current user state and then keep emitting its changes.
 		/// </summary>
 		IObservable<UserData> GetAndObserveCurrentUser();
+		/// <summary>
+		/// The stored user right now (null when signed out); waits for the settings store.
+		/// </summary>
+		UserData CurrentUser { get; }
 		IObservable<string> GetAndObserveCurrentUserId();
 		Task Logout(CancellationToken ct);
 		/// <summary>

@@ -19,9 +19,10 @@ namespace Solridex.Business.Contracts {
         Task<StoryData[]> GetStoriesInArchive(CancellationToken ct, int? offset = null, int? limit = null);
         Task UpdateStoryReadingPosition(CancellationToken ct, Solridex.Business.Entities.ReadingPosition storyReadingPosition);
         /// <summary>
-        /// With moveToLibrary set, the stories go back to the library instead of being dropped.
+        /// With silentlyIfNotAdded set (the callers' name for moving back), the stories go back to
+        /// the library instead of being dropped.
         /// </summary>
-        Task RemoveFromArchive(CancellationToken ct, StoryData[] stories, bool moveToLibrary = false);
+        Task RemoveFromArchive(CancellationToken ct, StoryData[] stories, bool silentlyIfNotAdded = false);
         Task Archive(CancellationToken ct, params StoryData[] stories);
         Task Remove(CancellationToken ct, params StoryData[] stories);
         Task Add(CancellationToken ct, params StoryData[] stories);

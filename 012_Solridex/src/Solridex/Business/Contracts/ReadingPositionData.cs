@@ -51,7 +51,7 @@ namespace Solridex.Business.Contracts
             });
         }
 
-        public ReadingPositionData(int partId, double position, DateTimeOffset? lastReadDate)
+        public ReadingPositionData(int partId, double position, DateTimeOffset? lastReadDate = null)
             : this()
         {
             PartId = partId;

@@ -16,7 +16,7 @@ namespace Solridex.Business.Contracts
     [Bindable]
     [Immutable]
     [InternalsWriteableFrom("Solridex.Support.Serialization")]
-    public class StoryData : ResponseBase, IModuleItem
+    public partial class StoryData : ResponseBase, IModuleItem
     {
         #region Properties
 

@@ -14,7 +14,7 @@ namespace Solridex.Business.Contracts
 	[Bindable]
 	[Immutable]
 	[InternalsWriteableFrom("Solridex.Support.Serialization")]
-	public class UserData : ResponseBase, IModuleItem
+	public partial class UserData : ResponseBase, IModuleItem
 	{
 		#region Properties
 

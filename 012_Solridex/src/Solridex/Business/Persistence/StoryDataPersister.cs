@@ -22,6 +22,7 @@ namespace Solridex.Business.Persistence
         // Subject containing updates whenever the persisted story updates
         private readonly Subject<Unit> _storiesChanged;
         private const string TargetFileName = "library";
+        private readonly Func<CancellationToken, Task<StorageFolder>> _rootFolder;
         #endregion
 
         #region Constructor
@@ -29,6 +30,7 @@ namespace Solridex.Business.Persistence
             : base(serializer, TargetFileName, rootFolder, 3, failOnUnexpectedConcurrentUpdate: true)
         {
             _storiesChanged = new Subject<Unit>();
+            _rootFolder = rootFolder;
         }
         #endregion
 
@@ -155,6 +157,44 @@ namespace Solridex.Business.Persistence
             {
                 await ModifyPersistedStories(ct, stories => GetPersistedStoriesAfterUpdate(stories, updatedStories), transaction);
             }
+        }
+
+        /// <summary>
+        /// Removes every story of the library.
+        /// </summary>
+        public Task ClearLibrary(CancellationToken ct)
+        {
+            return RemoveAllPersistedStories(ct);
+        }
+
+        /// <summary>
+        /// The archive is not kept on the device, so only the library changes: observers are told
+        /// (through the transaction when there is one) so they read the stories again.
+        /// </summary>
+        public Task RemoveFromArchivePersistedStore(CancellationToken ct, ChangeTransaction transaction, params StoryData[] stories)
+        {
+            if (stories?.Length > 0)
+            {
+                if (transaction != null)
+                {
+                    transaction.HasChanges();
+                }
+                else
+                {
+                    StoriesChanged();
+                }
+            }
+
+            return Task.CompletedTask;
+        }
+
+        /// <summary>
+        /// The id of the user whose library this is: the name of the user's storage folder.
+        /// </summary>
+        public async Task<string> GetUserId()
+        {
+            var folder = await _rootFolder(CancellationToken.None);
+            return folder?.Name;
         }
 
         public async Task UpdateStoryReadingPosition(CancellationToken ct, StoryData updatedStory)

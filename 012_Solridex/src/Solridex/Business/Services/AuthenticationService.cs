@@ -150,6 +150,8 @@ namespace Solridex.Business.Services
         public IObservable<UserData> GetAndObserveCurrentUser() =>
             _settingsService.GetValue("User", () => (UserData)null);
 
+        public UserData CurrentUser => GetAndObserveCurrentUser().FirstAsync().Wait();
+
         public IObservable<string> GetAndObserveCurrentUserId() =>
             _settingsService.GetValue("UserId", () => (string)null);
 

@@ -8,8 +8,6 @@ using Newtonsoft.Json.Linq;
 using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Logging;
 using velneNex.Umbrella.Services.Contract.BackgroundTransfer;
-using velneNex.Umbrella.Services.Json;
-using velneNex.Umbrella.ViewServices.Serialization;
 using Windows.Storage;
 using Solridex.Business.Entities;
 using Solridex.Business.Extensions;
@@ -24,7 +22,6 @@ using System.Reactive.Concurrency;
 
 namespace Solridex.Business.Services
 {
-	using Solridex.Business.Download.BackgroundTransfer;
 
 	public partial class LibraryService : ILibraryService
 	{
@@ -33,6 +30,7 @@ namespace Solridex.Business.Services
 			_isLibraryPersisted.OnNext(true);
 		}
 
+#if LEGACY_LIBRARY_VARIANT // LibraryService.6.cs builds GetLastSyncTime from the settings, where PersistLibrary stores it; this one reads persister metadata that does not exist
 		private async Task<long> GetLastSyncTime(CancellationToken ct)
 		{
 			var user = await _authenticationService.GetAndObserveCurrentUser().FirstAsync(ct);
@@ -41,7 +39,9 @@ namespace Solridex.Business.Services
 
 			return lastSyncTime;
 		}
+#endif
 
+#if LEGACY_LIBRARY_VARIANT // LibraryService.6.cs builds PersistFullLibrary (settings timestamp, ReplaceAllPersistedStories, download queue); this one calls a SyncData the persister does not have
 		/// <summary>
 		/// Flags the library as persisted before the write is awaited, so observers of
 		/// _isLibraryPersisted see true even if SyncData later fails or is cancelled.
@@ -51,7 +51,9 @@ namespace Solridex.Business.Services
 			MarkLibraryAsPersisted();
 			await _libraryPersister.SyncData(ct, null, libraryStories, lastSyncTimestamp);
 		}
+#endif
 
+#if LEGACY_LIBRARY_VARIANT // LibraryService.6.cs builds HandleUpdatedStories: it fetches the changes marked UPDATE; this one re-reads the added ones
 		private async Task HandleUpdatedStories(CancellationToken ct, LibraryChangesData changes, ChangeTransaction transaction)
 		{
 
@@ -70,6 +72,7 @@ namespace Solridex.Business.Services
 			// merged above.
 			ScheduleAddToDownload(updatedStories.Stories.ToArray());
 		}
+#endif
 
 		private StoryData[] GetUpdatedStoriesWithReadingPosition(LibraryChangeData[] libraryChanges, StoriesData updatedStories)
 		{
@@ -119,10 +122,12 @@ namespace Solridex.Business.Services
 			ScheduleAddToDownload(serverAddedStories.Stories.ToArray());
 		}
 
+#if LEGACY_LIBRARY_VARIANT // LibraryService.7.cs builds AddToDownloadQueue; this one only calls ScheduleAddToDownload, which calls AddToDownloadQueue again, so it would never download
 		private async Task AddToDownloadQueue(CancellationToken ct, params StoryData[] stories)
 		{
 			ScheduleAddToDownload(stories);
 		}
+#endif
 
 		private async Task<StoryData[]> GetStoriesToDownload(CancellationToken ct, StoriesData[] stories)
 		{
@@ -145,6 +150,7 @@ namespace Solridex.Business.Services
 		{
 			return await _repoProvider.GetAllStoriesByUrl(ct, url);
 		}
+#if LEGACY_LIBRARY_VARIANT // LibraryService.7.cs builds CreateTransfers on the transfer service the framework declares (Create); this one calls an Init and a ProcessOperations it does not have
 		private async Task CreateTransfers(CancellationToken ct, StoryData[] storiesToDownload) 
 		{
 			var libraryOperations = Enumerable.Empty<IBackgroundTransferItem>();
@@ -161,6 +167,7 @@ namespace Solridex.Business.Services
 					_transferService.ProcessOperations(ct, DestinationDirectory, GetDisplayNameForOperation, libraryOperations.ToArray())
 				);
 		}
+#endif
 
 		private void CancelBackgroundOperations()
 		{
@@ -264,11 +271,13 @@ namespace Solridex.Business.Services
 			return libraryResponse.LastReadBookId;
 		}
 
+#if LEGACY_LIBRARY_VARIANT // LibraryService.8.cs builds GetIsLibraryPersisted from the _isLibraryPersisted subject the constructor sets; this one asks the persister, which keeps no such flag
 		public async Task<Boolean> GetIsLibraryPersisted(CancellationToken ct)
 		{
 			var user = await _authenticationService.GetAndObserveCurrentUser().FirstAsync(ct);
 			return await _libraryPersister.GetIsLibraryPersisted(ct);
 		}
+#endif
 
 		public void Dispose()
 		{

@@ -23,10 +23,7 @@ using System.Threading;
 using Solridex.Business.Contracts;
 using Solridex.Business.Entities;
 using Solridex.Business.Extensions;
-using Solridex.Business.Messages;
-using Solridex.Business.NetworkServices;
 using Windows.Storage;
-using VirtualMembers.Contributions;
 
 namespace Solridex.Business.Services
 {
@@ -73,7 +70,7 @@ namespace Solridex.Business.Services
 
 		private async Task ScheduleRemoveFromStorage(CancellationToken ct, string[] storiesId)
 		{
-			await _libraryPersister.RemoveFromPersistedStore(ct, storiesId: storiesId);
+			await _libraryPersister.RemoveFromPersistedStore(ct, null, storiesId);
 
 			// The cancel and delete work runs on the background scheduler and is not awaited, so
 			// this method returns once the persisted entries are removed. The handle goes into

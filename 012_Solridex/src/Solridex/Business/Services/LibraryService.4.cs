@@ -126,6 +126,7 @@ namespace Solridex.Business.Services
             return transfers.FirstOrDefault();
         }
 
+#if LEGACY_LIBRARY_VARIANT // LibraryService.cs builds GetStories, the public member of ILibraryService (sorted by the chosen sort); this private one cannot implement the interface
         private async Task<StoryData[]> GetStories(CancellationToken ct)
         {
             // Waits for the first time the library is persisted, then loads once; cancelling ct
@@ -137,5 +138,6 @@ namespace Solridex.Business.Services
                     .SelectManyDisposePrevious(async (_, innerCt) => await _libraryPersister.Load(innerCt))
                     .FirstAsync(ct);
         }
+#endif
     }
 }

@@ -16,11 +16,6 @@ using velneNex.Umbrella.Utilities.Core;
 using Solridex.Business.Contracts;
 using Solridex.Business.Extensions;
 using Solridex.Business.Persistence;
-using Solridex.Business.Services.Comparers;
-using Solridex.Business.Services.LibraryStorage;
-using Solridex.Business.Services.StorageUtilities;
-using Solridex.Data.Contracts.Repository;
-using Solridex.Data.Implementations.Repository.Contracts;
 
 namespace Solridex.Business.Services
 {
@@ -97,6 +92,7 @@ namespace Solridex.Business.Services
             }
         }
 
+#if LEGACY_LIBRARY_VARIANT // LibraryService.2.cs builds GetStoryContainersToDownload (the library pages up to the newest change); this one fetches each story web address as a list of stories
         private async Task<StoriesData[]> GetStoryContainersToDownload(CancellationToken ct, params StoryData[] stories)
         {
             // Each story gets one deferred task, and ToArrayAsync runs at most _maxConcurrentTasks
@@ -109,7 +105,9 @@ namespace Solridex.Business.Services
 
             return storyResults;
         }
+#endif
 
+#if LEGACY_LIBRARY_VARIANT // LibraryService.2.cs builds GetStoriesToDownload, which follows every next page; this one reads a Paging member that story lists do not have
         public async Task<StoryData[]> GetStoriesToDownload(CancellationToken ct, params StoriesData[] stories)
         {
             // A container with no next page is passed through unchanged. Otherwise only the page
@@ -125,6 +123,7 @@ namespace Solridex.Business.Services
 
             return stories2;
         }
+#endif
 
         private async Task CreateTransfers(CancellationToken ct, StoryData[] storiesToDownload)
         {
@@ -137,14 +136,14 @@ namespace Solridex.Business.Services
             {
                 // Text and cover become separate transfers tagged with the same StoryId.
                 // TransferType tells them apart when a download completes.
-                await _backgroundTransferService.CreateTransferItemAsync(
+                await _transferService.CreateTransferItemAsync(
                     builder => builder.SourceUri(story.StoryTextUrl.Text)
                         .DestinationUri(Path.Combine(storageFolder.Path, story.Id))
                         .Method("GET")
                         .AddExtraData("StoryId", story.Id)
                         .AddExtraData("TransferType", "StoryFile"), ct);
 
-                await _backgroundTransferService.CreateTransferItemAsync(
+                await _transferService.CreateTransferItemAsync(
                     builder => builder.SourceUri(story.Cover)
                         .DestinationUri(Path.Combine(storageFolder.Path, LibraryCoverFormat.InvariantCultureFormat(story.Id)))
                         .Method("GET")
@@ -157,7 +156,7 @@ namespace Solridex.Business.Services
         {
             var containers = await stories.Trim()
                 .Select(
-                    story => (Func<CancellationToken, Task<StoriesData>>)(ct2 => ct2.Using(t => _repoProvider.GetAllStoriesByUrl(t, story.Url.Text, "")))
+                    story => (Func<CancellationToken, Task<StoriesData>>)(ct2 => ct2.Using(t => _repoProvider.GetAllStoriesByUrl(t, story.Url, "")))
                 )
                 .ToArrayAsync(_maxConcurrentTasks, ct).ConfigureAwait(continueOnCapturedContext: false);
 

@@ -1,13 +1,11 @@
 using Newtonsoft.Json;
 using velneNex.Umbrella;
 using velneNex.Umbrella.Extensions;
-using velneNex.Umbrella.Framework;
 using velneNex.Umbrella.Presentation;
 using velneNex.Umbrella.Services.Contract;
 using Solridex.Business.Contracts;
 using Solridex.Business.Entities;
 using Solridex.Business.Extensions;
-using Solridex.Core.Business.Contracts;
 using System;
 using System.IO;
 using System.Linq;
@@ -19,8 +17,6 @@ using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Threading.Tasks;
 using Windows.Storage;
-using Solridex.Business.Exceptions;
-using Solridex.Core.Extensions;
 using System.Diagnostics.CodeAnalysis;
 
 namespace Solridex.Business.Services
@@ -78,7 +74,7 @@ namespace Solridex.Business.Services
                 // move and the caller asked for it.
                 if (response.IsSuccess && moveToLibrary)
                 {
-                    await _libraryPersister.AddToPersistedStore(ct, syncOperation: null, story: stories);
+                    await _libraryPersister.AddToPersistedStore(ct, transaction: null, addedStories: stories);
 
                     ScheduleAddToDownload(stories);
                 }
@@ -91,6 +87,7 @@ namespace Solridex.Business.Services
             await _settingsService.SetValue(LastSyncSettingsKey, 0L).ToTask(ct);
         }
 
+#if LEGACY_LIBRARY_VARIANT // not called; written for another story model (PartsList[0].Rendering.Text.ComputedValue) and another transfer builder (Identifier, URIToDownload, Folder, FileName); CreateTransfers (LibraryService.7.cs) queues the downloads
         private async Task DownloadStories(StoryData[] storiesToDownload, CancellationToken ct)
         {
             var storage = await _storyStorageService.EnsureUserLibraryStorageFolder(ct);
@@ -111,5 +108,6 @@ namespace Solridex.Business.Services
                 );
             }
         }
+#endif
     }
 }

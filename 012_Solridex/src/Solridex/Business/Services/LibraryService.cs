@@ -8,8 +8,6 @@ using velneNex.Umbrella.Patterns.Serialization;
 using velneNex.Umbrella.Services.BackgroundTransfer;
 using velneNex.Umbrella.Services.Contract.BackgroundTransfer;
 using velneNex.Umbrella.Services.Contract.Settings;
-using velneNex.Umbrella.Services.Settings.Constants;
-using velneNex.Umbrella.Services.Web;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
@@ -29,12 +27,10 @@ using Solridex.Business.Entities;
 using Windows.Storage;
 using Windows.Storage.Search;
 using Solridex.Business.Persistence;
-using Solridex.Business.Parsers;
 using Solridex.Business.Repositories;
-using velneNex.Umbrella.Presentation.Dependencies;
 using Windows.Globalization;
 using Newtonsoft.Json;
-using Solridex.Business.Constants;
+using Solridex.Business.Extensions;
 
 namespace Solridex.Business.Services
 {
@@ -120,6 +116,11 @@ namespace Solridex.Business.Services
 				.DisposeWith(_subscriptions);
 
 			_storagePath = ApplicationData.Current.LocalFolder.Path;
+
+			// The collaborators of the library pieces, made from what the registration hands in.
+			_solridexR2Provider = new SolridexR2Provider(repoProvider);
+			_linkProvider = new LibraryLinkProvider(repoProvider, authenticationService);
+			_syncService = new LibrarySyncService(Refresh);
 		}
 
 		public IObservable<int> GetAndObserveLibraryDownloadPercent()
@@ -152,7 +153,7 @@ namespace Solridex.Business.Services
 		{
 			// When no library has been persisted yet (null), nothing is saved and no archive
 			// change is raised.
-			var local = await _libraryPersister.Get();
+			var local = await _libraryPersister.Load(ct);
 			if (local != null)
 			{
 				// Incoming stories replace existing entries with the same id. ToDictionary throws
@@ -163,7 +164,7 @@ namespace Solridex.Business.Services
 					dictionaryLibrary[story.Id] = story;
 				}
 
-				await _libraryPersister.Save(dictionaryLibrary.Values.ToArray());
+				await _libraryPersister.Save(ct, dictionaryLibrary.Values.ToArray());
 				_archiveChanged.OnNext(Unit.Default);
 			}
 		}
@@ -181,13 +182,13 @@ namespace Solridex.Business.Services
 		{
 			var user = _authenticationService.CurrentUser;
 
-			var local = await _libraryPersister.Get();
+			var local = await _libraryPersister.Load(ct);
 			if (local != null)
 			{
 				// Stories are matched by id only, so callers may pass copies that are not the
 				// stored instances.
 				var notArchivedStories = local.Except(stories, EqualityComparers.StoryDataIdEqualityComparer).ToArray();
-				await _libraryPersister.Save(notArchivedStories);
+				await _libraryPersister.Save(ct, notArchivedStories);
 
 				_archiveChanged.OnNext(Unit.Default);
 				// The library is saved and observers notified before files are deleted, so a
@@ -198,6 +199,7 @@ namespace Solridex.Business.Services
 			}
 		}
 
+#if LEGACY_LIBRARY_VARIANT // LibraryService.3.cs builds ScheduleRemoveFromStorage: it also removes the stories from the persisted library and deletes their files through the storage service in the background
 		private async Task ScheduleRemoveFromStorage(CancellationToken ct, string[] storiesId)
 		{
 			var folder = await _storyStorageService.EnsureStorageFolderForCurrentUser(ct);
@@ -218,7 +220,9 @@ namespace Solridex.Business.Services
 				}
 			}
 		}
+#endif
 
+#if LEGACY_LIBRARY_VARIANT // LibraryService.3.cs builds CancelArchivedTranfers on the transfer service the framework declares (GetQueue, CancelAndCleanUp); this one calls a Kill the service does not have
 		private async Task CancelArchivedTranfers(CancellationToken ct, string[] storiesId)
 		{
 			// Transfers without extra data are ignored; those that have it are expected to carry a
@@ -235,10 +239,11 @@ namespace Solridex.Business.Services
 				await _transferService.Kill(transfers);
 			}
 		}
+#endif
 
 		public async Task Remove(CancellationToken ct, params StoryData[] stories)
 		{
-			await _libraryPersister.Save(stories);
+			await _libraryPersister.RemoveFromPersistedStore(ct, null, stories.Select(story => story.Id).ToArray());
 		}
 
 		public async Task<StoryData[]> GetStoriesInArchive(
@@ -248,7 +253,7 @@ namespace Solridex.Business.Services
 		{
 			var user = _authenticationService.CurrentUser;
 
-			var stories = await _libraryPersister.Get();
+			var stories = await _libraryPersister.Load(ct);
 
 			if (stories == null)
 			{
@@ -293,15 +298,17 @@ namespace Solridex.Business.Services
 			return localUrl;
 		}
 
+#if LEGACY_LIBRARY_VARIANT // LibraryService.4.cs builds GetStory: it reads the persister through Load(ct) once the library is persisted; this one calls a Get() the persister does not have
 		public async Task<StoryData> GetStory(CancellationToken ct, string storyId)
 		{
-			var library = await _libraryPersister.Get();
+			var library = await _libraryPersister.Load(ct);
 			// Ids are compared case-insensitively; returns null when no library is stored or no
 			// story matches.
 			return library?
 				.Where(x => string.Equals(x.Id, storyId, StringComparison.InvariantCultureIgnoreCase))
 				.FirstOrDefault();
 		}
+#endif
 
 		public IObservable<bool> GetAndObserveIsSynced(StoryData story)
 		{
@@ -355,6 +362,7 @@ namespace Solridex.Business.Services
 			return result;
 		}
 
+#if LEGACY_LIBRARY_VARIANT // LibraryService.4.cs builds GetStoryTransfer; this one reads LookupDate and State.State, which transfer items do not have
 		private async Task<IBackgroundTransferItem> GetStoryTransfer(CancellationToken ct, string storyId)
 		{
 			var queue = await _transferService.GetAndObserveQueue()
@@ -367,12 +375,13 @@ namespace Solridex.Business.Services
 			var latestStory = allTransfer.OrderByDescending(x => x.LookupDate).FirstOrDefault(x => x.State.State == TransferState.Completed);
 			return latestStory;
 		}
+#endif
 
 		public async Task<StoryData[]> GetStories(CancellationToken ct)
 		{
-			var localLibrary = await _libraryPersister.Get() ?? new StoryData[0];
+			var localLibrary = await _libraryPersister.Load(ct) ?? new StoryData[0];
 
-			var sort = await _librarySortService.GetLibrarySortCategory();
+			var sort = await _librarySortService.GetLibrarySortCategory(ct);
 			var sortedStories = SortStoryData(localLibrary, sort);
 
 			return sortedStories;
@@ -452,7 +461,7 @@ namespace Solridex.Business.Services
 			var files = await folder.GetFilesAsync(CommonFileQuery.OrderByName);
 			var lastSyncSetting = _settingsService.GetSetting(LastSyncSettingsKey);
 
-			var libraryStories = await _libraryPersister.Get() ?? new StoryData[0];
+			var libraryStories = await _libraryPersister.Load(ct) ?? new StoryData[0];
 			var dictionaryLibrary = libraryStories.ToDictionary(x => x.Id);
 
 			// Story files are keyed by display name (name without extension), which must equal the
@@ -497,7 +506,7 @@ namespace Solridex.Business.Services
 
 		private async Task UpdateLibraryFromWeb(CancellationToken ct, UserData user)
 		{
-			var localLibraryDictionary = (await _libraryPersister.Get() ?? new StoryData[0]).ToDictionary(x => x.Id);
+			var localLibraryDictionary = (await _libraryPersister.Load(ct) ?? new StoryData[0]).ToDictionary(x => x.Id);
 			// With no stored token, "0" is sent as the starting point.
 			var localLibraryLastRead = _settingsService.GetSetting(LastSyncSettingsKey) ?? "0";
 
@@ -545,7 +554,7 @@ namespace Solridex.Business.Services
 
 				if (changes.Deleted.Any())
 				{
-					await _libraryPersister.Save(localLibraryDictionary.Values.ToArray());
+					await _libraryPersister.Save(ct, localLibraryDictionary.Values.ToArray());
 				}
 
 				// The token advances only when at least one known story changed or moved its
@@ -711,6 +720,7 @@ namespace Solridex.Business.Services
 			await PersistLibrary(ct, user, library.Convert(), library.Stories, 0);
 		}
 
+#if LEGACY_LIBRARY_VARIANT // LibraryService.6.cs builds PersistLibrary: it applies a change log in one persister transaction or replaces the whole library, and keeps the sync timestamp in the settings
 		private async Task PersistLibrary(CancellationToken ct, UserData user, LibraryChangesData changes, StoryData[] libraryStories, long lastLibrarySync)
 		{
 
@@ -726,5 +736,6 @@ namespace Solridex.Business.Services
 			// lifetime through _backgroundDisposable.
 			ScheduleAddToDownload(mergedStories);
 		}
+#endif
 	}
 }
