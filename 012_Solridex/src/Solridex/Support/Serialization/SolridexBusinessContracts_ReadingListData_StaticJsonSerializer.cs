@@ -351,23 +351,23 @@ namespace Solridex.Support.Serialization
                     global::Solridex.Support.Serialization.SolridexBusinessContracts_UserData_StaticJsonSerializer.Instance.Serialize(writer, entity.User);
                 }
                 objectWriter.WritePropertyName("numStories");
-                ((TextWriter)writer).Write((long)entity.NumStories);
+                writer.Write((long)entity.NumStories);
                 arrayValue_local = entity.SampleCovers;
                 if (arrayValue_local != null)
                 {
                     objectWriter.WritePropertyName("sample_covers");
-                    ((TextWriter)writer).Write('[');
+                    writer.Write('[');
                     IEnumerator_local = arrayValue_local.GetEnumerator();
                     if (IEnumerator_local.MoveNext())
                     {
                         writer.WriteStringValue(((String)IEnumerator_local.Current));
                         while (IEnumerator_local.MoveNext())
                         {
-                            ((TextWriter)writer).Write(',');
+                            writer.Write(',');
                             writer.WriteStringValue(((String)IEnumerator_local.Current));
                         }
                     }
-                    ((TextWriter)writer).Write(']');
+                    writer.Write(']');
                 }
                 propertyValue_local = entity.Cover;
                 if (propertyValue_local != null)
@@ -391,23 +391,23 @@ namespace Solridex.Support.Serialization
                 if (arrayValue_local != null)
                 {
                     objectWriter.WritePropertyName("Tags");
-                    ((TextWriter)writer).Write('[');
+                    writer.Write('[');
                     IEnumerator_local = arrayValue_local.GetEnumerator();
                     if (IEnumerator_local.MoveNext())
                     {
                         writer.WriteStringValue(((String)IEnumerator_local.Current));
                         while (IEnumerator_local.MoveNext())
                         {
-                            ((TextWriter)writer).Write(',');
+                            writer.Write(',');
                             writer.WriteStringValue(((String)IEnumerator_local.Current));
                         }
                     }
-                    ((TextWriter)writer).Write(']');
+                    writer.Write(']');
                 }
                 objectWriter.WritePropertyName("featured");
-                ((TextWriter)writer).Write(entity.IsFeatured);
+                writer.Write(entity.IsFeatured);
                 objectWriter.WritePropertyName("isFeatured");
-                ((TextWriter)writer).Write(entity.IsFeatured2);
+                writer.Write(entity.IsFeatured2);
                 if (entity.ResponseMessage != null)
                 {
                     objectWriter.WritePropertyName("message");
@@ -417,7 +417,7 @@ namespace Solridex.Support.Serialization
                 if (nValue.HasValue)
                 {
                     objectWriter.WritePropertyName("code");
-                    ((TextWriter)writer).Write((long)nValue.Value);
+                    writer.Write((long)nValue.Value);
                 }
                 propertyValue_local = entity.ErrorType;
                 if (propertyValue_local != null)
@@ -429,7 +429,7 @@ namespace Solridex.Support.Serialization
                 if (nValue.HasValue)
                 {
                     objectWriter.WritePropertyName("error_code");
-                    ((TextWriter)writer).Write((long)nValue.Value);
+                    writer.Write((long)nValue.Value);
                 }
                 if (entity.Error != null)
                 {

@@ -429,7 +429,7 @@ namespace Solridex.Support.Serialization
 				writer.Write(entity.IsCompleted);
 				__jsonWriter.WritePropertyName("category");
 				writer.Write(entity.Category);
-				if (entity.Categories != null) { __jsonWriter.WritePropertyName("categories"); writer.Write('['); var __enumerator = entity.Categories.GetEnumerator(); if (__enumerator.MoveNext()) { writer.Write(__enumerator.Current); while (__enumerator.MoveNext()) { writer.Write(','); writer.Write(__enumerator.Current); } } writer.Write(']'); }
+				if (entity.Categories != null) { __jsonWriter.WritePropertyName("categories"); writer.Write('['); var __enumerator = entity.Categories.GetEnumerator(); if (__enumerator.MoveNext()) { writer.Write((int)__enumerator.Current); while (__enumerator.MoveNext()) { writer.Write(','); writer.Write((int)__enumerator.Current); } } writer.Write(']'); }
 				if (entity.Tags != null) { __jsonWriter.WritePropertyName("tags"); SolridexBusinessContracts_TagsSerializer_CustomSerializer.Instance.Serialize(writer, entity.Tags); }
 				__jsonWriter.WritePropertyName("rating");
 				writer.Write(entity.Rating);
