@@ -15,7 +15,6 @@ namespace velneNex.Umbrella.Presentation.Light
     using System.Reactive.Linq;
     using System.Reactive.Subjects;
     using System.Reactive.Disposables;
-    using velneNex.Umbrella.Presentation.Simple;
     using System.Threading.Tasks;
     using System.Threading;
     using velneNex.Umbrella.Web.Query.Cache;
