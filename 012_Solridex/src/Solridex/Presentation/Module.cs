@@ -14,9 +14,7 @@ using velneNex.Umbrella.Presentation.Light.Resources;
 using velneNex.Umbrella.Services;
 using velneNex.Umbrella.Services.Contract;
 using velneNex.Umbrella.Activation.Contracts;
-using Solridex.Presentation.ActivityExtensions;
 using Solridex.Presentation.Contracts;
-using Solridex.Presentation.Converters;
 using Solridex.Presentation.Services;
 
 namespace Solridex.Presentation

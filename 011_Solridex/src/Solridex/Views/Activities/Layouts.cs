@@ -14,7 +14,6 @@ using velneNex.Umbrella.Presentation.Light;
 using velneNex.Umbrella.Views.Activities.Layouting;
 using velneNex.Umbrella.Views.Services.ViewPresenters;
 using Solridex.Presentation.Presenters;
-using Solridex.Presentation.ViewModels;
 using Solridex.Views.Content.Browser;
 using Solridex.Views.Content.Diagnostics;
 using Solridex.Views.Content.Library;
@@ -38,6 +37,7 @@ using Solridex.Views.Pages.Settings;
 using Solridex.Views.Pages.StoryEdit;
 using Solridex.Views.Pages.Story;
 using Windows.UI.Xaml.Controls;
+using ViewActivitiesController = Solridex.Views.Content.Diagnostics.ViewActivitiesController;
 
 namespace Solridex.Views.Activities
 {

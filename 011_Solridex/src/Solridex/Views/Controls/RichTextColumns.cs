@@ -9,7 +9,6 @@ using Windows.UI.Xaml;
 using Windows.UI.Xaml.Controls;
 using Windows.UI.Xaml.Controls.Primitives;
 using Windows.UI.Xaml.Markup;
-using Solridex.Core;
 using velneNex.Umbrella.Extensions;
 
 namespace Solridex.Views.Controls

@@ -9,7 +9,6 @@ using Windows.UI.Xaml.Documents;
 using Windows.UI.Xaml.Markup;
 using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Views.Behaviors;
-using Solridex.Core;
 
 namespace Solridex.Views.Controls
 {

@@ -12,7 +12,6 @@ using velneNex.Umbrella.Presentation.Light.Extensions.DynamicProperties;
 using velneNex.Umbrella.Presentation.Light.Extensions.References;
 using velneNex.Umbrella.Extensions;
 using Solridex.Business;
-using Solridex.Presentation.Content.User;
 using System;
 using System.Reactive;
 using System.Reactive.Linq;

@@ -6,7 +6,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
-using Solridex.Presentation.Pickers;
 
 namespace Solridex.Presentation.Extensions
 {

@@ -12,7 +12,6 @@ using System.Reactive.Linq;
 using Solridex.Business.Contracts;
 using Solridex.Presentation.Activities;
 using Solridex.Presentation.Content.Profile;
-using Solridex.Presentation.Pages.DeepLink;
 using Solridex.Business.Extensions;
 using System.Diagnostics.CodeAnalysis;
 

@@ -19,7 +19,6 @@ using velneNex.Umbrella.Presentation.Light.Extensions.DynamicProperties;
 using velneNex.Umbrella.Presentation.Messaging;
 using velneNex.Umbrella.Services.Input;
 using Solridex.Business.Extensions;
-using Solridex.Model;
 using Solridex.Presentation.Activities;
 using Solridex.Presentation.Layout;
 
@@ -55,9 +54,9 @@ namespace Solridex.Presentation.Presenters
         private async Task LogOut(CancellationToken ct)
         {
             var logoutResult = await this.ShowConfirmationMessage(ct, "Logout_Title", "Logout_Body", "Logout_Ok", "General_Cancel");
-            // Logging out proceeds only on the first option; cancel or dismissal returns without
+            // Logging out proceeds only on the confirming button; cancel or dismissal returns without
             // side effects.
-            if (logoutResult != MessagingButtonResult.Options1)
+            if (logoutResult != MessagingButtonResult.Ok)
             {
                 return;
             }

@@ -8,7 +8,6 @@ using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Presentation.Composition;
 using velneNex.Umbrella.Presentation.Light.Resources;
 using Solridex.Business.Entities;
-using Solridex.Services.Contract;
 
 namespace Solridex.Presentation.Services
 {

@@ -1,6 +1,5 @@
 using System;
 using velneNex.Umbrella.Presentation.Light;
-using Solridex.Presentation.Content.Home;
 
 namespace Solridex.Presentation.Content.Browser
 {

@@ -2,7 +2,6 @@ using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Logging;
 using velneNex.Umbrella.Presentation.Light;
 using velneNex.Umbrella.Presentation.Light.Extensions.DynamicProperties;
-using Solridex.Business.Concurrency;
 using Windows.Storage;
 using System;
 using System.Linq;

@@ -13,7 +13,6 @@ using Solridex.Business.Entities;
 using Solridex.Presentation.Extensions;
 using System.Reactive.Threading.Tasks;
 using velneNex.Umbrella.Presentation.Light.Extensions;
-using Solridex.Presentation.Dialogs.SuggestionFeedback;
 
 namespace Solridex.Presentation.Content.Discover
 {

@@ -7,8 +7,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using Solridex.Business.Contracts;
 using Solridex.Business.Extensions;
-using Solridex.Business.Services.Library;
-using Solridex.Net.Exceptions;
 using Solridex.Presentation.Activities;
 using velneNex.Umbrella;
 using velneNex.Umbrella.Concurrency;
@@ -20,7 +18,6 @@ using velneNex.Umbrella.Presentation.Light.Extensions.GenericAsyncItems.Core;
 using velneNex.Umbrella.Presentation.Light.Extensions.DynamicProperties;
 using velneNex.Umbrella.Presentation.Light.Extensions.AVVM.VirtualSource.LinearPaging;
 using velneNex.Umbrella.Web.Query.Cache;
-using Solridex.Net.Entities.Errors;
 
 namespace Solridex.Presentation.Content.Library
 {

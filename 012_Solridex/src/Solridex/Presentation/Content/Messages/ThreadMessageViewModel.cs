@@ -13,7 +13,6 @@ using velneNex.Umbrella.Presentation.Activities.ViewActivities;
 using velneNex.Umbrella.Presentation.Light;
 using velneNex.Umbrella.Presentation.Light.Extensions;
 using velneNex.Umbrella.Presentation.Light.Extensions.DynamicProperties;
-using Solridex.Net.Exceptions;
 
 namespace Solridex.Presentation.Content.Messages
 {

@@ -28,7 +28,7 @@ namespace Solridex.Presentation.Content.News
             // calling the service.
             if (groupUrl.IsNullOrEmpty()) { return null; }
 
-            return await BusinessServices().Notifications.GetNotificationsFromUrl(ct, groupUrl);
+            return await this.BusinessServices().Notifications.GetNotificationsFromUrl(ct, groupUrl);
         }
 
         protected override async Task<NotificationsData> GetNextPage(CancellationToken ct, string url)

@@ -29,7 +29,6 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
 using Solridex.Business.Contracts;
-using Solridex.Business.Contracts.MockResponses;
 using Solridex.Business.Entities;
 using Solridex.Business.Extensions;
 using Solridex.Presentation.Layout;

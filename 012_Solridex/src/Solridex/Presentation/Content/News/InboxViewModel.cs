@@ -17,9 +17,6 @@ using velneNex.Umbrella.Presentation.Light.Extensions.AVVM.VirtualSource.LinearP
 using System.Threading;
 using velneNex.Umbrella.Concurrency;
 using velneNex.Umbrella.Logging;
-using Solridex.Presentation.Content.News.VirtualSources;
-using Solridex.Resources;
-using Solridex.Presentation.Content.News.VirtualSources.LinearPaging;
 using Solridex.Business.Extensions;
 using velneNex.Umbrella.Presentation.Light;
 using velneNex.Umbrella.Presentation.Light.Extensions;

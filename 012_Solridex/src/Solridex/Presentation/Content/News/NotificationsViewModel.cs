@@ -22,8 +22,7 @@ using velneNex.Umbrella.Web.Query.Cache;
 using Solridex.Business.Contracts;
 using Solridex.Business.Entities;
 using Solridex.Business.Extensions;
-using Solridex.Business.Pins;
-using Solridex.Presentation.Stories.CreateStory;
+using Notification = Solridex.Business.Entities.Notification;
 
 namespace Solridex.Presentation.Content.News
 {

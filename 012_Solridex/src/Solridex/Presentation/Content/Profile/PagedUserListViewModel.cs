@@ -12,7 +12,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using Solridex.Business.Contracts;
 using Solridex.Business.Entities;
-using Solridex.Utility;
 
 namespace Solridex.Presentation.Content.Profile
 {

@@ -9,7 +9,6 @@ using CommonServiceLocator;
 using velneNex.Umbrella.Presentation.Light;
 using velneNex.Umbrella.Presentation.Light.Extensions.Commands;
 using Solridex.Business.Contracts;
-using Solridex.Business.Data.AutoCompletedPersistable;
 using Solridex.Business.Entities;
 using Solridex.Business.Extensions;
 using Windows.UI.Xaml.Controls;

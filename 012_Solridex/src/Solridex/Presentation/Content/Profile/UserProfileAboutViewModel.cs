@@ -25,7 +25,6 @@ using Solridex.Business.Contracts;
 using Solridex.Business;
 using Solridex.Business.Extensions;
 using Solridex.Presentation.Activities;
-using Solridex.Presentation.Notifications;
 using ApplicationFramework.Extensions;
 using velneNex.Umbrella.Equality;
 using System.Reactive.Linq;

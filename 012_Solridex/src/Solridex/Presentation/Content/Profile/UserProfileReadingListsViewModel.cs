@@ -8,7 +8,6 @@ using System.Reactive.Threading.Tasks;
 using System.Threading;
 using System.Threading.Tasks;
 using Solridex.Business.Contracts;
-using Solridex.ExternalServices;
 using Solridex.Presentation.Extensions;
 using velneNex.Umbrella;
 using velneNex.Umbrella.Concurrency;
@@ -113,7 +112,7 @@ namespace Solridex.Presentation.Content.Profile
         private async Task<ParentedItem<ReadingListData, ViewModelBase>[]> GetReadingLists(CancellationToken ct, IObserver<string> pageUrlObserver, FuncAsync<string> getCurrentProfileUsername)
         {
             var username = await getCurrentProfileUsername(ct);
-            var data = await BusinessServices().ReadingList.GetForUser(ct, username);
+            var data = await this.BusinessServices().ReadingList.GetForUser(ct, username);
 
             // Stores the next-page URL before returning so the following page request can find it;
             // a null response stores null, which ends paging.
@@ -125,7 +124,7 @@ namespace Solridex.Presentation.Content.Profile
 
         private async Task<ParentedItem<ReadingListData, ViewModelBase>[]> GetNextPageReadingLists(CancellationToken ct, string url, IObserver<string> pageUrlObserver)
         {
-            var data = await BusinessServices().Search.FindReadingListsByUrl(ct, url);
+            var data = await this.BusinessServices().Search.FindReadingListsByUrl(ct, url);
 
             // Overwrites the stored URL with the link to the page after this one, keeping exactly
             // one pending URL at a time.
@@ -147,7 +146,7 @@ namespace Solridex.Presentation.Content.Profile
             // leaves the list untouched.
             if (result == MessagingButtonResult.Custom2)
             {
-                await BusinessServices().ReadingList.Delete(ct, item.Id);
+                await this.BusinessServices().ReadingList.Delete(ct, item.Id);
             }
         }
 
@@ -157,14 +156,14 @@ namespace Solridex.Presentation.Content.Profile
                 listName => AsyncValue.Return(listName.HasValueTrimmed(), Schedulers.Default))
             {
                 ServiceLocator = this.ServiceLocator,
-                Caption = Services().Resources.Get("CreateReadingList_Caption"),
-                Text = Services().Resources.Get("CreateReadingList_Text"),
-                OkText = Services().Resources.Get("CreateReadingList_OkText"),
-                CancelText = Services().Resources.Get("General_Cancel"),
+                Caption = this.Services().Resources.Get("CreateReadingList_Caption"),
+                Text = this.Services().Resources.Get("CreateReadingList_Text"),
+                OkText = this.Services().Resources.Get("CreateReadingList_OkText"),
+                CancelText = this.Services().Resources.Get("General_Cancel"),
                 Type = PromptViewModel.PromptType.Text,
             };
 
-            var messageResult = await Services().AsyncMessaging.ShowAsync(prompt).FirstAsync(ct);
+            var messageResult = await this.Services().AsyncMessaging.ShowAsync(prompt).FirstAsync(ct);
 
             if (messageResult == MessagingResult.Ok)
             {
@@ -172,7 +171,7 @@ namespace Solridex.Presentation.Content.Profile
                 // creates nothing.
                 var response = await prompt.Value;
 
-                await BusinessServices().ReadingList.Create(ct, response);
+                await this.BusinessServices().ReadingList.Create(ct, response);
             }
         }
 

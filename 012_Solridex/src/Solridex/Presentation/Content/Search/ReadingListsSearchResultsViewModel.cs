@@ -1,4 +1,3 @@
-using Solridex.Presentation.ReadingLists;
 using ApplicationFramework.Presentation;
 using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Observables;

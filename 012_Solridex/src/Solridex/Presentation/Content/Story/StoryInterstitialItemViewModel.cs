@@ -8,7 +8,6 @@ using velneNex.Umbrella.Presentation.Light.Builders.Property;
 using velneNex.Umbrella.Presentation.Light.Extensions;
 using velneNex.Umbrella.Presentation.Light.Extensions.DynamicProperties;
 using Solridex.Presentation.Activities;
-using Solridex.Presentation.Content.User;
 
 namespace Solridex.Presentation.Content.Story
 {

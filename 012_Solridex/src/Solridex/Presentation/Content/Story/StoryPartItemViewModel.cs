@@ -18,7 +18,6 @@ namespace Solridex.Presentation.Content.Story
 	using Solridex.Business.Entities;
 	using Solridex.Business.Extensions;
 	using Solridex.Presentation.Activities;
-	using Solridex.Presentation.Content.Story.Behaviors;
 	using Solridex.Presentation.Layout;
 	using Windows.UI.Xaml;
 	using Windows.UI.Xaml.Documents;

@@ -8,7 +8,6 @@ using System.Reactive.Threading.Tasks;
 using System.Threading;
 using System.Threading.Tasks;
 using ApplicationFramework.Extensions;
-using ApplicationFramework.Services.Launching;
 using velneNex.Umbrella;
 using velneNex.Umbrella.Concurrency;
 using velneNex.Umbrella.Equality;
@@ -22,9 +21,7 @@ using Solridex.Business;
 using Solridex.Business.Contracts;
 using Solridex.Business.Entities;
 using Solridex.Business.Extensions;
-using Solridex.I18n.Extensions;
 using Solridex.Presentation.Activities;
-using Solridex.Presentation.Library;
 using ApplicationFramework.Entities;
 
 namespace Solridex.Presentation.Content.Story

@@ -4,7 +4,7 @@ using System.Reactive.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Windows.Security.Authentication.Web;
-using ApplicationFramework.Services.ContinuationService;
+using static ApplicationFramework.Services.ContinuationService;
 using velneNex.Umbrella;
 using velneNex.Umbrella.Concurrency;
 using velneNex.Umbrella.Observables;

@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using velneNex.Umbrella.Presentation.Light;
 using Solridex.Business.Contracts;
 using Solridex.Business.Entities;
-using Solridex.Localization;
 using Solridex.Presentation.Activities;
 using Solridex.Presentation.Content.Comments;
 using Solridex.Presentation.Extensions;

@@ -4,7 +4,6 @@ using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Presentation.Light;
 using Solridex.Business.Contracts;
 using Solridex.Business.Entities;
-using Solridex.Localization;
 using Solridex.Presentation.Activities;
 using Solridex.Presentation.Content.Comments;
 using Solridex.Presentation.Extensions;

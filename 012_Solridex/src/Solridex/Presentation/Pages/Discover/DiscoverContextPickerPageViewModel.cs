@@ -12,7 +12,6 @@ using System.Linq;
 using System.Reactive.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using Solridex.Business.Data.Abstractions;
 using Solridex.Business.Entities;
 using Solridex.Presentation.Activities;
 using Solridex.Presentation.Extensions;

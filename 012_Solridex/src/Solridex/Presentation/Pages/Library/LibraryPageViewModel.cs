@@ -22,9 +22,7 @@ using Solridex.Business.Contracts;
 using Solridex.Business.Entities;
 using Solridex.Business.Extensions;
 using Solridex.Presentation.Activities;
-using Solridex.Presentation.Activities.Story;
 using Solridex.Presentation.Content.Library;
-using Solridex.Presentation.Content.WebView;
 using Solridex.Presentation.Entities;
 
 namespace Solridex.Presentation.Pages.Library

@@ -8,11 +8,8 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Solridex.Business.Entities;
-using Solridex.Core;
-using Solridex.Extensions;
 using Solridex.Presentation;
 using Solridex.Presentation.Content.Library;
-using Solridex.Services;
 
 namespace Solridex.Presentation.Pages.Library
 {

@@ -5,7 +5,6 @@ using velneNex.Umbrella.Presentation.Light;
 using velneNex.Umbrella.Presentation.Light.Extensions.DynamicProperties;
 using Solridex.Business.Entities;
 using Solridex.Presentation.Activities;
-using Solridex.Presentation.Commands;
 using Solridex.Presentation.Extensions;
 
 namespace Solridex.Presentation.Pages.Media

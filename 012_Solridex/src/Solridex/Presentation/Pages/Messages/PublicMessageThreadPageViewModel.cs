@@ -16,7 +16,6 @@ using velneNex.Umbrella.Presentation.Light.Extensions;
 using velneNex.Umbrella.Presentation.Light.Extensions.DynamicProperties;
 using Windows.UI.ViewManagement;
 using Solridex.Presentation.Pages.Comments;
-using Solridex.Presentation.Pages.Common;
 
 namespace Solridex.Presentation.Pages.Messages
 {

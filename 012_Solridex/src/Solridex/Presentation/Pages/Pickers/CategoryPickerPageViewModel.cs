@@ -9,9 +9,7 @@ using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Presentation.Light;
 using velneNex.Umbrella.Presentation.Light.Extensions.DynamicProperties;
 using Solridex.Business.Entities;
-using Solridex.BusinessServices.Extensions;
 using Solridex.Presentation.Extensions;
-using Solridex.Resources;
 
 namespace Solridex.Presentation.Pages.Pickers
 {

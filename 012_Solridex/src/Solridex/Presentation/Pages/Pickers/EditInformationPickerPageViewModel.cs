@@ -7,11 +7,9 @@ using velneNex.Umbrella.Presentation.Light;
 using velneNex.Umbrella.Presentation.Light.Extensions.DynamicProperties;
 using System.Reactive.Linq;
 using Solridex.Business.Entities;
-using Solridex.Resources;
 using velneNex.Umbrella.Services.Dispatching;
 using System;
 using velneNex.Umbrella.Services;
-using Solridex.BusinessServices.Extensions;
 using ApplicationFramework.Presentation;
 using Solridex.Presentation.Extensions;
 

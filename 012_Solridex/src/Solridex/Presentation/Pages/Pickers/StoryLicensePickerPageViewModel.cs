@@ -15,7 +15,6 @@ using velneNex.Umbrella.Presentation.Messaging.Show;
 using velneNex.Umbrella.Services;
 using velneNex.Umbrella.Services.Messaging;
 using Solridex.Business.Entities;
-using Solridex.Services.Messaging.Messages;
 
 namespace Solridex.Presentation.Pages.Pickers
 {

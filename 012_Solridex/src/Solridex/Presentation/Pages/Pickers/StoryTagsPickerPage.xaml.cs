@@ -11,7 +11,6 @@ using System.Linq;
 using System.Reactive.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using Solridex.Core;
 
 namespace Solridex.Presentation.Pages.Pickers
 {

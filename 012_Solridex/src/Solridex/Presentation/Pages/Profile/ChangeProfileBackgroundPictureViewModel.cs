@@ -9,7 +9,6 @@ using Windows.Storage.Pickers;
 using Windows.ApplicationModel.Activation;
 using CommonServiceLocator;
 using velneNex.Umbrella.Core;
-using Solridex.Business.BusinessFeatures.IBusiness;
 using System.Reactive.Concurrency;
 using System.Reactive.Linq;
 using System.Reactive.Subjects;

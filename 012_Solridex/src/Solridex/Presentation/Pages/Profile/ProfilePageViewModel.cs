@@ -1,6 +1,5 @@
 using Windows.Storage;
-using ApplicationFramework.Couplers.Services.FileOpenPicker;
-using ApplicationFramework.Services.ContinuationService;
+using static ApplicationFramework.Services.ContinuationService;
 using velneNex.Umbrella;
 using velneNex.Umbrella.Concurrency;
 using velneNex.Umbrella.ComponentModel;
@@ -28,10 +27,7 @@ using Solridex.Business.Entities;
 using Solridex.Business.Extensions;
 using Solridex.Presentation.Activities;
 using Solridex.Presentation.Content.Profile;
-using Solridex.Presentation.DescriptionSheet;
 using Solridex.Presentation.Extensions;
-using Solridex.Presentation.LocalData;
-using Solridex.Presentation.Pages.DescriptionSheet;
 
 namespace Solridex.Presentation.Pages.Profile
 {

@@ -29,21 +29,8 @@ using velneNex.Umbrella.Views.Reactive;
 using velneNex.Umbrella.Web.Query.Cache;
 using Solridex.Business.Contracts;
 using Solridex.Business.Extensions;
-using Solridex.Business.ReadingList;
-using Solridex.Libraries;
 using Solridex.Presentation.Activities;
-using Solridex.Presentation.Activities.Parameters;
-using Solridex.Presentation.Common.Utils;
-using Solridex.Presentation.Core;
-using Solridex.Presentation.Core.Reactive;
 using Solridex.Presentation.Extensions;
-using Solridex.Presentation.Interactions.Next;
-using Solridex.Presentation.Interactions.Notifications.Toast;
-using Solridex.Presentation.Interactions.Parameters;
-using Solridex.Presentation.Services.Restologist;
-using Solridex.Presentation.Services.Restologist.Localytics;
-using Solridex.Presentation.Services.Rx;
-using Solridex.Presentation.ViewModels.Adapters;
 
 namespace Solridex.Presentation.Pages.ReadingList
 {

@@ -18,7 +18,6 @@ using velneNex.Umbrella.Concurrency;
 using Solridex.Business.Contracts;
 using Solridex.Business.Extensions;
 using Solridex.Presentation.Activities;
-using Solridex.Presentation.Commands;
 using Solridex.Presentation.Extensions;
 using System.Reactive;
 using System.Reactive.Subjects;

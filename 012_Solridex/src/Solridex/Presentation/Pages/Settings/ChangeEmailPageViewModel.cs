@@ -4,7 +4,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Presentation.Light.Extensions.DynamicProperties;
-using Solridex.Presentation.Validation;
 using velneNex.Umbrella.Presentation.Light;
 using velneNex.Umbrella.Presentation.Light.Extensions;
 using Solridex.Presentation.Extensions;

@@ -1,6 +1,6 @@
 using ApplicationFramework;
 using ApplicationFramework.Extensions;
-using ApplicationFramework.Services.ContinuationService;
+using static ApplicationFramework.Services.ContinuationService;
 using velneNex.Umbrella;
 using velneNex.Umbrella.Concurrency;
 using velneNex.Umbrella.Extensions;

@@ -7,7 +7,7 @@ using System.Reactive.Subjects;
 using System.Reactive.Threading.Tasks;
 using System.Threading.Tasks;
 using ApplicationFramework.Extensions;
-using ApplicationFramework.Services.ContinuationService;
+using static ApplicationFramework.Services.ContinuationService;
 using velneNex.Umbrella;
 using velneNex.Umbrella.Concurrency;
 using velneNex.Umbrella.Extensions;

@@ -30,14 +30,13 @@ using System.Linq;
 using System.Diagnostics.CodeAnalysis;
 using System.Reactive.Concurrency;
 using ApplicationFramework.Extensions;
-using ApplicationFramework.Services.ContinuationService;
+using static ApplicationFramework.Services.ContinuationService;
 using ApplicationFramework.Entities;
 using Solridex.Business.Contracts;
 using Solridex.Business.Entities;
 using Solridex.Business.Extensions;
 using Solridex.Presentation.Activities;
 using Solridex.Presentation.Layout;
-using Solridex.Presentation.Login.Navigate;
 using Solridex.Presentation.Extensions;
 
 namespace Solridex.Presentation.Pages.StoryEdit

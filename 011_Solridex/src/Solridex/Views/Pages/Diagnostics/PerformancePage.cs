@@ -1,0 +1,12 @@
+using Windows.UI.Xaml.Controls;
+
+namespace Solridex.Views.Pages.Diagnostics
+{
+	/// <summary>
+	/// Page of the "DiagPerformance" activity (see Views/Activities/Layouts.cs). Its view model, PerformancePageViewModel,
+	/// is created and set as its DataContext by the activity that shows it.
+	/// </summary>
+	public sealed class PerformancePage : Page
+	{
+	}
+}

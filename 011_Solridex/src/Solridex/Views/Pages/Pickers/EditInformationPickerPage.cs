@@ -1,0 +1,12 @@
+using Windows.UI.Xaml.Controls;
+
+namespace Solridex.Views.Pages.Pickers
+{
+	/// <summary>
+	/// Page of the "EditInformationPicker" activity (see Views/Activities/Layouts.cs). Its view model, EditInformationPickerPageViewModel,
+	/// is created and set as its DataContext by the activity that shows it.
+	/// </summary>
+	public sealed class EditInformationPickerPage : Page
+	{
+	}
+}

@@ -1,0 +1,12 @@
+using Windows.UI.Xaml.Controls;
+
+namespace Solridex.Views.Pages.Profile
+{
+	/// <summary>
+	/// Page of the "Profile" activity (see Views/Activities/Layouts.cs). Its view model, ProfilePageViewModel,
+	/// is created and set as its DataContext by the activity that shows it.
+	/// </summary>
+	public sealed class ProfilePage : Page
+	{
+	}
+}

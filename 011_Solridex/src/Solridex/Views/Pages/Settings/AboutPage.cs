@@ -1,0 +1,12 @@
+using Windows.UI.Xaml.Controls;
+
+namespace Solridex.Views.Pages.Settings
+{
+	/// <summary>
+	/// Page of the "About" activity (see Views/Activities/Layouts.cs). Its view model, AboutPageViewModel,
+	/// is created and set as its DataContext by the activity that shows it.
+	/// </summary>
+	public sealed class AboutPage : Page
+	{
+	}
+}

@@ -1,0 +1,12 @@
+using Windows.UI.Xaml.Controls;
+
+namespace Solridex.Views.Pages.Settings
+{
+	/// <summary>
+	/// Page of the "AccountSettings" activity (see Views/Activities/Layouts.cs). Its view model, AccountSettingsPageViewModel,
+	/// is created and set as its DataContext by the activity that shows it.
+	/// </summary>
+	public sealed class AccountSettingsPage : Page
+	{
+	}
+}

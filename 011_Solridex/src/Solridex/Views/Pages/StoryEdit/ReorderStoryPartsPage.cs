@@ -1,0 +1,12 @@
+using Windows.UI.Xaml.Controls;
+
+namespace Solridex.Views.Pages.StoryEdit
+{
+	/// <summary>
+	/// Page of the "ReorderStoryParts" activity (see Views/Activities/Layouts.cs). Its view model, ReorderStoryPartsPageViewModel,
+	/// is created and set as its DataContext by the activity that shows it.
+	/// </summary>
+	public sealed class ReorderStoryPartsPage : Page
+	{
+	}
+}
