@@ -9,7 +9,6 @@ using Windows.UI.Xaml;
 using Windows.UI.Xaml.Controls.Primitives;
 using Windows.UI.Xaml.Data;
 using velneNex.Umbrella.Presentation.Light.Extensions;
-using velneNex.Umbrella.Presentation.Light.Diagnostics;
 
 
 namespace velneNex.Umbrella.Views.Behaviors
@@ -60,7 +59,7 @@ namespace velneNex.Umbrella.Views.Behaviors
         // added to it later still count, while a collection set afterwards is not seen.
         pulseView.SetBinding(
           LoadingIndicator.IsActiveProperty,
-          new Binding
+          new global::Windows.UI.Xaml.Data.Binding
           {
             Source = presenter,
             Path = new PropertyPath("DataState"),
