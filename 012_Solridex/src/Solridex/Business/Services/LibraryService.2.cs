@@ -8,10 +8,6 @@ using Newtonsoft.Json.Linq;
 using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Logging;
 using velneNex.Umbrella.Services.Contract.BackgroundTransfer;
-<<<<<<< HEAD
-using velneNex.Umbrella.ViewServices.Serialization;
-=======
->>>>>>> app-business
 using Windows.Storage;
 using Solridex.Business.Entities;
 using Solridex.Business.Extensions;

@@ -10,10 +10,6 @@ namespace Solridex.Support.Serialization
     using velneNex.Umbrella.Presentation.Media;
     using velneNex.Umbrella.Services;
     using velneNex.Umbrella.Services.Contract;
-<<<<<<< HEAD
-=======
-    using velneNex.Umbrella.ViewModels;
->>>>>>> core-data
     using velneNex.Umbrella.Views;
     using Umbrella.Web.Serialization.Json;
 

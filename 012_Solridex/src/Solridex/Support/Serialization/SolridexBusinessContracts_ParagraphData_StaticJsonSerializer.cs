@@ -1,9 +1,5 @@
 namespace Solridex.Support.Serialization
 {
-<<<<<<< HEAD
-=======
-    using Newtonsoft.Json.Linq;
->>>>>>> core-data
     using velneNex.Umbrella;
     using velneNex.Umbrella.Extensions;
     using System;

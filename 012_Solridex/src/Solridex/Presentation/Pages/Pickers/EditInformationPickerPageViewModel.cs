@@ -7,11 +7,6 @@ using velneNex.Umbrella.Presentation.Light;
 using velneNex.Umbrella.Presentation.Light.Extensions.DynamicProperties;
 using System.Reactive.Linq;
 using Solridex.Business.Entities;
-<<<<<<< HEAD
-using velneNex.Umbrella.Services.Dispatching;
-=======
-using Solridex.Resources;
->>>>>>> core-data
 using System;
 using velneNex.Umbrella.Services;
 using ApplicationFramework.Presentation;
