@@ -25,7 +25,6 @@ using System.Reactive;
 using System.Reactive.Threading.Tasks;
 using System.Threading.Tasks;
 using System.Windows;
-using velneNex.Umbrella.Presentation.Messaging.Parameters;
 using velneNex.Umbrella.Utilities;
 using velneNex.Umbrella.Presentation;
 
