@@ -132,7 +132,7 @@ namespace velneNex.Umbrella.Web.Cache
 		{
 			// Removes only the weak entry; a holder already in _referenceHolder keeps its item
 			// alive until it expires.
-			return AsyncValue.DeferredStart(() => _cache.Remove(key), _writeScheduler);
+			return AsyncValue.DeferredStart(() => { _cache.Remove(key); }, _writeScheduler);
 		}
 
 		public IAsyncValue<Unit> ClearAsync()

@@ -16,7 +16,7 @@ namespace velneNex.Umbrella.Web.Cache
         {
         }
 
-        public CacheItem(string key, DateTimeOffset creationDate, T value, CacheMetadata[] metadata)
+        public CacheItem(string key, DateTimeOffset creationDate, T value, CacheMetadata[] metadata = null)
         {
             Key = key;
             CreationDate = creationDate;

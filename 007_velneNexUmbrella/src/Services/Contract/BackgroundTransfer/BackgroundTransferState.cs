@@ -47,7 +47,7 @@ namespace velneNex.Umbrella.Services.Contract.BackgroundTransfer
 			};
 		}
 
-		public static BackgroundTransferState CreateComplete(long? statusCode)
+		public static BackgroundTransferState CreateComplete(long? statusCode = null)
 		{
 			return new BackgroundTransferState
 			{

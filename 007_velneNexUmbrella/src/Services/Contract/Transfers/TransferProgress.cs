@@ -67,7 +67,7 @@ namespace velneNex.Umbrella.Services.Contract.Transfers
 		/// <summary>
 		/// Completion always reports both fractions as 1.
 		/// </summary>
-		public static TransferProgress CreateComplete(long uploaded, long? statusCode, long downloaded)
+		public static TransferProgress CreateComplete(long uploaded = 0, long? statusCode = null, long downloaded = 0)
 		{
 			return new TransferProgress
 			{

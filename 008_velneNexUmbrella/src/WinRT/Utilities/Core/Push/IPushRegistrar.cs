@@ -12,12 +12,12 @@ namespace velneNex.Umbrella.WinRT.Utilities.Core.Push
 		/// </summary>
 		/// <param name="channelUri">The push channel URI.</param>
 		/// <param name="context">The registration context.</param>
-		IAsyncValue<Unit> RegisterDevice(string channelUri, string context);
+		IAsyncValue<Unit> RegisterDevice(string channelUri, string context = null);
 
 		/// <summary>
 		/// Unregisters the device.
 		/// </summary>
 		/// <param name="context">The registration context.</param>
-		IAsyncValue<Unit> UnregisterDevice(string context);
+		IAsyncValue<Unit> UnregisterDevice(string context = null);
 	}
 }

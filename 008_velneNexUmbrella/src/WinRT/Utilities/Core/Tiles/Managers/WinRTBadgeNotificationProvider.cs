@@ -37,7 +37,7 @@ namespace velneNex.Umbrella.WinRT.Utilities.Core.Tiles.Managers
                 numberString = badgeNumberNullable.Value.ToString(CultureInfo.InvariantCulture);
             }
 
-            WinRTLayout.BadgeNotificationGlyphType? badgeGlyph = def.FindProperty<WinRTLayout.BadgeNotificationGlyphType?>(TileProperties.BadgeNotificationGlyphValue);
+            Layouts.WinRTLayout.BadgeNotificationGlyphType? badgeGlyph = def.FindProperty<Layouts.WinRTLayout.BadgeNotificationGlyphType?>(TileProperties.BadgeNotificationGlyphValue);
             // A glyph, when set, overrides any number, so setting both shows the glyph.
             if (badgeGlyph.HasValue)
             {

@@ -328,7 +328,7 @@ namespace velneNex.Umbrella.WinRT.Utilities.Core.Tiles.Managers
                                          // FindAllAsync only returns secondary tiles. This lets
                                          // callers address the application tile through the same
                                          // instance model.
-                                         var result = new List<TileInstance>() { new TileInstance("MainTile", "MainTile") };
+                                         var result = new List<ITileInstance>() { new TileInstance("MainTile", "MainTile") };
                                          result.AddRange(tiles.Select(tile => this.CreateTileInstance(tile)));
                                          return result;
                                      })
