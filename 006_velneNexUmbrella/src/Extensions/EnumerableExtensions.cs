@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
+using velneNex.Umbrella.Logging;
 
 namespace velneNex.Umbrella.Extensions
 {
@@ -134,6 +135,25 @@ namespace velneNex.Umbrella.Extensions
 		}
 
 		/// <summary>
+		/// Returns the first item that matches the predicate; when there is none, creates one with
+		/// the factory and adds it.
+		/// </summary>
+		public static T FindOrCreate<T>(this ICollection<T> collection, Func<T, bool> predicate, Func<T> factory)
+		{
+			foreach (var item in collection)
+			{
+				if (predicate(item))
+				{
+					return item;
+				}
+			}
+
+			var created = factory();
+			collection.Add(created);
+			return created;
+		}
+
+		/// <summary>
 		/// Joins the items with the separator.
 		/// </summary>
 		public static string JoinBy<T>(this IEnumerable<T> source, string separator)
@@ -212,6 +232,51 @@ namespace velneNex.Umbrella.Extensions
 		}
 
 		/// <summary>
+		/// Removes every item that matches the predicate.
+		/// </summary>
+		public static void Remove<T>(this IList<T> list, Func<T, bool> predicate)
+		{
+			for (var i = list.Count - 1; i >= 0; i--)
+			{
+				if (predicate(list[i]))
+				{
+					list.RemoveAt(i);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Returns the sequence followed by one more item.
+		/// </summary>
+		public static IEnumerable<T> Concat<T>(this IEnumerable<T> source, T item)
+		{
+			foreach (var existing in source)
+			{
+				yield return existing;
+			}
+
+			yield return item;
+		}
+
+		/// <summary>
+		/// Returns the distinct items of the sequence other than the given ones, as
+		/// <see cref="Enumerable.Except{TSource}(IEnumerable{TSource}, IEnumerable{TSource})"/> does.
+		/// </summary>
+		public static IEnumerable<T> Except<T>(this IEnumerable<T> source, params T[] items)
+		{
+			return Enumerable.Except(source, items);
+		}
+
+		/// <summary>
+		/// Returns the distinct items of the sequence other than the given ones, compared with the
+		/// comparer.
+		/// </summary>
+		public static IEnumerable<T> Except<T>(this IEnumerable<T> source, IEqualityComparer<T> comparer, params T[] items)
+		{
+			return Enumerable.Except(source, items, comparer);
+		}
+
+		/// <summary>
 		/// Replaces every item that matches the predicate with the given one.
 		/// </summary>
 		public static void Replace<T>(this IList<T> list, Func<T, bool> predicate, T replacement)
@@ -241,6 +306,26 @@ namespace velneNex.Umbrella.Extensions
 			foreach (var item in source.ToArray())
 			{
 				item?.Dispose();
+			}
+		}
+
+		/// <summary>
+		/// Disposes every item; an item whose disposal throws is logged with the message and the
+		/// others are still disposed.
+		/// </summary>
+		public static void DisposeAllOrLog<T>(this IEnumerable<T> source, string errorMessage)
+			where T : IDisposable
+		{
+			foreach (var item in source.ToArray())
+			{
+				try
+				{
+					item?.Dispose();
+				}
+				catch (Exception e)
+				{
+					LogManager.GetLogger(typeof(EnumerableExtensions)).Error(errorMessage, e);
+				}
 			}
 		}
 

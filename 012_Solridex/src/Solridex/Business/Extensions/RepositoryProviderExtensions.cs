@@ -502,7 +502,7 @@ namespace Solridex.Business.Extensions
 				.ToData<LoginResponseData>(ct);
 		}
 
-		public static Task<LoginResponseData> FacebookSignUp(this IRepositoryProvider repositoryProvider, CancellationToken ct, string email, string token, string birthday)
+		public static Task<LoginResponseData> FacebookSignUp(this IRepositoryProvider repositoryProvider, CancellationToken ct, string email, string token, string birthday = null)
 		{
 			return repositoryProvider
 				.GetVersion4Repository()

@@ -11,7 +11,6 @@ using Windows.Web.Http.Filters;
 using Solridex.Business.Contracts;
 using Solridex.Business.Entities;
 using Solridex.Business.Repositories;
-using Solridex.Business.Utilities;
 using velneNex.Umbrella;
 using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Services.Contract.Settings;
@@ -150,6 +149,8 @@ namespace Solridex.Business.Services
         /// </summary>
         public IObservable<UserData> GetAndObserveCurrentUser() =>
             _settingsService.GetValue("User", () => (UserData)null);
+
+        public UserData CurrentUser => GetAndObserveCurrentUser().FirstAsync().Wait();
 
         public IObservable<string> GetAndObserveCurrentUserId() =>
             _settingsService.GetValue("UserId", () => (string)null);

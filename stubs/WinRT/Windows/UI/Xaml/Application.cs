@@ -1,6 +1,7 @@
 // Part of the stand-in for the Windows Runtime.
 using System;
 using System.Linq;
+using System.Threading;
 using Windows.ApplicationModel;
 using Windows.ApplicationModel.Activation;
 using Windows.UI.Core;
@@ -39,9 +40,12 @@ namespace Windows.UI.Xaml
 		public static void Start(ApplicationInitializationCallback callback)
 		{
 			if (callback == null) throw new ArgumentNullException(nameof(callback));
-			var window = Window.Current;
+			var window = Window.Main;
+			var cancelRequested = 0;
 			ConsoleCancelEventHandler onCancel = (s, e) =>
 			{
+				// The first Ctrl+C suspends the app and closes the window; a second one ends the process at once.
+				if (Interlocked.Exchange(ref cancelRequested, 1) != 0) return;
 				e.Cancel = true;
 				window.Dispatcher.Post(CoreDispatcherPriority.High, () =>
 				{
@@ -71,7 +75,7 @@ namespace Windows.UI.Xaml
 		/// <summary>Ends the app: the window closes and Start returns.</summary>
 		public void Exit()
 		{
-			var window = Window.Current;
+			var window = Window.Main;
 			if (window.Dispatcher.HasThreadAccess) window.Close();
 			else window.Dispatcher.Post(CoreDispatcherPriority.High, window.Close);
 		}
@@ -134,7 +138,7 @@ namespace Windows.UI.Xaml
 		/// <summary>Hands an activation (e.g. a picker or sign-in continuation) to the running app on its UI thread.</summary>
 		internal static void ActivateFromHost(IActivatedEventArgs args)
 		{
-			var window = Window.Current;
+			var window = Window.Main;
 			window.Dispatcher.Post(CoreDispatcherPriority.Normal, () => _current?.Activate(args));
 		}
 

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Windows.Foundation;
+using Windows.UI.Core;
 using Windows.UI.Xaml.Data;
 using Windows.UI.Xaml.Documents;
 
@@ -15,6 +16,8 @@ namespace Windows.UI.Xaml
 	public class FrameworkElement : UIElement
 	{
 		private ResourceDictionary _resources;
+		private int _treeGeneration;
+		private bool _loadedRaised;
 		private readonly Dictionary<DependencyProperty, BindingExpression> _bindings = new Dictionary<DependencyProperty, BindingExpression>();
 
 		public FrameworkElement()
@@ -180,18 +183,36 @@ namespace Windows.UI.Xaml
 
 		internal void RaiseLayoutUpdated() => LayoutUpdated?.Invoke(this, null);
 
+		/// <summary>The template is built as the element enters the tree; as in a layout pass, an error there goes to Application.UnhandledException.</summary>
 		internal override void OnEnteringLiveTree()
 		{
-			ApplyTemplateCore();
+			try
+			{
+				ApplyTemplateCore();
+			}
+			catch (Exception ex)
+			{
+				Application.ReportUnhandled(ex);
+			}
 		}
 
+		/// <summary>Loaded is raised after the element entered the tree, after the layout pass and the normal work queued (as the platform raises it after layout).</summary>
 		internal override void OnEnteredLiveTree()
 		{
-			Loaded?.Invoke(this, new RoutedEventArgs { OriginalSource = this });
+			var generation = ++_treeGeneration;
+			Window.Main.Dispatcher.Post(CoreDispatcherPriority.Low, () =>
+			{
+				if (!IsInLiveTree || generation != _treeGeneration || _loadedRaised) return;
+				_loadedRaised = true;
+				Loaded?.Invoke(this, new RoutedEventArgs { OriginalSource = this });
+			});
 		}
 
 		internal override void OnLeftLiveTree()
 		{
+			_treeGeneration++;
+			if (!_loadedRaised) return;
+			_loadedRaised = false;
 			Unloaded?.Invoke(this, new RoutedEventArgs { OriginalSource = this });
 		}
 
