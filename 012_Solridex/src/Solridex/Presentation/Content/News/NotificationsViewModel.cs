@@ -23,8 +23,7 @@ using Solridex.Business.Contracts;
 using Solridex.Business.Entities;
 using Notification = Solridex.Business.Entities.Notification;
 using Solridex.Business.Extensions;
-using Solridex.Business.Pins;
-using Solridex.Presentation.Stories.CreateStory;
+using Notification = Solridex.Business.Entities.Notification;
 
 namespace Solridex.Presentation.Content.News
 {

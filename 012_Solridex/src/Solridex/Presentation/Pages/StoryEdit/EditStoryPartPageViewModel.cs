@@ -11,8 +11,6 @@ using velneNex.Umbrella.Presentation.Activities.ViewActivities;
 using velneNex.Umbrella.Presentation.Activities.ViewActivities.Navigate;
 using velneNex.Umbrella.Presentation.Light.Extensions.DynamicProperties;
 using velneNex.Umbrella.Presentation.Light.Extensions.Navigate;
-using velneNex.Umbrella.Services.Contract.Input;
-using velneNex.Umbrella.Services.Contract.Messaging;
 using velneNex.Umbrella.Services.Input;
 using velneNex.Umbrella.Services.Messaging;
 using velneNex.Umbrella.Presentation.Navigation;
@@ -30,14 +28,13 @@ using System.Linq;
 using System.Diagnostics.CodeAnalysis;
 using System.Reactive.Concurrency;
 using ApplicationFramework.Extensions;
-using ApplicationFramework.Services.ContinuationService;
+using static ApplicationFramework.Services.ContinuationService;
 using ApplicationFramework.Entities;
 using Solridex.Business.Contracts;
 using Solridex.Business.Entities;
 using Solridex.Business.Extensions;
 using Solridex.Presentation.Activities;
 using Solridex.Presentation.Layout;
-using Solridex.Presentation.Login.Navigate;
 using Solridex.Presentation.Extensions;
 
 namespace Solridex.Presentation.Pages.StoryEdit
