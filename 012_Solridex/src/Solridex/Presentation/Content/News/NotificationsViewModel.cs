@@ -21,9 +21,9 @@ using velneNex.Umbrella.Presentation.Light.Vm;
 using velneNex.Umbrella.Web.Query.Cache;
 using Solridex.Business.Contracts;
 using Solridex.Business.Entities;
+using Notification = Solridex.Business.Entities.Notification;
 using Solridex.Business.Extensions;
-using Solridex.Business.Pins;
-using Solridex.Presentation.Stories.CreateStory;
+using Notification = Solridex.Business.Entities.Notification;
 
 namespace Solridex.Presentation.Content.News
 {

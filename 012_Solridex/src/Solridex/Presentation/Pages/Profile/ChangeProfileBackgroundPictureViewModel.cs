@@ -1,3 +1,4 @@
+using System;
 using velneNex.Umbrella.Concurrency;
 using Solridex.Business;
 using Solridex.Business.Extensions;
@@ -9,7 +10,6 @@ using Windows.Storage.Pickers;
 using Windows.ApplicationModel.Activation;
 using CommonServiceLocator;
 using velneNex.Umbrella.Core;
-using Solridex.Business.BusinessFeatures.IBusiness;
 using System.Reactive.Concurrency;
 using System.Reactive.Linq;
 using System.Reactive.Subjects;
