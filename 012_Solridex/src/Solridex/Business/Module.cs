@@ -38,15 +38,14 @@ namespace Solridex.Business
             container.Register<IDataPersister<string[]>>("RecentSearches",
                 c => new StorageDataPersister<string[]>(
                     serializer: container.ResolveNamed<ISerializer>("JsonSerializer"),
-                    resourceName: "RecentSearches"));
+                    fileName: "RecentSearches"));
 
             RegisterRepositories(container);
             RegisterBusinessServices(container);
 
             container.Register<IQueryBuilderFactory>(c =>
                 new QueryBuilderFactory(c,
-                    c.Resolve<IBackgroundSchedulerProvider<SchedulerScope>>().ServiceRequests(),
-                    automaticSchedulerChange: false));
+                    c.Resolve<IBackgroundSchedulerProvider<SchedulerScope>>().ServiceRequests()));
         }
 
         public static void InitializeWithDispatcher(Container container, IScheduler dispatcherScheduler)

@@ -10,7 +10,7 @@ namespace Solridex.Business.Extensions
 		/// </summary>
 		public static string GetSetting(this ISettingsService<string> settingsService, string key)
 		{
-			return settingsService.GetValue<string>(key, () => null).FirstAsync().Wait();
+			return settingsService.GetValue<string>(key, () => (string)null).FirstAsync().Wait();
 		}
 
 		/// <summary>

@@ -27,7 +27,7 @@ namespace Solridex.Business.Persistence
 
         #region Constructor
         public StoryDataPersister(ISerializer serializer, Func<CancellationToken, Task<StorageFolder>> rootFolder)
-            : base(serializer, TargetFileName, rootFolder, 3, failOnUnexpectedConcurrentUpdate: true)
+            : base(serializer, TargetFileName, rootFolder, 3)
         {
             _storiesChanged = new Subject<Unit>();
             _rootFolder = rootFolder;

@@ -10,6 +10,7 @@ using System.Threading.Tasks;
 using Solridex.Business.Contracts;
 using Solridex.Business.Extensions;
 using Solridex.Business.Repositories;
+using velneNex.Umbrella;
 using velneNex.Umbrella.Extensions;
 using Windows.Foundation;
 using Windows.System;

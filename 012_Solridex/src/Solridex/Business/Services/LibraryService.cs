@@ -686,7 +686,7 @@ namespace Solridex.Business.Services
 				byte[] buffer;
 				using (var stream = await file.OpenAsync(FileAccessMode.Read))
 				{
-					buffer = velneNex.Umbrella.Extensions.StreamExtensions.ReadToEnd(stream.AsStream());
+					buffer = velneNex.Umbrella.Extensions.StreamExtensions.ReadBytes(stream.AsStream());
 				}
 				var stories = _serializer.DeserializeFromJsonBytes<StoryData[]>(buffer);
 
