@@ -16,7 +16,7 @@ namespace velneNex.Umbrella
 	/// <summary>
 	/// Conversions to <see cref="IAsyncValue{T}"/> and the operators that keep a value an async
 	/// value. Awaiting an async value (directly, or through <see cref="ToTask{T}"/> and
-	/// <see cref="FirstAsync{T}"/>) gives its first value; an async value that completes without
+	/// FirstAsync) gives its first value; an async value that completes without
 	/// value fails with <see cref="InvalidOperationException"/>.
 	/// </summary>
 	public static class AsyncValueExtensions
@@ -99,17 +99,19 @@ namespace velneNex.Umbrella
 		}
 
 		/// <summary>
-		/// The first value, as a task.
+		/// The first value of the observable (or async value), as a task; cancelling the token
+		/// disposes the subscription. A source that completes without value fails the task with
+		/// <see cref="InvalidOperationException"/>.
 		/// </summary>
-		public static Task<T> FirstAsync<T>(this IAsyncValue<T> source, CancellationToken ct)
+		public static Task<T> FirstAsync<T>(this IObservable<T> source, CancellationToken ct)
 		{
 			return TaskObservableExtensions.ToTask(source.Take(1), ct);
 		}
 
 		/// <summary>
-		/// The first value, or <paramref name="defaultValue"/> when the value completes empty.
+		/// The first value, or <paramref name="defaultValue"/> when the source completes empty.
 		/// </summary>
-		public static Task<T> FirstOrDefaultAsync<T>(this IAsyncValue<T> source, CancellationToken ct, T defaultValue = default(T))
+		public static Task<T> FirstOrDefaultAsync<T>(this IObservable<T> source, CancellationToken ct, T defaultValue = default(T))
 		{
 			return TaskObservableExtensions.ToTask(source.Take(1).DefaultIfEmpty(defaultValue), ct);
 		}
@@ -173,9 +175,12 @@ namespace velneNex.Umbrella
 			return Observable.Select(source, _ => Unit.Default).AsAsyncValue();
 		}
 
-		public static IAsyncValue<Unit> SelectValueUnit<T>(this IAsyncValue<T> source)
+		/// <summary>
+		/// <see cref="Unit"/> once the source gives its first value (the rest is not waited for).
+		/// </summary>
+		public static IAsyncValue<Unit> SelectValueUnit<T>(this IObservable<T> source)
 		{
-			return source.SelectUnit();
+			return Observable.Select(Observable.Take(source, 1), _ => Unit.Default).AsAsyncValue();
 		}
 
 		/// <summary>

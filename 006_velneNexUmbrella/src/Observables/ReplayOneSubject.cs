@@ -127,7 +127,7 @@ namespace velneNex.Umbrella.Observables
 		/// </summary>
 		public Task<T> FirstAsync(CancellationToken ct)
 		{
-			return System.Reactive.Threading.Tasks.ObservableTaskExtensions.FirstAsync(this, ct);
+			return AsyncValueExtensions.FirstAsync(this, ct);
 		}
 
 		public void OnNext(T value)
