@@ -10,6 +10,7 @@ using System.Runtime.CompilerServices;
 using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Threading.Tasks;
+using Windows.Foundation;
 
 namespace velneNex.Umbrella
 {
@@ -60,6 +61,20 @@ namespace velneNex.Umbrella
 			}
 
 			return new AsyncValueAdapter<Unit>(task.ToObservable());
+		}
+
+		/// <summary>
+		/// The result of a Windows Runtime asynchronous operation; disposing a subscription cancels
+		/// the operation.
+		/// </summary>
+		public static IAsyncValue<T> AsAsyncValue<T>(this IAsyncOperation<T> operation)
+		{
+			if (operation == null)
+			{
+				throw new ArgumentNullException(nameof(operation));
+			}
+
+			return new AsyncValueAdapter<T>(Observable.FromAsync(ct => operation.AsTask(ct)));
 		}
 
 		/// <summary>
