@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reactive;
 using System.Reactive.Concurrency;
 using System.Threading;
 using System.Threading.Tasks;
@@ -66,6 +67,14 @@ namespace velneNex.Umbrella.Extensions
 
 				ct.ThrowIfCancellationRequested();
 				return Task.FromResult(_stream.GetInputStreamAt(0).AsStreamForRead());
+			}
+
+			/// <summary>
+			/// The content belongs to whoever gave the stream: deleting only releases the stream.
+			/// </summary>
+			public IAsyncValue<Unit> Delete(IScheduler scheduler)
+			{
+				return AsyncValue.DeferredStart(() => _stream.Dispose(), scheduler);
 			}
 		}
 	}
