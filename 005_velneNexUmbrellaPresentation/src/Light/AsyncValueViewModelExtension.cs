@@ -36,7 +36,7 @@ namespace velneNex.Umbrella.Presentation.Light
 			// first requested.
 			viewModel.Build(vmb => vmb
 				.Properties(pb => pb
-					.Attach<IAsyncValueViewModel<TValue>>(name, () => viewModel.AsyncValueViewModelProvider().Get(name, build))));
+					.Attach<IAsyncValueViewModel<TValue>>(name, () => viewModel.AsyncValueViewModelProvider().Get<TValue>(name, build))));
 		}
 
 		/// <summary>
@@ -52,7 +52,7 @@ namespace velneNex.Umbrella.Presentation.Light
 						// The property name is read inside the properties callback, so the
 						// delegate runs when the builder applies properties, not at declaration.
 						var name = dynamicProperty().Name;
-						return pb.Attach<IAsyncValueViewModel<TValue>>(name, () => viewModel.AsyncValueViewModelProvider().Get(name, build));
+						return pb.Attach<IAsyncValueViewModel<TValue>>(name, () => viewModel.AsyncValueViewModelProvider().Get<TValue>(name, build));
 					}));
 		}
 

@@ -50,6 +50,14 @@ namespace velneNex.Umbrella.Presentation.Light
 			return _resourcesService.Get(id, null, scope);
 		}
 
+		/// <summary>
+		/// A lookup in the global scope that needs no view.
+		/// </summary>
+		public string GetString(string resourceKey)
+		{
+			return GetString(null, resourceKey);
+		}
+
 		#region Plumbing
 		public ViewModelBase ExtendedValue
 		{

@@ -145,7 +145,7 @@ namespace velneNex.Umbrella.Presentation.Activities.ViewActivities
 					CanExecuteChanged?.Invoke(this, new EventArgs());
 					// Captured on the calling thread so the end notification can return there;
 					// falls back to immediate when no dispatcher exists.
-					var dispatcher = CoreDispatcherScheduler.Current ?? Scheduler.Immediate;
+					var dispatcher = (IScheduler)CoreDispatcherScheduler.Current ?? Scheduler.Immediate;
 
 					try
 					{
