@@ -12,7 +12,6 @@ using velneNex.Umbrella.Client;
 using System.Reactive.Concurrency;
 using velneNex.Umbrella.Concurrency;
 using velneNex.Umbrella.Extensibility;
-using velneNex.Umbrella.Services.Concurrency;
 using velneNex.Umbrella.Threading;
 using System.Diagnostics;
 

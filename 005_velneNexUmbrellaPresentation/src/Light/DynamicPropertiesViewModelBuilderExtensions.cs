@@ -53,7 +53,7 @@ namespace velneNex.Umbrella.Presentation.Light
 				// The build is registered as a required dependency, so it runs when the view model
 				// itself is built rather than when properties are declared.
 				parentBuilder
-					.RegisterBuildDependency(() => newBuilder.Build(), optional: false);
+					.RegisterBuildDependency(() => newBuilder.Build(), false);
 
 				return newBuilder;
 			});

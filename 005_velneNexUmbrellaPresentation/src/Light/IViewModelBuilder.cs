@@ -21,6 +21,6 @@ namespace velneNex.Umbrella.Presentation.Light
 		/// supportsPostInjectionBuild marks whether the step may still run after the model has been
 		/// injected.
 		/// </summary>
-		void RegisterBuildDependency(Action action, bool supportsPostInjectionBuild);
+		void RegisterBuildDependency(Action action, bool supportsPostInjectionBuild = false);
 	}
 }

@@ -130,7 +130,7 @@ namespace velneNex.Umbrella.Views.Activities
 							var outdateActivities = validation.LinkedActivities
 											.Safe()
 											.Distinct( _activityComparer )
-											.Except( _activityComparer, infos.Activity )
+											.Except( new[] { infos.Activity }, _activityComparer )
 											.ToArray();
 
 							this.Started( instance );

@@ -1,4 +1,5 @@
 using System.Threading;
+using System.Linq;
 using System.Threading.Tasks;
 
 namespace velneNex.Umbrella.Views.Activities.Plugins

@@ -88,7 +88,7 @@ namespace velneNex.Umbrella.Presentation.Light.Extensions.DynamicProperties
             }
 
             var owner = _parentBuilder.ParentBuilder.Owner;
-            this._registration = owner.DynamicProperties.Register(this.PropertyName);
+            this._registration = ((IViewModelExtensionSource)owner).DynamicProperties.Register(this.PropertyName);
 
             if (IsSubscribeOnLoaded())
             {

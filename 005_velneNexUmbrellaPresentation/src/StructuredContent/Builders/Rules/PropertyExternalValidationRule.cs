@@ -16,7 +16,7 @@ namespace velneNex.Umbrella.Presentation.StructuredContent.Builders.Rules
     /// them to not-evaluated when the property changes.
     /// </summary>
     internal class PropertyExternalValidationRule
-        : IRule
+        : IRule, IDisposable
     {
         private readonly ISubject<IRuleValidationResult, IRuleValidationResult> _validationSubject;
         private readonly System.Reactive.Concurrency.IScheduler _scheduler;

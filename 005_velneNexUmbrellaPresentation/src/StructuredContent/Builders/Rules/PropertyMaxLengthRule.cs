@@ -17,7 +17,7 @@ namespace velneNex.Umbrella.Presentation.StructuredContent.Builders.Rules
     ///		Represents a custom rule provided by a maximum length.
     ///</summary>
     internal class PropertyMaxLengthRule
-        : IRule
+        : IRule, IDisposable
     {
         /// <summary>
         /// Length check over the property's untyped value; results are kept in a subject that

@@ -17,7 +17,7 @@ namespace velneNex.Umbrella.Presentation.StructuredContent.Builders.Rules
     /// <remarks>
     /// The IDynamicProperty must be 'untyped'. 
     /// </remarks>
-    internal class PropertyRequiredRule : IRule
+    internal class PropertyRequiredRule : IRule, IDisposable
     {
         private readonly IDynamicProperty _property;
         private readonly ushort _minLength;

@@ -15,7 +15,7 @@ namespace velneNex.Umbrella.Presentation.StructuredContent.Builders.Rules
     /// Base for typed rules: subclasses supply an asynchronous check, and this class handles timing
     /// modes and caching of the latest result.
     /// </summary>
-    internal abstract class PropertyRuleBase<T> : IRule
+    internal abstract class PropertyRuleBase<T> : IRule, IDisposable
     {
         private readonly IDynamicProperty<T> _property;
         private readonly IScheduler _scheduler;

@@ -26,7 +26,7 @@ namespace velneNex.Umbrella.Extensions
 			var toRemove = first
 				.ToRemove
 				.Concat(second.ToRemove)
-				.Except(config.Instance)
+				.Except(new[] { config.Instance })
 				.Distinct()
 				.ToArray();
 
