@@ -118,7 +118,7 @@ namespace velneNex.Umbrella.Presentation.Light
                 () =>
                     builder.ParentBuilder.Owner
                         .AsyncValueViewModelProvider()
-                        .Create(
+                        .Create<IEnumerable<T>>(
                             propertyName,
                             b => avvmBuilder(b).ExecuteWithPaging<T, IEnumerable<T>>(paginationBuilder)));
         }
@@ -143,7 +143,7 @@ namespace velneNex.Umbrella.Presentation.Light
                 () =>
                     builder.ParentBuilder.Owner
                         .AsyncValueViewModelProvider()
-                        .Create(
+                        .Create<IEnumerable<T>>(
                             propertyName,
                             b =>
                                 b.ExecutePagedLinear(
@@ -785,7 +785,7 @@ namespace velneNex.Umbrella.Presentation.Light
                        .Error(ex => vm.Log().Error(ex))
                        .Execute(async ct =>
                        {
-                           var picked = await vm.ServiceLocator.GetInstance<IPickerService>().Pick<TValue>(ct);
+                           var picked = await vm.ServiceLocator.GetInstance<IPickerService>().Pick<TValue>(ct, parameters: null);
                            // A null pick means nothing was chosen. The value property is then left
                            // unchanged.
                            if (picked != null)
@@ -824,7 +824,7 @@ namespace velneNex.Umbrella.Presentation.Light
                        .Error(ex => vm.Log().Error(ex))
                        .Execute(async ct =>
                        {
-                           var picked = await vm.ServiceLocator.GetInstance<IPickerService>().Pick<TPick>(ct);
+                           var picked = await vm.ServiceLocator.GetInstance<IPickerService>().Pick<TPick>(ct, parameters: null);
                            if (picked != null)
                            {
                                // With no conversion, the picked item is converted through
@@ -868,7 +868,7 @@ namespace velneNex.Umbrella.Presentation.Light
                        .Error(ex => vm.Log().Error(ex))
                        .Execute(async ct =>
                        {
-                           var picked = await vm.ServiceLocator.GetInstance<IPickerService>().Pick<TPick>(ct);
+                           var picked = await vm.ServiceLocator.GetInstance<IPickerService>().Pick<TPick>(ct, parameters: null);
                            if (picked != null)
                            {
                                // The same token is passed on, so cancelling the command also

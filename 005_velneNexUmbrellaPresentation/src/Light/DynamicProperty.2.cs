@@ -28,7 +28,7 @@ namespace velneNex.Umbrella.Presentation.Light
 			var values = innerValue
 				.Select(m => m.Value.SelectOrDefault(val => (T)val, default(T)));
 
-			_value = Subject.Create(adapter, values);
+			_value = Subject.Create<T>(adapter, values);
 		}
 
 		public void Dispose()

@@ -28,7 +28,7 @@ namespace velneNex.Umbrella.Presentation.Activities.Common.Diagnostics
 				.Properties(pb => pb
 				    .Attach("Stack", GetAndObserveStack)
 					.Attach("ActivitesRegistry", () => ServiceLocator.GetInstance<IViewActivitiesController>().ActivityRegistry)
-					.AttachCommand("Start", b => b.Execute((infos, ct) => ServiceLocator.GetInstance<IViewActivitiesController>().Start(ct, new ViewActivityRequest(infos.Activity.Name, null))).Error(async e => this.Log().Error("Start failed", e)))
+					.AttachCommand<ViewActivityInfos>("Start", b => b.Execute((infos, ct) => ServiceLocator.GetInstance<IViewActivitiesController>().Start(ct, new ViewActivityRequest(infos.Activity.Name, null))).Error(async e => this.Log().Error("Start failed", e)))
 				));
 		}
 
@@ -37,7 +37,7 @@ namespace velneNex.Umbrella.Presentation.Activities.Common.Diagnostics
 			// Each snapshot yields a new set of window view models, grouped by window id and
 			// ordered by title text, not by numeric id.
 			return ServiceLocator.GetInstance<IViewActivitiesController>().GetAndObserveStack(200)
-				.Select(stack => ToInstanceViewModels(stack).GroupBy(vm => vm.Instance.View.WindowId).Select(activities => CreateItemViewModel(() => new WindowViewModel(activities,stack.DefaultWindow))).OrderBy(vm => vm.Title).ToArray());
+				.Select(stack => ToInstanceViewModels(stack).GroupBy(vm => vm.Instance.View.WindowId).Select(activities => this.CreateItemViewModel(() => new WindowViewModel(activities,stack.DefaultWindow))).OrderBy(vm => vm.Title).ToArray());
 		}
 
 	    private IEnumerable<ActivityInstanceViewModel> ToInstanceViewModels(IViewActivityStack stack)
@@ -53,7 +53,7 @@ namespace velneNex.Umbrella.Presentation.Activities.Common.Diagnostics
 				.Concat(stack.Actives)
 				.Concat(stack.Visibles)
 				.Distinct() // We feed multiple collections from the stack (instance is more visible than actives, but might be in the stack)
-				.Select(instance => cached.GetValueOrDefaultAndRemove(instance) ?? CreateItemViewModel(() => new ActivityInstanceViewModel(instance)))
+				.Select(instance => cached.GetValueOrDefaultAndRemove(instance) ?? this.CreateItemViewModel(() => new ActivityInstanceViewModel(instance)))
 				.Do(vm =>
 				{
 					// ViewModels are not observable (yet ...) and that's why we set their state in one time
@@ -114,7 +114,7 @@ namespace velneNex.Umbrella.Presentation.Activities.Common.Diagnostics
 						.Attach(IsVisible, () => false)
 						.Attach(IsActive, () => false)
 						.Attach(Layoutable, GetAndObserveLayoutable)
-						.Attach(Layouted, () => instance.GetAndObserveView().Select(v => CreateItemViewModel(() => new LayoutedViewViewModel(v))))
+						.Attach(Layouted, () => instance.GetAndObserveView().Select(v => this.CreateItemViewModel(() => new LayoutedViewViewModel(v))))
 					));
 			}
 
