@@ -3,6 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
+using System.Reactive.Linq;
+using velneNex.Umbrella.Logging;
 
 namespace velneNex.Umbrella.Extensions
 {
@@ -23,6 +25,15 @@ namespace velneNex.Umbrella.Extensions
 		/// Returns the sequence without its null items.
 		/// </summary>
 		public static IEnumerable<T> Trim<T>(this IEnumerable<T> source)
+			where T : class
+		{
+			return source.Where(item => item != null);
+		}
+
+		/// <summary>
+		/// Returns the observable sequence without its null values (the same trim as for sequences).
+		/// </summary>
+		public static IObservable<T> Trim<T>(this IObservable<T> source)
 			where T : class
 		{
 			return source.Where(item => item != null);
@@ -258,6 +269,24 @@ namespace velneNex.Umbrella.Extensions
 		}
 
 		/// <summary>
+		/// Returns the distinct items of the sequence other than the given ones, as
+		/// <see cref="Enumerable.Except{TSource}(IEnumerable{TSource}, IEnumerable{TSource})"/> does.
+		/// </summary>
+		public static IEnumerable<T> Except<T>(this IEnumerable<T> source, params T[] items)
+		{
+			return Enumerable.Except(source, items);
+		}
+
+		/// <summary>
+		/// Returns the distinct items of the sequence other than the given ones, compared with the
+		/// comparer.
+		/// </summary>
+		public static IEnumerable<T> Except<T>(this IEnumerable<T> source, IEqualityComparer<T> comparer, params T[] items)
+		{
+			return Enumerable.Except(source, items, comparer);
+		}
+
+		/// <summary>
 		/// Replaces every item that matches the predicate with the given one.
 		/// </summary>
 		public static void Replace<T>(this IList<T> list, Func<T, bool> predicate, T replacement)
@@ -287,6 +316,26 @@ namespace velneNex.Umbrella.Extensions
 			foreach (var item in source.ToArray())
 			{
 				item?.Dispose();
+			}
+		}
+
+		/// <summary>
+		/// Disposes every item; an item whose disposal throws is logged with the message and the
+		/// others are still disposed.
+		/// </summary>
+		public static void DisposeAllOrLog<T>(this IEnumerable<T> source, string errorMessage)
+			where T : IDisposable
+		{
+			foreach (var item in source.ToArray())
+			{
+				try
+				{
+					item?.Dispose();
+				}
+				catch (Exception e)
+				{
+					LogManager.GetLogger(typeof(EnumerableExtensions)).Error(errorMessage, e);
+				}
 			}
 		}
 
