@@ -458,7 +458,9 @@ namespace Solridex.Business.Services
 
 			// Only the top level of the library folder is listed; the query result is ordered by
 			// file name.
-			var files = await folder.GetFilesAsync(CommonFileQuery.OrderByName);
+			// PerformLegacyStorageAdjustments gives null when there is no library folder yet (first
+			// run): there are no local files then.
+			var files = folder == null ? new StorageFile[0] : await folder.GetFilesAsync(CommonFileQuery.OrderByName);
 			var lastSyncSetting = _settingsService.GetSetting(LastSyncSettingsKey);
 
 			var libraryStories = await _libraryPersister.Load(ct) ?? new StoryData[0];
