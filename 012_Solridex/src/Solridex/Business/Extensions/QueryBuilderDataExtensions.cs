@@ -63,16 +63,17 @@ namespace Solridex.Business.Extensions
 		}
 
 		/// <summary>
-		/// Like <see cref="ToData{T}"/>, but answered from the query cache while its entry is
-		/// fresh (and the cache policy of the current transaction allows it). Identical requests
-		/// in flight at the same time share one call. The cache entry is kept per
+		/// Like <see cref="ToData{T}"/>, but through the query cache, under the policy of the
+		/// current cache transaction or else the framework's default policy (entries stay fresh for
+		/// the server's max-age or Expires, else for CacheTimeToLive). Identical requests in
+		/// flight at the same time share one call. The cache entry is kept per
 		/// <paramref name="languageId"/>, for replies that depend on the user's language.
 		/// </summary>
 		public static async Task<T> ToCachedData<T>(this IQueryBuilder builder, CancellationToken ct, string languageId = null)
 			where T : ResponseBase
 		{
 			var query = builder.ToQuery();
-			var cachedQuery = new QueryCache(query, CacheTimeToLive, CachePolicy.CacheThenRefresh);
+			var cachedQuery = new QueryCache(query, CacheTimeToLive, QueryCacheExtensions.DefaultCachePolicy);
 			if (languageId.HasValue())
 			{
 				cachedQuery.AddCustomKeySelector((q, key) => "{0}{1}cache_language={2}".InvariantCultureFormat(key, key.Contains("?") ? "&" : "?", Uri.EscapeDataString(languageId)));
