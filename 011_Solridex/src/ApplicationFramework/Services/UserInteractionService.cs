@@ -3,7 +3,6 @@ using ApplicationFramework.Entities;
 using velneNex.Umbrella.Extensions;
 using System;
 using System.Reactive.Linq;
-using velneNex.Umbrella.Core;
 using System.Reactive;
 using Windows.UI.Core;
 using Windows.UI.ViewManagement;

@@ -1,4 +1,3 @@
-using velneNex.Umbrella.ComponentModel;
 using Windows.Foundation;
 using Windows.UI.Xaml;
 using Windows.UI.Xaml.Controls;

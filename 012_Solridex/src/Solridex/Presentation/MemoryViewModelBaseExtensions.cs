@@ -1,5 +1,4 @@
 using velneNex.Umbrella.Extensions;
-using velneNex.Umbrella.Presentation.Runtime;
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Reactive.Linq;

@@ -1,19 +1,15 @@
 using velneNex.Umbrella;
-using velneNex.Umbrella.Activation;
 using velneNex.Umbrella.Concurrency;
 using velneNex.Umbrella.Conversion;
 using velneNex.Umbrella.Patterns.IoC;
 using velneNex.Umbrella.Presentation.Activities;
 using velneNex.Umbrella.Presentation.Activities.Building;
 using velneNex.Umbrella.Presentation.Activities.ViewActivities;
-using velneNex.Umbrella.Presentation.Layout;
 using velneNex.Umbrella.Presentation.Light;
-using velneNex.Umbrella.Presentation.Light.Async;
 using velneNex.Umbrella.Presentation.Light.Extensions;
 using velneNex.Umbrella.Presentation.Light.Resources;
 using velneNex.Umbrella.Services;
 using velneNex.Umbrella.Services.Contract;
-using velneNex.Umbrella.Activation.Contracts;
 using Solridex.Presentation.Contracts;
 using Solridex.Presentation.Services;
 

@@ -19,7 +19,6 @@ using velneNex.Umbrella.Presentation.Light;
 using velneNex.Umbrella.Presentation.Light.Resources;
 using velneNex.Umbrella.Services.Contract.Settings;
 using System.Diagnostics.CodeAnalysis;
-using velneNex.Umbrella.Navigation.Windows;
 using CommonServiceLocator;
 
 namespace Solridex.Presentation.Activities

@@ -8,7 +8,6 @@ using velneNex.Umbrella.Client.Commands;
 using velneNex.Umbrella.Presentation.Light;
 using velneNex.Umbrella.Presentation.Light.Extensions;
 using velneNex.Umbrella.Presentation.Light.Extensions.DynamicProperties;
-using velneNex.Umbrella.Presentation.Light.Extensions.References;
 using velneNex.Umbrella.Extensions;
 using Solridex.Business;
 using System;

@@ -12,7 +12,6 @@ using ApplicationFramework.Behaviors;
 using velneNex.Umbrella;
 using velneNex.Umbrella.Concurrency;
 using velneNex.Umbrella.Extensions;
-using velneNex.Umbrella.Presentation.Activities.Animations.Navigation;
 using velneNex.Umbrella.Presentation.Activities.ViewActivities;
 using velneNex.Umbrella.Presentation.Light;
 using velneNex.Umbrella.Presentation.Light.Extensions.DynamicProperties;

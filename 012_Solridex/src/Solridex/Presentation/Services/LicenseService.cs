@@ -5,7 +5,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using velneNex.Umbrella;
 using velneNex.Umbrella.Extensions;
-using velneNex.Umbrella.Presentation.Composition;
 using velneNex.Umbrella.Presentation.Light.Resources;
 using Solridex.Business.Entities;
 

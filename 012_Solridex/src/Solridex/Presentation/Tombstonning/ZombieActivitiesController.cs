@@ -5,10 +5,8 @@ using velneNex.Umbrella.Collections;
 using velneNex.Umbrella.Presentation.Activities.ViewActivities;
 using System.Threading;
 using velneNex.Umbrella.Presentation.Activities;
-using velneNex.Umbrella.Presentation.Activities.Controls.Navigation;
 using System.Diagnostics.CodeAnalysis;
 using velneNex.Umbrella.Extensions;
-using velneNex.Umbrella.Presentation.Controls.Layout;
 
 namespace Solridex.Presentation.Tombstonning
 {

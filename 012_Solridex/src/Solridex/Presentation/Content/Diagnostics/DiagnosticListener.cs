@@ -1,6 +1,5 @@
 using velneNex.Umbrella;
 using velneNex.Umbrella.Concurrency;
-using velneNex.Umbrella.Dispatcher;
 using velneNex.Umbrella.Extensions;
 using Solridex.Presentation;
 using Solridex.Presentation.Activities;

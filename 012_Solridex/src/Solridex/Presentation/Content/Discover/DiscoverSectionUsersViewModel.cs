@@ -5,7 +5,6 @@ using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Presentation.Light;
 using velneNex.Umbrella.Presentation.Light.Extensions;
 using velneNex.Umbrella.Presentation.Light.Extensions.DynamicProperties;
-using velneNex.Umbrella.Presentation.Strings;
 using System;
 using System.Collections.Generic;
 using System.Threading;

@@ -5,7 +5,6 @@ using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Presentation.Activities.ViewActivities;
 using velneNex.Umbrella.Presentation.Light;
 using velneNex.Umbrella.Presentation.Light.Extensions.DynamicProperties;
-using velneNex.Umbrella.Presentation.Light.Extensions.PaginatorViewModels;
 using Solridex.Business.Contracts;
 using Solridex.Business.Entities;
 using Solridex.Business.Extensions;

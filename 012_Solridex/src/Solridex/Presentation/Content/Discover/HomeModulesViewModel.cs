@@ -1,5 +1,4 @@
 using Solridex.Business.Contracts;
-using velneNex.Umbrella.Presentation.Collections;
 using velneNex.Umbrella.Presentation.Light.Extensions;
 using System;
 using System.Linq;

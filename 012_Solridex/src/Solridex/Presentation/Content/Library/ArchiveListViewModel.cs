@@ -14,7 +14,6 @@ using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Observables;
 using velneNex.Umbrella.Presentation.Light;
 using velneNex.Umbrella.Presentation.Light.Extensions;
-using velneNex.Umbrella.Presentation.Light.Extensions.GenericAsyncItems.Core;
 using velneNex.Umbrella.Presentation.Light.Extensions.DynamicProperties;
 using velneNex.Umbrella.Presentation.Light.Extensions.AVVM.VirtualSource.LinearPaging;
 using velneNex.Umbrella.Web.Query.Cache;

@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using velneNex.Umbrella;
 using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Presentation.Light;
-using velneNex.Umbrella.Presentation.Light.Extensions.AVVM.ValueSource;
 using velneNex.Umbrella.Utilities;
 using Solridex.Business.Contracts;
 using Solridex.Business.Entities;

@@ -1,7 +1,6 @@
 using ApplicationFramework.Presentation;
 using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Extensions.Linq;
-using velneNex.Umbrella.Presentation.Extensions.PushNotification;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -8,7 +8,6 @@ using Solridex.Business.Extensions;
 using Solridex.Presentation.Activities;
 using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Presentation.Light;
-using velneNex.Umbrella.Presentation.Light.Collections;
 using velneNex.Umbrella.Presentation.Light.Extensions.DynamicProperties;
 
 namespace Solridex.Presentation.Content.News

@@ -17,7 +17,6 @@ using velneNex.Umbrella.Observables;
 using velneNex.Umbrella.Presentation.Light;
 using velneNex.Umbrella.Presentation.Light.Extensions;
 using velneNex.Umbrella.Presentation.Light.Extensions.AVVM.VirtualSource.LinearPaging;
-using velneNex.Umbrella.Presentation.Light.Vm;
 using velneNex.Umbrella.Web.Query.Cache;
 using Solridex.Business.Contracts;
 using Solridex.Business.Entities;

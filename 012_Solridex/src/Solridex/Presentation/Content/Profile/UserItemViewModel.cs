@@ -7,7 +7,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using CommonServiceLocator;
 using velneNex.Umbrella.Presentation.Light;
-using velneNex.Umbrella.Presentation.Light.Extensions.Commands;
 using Solridex.Business.Contracts;
 using Solridex.Business.Entities;
 using Solridex.Business.Extensions;

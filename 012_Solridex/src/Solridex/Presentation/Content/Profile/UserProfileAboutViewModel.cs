@@ -5,9 +5,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using velneNex.Umbrella;
 using velneNex.Umbrella.Extensions;
-using velneNex.Umbrella.Extensions.AVVM.VirtualSource.Core;
-using velneNex.Umbrella.Extensions.AVVM.VirtualSource.LinearPaging;
-using velneNex.Umbrella.Extensions.AVVM.VirtualSource.Sources.Utilities;
 using velneNex.Umbrella.Presentation;
 using velneNex.Umbrella.Presentation.Light;
 using velneNex.Umbrella.Presentation.Activities;
@@ -28,8 +25,6 @@ using velneNex.Umbrella.Equality;
 using System.Reactive.Linq;
 using System.Reactive.Subjects;
 using velneNex.Umbrella.Extensions.Diagnostics;
-using velneNex.Umbrella.Extensions.AVVM.VirtualSource.Sources;
-using velneNex.Umbrella.Extensions.AVVM.VirtualSource.Sources.Core.Paging;
 
 namespace Solridex.Presentation.Content.Profile {
     public class UserProfileAboutViewModel : UrlPagedItemListViewModelBase<FeedsData, ParentedFeedItem> {

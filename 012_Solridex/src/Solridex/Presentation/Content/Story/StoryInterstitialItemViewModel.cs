@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using Solridex.Business.Contracts;
 using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Presentation.Light;
-using velneNex.Umbrella.Presentation.Light.Builders.Property;
 using velneNex.Umbrella.Presentation.Light.Extensions;
 using velneNex.Umbrella.Presentation.Light.Extensions.DynamicProperties;
 using Solridex.Presentation.Activities;

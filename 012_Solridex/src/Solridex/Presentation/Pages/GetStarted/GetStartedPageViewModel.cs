@@ -7,7 +7,6 @@ using velneNex.Umbrella.Observables;
 using velneNex.Umbrella.Presentation.Light;
 using velneNex.Umbrella.Presentation.Light.Extensions;
 using velneNex.Umbrella.Reactive;
-using velneNex.Umbrella.Reactive.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Linq;

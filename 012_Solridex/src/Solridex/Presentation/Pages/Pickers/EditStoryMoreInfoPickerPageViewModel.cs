@@ -7,7 +7,6 @@ using velneNex.Umbrella.Extensions;
 using System.Threading;
 using System.Reactive.Linq;
 using velneNex.Umbrella;
-using velneNex.Umbrella.Presentation.Light.Extensions.DynamicProperties.Attached;
 using velneNex.Umbrella.Presentation.Light.Extensions.DynamicProperties;
 using velneNex.Umbrella.Services.Input;
 using velneNex.Umbrella.Presentation.Light;

@@ -5,8 +5,6 @@ using System.Threading.Tasks;
 using ApplicationFramework.Presentation;
 using CommonServiceLocator;
 using velneNex.Umbrella.Extensions;
-using velneNex.Umbrella.Presentation.Behaviors;
-using velneNex.Umbrella.Presentation.DependencyInjection;
 using velneNex.Umbrella.Presentation.Light;
 using velneNex.Umbrella.Presentation.Light.Extensions;
 using velneNex.Umbrella.Presentation.Light.Extensions.DynamicProperties;

@@ -4,7 +4,6 @@ using velneNex.Umbrella;
 using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Presentation.Light;
 using velneNex.Umbrella.Presentation.Light.Extensions.DynamicProperties;
-using velneNex.Umbrella.Presentation.Light.Extensions.Google.Tracking;
 using System;
 using System.Collections.Generic;
 using System.Linq;

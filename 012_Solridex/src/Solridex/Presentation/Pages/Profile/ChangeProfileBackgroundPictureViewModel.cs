@@ -9,7 +9,6 @@ using velneNex.Umbrella.Presentation.Messaging;
 using Windows.Storage.Pickers;
 using Windows.ApplicationModel.Activation;
 using CommonServiceLocator;
-using velneNex.Umbrella.Core;
 using System.Reactive.Concurrency;
 using System.Reactive.Linq;
 using System.Reactive.Subjects;
@@ -25,7 +24,6 @@ using System.Reactive;
 using System.Reactive.Threading.Tasks;
 using System.Threading.Tasks;
 using System.Windows;
-using velneNex.Umbrella.Presentation.Messaging.Parameters;
 using velneNex.Umbrella.Utilities;
 using velneNex.Umbrella.Presentation;
 

@@ -1,6 +1,5 @@
 using velneNex.Umbrella.Presentation;
 using velneNex.Umbrella.Presentation.Light;
-using velneNex.Umbrella.Presentation.Light.Services;
 using System;
 using System.Collections.Generic;
 using System.Linq;
