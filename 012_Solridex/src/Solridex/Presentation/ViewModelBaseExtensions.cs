@@ -370,7 +370,8 @@ namespace Solridex.Presentation
 
 				case FeedDataType.Comment:
 				case FeedDataType.InlineComment:
-					var part = data?.Story?.Parts.Safe().FirstOrDefault(p => p.Id.SafeEquals(data?.Comment?.PartId));
+					var partId = data?.Comment?.PartId;
+					var part = data?.Story?.Parts.Safe().FirstOrDefault(p => p != null && p.Id.ToString(System.Globalization.CultureInfo.InvariantCulture) == partId);
 					if (part != null)
 					{
 						await activities.ShowPartComments(ct, part);
