@@ -1,3 +1,4 @@
+using ApplicationFramework.Behaviors;
 using Windows.UI.Xaml.Controls;
 
 namespace Solridex.Views.Pages.Discover
@@ -8,5 +9,10 @@ namespace Solridex.Views.Pages.Discover
 	/// </summary>
 	public sealed class DiscoverPage : Page
 	{
+		public DiscoverPage()
+		{
+			// A root page of the menu: on a small screen it shows the menu button.
+			PageProperties.SetHasMenu(this, true);
+		}
 	}
 }

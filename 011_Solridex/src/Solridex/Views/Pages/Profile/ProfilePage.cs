@@ -1,3 +1,4 @@
+using ApplicationFramework.Behaviors;
 using Windows.UI.Xaml.Controls;
 
 namespace Solridex.Views.Pages.Profile
@@ -8,5 +9,10 @@ namespace Solridex.Views.Pages.Profile
 	/// </summary>
 	public sealed class ProfilePage : Page
 	{
+		public ProfilePage()
+		{
+			// A root page of the menu: on a small screen it shows the menu button.
+			PageProperties.SetHasMenu(this, true);
+		}
 	}
 }
