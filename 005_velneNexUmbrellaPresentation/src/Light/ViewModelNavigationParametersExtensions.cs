@@ -8,6 +8,7 @@ namespace velneNex.Umbrella.Presentation.Light
 	using System.Threading.Tasks;
 
 	using Extensions;
+	using velneNex.Umbrella.Extensions;
 	using Client;
 	using velneNex.Umbrella.Collections;
 	using velneNex.Umbrella.Services;
