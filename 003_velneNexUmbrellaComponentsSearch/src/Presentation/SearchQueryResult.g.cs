@@ -11,10 +11,7 @@ using velneNex.Umbrella.Extensions.Reactive;
 using velneNex.Umbrella.Extensions.Reflection;
 using velneNex.Umbrella.Extensions.Threading;
 using velneNex.Umbrella.Extensions.Threading.Tasks;
-using velneNex.Umbrella.Presentation.Activity;
-using velneNex.Umbrella.Presentation.Message;
 using velneNex.Umbrella.Presentation.Light;
-using velneNex.Umbrella.Presentation.Validation;
 
 namespace velneNex.Umbrella.Components.Search.Presentation
 {
