@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using System.Reactive.Linq;
 using velneNex.Umbrella.Logging;
 
 namespace velneNex.Umbrella.Extensions
@@ -25,15 +24,6 @@ namespace velneNex.Umbrella.Extensions
 		/// Returns the sequence without its null items.
 		/// </summary>
 		public static IEnumerable<T> Trim<T>(this IEnumerable<T> source)
-			where T : class
-		{
-			return source.Where(item => item != null);
-		}
-
-		/// <summary>
-		/// Returns the observable sequence without its null values (the same trim as for sequences).
-		/// </summary>
-		public static IObservable<T> Trim<T>(this IObservable<T> source)
 			where T : class
 		{
 			return source.Where(item => item != null);
