@@ -185,6 +185,14 @@ namespace velneNex.Umbrella
 			return Observable.ObserveOn(source, scheduler).AsAsyncValue();
 		}
 
+		/// <summary>
+		/// The value when it is true; completes without value otherwise.
+		/// </summary>
+		public static IAsyncValue<bool> WhereTrue(this IAsyncValue<bool> source)
+		{
+			return Observable.Where(source, value => value).AsAsyncValue();
+		}
+
 		public static IAsyncValue<Unit> SelectUnit<T>(this IAsyncValue<T> source)
 		{
 			return Observable.Select(source, _ => Unit.Default).AsAsyncValue();

@@ -62,14 +62,6 @@ namespace velneNex.Umbrella.Extensions
 			return source.Select(_ => Unit.Default);
 		}
 
-		/// <summary>
-		/// The values of the source without its null values.
-		/// </summary>
-		public static IObservable<T> Trim<T>(this IObservable<T> source)
-		{
-			return source.Where(value => value != null);
-		}
-
 		public static IObservable<bool> WhereTrue(this IObservable<bool> source)
 		{
 			return source.Where(value => value);
@@ -91,6 +83,15 @@ namespace velneNex.Umbrella.Extensions
 		public static IObservable<Unit> StartWithUnit(this IObservable<Unit> source, IScheduler scheduler)
 		{
 			return source.StartWith(scheduler, Unit.Default);
+		}
+
+		/// <summary>
+		/// Starts with the values of <paramref name="first"/> (for example an async value giving
+		/// the current state), then gives the source's values.
+		/// </summary>
+		public static IObservable<T> StartWith<T>(this IObservable<T> source, IObservable<T> first)
+		{
+			return first.Concat(source);
 		}
 
 		/// <summary>

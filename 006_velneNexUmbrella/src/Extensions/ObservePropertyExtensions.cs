@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Linq.Expressions;
+using System.Reactive.Concurrency;
 using System.Reactive.Linq;
 
 namespace velneNex.Umbrella.Extensions
@@ -27,6 +28,16 @@ namespace velneNex.Umbrella.Extensions
 					h => source.PropertyChanged -= h)
 				.Select(e => e.EventArgs)
 				.Where(e => string.IsNullOrEmpty(e.PropertyName) || e.PropertyName == propertyName);
+		}
+
+		/// <summary>
+		/// Like <see cref="ObserveProperty(INotifyPropertyChanged, string)"/>, but first gives one
+		/// event for the property at subscription, on <paramref name="scheduler"/>, so the current
+		/// value is read at once.
+		/// </summary>
+		public static IObservable<PropertyChangedEventArgs> ObservePropertyWithInitialValue(this INotifyPropertyChanged source, string propertyName, IScheduler scheduler)
+		{
+			return source.ObserveProperty(propertyName).StartWith(scheduler, new PropertyChangedEventArgs(propertyName));
 		}
 
 		/// <summary>

@@ -30,6 +30,20 @@ namespace velneNex.Umbrella.Extensions
 		}
 
 		/// <summary>
+		/// Schedules an asynchronous function; disposing the result cancels it when it has not
+		/// started yet. Failures are logged.
+		/// </summary>
+		public static IDisposable Schedule(this IScheduler scheduler, Func<Task> action)
+		{
+			if (action == null)
+			{
+				throw new ArgumentNullException(nameof(action));
+			}
+
+			return scheduler.ScheduleTask(action, (ct, s, a) => a());
+		}
+
+		/// <summary>
 		/// Schedules asynchronous work that receives <paramref name="state"/>; disposing the result
 		/// cancels it. Failures are logged.
 		/// </summary>
