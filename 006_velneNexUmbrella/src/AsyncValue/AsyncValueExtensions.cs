@@ -185,18 +185,6 @@ namespace velneNex.Umbrella
 			return Observable.ObserveOn(source, scheduler).AsAsyncValue();
 		}
 
-		/// <summary>
-		/// The value when it is true; completes without value otherwise.
-		/// </summary>
-		public static IAsyncValue<bool> WhereTrue(this IAsyncValue<bool> source)
-		{
-			return Observable.Where(source, value => value).AsAsyncValue();
-		}
-
-		public static IAsyncValue<Unit> SelectUnit<T>(this IAsyncValue<T> source)
-		{
-			return Observable.Select(source, _ => Unit.Default).AsAsyncValue();
-		}
 
 		/// <summary>
 		/// <see cref="Unit"/> once the source gives its first value (the rest is not waited for).
@@ -230,25 +218,6 @@ namespace velneNex.Umbrella
 			}
 
 			return source.SelectValue(value => AsyncValue.FromTask(() => selector(value), scheduler));
-		}
-
-		/// <summary>
-		/// Runs <paramref name="onSubscribe"/> each time the value is subscribed, before the
-		/// subscription.
-		/// </summary>
-		public static IAsyncValue<T> DoOnSubscribe<T>(this IAsyncValue<T> source, Action onSubscribe)
-		{
-			if (onSubscribe == null)
-			{
-				throw new ArgumentNullException(nameof(onSubscribe));
-			}
-
-			return Observable.Defer(() =>
-			{
-				onSubscribe();
-				return (IObservable<T>)source;
-			})
-			.AsAsyncValue();
 		}
 
 		/// <summary>

@@ -62,6 +62,22 @@ namespace velneNex.Umbrella.Extensions
 			return source.Select(_ => Unit.Default);
 		}
 
+		/// <summary>
+		/// <see cref="Unit"/> in place of the value of an async value.
+		/// </summary>
+		public static IAsyncValue<Unit> SelectUnit<T>(this IAsyncValue<T> source)
+		{
+			return Observable.Select(source, _ => Unit.Default).AsAsyncValue();
+		}
+
+		/// <summary>
+		/// The value when it is true; completes without value otherwise.
+		/// </summary>
+		public static IAsyncValue<bool> WhereTrue(this IAsyncValue<bool> source)
+		{
+			return Observable.Where(source, value => value).AsAsyncValue();
+		}
+
 		public static IObservable<bool> WhereTrue(this IObservable<bool> source)
 		{
 			return source.Where(value => value);
@@ -188,6 +204,25 @@ namespace velneNex.Umbrella.Extensions
 				onSubscribe();
 				return source;
 			});
+		}
+
+		/// <summary>
+		/// Runs <paramref name="onSubscribe"/> each time the async value is subscribed, before the
+		/// subscription.
+		/// </summary>
+		public static IAsyncValue<T> DoOnSubscribe<T>(this IAsyncValue<T> source, Action onSubscribe)
+		{
+			if (onSubscribe == null)
+			{
+				throw new ArgumentNullException(nameof(onSubscribe));
+			}
+
+			return Observable.Defer(() =>
+			{
+				onSubscribe();
+				return (IObservable<T>)source;
+			})
+			.AsAsyncValue();
 		}
 
 		/// <summary>

@@ -3,6 +3,7 @@ using System.Reactive;
 using velneNex.Umbrella.Services.Contract.Settings;
 using System;
 using velneNex.Umbrella.Concurrency;
+using velneNex.Umbrella.Extensions;
 
 namespace velneNex.Umbrella.Services.Settings
 {
