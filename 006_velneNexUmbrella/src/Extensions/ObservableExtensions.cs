@@ -48,6 +48,111 @@ namespace velneNex.Umbrella.Extensions
 				.Switch();
 		}
 
+		/// <summary>
+		/// For a value, subscribes the observable made from it, and skips the values that come
+		/// while that observable is still running (a simple debounce for handlers). With
+		/// <paramref name="continueOnError"/>, an error of one of those observables is logged and
+		/// the next value is handled again; otherwise the error ends the result.
+		/// </summary>
+		public static IObservable<TResult> SkipWhileSelectMany<TSource, TResult>(this IObservable<TSource> source, Func<TSource, IObservable<TResult>> selector, bool continueOnError)
+		{
+			return Observable.Create<TResult>(observer =>
+			{
+				var gate = new object();
+				var isRunning = false;
+				var sourceCompleted = false;
+				var inners = new CompositeDisposable();
+
+				Action innerDone = () =>
+				{
+					lock (gate)
+					{
+						isRunning = false;
+						if (sourceCompleted)
+						{
+							observer.OnCompleted();
+						}
+					}
+				};
+
+				var subscription = source.Subscribe(
+					value =>
+					{
+						lock (gate)
+						{
+							if (isRunning)
+							{
+								return;
+							}
+
+							isRunning = true;
+						}
+
+						IObservable<TResult> inner;
+						try
+						{
+							inner = selector(value);
+						}
+						catch (Exception e)
+						{
+							inner = Observable.Throw<TResult>(e);
+						}
+
+						var innerSubscription = new SingleAssignmentDisposable();
+						inners.Add(innerSubscription);
+						innerSubscription.Disposable = inner.Subscribe(
+							result =>
+							{
+								lock (gate)
+								{
+									observer.OnNext(result);
+								}
+							},
+							error =>
+							{
+								inners.Remove(innerSubscription);
+								if (continueOnError)
+								{
+									source.Log().Error("A handler failed; the next value is handled again.", error);
+									innerDone();
+								}
+								else
+								{
+									lock (gate)
+									{
+										observer.OnError(error);
+									}
+								}
+							},
+							() =>
+							{
+								inners.Remove(innerSubscription);
+								innerDone();
+							});
+					},
+					error =>
+					{
+						lock (gate)
+						{
+							observer.OnError(error);
+						}
+					},
+					() =>
+					{
+						lock (gate)
+						{
+							sourceCompleted = true;
+							if (!isRunning)
+							{
+								observer.OnCompleted();
+							}
+						}
+					});
+
+				return new CompositeDisposable(subscription, inners);
+			});
+		}
+
 		private static IObservable<T> Start<T>(IObservable<T> work, IScheduler scheduler)
 		{
 			return scheduler == null ? work : work.SubscribeOn(scheduler);
@@ -551,6 +656,24 @@ namespace velneNex.Umbrella.Extensions
 					});
 
 				return new CompositeDisposable(subscription, timer);
+			});
+		}
+
+		/// <summary>
+		/// On an error, subscribes to the source again after <paramref name="delay"/> (waited on
+		/// <paramref name="scheduler"/>), at most <paramref name="retryCount"/> times; the error
+		/// after the last retry ends the result.
+		/// </summary>
+		public static IObservable<T> Retry<T>(this IObservable<T> source, int retryCount, TimeSpan delay, IScheduler scheduler)
+		{
+			return Observable.Defer(() =>
+			{
+				var retries = 0;
+				IObservable<T> attempt = null;
+				attempt = source.Catch<T, Exception>(error => ++retries > retryCount
+					? Observable.Throw<T>(error)
+					: Observable.Timer(delay, scheduler).SelectMany(_ => attempt));
+				return attempt;
 			});
 		}
 
