@@ -194,7 +194,7 @@ namespace velneNex.Umbrella.WinRT.Utilities.Views
 						Width = ruler.Width,
 						Height = ruler.Height,
 					})
-						.Subscribe<Reactive.Unit>(_ => { }, exception => _log.Error(exception))
+						.Subscribe<global::System.Reactive.Unit>(_ => { }, exception => _log.Error(exception))
 						;
 					break;
 			}

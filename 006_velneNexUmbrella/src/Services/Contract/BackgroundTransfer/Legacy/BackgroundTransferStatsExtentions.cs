@@ -1,4 +1,5 @@
 using System;
+using System.Reactive.Linq;
 using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Services.BackgroundTransfer.Legacy;
 
