@@ -64,6 +64,16 @@ namespace velneNex.Umbrella.Views.Extensions
 			return FromEventPattern<RoutedEventHandler, RoutedEventArgs>(h => element.Unloaded += h, h => element.Unloaded -= h, element, options);
 		}
 
+		/// <summary>
+		/// Sends true each time the element is loaded and false each time it is unloaded.
+		/// </summary>
+		public static IObservable<bool> ObserveIsLoaded(this FrameworkElement element, UiEventSubscriptionsOptions options = UiEventSubscriptionsOptions.Default)
+		{
+			return Observable.Merge(
+				element.ObserveLoaded(options).Select(_ => true),
+				element.ObserveUnloaded(options).Select(_ => false));
+		}
+
 		public static IObservable<EventPattern<SizeChangedEventArgs>> ObserveSizeChanged(this FrameworkElement element, UiEventSubscriptionsOptions options = UiEventSubscriptionsOptions.Default)
 		{
 			return FromEventPattern<SizeChangedEventHandler, SizeChangedEventArgs>(h => element.SizeChanged += h, h => element.SizeChanged -= h, element, options);
