@@ -2,7 +2,6 @@ using System;
 using System.Reactive.Linq;
 using velneNex.Umbrella;
 using velneNex.Umbrella.Concurrency;
-using velneNex.Umbrella.Exceptions;
 using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Presentation.Activities.ViewActivities;
 using velneNex.Umbrella.Presentation.Light;

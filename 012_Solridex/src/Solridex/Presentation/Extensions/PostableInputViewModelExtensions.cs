@@ -1,4 +1,5 @@
 using JetBrains.Annotations;
+using NotNullAttribute = JetBrains.Annotations.NotNullAttribute;
 using velneNex.Umbrella.Presentation.Light;
 using System;
 using System.Diagnostics.CodeAnalysis;

@@ -1,4 +1,5 @@
 using JetBrains.Annotations;
+using NotNullAttribute = JetBrains.Annotations.NotNullAttribute;
 using Newtonsoft.Json.Linq;
 using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Presentation.Light;

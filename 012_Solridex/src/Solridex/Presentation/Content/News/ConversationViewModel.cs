@@ -3,8 +3,6 @@ using ApplicationFramework.Presentation;
 using velneNex.Umbrella;
 using velneNex.Umbrella.Concurrency;
 using velneNex.Umbrella.Extensions;
-using velneNex.Umbrella.Extensions.DynamicProperties;
-using velneNex.Umbrella.Extensions.Http;
 using velneNex.Umbrella.Logging;
 using velneNex.Umbrella.Observables;
 using velneNex.Umbrella.Presentation;

@@ -1,6 +1,5 @@
 using ApplicationFramework.Presentation;
 using velneNex.Umbrella.Extensions;
-using velneNex.Umbrella.Extensions.Linq;
 using System;
 using System.Collections.Generic;
 using System.Linq;

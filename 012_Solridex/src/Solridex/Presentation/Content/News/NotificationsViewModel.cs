@@ -22,7 +22,6 @@ using Solridex.Business.Contracts;
 using Solridex.Business.Entities;
 using Notification = Solridex.Business.Entities.Notification;
 using Solridex.Business.Extensions;
-using Notification = Solridex.Business.Entities.Notification;
 
 namespace Solridex.Presentation.Content.News
 {

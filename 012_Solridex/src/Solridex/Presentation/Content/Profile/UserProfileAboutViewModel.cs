@@ -24,7 +24,6 @@ using ApplicationFramework.Extensions;
 using velneNex.Umbrella.Equality;
 using System.Reactive.Linq;
 using System.Reactive.Subjects;
-using velneNex.Umbrella.Extensions.Diagnostics;
 
 namespace Solridex.Presentation.Content.Profile {
     public class UserProfileAboutViewModel : UrlPagedItemListViewModelBase<FeedsData, ParentedFeedItem> {

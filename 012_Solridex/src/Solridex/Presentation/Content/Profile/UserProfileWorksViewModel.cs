@@ -1,4 +1,5 @@
 using ApplicationFramework.Presentation;
+using velneNex.Umbrella;
 using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Presentation.Light;
 using velneNex.Umbrella.Presentation.Light.Extensions;

@@ -13,7 +13,6 @@ using System.Threading.Tasks;
 using System.Reactive.Disposables;
 using velneNex.Umbrella.Concurrency;
 using Solridex.Business.Contracts;
-using velneNex.Umbrella.Extensions.Avvm;
 using velneNex.Umbrella.Logging;
 using velneNex.Umbrella.Presentation.Light.Extensions;
 using Solridex.Presentation.Extensions;

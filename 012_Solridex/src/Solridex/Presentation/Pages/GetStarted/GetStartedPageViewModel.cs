@@ -2,7 +2,6 @@ using velneNex.Umbrella;
 using velneNex.Umbrella.Collections;
 using velneNex.Umbrella.Concurrency;
 using velneNex.Umbrella.Extensions;
-using velneNex.Umbrella.Extensions.Linq;
 using velneNex.Umbrella.Observables;
 using velneNex.Umbrella.Presentation.Light;
 using velneNex.Umbrella.Presentation.Light.Extensions;
