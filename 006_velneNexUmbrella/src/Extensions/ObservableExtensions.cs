@@ -183,6 +183,14 @@ namespace velneNex.Umbrella.Extensions
 			return Observable.Where(source, value => value).AsAsyncValue();
 		}
 
+		/// <summary>
+		/// The values of the source without its null values.
+		/// </summary>
+		public static IObservable<T> Trim<T>(this IObservable<T> source)
+		{
+			return source.Where(value => value != null);
+		}
+
 		public static IObservable<bool> WhereTrue(this IObservable<bool> source)
 		{
 			return source.Where(value => value);
