@@ -26,20 +26,28 @@ namespace velneNex.Umbrella.Patterns.Persistence
 		private readonly AsyncLock _lock = new AsyncLock();
 		private readonly int _numberOfRetries;
 		private readonly bool _serializerIsClosingStream;
+		/// <summary>
+		/// When set, an update fails (and is retried with the new content) if the file changed
+		/// between the moment it was read and the moment the new content is written, for instance
+		/// by another persister of the same file; otherwise the last writer wins.
+		/// </summary>
+		private readonly bool _failOnUnexpectedConcurrentUpdate;
 
 		public StorageDataPersister(
 			ISerializer serializer,
-			string fileName,
+			string resourceName,
 			Func<CancellationToken, Task<StorageFolder>> rootFolder = null,
-			int numberOfRetries = 3,
-			bool serializerIsClosingStream = true
+			int maxCount = 3,
+			bool serializerIsClosingStream = true,
+			bool failOnUnexpectedConcurrentUpdate = false
 			)
 		{
 			_serializer = serializer.Validation()
 				.NotNull("serializer");
-			_fileName = fileName;
-			_numberOfRetries = numberOfRetries;
+			_fileName = resourceName;
+			_numberOfRetries = maxCount;
 			_serializerIsClosingStream = serializerIsClosingStream;
+			_failOnUnexpectedConcurrentUpdate = failOnUnexpectedConcurrentUpdate;
 
 			// With no folder supplied, the app's local folder is used and the token is ignored.
 			_localFolder = rootFolder ?? (async c => ApplicationData.Current.LocalFolder);
@@ -129,6 +137,7 @@ namespace velneNex.Umbrella.Patterns.Persistence
 						.AsTask(ct2);
 					this.Log().DebugFormat("Opening file {0} in a transaction context.", file.Name);
 
+					var readState = await GetFileState(file, ct2);
 					using (var writeTransaction = await file.OpenTransactedWriteAsync())
 					{
 						var inStream = writeTransaction.Stream.AsStreamForRead();
@@ -161,6 +170,8 @@ namespace velneNex.Umbrella.Patterns.Persistence
 							this.Log().DebugFormat("Transaction context for file {0} not committed, returning original entity.", file.Name);
 							return entity;
 						}
+
+						await EnsureUnchanged(file, readState, ct2);
 
 						// Rewind the transacted stream so the new content overwrites from the
 						// start; reading the current state left the position at the old end.
@@ -203,6 +214,7 @@ namespace velneNex.Umbrella.Patterns.Persistence
 						.CreateFileAsync(_fileName, CreationCollisionOption.OpenIfExists)
 						.AsTask(ct2);
 
+					var readState = await GetFileState(file, ct2);
 					using (var writeTransaction = await file.OpenTransactedWriteAsync())
 					{
 						var inStream = writeTransaction.Stream.AsStreamForRead();
@@ -231,6 +243,8 @@ namespace velneNex.Umbrella.Patterns.Persistence
 						{
 							return entity;
 						}
+
+						await EnsureUnchanged(file, readState, ct2);
 
 						writeTransaction.Stream.Seek(0);
 						using (var newStream = _serializer.Serialize(newEntity))
@@ -320,6 +334,38 @@ namespace velneNex.Umbrella.Patterns.Persistence
 			// always happens and the default return is never reached.
 			ct.ThrowIfCancellationRequested();
 			return default(TResult);
+		}
+
+		/// <summary>
+		/// Size and modification date of the file, when concurrent updates are watched.
+		/// </summary>
+		private async Task<(ulong Size, DateTimeOffset Modified)?> GetFileState(IStorageFile file, CancellationToken ct)
+		{
+			if (!_failOnUnexpectedConcurrentUpdate)
+			{
+				return null;
+			}
+
+			var properties = await file.GetBasicPropertiesAsync().AsTask(ct);
+			return (properties.Size, properties.DateModified);
+		}
+
+		/// <summary>
+		/// Throws if the file is no longer as it was read; the retry loop then runs the update
+		/// again on the new content.
+		/// </summary>
+		private async Task EnsureUnchanged(IStorageFile file, (ulong Size, DateTimeOffset Modified)? readState, CancellationToken ct)
+		{
+			if (readState == null)
+			{
+				return;
+			}
+
+			var currentState = await GetFileState(file, ct);
+			if (!Equals(currentState, readState))
+			{
+				throw new InvalidOperationException(StringExtensions.InvariantCultureFormat("File {0} was changed by another writer during the update.", _fileName));
+			}
 		}
 
 		private async Task<IStorageFile> GetFile(CancellationToken ct)
