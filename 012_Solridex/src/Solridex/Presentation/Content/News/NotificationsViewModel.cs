@@ -17,13 +17,11 @@ using velneNex.Umbrella.Observables;
 using velneNex.Umbrella.Presentation.Light;
 using velneNex.Umbrella.Presentation.Light.Extensions;
 using velneNex.Umbrella.Presentation.Light.Extensions.AVVM.VirtualSource.LinearPaging;
-using velneNex.Umbrella.Presentation.Light.Vm;
 using velneNex.Umbrella.Web.Query.Cache;
 using Solridex.Business.Contracts;
 using Solridex.Business.Entities;
 using Notification = Solridex.Business.Entities.Notification;
 using Solridex.Business.Extensions;
-using Notification = Solridex.Business.Entities.Notification;
 
 namespace Solridex.Presentation.Content.News
 {
