@@ -52,7 +52,7 @@ namespace velneNex.Umbrella.Views.Controls
 	/// <summary>
 	/// Wrapped content of a Swipable Control.
 	/// </summary>
-	public partial class SwipableControl
+	public partial class SwipableControl : ContentControl
 	{
 		/// <summary>
 		/// Snap point to be used a short 'swipe'. 

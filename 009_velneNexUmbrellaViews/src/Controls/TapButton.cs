@@ -31,7 +31,7 @@ namespace velneNex.Umbrella.Views.Controls
 
       public static readonly DependencyProperty StopPropagationProperty =
             DependencyProperty.Register("StopPropagation", typeof(bool), typeof(TapButton),
-               new PropertyMetadataHelper(default_value: false));
+               new PropertyMetadataHelper(defaultValue: false));
 
       public bool StopPropagation
       {
@@ -56,7 +56,7 @@ namespace velneNex.Umbrella.Views.Controls
 
       public static readonly DependencyProperty DisableWhenNoCommandProperty =
          DependencyProperty.Register("DisableWhenNoCommand", typeof (bool), typeof (TapButton),
-            new PropertyMetadataHelper((o, e) => ((TapButton) o).UpdateIsEnabled(), default_value: true));
+            new PropertyMetadataHelper((o, e) => ((TapButton) o).UpdateIsEnabled(), defaultValue: true));
 
       public bool DisableWhenNoCommand
       {

@@ -6,7 +6,7 @@ using Windows.UI.Xaml.Media.Imaging;
 
 namespace velneNex.Umbrella.Views.Controls
 {
-	public partial class ViewActivityButton
+	public partial class ViewActivityButton : Button
 	{
 		/// <summary>
 		///     Determine if the Activity signal is visible or not.

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Windows.UI.Xaml;
+using Windows.UI.Xaml.Controls;
 using Windows.UI.Xaml.Media;
 
 namespace velneNex.Umbrella.Views.Extensions
@@ -145,6 +146,87 @@ namespace velneNex.Umbrella.Views.Extensions
 				}
 
 				level = next;
+			}
+		}
+
+		/// <summary>
+		/// All the descendants of the element in the visual tree, nearest first.
+		/// </summary>
+		public static IEnumerable<DependencyObject> GetAllDescendents(this DependencyObject reference)
+		{
+			return reference == null ? Enumerable.Empty<DependencyObject>() : GetDescendants(reference, int.MaxValue);
+		}
+
+		/// <summary>
+		/// The direct children of the element in the visual tree.
+		/// </summary>
+		public static IEnumerable<DependencyObject> GetChildren(this DependencyObject reference)
+		{
+			return reference == null ? Enumerable.Empty<DependencyObject>() : GetDescendants(reference, 1);
+		}
+
+		/// <summary>
+		/// The parents of the element, nearest first, up to the root.
+		/// </summary>
+		public static IEnumerable<DependencyObject> GetParentHierarchy(this DependencyObject reference)
+		{
+			for (var current = GetParent(reference, false); current != null; current = GetParent(current, false))
+			{
+				yield return current;
+			}
+		}
+
+		/// <summary>
+		/// All the logical descendants of the given type (the children of panels, the child of
+		/// borders, the content of content controls), nearest first, the element itself first if
+		/// it is one and <paramref name="includeControl"/>.
+		/// </summary>
+		public static IEnumerable<T> FindAllLogicalChildren<T>(this DependencyObject reference, bool includeControl = false)
+			where T : DependencyObject
+		{
+			if (reference == null)
+			{
+				return Enumerable.Empty<T>();
+			}
+
+			var children = GetLogicalDescendants(reference).OfType<T>();
+
+			return includeControl && reference is T self
+				? new[] { self }.Concat(children)
+				: children;
+		}
+
+		private static IEnumerable<DependencyObject> GetLogicalDescendants(DependencyObject reference)
+		{
+			var level = new List<DependencyObject> { reference };
+			while (level.Count > 0)
+			{
+				var next = level.SelectMany(GetLogicalChildren).Where(child => child != null).ToList();
+				foreach (var child in next)
+				{
+					yield return child;
+				}
+
+				level = next;
+			}
+		}
+
+		private static IEnumerable<DependencyObject> GetLogicalChildren(DependencyObject element)
+		{
+			switch (element)
+			{
+				case Panel panel:
+					return panel.Children;
+				case Border border:
+					return new DependencyObject[] { border.Child };
+				case UserControl userControl:
+					return new DependencyObject[] { userControl.Content };
+				case ContentControl contentControl:
+					return new[] { contentControl.Content as DependencyObject };
+				case ContentPresenter contentPresenter:
+					return new[] { contentPresenter.Content as DependencyObject };
+				default:
+					return Enumerable.Empty<DependencyObject>();
 			}
 		}
 	}

@@ -3,7 +3,11 @@ using System.Reactive;
 using System.Reactive.Concurrency;
 using System.Reactive.Linq;
 using velneNex.Umbrella.Extensions;
+using Windows.Foundation;
 using Windows.UI.Xaml;
+using Windows.UI.Xaml.Controls;
+using Windows.UI.Xaml.Controls.Primitives;
+using Windows.UI.Xaml.Input;
 
 namespace velneNex.Umbrella.Views.Extensions
 {
@@ -77,6 +81,57 @@ namespace velneNex.Umbrella.Views.Extensions
 		public static IObservable<EventPattern<SizeChangedEventArgs>> ObserveSizeChanged(this FrameworkElement element, UiEventSubscriptionsOptions options = UiEventSubscriptionsOptions.Default)
 		{
 			return FromEventPattern<SizeChangedEventHandler, SizeChangedEventArgs>(h => element.SizeChanged += h, h => element.SizeChanged -= h, element, options);
+		}
+
+		public static IObservable<EventPattern<ManipulationStartedRoutedEventArgs>> ObserveManipulationStarted(this FrameworkElement element, UiEventSubscriptionsOptions options = UiEventSubscriptionsOptions.Default)
+		{
+			return FromEventPattern<ManipulationStartedEventHandler, ManipulationStartedRoutedEventArgs>(h => element.ManipulationStarted += h, h => element.ManipulationStarted -= h, element, options);
+		}
+
+		public static IObservable<EventPattern<SelectionChangedEventArgs>> ObserveSelectionChanged(this Selector selector, UiEventSubscriptionsOptions options = UiEventSubscriptionsOptions.Default)
+		{
+			return FromEventPattern<SelectionChangedEventHandler, SelectionChangedEventArgs>(h => selector.SelectionChanged += h, h => selector.SelectionChanged -= h, selector, options);
+		}
+
+		/// <summary>
+		/// Sends the changes of the data context of the element (its own or the inherited one).
+		/// </summary>
+		public static IObservable<DataContextChangedEventArgs> ObserveDataContext(this FrameworkElement element)
+		{
+			return Observable.FromEvent<TypedEventHandler<FrameworkElement, DataContextChangedEventArgs>, DataContextChangedEventArgs>(
+				onNext => (sender, args) => onNext(args),
+				h => element.DataContextChanged += h,
+				h => element.DataContextChanged -= h,
+				element.GetDispatcherScheduler());
+		}
+
+		/// <summary>
+		/// The scheduler of the dispatcher that the element belongs to.
+		/// </summary>
+		public static IScheduler GetScheduler(this FrameworkElement element)
+		{
+			return element.GetDispatcherScheduler();
+		}
+
+		public static Size GetActualSize(this FrameworkElement element)
+		{
+			return new Size(element.ActualWidth, element.ActualHeight);
+		}
+
+		/// <summary>
+		/// The position of the given point of the element, in the coordinates of <paramref name="relativeTo"/>.
+		/// </summary>
+		public static Point GetRelativePosition(this FrameworkElement element, UIElement relativeTo, Point point)
+		{
+			return element.TransformToVisual(relativeTo).TransformPoint(point);
+		}
+
+		/// <summary>
+		/// The bounds of the element, offset by the given point, in the coordinates of <paramref name="relativeTo"/>.
+		/// </summary>
+		public static Rect GetRelativeRect(this FrameworkElement element, UIElement relativeTo, Point point)
+		{
+			return element.TransformToVisual(relativeTo).TransformBounds(new Rect(point, element.GetActualSize()));
 		}
 	}
 }

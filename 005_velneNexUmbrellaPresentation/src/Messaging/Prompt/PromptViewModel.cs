@@ -20,6 +20,7 @@ namespace velneNex.Umbrella.Presentation.Messaging.Prompt
 		public enum PromptType
 		{
 			Default,
+			Input = Default,
 			Text,
 			Password,
 			Email

@@ -4,7 +4,7 @@ using velneNex.Umbrella.Views.Converters;
 
 namespace velneNex.Umbrella.Views.Controls.Legacy
 {
-	public partial class Expander
+	public partial class Expander : ContentControl
 	{
 		/// <summary>
 		/// Specifies whether the current state is Opened or Closed.

@@ -1,4 +1,5 @@
 using velneNex.Umbrella.Collections;
+using velneNex.Umbrella.Disposables;
 using velneNex.Umbrella.Views.Extensions;
 using Windows.UI.Xaml;
 using Windows.UI.Xaml.Controls;
