@@ -686,6 +686,15 @@ namespace velneNex.Umbrella.Extensions
 		}
 
 		/// <summary>
+		/// Delivers the values, one at a time and in order, on the event loop of
+		/// <paramref name="scheduler"/> (for example a dispatcher).
+		/// </summary>
+		public static IObservable<T> ObserveOnEventLoop<T>(this IObservable<T> source, IScheduler scheduler)
+		{
+			return source.ObserveOn(scheduler);
+		}
+
+		/// <summary>
 		/// Shares one subscription to the source while there are subscribers, replaying the latest
 		/// value to each new one on <paramref name="scheduler"/>.
 		/// </summary>

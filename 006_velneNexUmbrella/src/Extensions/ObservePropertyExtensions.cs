@@ -42,13 +42,20 @@ namespace velneNex.Umbrella.Extensions
 
 		/// <summary>
 		/// The new values of the property that <paramref name="property"/> reads, at each change.
+		/// The source must implement <see cref="INotifyPropertyChanged"/> (its static type may be an
+		/// interface that does not say so).
 		/// </summary>
 		public static IObservable<TProperty> ObserveProperty<T, TProperty>(this T source, Expression<Func<T, TProperty>> property)
-			where T : INotifyPropertyChanged
 		{
 			if (property == null)
 			{
 				throw new ArgumentNullException(nameof(property));
+			}
+
+			var notifier = source as INotifyPropertyChanged;
+			if (notifier == null)
+			{
+				throw new ArgumentException("The source does not notify its property changes.", nameof(source));
 			}
 
 			var member = property.Body as MemberExpression
@@ -59,7 +66,7 @@ namespace velneNex.Umbrella.Extensions
 			}
 
 			var read = property.Compile();
-			return source.ObserveProperty(member.Member.Name).Select(_ => read(source));
+			return notifier.ObserveProperty(member.Member.Name).Select(_ => read(source));
 		}
 	}
 }
