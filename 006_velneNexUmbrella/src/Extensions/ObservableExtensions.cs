@@ -346,10 +346,11 @@ namespace velneNex.Umbrella.Extensions
 		{
 			return Observable.Create<T>(observer =>
 			{
-				var subscription = new SerialDisposable();
+				var sourceSubscription = new SingleAssignmentDisposable();
+				var fallbackSubscription = new SingleAssignmentDisposable();
 				var hasValue = false;
 
-				subscription.Disposable = source.Subscribe(
+				sourceSubscription.Disposable = source.Subscribe(
 					value =>
 					{
 						hasValue = true;
@@ -375,10 +376,12 @@ namespace velneNex.Umbrella.Extensions
 							return;
 						}
 
-						subscription.Disposable = next.Subscribe(observer);
+						fallbackSubscription.Disposable = next.Subscribe(observer);
 					});
 
-				return subscription;
+				// Two slots, so a source that completes during Subscribe cannot have its fallback
+				// replaced (and disposed) by the assignment of its own subscription.
+				return new CompositeDisposable(sourceSubscription, fallbackSubscription);
 			});
 		}
 

@@ -44,7 +44,8 @@ namespace Windows.Storage
 				lock (_stream)
 				{
 					if (_committed) return;
-					_stream.Flush(true);
+					// A caller may already have closed the stream through its .NET view, which flushed it.
+					if (_stream.CanWrite) _stream.Flush(true);
 					_stream.Dispose();
 					File.Move(_scratch, _target, overwrite: true);
 					_committed = true;
