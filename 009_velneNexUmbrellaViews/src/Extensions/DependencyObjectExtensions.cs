@@ -229,5 +229,29 @@ namespace velneNex.Umbrella.Views.Extensions
 					return Enumerable.Empty<DependencyObject>();
 			}
 		}
+
+		/// <summary>
+		/// The value of the property, as the given type.
+		/// </summary>
+		public static T GetValue<T>(this DependencyObject reference, DependencyProperty property)
+		{
+			return (T)reference.GetValue(property);
+		}
+
+		/// <summary>
+		/// The value of the property; when it has none, a value is created and stored first.
+		/// </summary>
+		public static T GetValueOrCreate<T>(this DependencyObject reference, DependencyProperty property, Func<T> factory)
+			where T : class
+		{
+			var value = reference.GetValue(property) as T;
+			if (value == null)
+			{
+				value = factory();
+				reference.SetValue(property, value);
+			}
+
+			return value;
+		}
 	}
 }

@@ -93,7 +93,7 @@ namespace velneNex.Umbrella.Views.Extensions
                         ColorManagementMode.ColorManageToSRgb)
                         .AsTask(ct);
 
-                    pixels = await imageProcessing.ProcessPixels(pixelData.DetachPixelData(), (long)decoder.PixelWidth, (long)decoder.PixelHeight).FirstAsync(ct);
+                    pixels = await imageProcessing.ProcessPixels(pixelData.DetachPixelData(), decoder.PixelWidth, decoder.PixelHeight).FirstAsync(ct);
 
                     //We need to update our image control on the UI thread                    
                     await dispatcherScheduler.Run(async (ct2) =>

@@ -29,7 +29,7 @@ namespace velneNex.Umbrella.Views.Behaviors.MultiSources
 			var created = base.CreateItem();
 
 			// Every injected item carries the expected size, with no column span.
-			MosaicStrategy.SetExpectedSize(created, wrappingAxisLength: WrappingAxisLength, scrollingAxisLength: ScrollingAxisLength, columnSpan: null);
+			MosaicStrategy.SetExpectedSize(created, wrappingAxisLength: WrappingAxisLength, scrollingAxisLength: ScrollingAxisLength, wrappingAxisMinLength: null);
 
 			return created;
 		}
