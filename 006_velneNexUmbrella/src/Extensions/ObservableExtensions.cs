@@ -183,6 +183,14 @@ namespace velneNex.Umbrella.Extensions
 			return Observable.Where(source, value => value).AsAsyncValue();
 		}
 
+		/// <summary>
+		/// The values of the source without its null values.
+		/// </summary>
+		public static IObservable<T> Trim<T>(this IObservable<T> source)
+		{
+			return source.Where(value => value != null);
+		}
+
 		public static IObservable<bool> WhereTrue(this IObservable<bool> source)
 		{
 			return source.Where(value => value);
@@ -675,6 +683,15 @@ namespace velneNex.Umbrella.Extensions
 					: Observable.Timer(delay, scheduler).SelectMany(_ => attempt));
 				return attempt;
 			});
+		}
+
+		/// <summary>
+		/// Delivers the values, one at a time and in order, on the event loop of
+		/// <paramref name="scheduler"/> (for example a dispatcher).
+		/// </summary>
+		public static IObservable<T> ObserveOnEventLoop<T>(this IObservable<T> source, IScheduler scheduler)
+		{
+			return source.ObserveOn(scheduler);
 		}
 
 		/// <summary>
