@@ -5,9 +5,9 @@ namespace Windows.UI.Text
 {
 	public interface ITextParagraphFormat
 	{
-		float SpaceAfter { get; }
+		float SpaceAfter { get; set; }
 
-		float SpaceBefore { get; }
+		float SpaceBefore { get; set; }
 
 		void SetSpaceAfter(float value);
 

@@ -5,9 +5,9 @@ namespace Windows.UI.Text
 {
 	internal sealed class TextParagraphFormat : ITextParagraphFormat
 	{
-		public float SpaceAfter { get; private set; }
+		public float SpaceAfter { get; set; }
 
-		public float SpaceBefore { get; private set; }
+		public float SpaceBefore { get; set; }
 
 		public void SetSpaceAfter(float value) => SpaceAfter = value;
 
