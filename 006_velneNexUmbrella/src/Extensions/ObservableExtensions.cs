@@ -243,6 +243,48 @@ namespace velneNex.Umbrella.Extensions
 		}
 
 		/// <summary>
+		/// Like Finally, runs <paramref name="action"/> once when the sequence completes or the
+		/// subscription is disposed, but not when the sequence ends with an error.
+		/// </summary>
+		public static IObservable<T> FinallyWithNoError<T>(this IObservable<T> source, Action action)
+		{
+			return Observable.Create<T>(observer =>
+			{
+				var done = 0;
+				var subscription = source.Subscribe(
+					observer.OnNext,
+					e =>
+					{
+						Interlocked.Exchange(ref done, 1);
+						observer.OnError(e);
+					},
+					() =>
+					{
+						try
+						{
+							observer.OnCompleted();
+						}
+						finally
+						{
+							if (Interlocked.Exchange(ref done, 1) == 0)
+							{
+								action();
+							}
+						}
+					});
+
+				return Disposable.Create(() =>
+				{
+					subscription.Dispose();
+					if (Interlocked.Exchange(ref done, 1) == 0)
+					{
+						action();
+					}
+				});
+			});
+		}
+
+		/// <summary>
 		/// Pairs each value with the one before it (default(T) for the first value).
 		/// </summary>
 		public static IObservable<TResult> SelectWithPreviousValue<T, TResult>(this IObservable<T> source, Func<T, T, TResult> selector)

@@ -44,6 +44,20 @@ namespace velneNex.Umbrella.Extensions
 		}
 
 		/// <summary>
+		/// Schedules asynchronous work that receives a token; disposing the result cancels the token
+		/// (and the work itself when it has not started yet). Failures are logged.
+		/// </summary>
+		public static IDisposable Schedule(this IScheduler scheduler, Func<CancellationToken, Task> action)
+		{
+			if (action == null)
+			{
+				throw new ArgumentNullException(nameof(action));
+			}
+
+			return scheduler.ScheduleTask(action, (ct, s, a) => a(ct));
+		}
+
+		/// <summary>
 		/// Schedules asynchronous work that receives <paramref name="state"/>; disposing the result
 		/// cancels it. Failures are logged.
 		/// </summary>
