@@ -14,6 +14,7 @@ namespace velneNex.Umbrella.WinRT.Utilities.Core.Tiles.Managers
     using Windows.UI.Xaml.Media;
     using velneNex.Umbrella.Utilities.Tiles;
     using velneNex.Umbrella.Extensions;
+    using velneNex.Umbrella.Views.Extensions;
     using velneNex.Umbrella.Phone.Utilities.Core.Tiles.Extensions;
     using System.Reactive.Concurrency;
     using System.Collections;
