@@ -78,9 +78,7 @@ namespace Solridex.Presentation
 
         public IAsyncMessagingService AsyncMessaging
         {
-            // This getter alone uses ServiceLocation() rather than the ServiceLocator property;
-            // both are reached through the same view model.
-            get { return ExtendedValue.ServiceLocation().GetInstance<IAsyncMessagingService>(); }
+            get { return ExtendedValue.ServiceLocator.GetInstance<IAsyncMessagingService>(); }
         }
 
         public IPickerService Picker
