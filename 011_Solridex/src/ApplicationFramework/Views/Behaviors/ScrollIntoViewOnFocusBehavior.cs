@@ -1,6 +1,7 @@
 using velneNex.Umbrella.Views.Extensions;
 using System;
 using System.Diagnostics.CodeAnalysis;
+using System.Reactive.Concurrency;
 using System.Reactive.Disposables;
 using System.Reactive.Linq;
 using Windows.UI.Xaml;
