@@ -109,6 +109,19 @@ namespace System
 		}
 
 		/// <summary>
+		/// Starts the function on the scheduler and gives its result.
+		/// </summary>
+		public static Task<TResult> Run<TResult>(this IScheduler scheduler, Func<Task<TResult>> function)
+		{
+			if (function == null)
+			{
+				throw new ArgumentNullException(nameof(function));
+			}
+
+			return scheduler.Run(_ => function());
+		}
+
+		/// <summary>
 		/// Starts the function on the scheduler and completes when it does.
 		/// </summary>
 		public static Task Run(this IScheduler scheduler, Func<Task> function)
