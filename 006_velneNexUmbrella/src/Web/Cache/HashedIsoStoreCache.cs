@@ -300,7 +300,7 @@ namespace velneNex.Umbrella.Web.Cache
 						var file = await GetCacheEntry(key, plain, ct2);
 						if (file != null)
 						{
-							var storageFile = await StorageFile.GetFileFromPathAsync(plain + "\\" + file.UniqueId.ToString());
+							var storageFile = await StorageFile.GetFileFromPathAsync(Path.Combine(plain, file.UniqueId.ToString()));
 							using (var stream = await storageFile.OpenAsync(FileAccessMode.Read).AsTask(ct2))
 							{
 								// The whole file is read into memory and the count is cast to int,
