@@ -7,7 +7,7 @@ namespace Windows.ApplicationModel.DataTransfer
 {
 	/// <summary>
 	/// Sharing from the app: <see cref="ShowShareUI"/> (the share charm) raises <see cref="DataRequested"/> for the app
-	/// to fill a package; the stand-in has no other app to share to, so it keeps the last package shared.
+	/// to fill a package; the stand-in has no other app to share to.
 	/// </summary>
 	public sealed class DataTransferManager
 	{
@@ -19,9 +19,6 @@ namespace Windows.ApplicationModel.DataTransfer
 
 		public event TypedEventHandler<DataTransferManager, DataRequestedEventArgs> DataRequested;
 
-		/// <summary>Stand-in only: the last package shared (null when the app failed the request or set nothing).</summary>
-		public static DataPackageView LastShared { get; private set; }
-
 		public static DataTransferManager GetForCurrentView() => _current;
 
 		public static void ShowShareUI() => _ = _current.RequestAsync();
@@ -31,7 +28,6 @@ namespace Windows.ApplicationModel.DataTransfer
 			var request = new DataRequest(DateTimeOffset.Now.AddSeconds(30));
 			DataRequested?.Invoke(this, new DataRequestedEventArgs(request));
 			await request.WaitForDeferralsAsync().ConfigureAwait(false);
-			LastShared = request.FailureText == null ? request.Data?.GetView() : null;
 		}
 	}
 }
