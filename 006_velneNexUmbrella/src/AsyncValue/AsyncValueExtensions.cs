@@ -114,16 +114,6 @@ namespace velneNex.Umbrella
 		}
 
 		/// <summary>
-		/// The first value of the observable (or async value), as a task; cancelling the token
-		/// disposes the subscription. A source that completes without value fails the task with
-		/// <see cref="InvalidOperationException"/>.
-		/// </summary>
-		public static Task<T> FirstAsync<T>(this IObservable<T> source, CancellationToken ct)
-		{
-			return TaskObservableExtensions.ToTask(source.Take(1), ct);
-		}
-
-		/// <summary>
 		/// The first value, or <paramref name="defaultValue"/> when the source completes empty.
 		/// </summary>
 		public static Task<T> FirstOrDefaultAsync<T>(this IObservable<T> source, CancellationToken ct, T defaultValue = default(T))

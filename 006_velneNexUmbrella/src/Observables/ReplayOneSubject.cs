@@ -127,7 +127,7 @@ namespace velneNex.Umbrella.Observables
 		/// </summary>
 		public Task<T> FirstAsync(CancellationToken ct)
 		{
-			return AsyncValueExtensions.FirstAsync(this, ct);
+			return ObservableFirstAsyncExtensions.FirstAsync(this, ct);
 		}
 
 		public void OnNext(T value)

@@ -4,6 +4,7 @@ using System.Reactive;
 using System.Reactive.Concurrency;
 using System.Reactive.Linq;
 using System.Reactive.Threading.Tasks;
+using System.Threading.Tasks;
 using System.Threading;
 using velneNex.Umbrella.Concurrency;
 using velneNex.Umbrella.Patterns.Serialization;
