@@ -12,6 +12,7 @@ namespace velneNex.Umbrella.Presentation.Light
     using velneNex.Umbrella.Presentation.Light.Extensions;
     using velneNex.Umbrella.Presentation.Light.Extensions.DynamicProperties;
     using velneNex.Umbrella.Presentation.Light.Extensions.AVVM.VirtualSource.LinearPaging;
+    using velneNex.Umbrella.Presentation.Light.Extensions.AVVM.VirtualSource.LinearPaging.BasicSource;
     using System.Reactive.Linq;
     using System.Reactive.Subjects;
     using System.Reactive.Disposables;
@@ -39,12 +40,12 @@ namespace velneNex.Umbrella.Presentation.Light
         }
         public static IDynamicPropertiesViewModelBuilder AttachAvvm<T>(this IDynamicPropertiesViewModelBuilder builder, string propertyName, Func<IAsyncValue<T>> value, Action<IDynamicPropertyBuilder> innerBuilder = null) where T : class
         {
-            return builder.Attach(propertyName, () => builder.ParentBuilder.Owner.AsyncValueViewModelProvider().Create(propertyName, b => b.Execute(value)), innerBuilder);
+            return builder.Attach(propertyName, () => builder.ParentBuilder.Owner.AsyncValueViewModelProvider().Create<T>(propertyName, b => b.Execute(value)), innerBuilder);
         }
 
         public static IDynamicPropertiesViewModelBuilder AttachAvvm<T>(this IDynamicPropertiesViewModelBuilder builder, string propertyName, Func<CancellationToken, Task<T>> value, Action<IDynamicPropertyBuilder> innerBuilder = null) where T : class
         {
-            return builder.Attach(propertyName, () => builder.ParentBuilder.Owner.AsyncValueViewModelProvider().Create(propertyName, b => b.Execute(value)), innerBuilder);
+            return builder.Attach(propertyName, () => builder.ParentBuilder.Owner.AsyncValueViewModelProvider().Create<T>(propertyName, b => b.Execute(value)), innerBuilder);
         }
 
         [LegacyAttribute("NV0047")]
@@ -61,7 +62,7 @@ namespace velneNex.Umbrella.Presentation.Light
                 () =>
                     builder.ParentBuilder.Owner
                         .AsyncValueViewModelProvider()
-                        .Create(
+                        .Create<T>(
                             propertyName,
                             cb => cb.Execute(value).RefreshTrigger(refreshTrigger)));
         }
@@ -72,7 +73,7 @@ namespace velneNex.Umbrella.Presentation.Light
                 () =>
                     builder.ParentBuilder.Owner
                         .AsyncValueViewModelProvider()
-                        .Create(
+                        .Create<T>(
                             propertyName,
                             cb => cb.Execute(value).RefreshTrigger(refreshTrigger)),
                 innerBuilder);
@@ -91,9 +92,9 @@ namespace velneNex.Umbrella.Presentation.Light
         /// </summary>
         public static IDynamicPropertiesViewModelBuilder AttachAvvmWithPaging<T>(this IDynamicPropertiesViewModelBuilder builder, string propertyName, PageFetch<T> items, int perPage = 25) where T : class
         {
-            return builder.AttachAvvmWithPaging(propertyName,
+            return builder.AttachAvvmWithPaging<T>(propertyName,
                    b => b,
-                   pagination => pagination.Execute((pageNumber, pageSize) => items(pageNumber, pageSize).Select(i => (IEnumerable<T>)i))
+                   pagination => pagination.Execute((pageNumber, pageSize) => items(pageNumber, pageSize).Select(i => (IEnumerable<T>)i).AsAsyncValue())
                     .PageSize(perPage)
             );
         }
@@ -292,7 +293,7 @@ namespace velneNex.Umbrella.Presentation.Light
                     var vm = builder.ParentBuilder.Owner;
                     return vm
                     .CommandProvider()
-                    .CreateAsync(name, cb =>
+                    .CreateAsync<TParam, TResult>(name, cb =>
                         commandBuilder(UserCommandDefaultBehavior.Configure(vm, cb)));
                 }
                 ,

@@ -6,7 +6,7 @@ using velneNex.Umbrella.Presentation.Light.Extensions.AVVM.Paging;
 
 namespace velneNex.Umbrella.Presentation.Light.Extensions
 {
-    public static class AsyncValueViewModelPagingExtensions
+    public static partial class AsyncValueViewModelPagingExtensions
     {
         /// <summary>
         /// Static subject shared by the whole app with no replay; only paged view models registered

@@ -80,7 +80,7 @@ namespace velneNex.Umbrella.Presentation.Light.Extensions.AVVM.Grouping {
     /// An object that is not a TGroup reaches GetItems as null.
     /// </summary>
     private int ItemsPerGroup(object g) => _collectionGroupingInfo.GetItems((g as TGroup)).Count;
-    IEnumerator<TValue> IEnumerable<TValue>.GetEnumerator() => this.SelectMany(_collectionGroupingInfo.GetItems).GetEnumerator();
+    IEnumerator<TValue> IEnumerable<TValue>.GetEnumerator() => ((IEnumerable<TGroup>)this).SelectMany(_collectionGroupingInfo.GetItems).GetEnumerator();
 
     public delegate IAsyncValue<IEnumerable<TValue>> GroupAsyncPagingFunc(int page, int pageSize);
   }

@@ -64,7 +64,7 @@ namespace velneNex.Umbrella.Presentation.Light.Extensions.AVVM.Paging
             int insertGroupCount,
             bool tryToNotReset,
             string groupItemsPath,
-            Func<ViewModelBase> loadMoreItemViewModelSelector,
+            Func<ViewModelBase> loadMoreItemViewModelSelector = null,
             IEqualityComparer<object> duplicatesRemovalComparer = null,
             IEqualityComparer<object> similarRemovalComparer = null,
             ICollection<IPushCollectionUpdater> updaters = null,
