@@ -38,7 +38,7 @@ namespace Solridex.Business
             container.Register<IDataPersister<string[]>>("RecentSearches",
                 c => new StorageDataPersister<string[]>(
                     serializer: container.ResolveNamed<ISerializer>("JsonSerializer"),
-                    fileName: "RecentSearches"));
+                    resourceName: "RecentSearches"));
 
             RegisterRepositories(container);
             RegisterBusinessServices(container);

@@ -11,6 +11,7 @@ using System.Reactive.Linq;
 using Windows.UI.Core;
 using Windows.UI.Xaml;
 using System.Diagnostics.CodeAnalysis;
+using Windows.Foundation;
 using Windows.System;
 using velneNex.Umbrella.Presentation.Activities.ViewActivities;
 
