@@ -8,10 +8,10 @@ using System.Reactive;
 using System.Reactive.Concurrency;
 using System.Reactive.Disposables;
 using System.Reactive.Linq;
+using Windows.Foundation;
 using Windows.UI.Core;
 using Windows.UI.Xaml;
 using System.Diagnostics.CodeAnalysis;
-using Windows.Foundation;
 using Windows.System;
 using velneNex.Umbrella.Presentation.Activities.ViewActivities;
 
