@@ -3,8 +3,6 @@ namespace Windows.Graphics.Imaging
 {
 	public enum BitmapAlphaMode
 	{
-		Premultiplied = 0,
 		Straight = 1,
-		Ignore = 2,
 	}
 }

@@ -2,14 +2,16 @@
 using System;
 using System.IO;
 using System.Runtime.InteropServices.WindowsRuntime;
+using System.Threading.Tasks;
+using StbImageSharp;
 using Windows.Foundation;
 using Windows.Storage.Streams;
 
 namespace Windows.Graphics.Imaging
 {
 	/// <summary>
-	/// Reads an encoded image (PNG, JPEG, GIF, BMP): the header gives format, pixel size and orientation. The stand-in
-	/// decodes the pixels of PNG and (sequential) JPEG images; for the other formats it has no pixel codec.
+	/// Reads an encoded image (PNG, JPEG, GIF, BMP): the header gives format, pixel size and orientation; StbImageSharp
+	/// decodes the pixels.
 	/// </summary>
 	public sealed class BitmapDecoder
 	{
@@ -27,20 +29,17 @@ namespace Windows.Graphics.Imaging
 
 		public uint PixelHeight => Header.Height;
 
-		public uint FrameCount => 1;
-
 		public static IAsyncOperation<BitmapDecoder> CreateAsync(IRandomAccessStream stream)
 		{
 			if (stream == null) throw new ArgumentNullException(nameof(stream));
 			return AsyncInfo.Run(async ct =>
 			{
-				var source = stream.AsStream();
 				var copy = new MemoryStream();
-				await source.CopyToAsync(copy, 81920, ct).ConfigureAwait(false);
-				copy.Position = 0;
-				var header = ImageHeader.Read(copy)
+				await stream.AsStream().CopyToAsync(copy, 81920, ct).ConfigureAwait(false);
+				var encoded = copy.ToArray();
+				var header = ImageHeader.Read(encoded)
 					?? throw new NotSupportedException("The stream does not hold an image in a known format (PNG, JPEG, GIF, BMP).");
-				return new BitmapDecoder(copy.ToArray(), header);
+				return new BitmapDecoder(encoded, header);
 			});
 		}
 
@@ -51,8 +50,8 @@ namespace Windows.Graphics.Imaging
 		}
 
 		/// <summary>
-		/// The pixels after the transform, as BGRA8 or RGBA8 with the alpha mode asked for (PNG and JPEG images); with
-		/// <see cref="ExifOrientationMode.RespectExifOrientation"/> a JPEG is first turned upright as its EXIF tag says.
+		/// The pixels as BGRA8 with straight alpha (the one format the stand-in gives out), turned upright as a JPEG's
+		/// EXIF tag says, then transformed.
 		/// </summary>
 		public IAsyncOperation<PixelDataProvider> GetPixelDataAsync(
 			BitmapPixelFormat pixelFormat,
@@ -61,46 +60,17 @@ namespace Windows.Graphics.Imaging
 			ExifOrientationMode exifOrientationMode,
 			ColorManagementMode colorManagementMode)
 		{
-			if (pixelFormat != BitmapPixelFormat.Bgra8 && pixelFormat != BitmapPixelFormat.Rgba8)
+			return AsyncInfo.Run(ct => Task.Run(() =>
 			{
-				throw new ArgumentException("Only the Bgra8 and Rgba8 formats are given out.", nameof(pixelFormat));
-			}
-			return AsyncInfo.Run(ct => global::System.Threading.Tasks.Task.Run(() =>
-			{
-				var decoded = Decode();
-				if (exifOrientationMode == ExifOrientationMode.RespectExifOrientation) decoded = decoded.Rotate(UprightRotation);
-				var image = (transform ?? new BitmapTransform()).Apply(decoded);
-				var pixels = pixelFormat == BitmapPixelFormat.Bgra8 ? image.ToBgra() : (byte[])image.Rgba.Clone();
-				for (var i = 0; i < pixels.Length; i += 4)
-				{
-					if (alphaMode == BitmapAlphaMode.Ignore)
-					{
-						pixels[i + 3] = 255;
-					}
-					else if (alphaMode == BitmapAlphaMode.Premultiplied && pixels[i + 3] != 255)
-					{
-						for (var c = 0; c < 3; c++) pixels[i + c] = (byte)((pixels[i + c] * pixels[i + 3] + 127) / 255);
-					}
-				}
+				var upright = new BitmapTransform { Rotation = UprightRotation }.Apply(Decode());
+				var pixels = (transform ?? new BitmapTransform()).Apply(upright).Data;
+				for (var i = 0; i < pixels.Length; i += 4) (pixels[i], pixels[i + 2]) = (pixels[i + 2], pixels[i]);
 				return new PixelDataProvider(pixels);
 			}, ct));
 		}
 
-		/// <summary>The decoded pixels (PNG and JPEG: the stand-in has no codec for the other formats).</summary>
-		internal PixelImage Decode()
-		{
-			if (Header.ContentType == "image/png") return PngCodec.Decode(Encoded);
-			if (Header.ContentType == "image/jpeg") return JpegDecoder.Decode(Encoded);
-			throw new NotSupportedException("The stand-in for the Windows Runtime decodes the pixels of PNG and JPEG images only, not " + Header.ContentType + ".");
-		}
-
-		/// <summary>Encodes pixels in this image's format (PNG or JPEG).</summary>
-		internal byte[] Encode(PixelImage image)
-		{
-			if (Header.ContentType == "image/png") return PngCodec.Encode(image);
-			if (Header.ContentType == "image/jpeg") return JpegEncoder.Encode(image);
-			throw new NotSupportedException("The stand-in for the Windows Runtime encodes PNG and JPEG images only, not " + Header.ContentType + ".");
-		}
+		/// <summary>The pixels, 8-bit RGBA with straight alpha, decoded by StbImageSharp.</summary>
+		internal ImageResult Decode() => ImageResult.FromMemory(Encoded, ColorComponents.RedGreenBlueAlpha);
 
 		/// <summary>The clockwise turn that makes the image upright, from its EXIF orientation (flips are not undone).</summary>
 		private BitmapRotation UprightRotation

@@ -3,7 +3,6 @@ namespace Windows.Graphics.Imaging
 {
 	public enum ColorManagementMode
 	{
-		DoNotColorManage = 0,
 		ColorManageToSRgb = 1,
 	}
 }

@@ -3,7 +3,6 @@ namespace Windows.Graphics.Imaging
 {
 	public enum ExifOrientationMode
 	{
-		IgnoreExifOrientation = 0,
 		RespectExifOrientation = 1,
 	}
 }

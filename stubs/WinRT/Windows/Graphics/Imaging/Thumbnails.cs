@@ -1,6 +1,6 @@
 // Part of the stand-in for the Windows Runtime.
 using System;
-using System.IO;
+using StbImageSharp;
 
 namespace Windows.Graphics.Imaging
 {
@@ -9,35 +9,28 @@ namespace Windows.Graphics.Imaging
 	{
 		/// <summary>
 		/// The image scaled down so that its longest side is <paramref name="longestSide"/>, in its own format; null when
-		/// it is already that small, or is not a PNG or JPEG image the stand-in can decode.
+		/// it is already that small, or is not a PNG, JPEG or BMP image that can be decoded.
 		/// </summary>
 		public static byte[] Shrink(byte[] encoded, uint longestSide, out string contentType)
 		{
 			contentType = null;
-			if (longestSide == 0) return null;
-			ImageHeader header;
-			using (var stream = new MemoryStream(encoded, writable: false)) header = ImageHeader.Read(stream);
-			if (header == null || Math.Max(header.Width, header.Height) <= longestSide) return null;
+			var header = ImageHeader.Read(encoded);
+			if (longestSide == 0 || header == null || header.ContentType == "image/gif" || Math.Max(header.Width, header.Height) <= longestSide) return null;
+			var factor = longestSide / (double)Math.Max(header.Width, header.Height);
+			var transform = new BitmapTransform
+			{
+				ScaledWidth = (uint)Math.Max(1, Math.Round(header.Width * factor)),
+				ScaledHeight = (uint)Math.Max(1, Math.Round(header.Height * factor)),
+			};
 			try
 			{
-				var factor = longestSide / (double)Math.Max(header.Width, header.Height);
-				var width = Math.Max(1, (int)Math.Round(header.Width * factor));
-				var height = Math.Max(1, (int)Math.Round(header.Height * factor));
-				switch (header.ContentType)
-				{
-					case "image/png":
-						contentType = header.ContentType;
-						return PngCodec.Encode(PngCodec.Decode(encoded).Scale(width, height));
-					case "image/jpeg":
-						contentType = header.ContentType;
-						return JpegEncoder.Encode(JpegDecoder.Decode(encoded).Scale(width, height));
-					default:
-						return null;
-				}
+				var thumbnail = BitmapEncoder.Encode(transform.Apply(ImageResult.FromMemory(encoded, ColorComponents.RedGreenBlueAlpha)), header.ContentType);
+				contentType = header.ContentType;
+				return thumbnail;
 			}
-			catch (Exception e) when (e is NotSupportedException || e is InvalidDataException)
+			catch (InvalidOperationException)
 			{
-				contentType = null;
+				// StbImageSharp could not decode the data: the file is given as it is.
 				return null;
 			}
 		}

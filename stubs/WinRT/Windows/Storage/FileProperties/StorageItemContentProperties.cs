@@ -26,13 +26,10 @@ namespace Windows.Storage.FileProperties
 			return AsyncInfo.Run(ct => StorageIO.Run(() =>
 			{
 				if (!File.Exists(path)) throw StorageIO.FileMissing(path);
-				using (var stream = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite | FileShare.Delete))
-				{
-					var header = ImageHeader.Read(stream);
-					return header == null
-						? new ImageProperties(0, 0, PhotoOrientation.Unspecified)
-						: new ImageProperties(header.Width, header.Height, (PhotoOrientation)header.ExifOrientation);
-				}
+				var header = ImageHeader.Read(File.ReadAllBytes(path));
+				return header == null
+					? new ImageProperties(0, 0, PhotoOrientation.Unspecified)
+					: new ImageProperties(header.Width, header.Height, (PhotoOrientation)header.ExifOrientation);
 			}));
 		}
 	}

@@ -56,10 +56,10 @@ namespace Windows.UI.Xaml.Media.Imaging
 		/// <summary>Takes the encoded bytes; throws when they are no image this stand-in can read the size of.</summary>
 		internal void Load(byte[] bytes)
 		{
-			if (!ImageHeader.TryReadSize(bytes, out var width, out var height)) throw new ArgumentException("The data is not an image (PNG, JPEG, GIF or BMP).");
+			var header = Windows.Graphics.Imaging.ImageHeader.Read(bytes) ?? throw new ArgumentException("The data is not an image (PNG, JPEG, GIF or BMP).");
 			Data = bytes;
-			PixelWidth = width;
-			PixelHeight = height;
+			PixelWidth = (int)header.Width;
+			PixelHeight = (int)header.Height;
 		}
 	}
 }
