@@ -1,23 +1,17 @@
 // Part of the stand-in for the Windows Runtime.
-using System;
-using Windows.ApplicationModel.DataTransfer.ShareTarget;
-
 namespace Windows.ApplicationModel.Activation
 {
+	/// <summary>A share-target activation: the stand-in's host makes none.</summary>
 	public sealed class ShareTargetActivatedEventArgs : IActivatedEventArgs
 	{
-		internal ShareTargetActivatedEventArgs(ShareOperation shareOperation, ApplicationExecutionState previousExecutionState)
+		private ShareTargetActivatedEventArgs()
 		{
-			ShareOperation = shareOperation;
-			PreviousExecutionState = previousExecutionState;
 		}
-
-		public ShareOperation ShareOperation { get; }
 
 		public ActivationKind Kind => ActivationKind.ShareTarget;
 
 		public ApplicationExecutionState PreviousExecutionState { get; }
 
-		public SplashScreen SplashScreen { get; } = new SplashScreen();
+		public SplashScreen SplashScreen { get; }
 	}
 }

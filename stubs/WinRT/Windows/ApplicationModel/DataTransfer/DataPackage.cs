@@ -40,17 +40,5 @@ namespace Windows.ApplicationModel.DataTransfer
 		public void SetWebLink(Uri value) => SetData(StandardDataFormats.WebLink, value ?? throw new ArgumentNullException(nameof(value)));
 		public void SetApplicationLink(Uri value) => SetData(StandardDataFormats.ApplicationLink, value ?? throw new ArgumentNullException(nameof(value)));
 		public void SetBitmap(RandomAccessStreamReference value) => SetData(StandardDataFormats.Bitmap, value ?? throw new ArgumentNullException(nameof(value)));
-
-		/// <summary>A read-only view of the package, as the receiving app sees it.</summary>
-		public DataPackageView GetView()
-		{
-			lock (_gate)
-			{
-				return new DataPackageView(
-					new Dictionary<string, object>(_values, StringComparer.Ordinal),
-					new Dictionary<string, DataProviderHandler>(_providers, StringComparer.Ordinal),
-					Properties);
-			}
-		}
 	}
 }

@@ -1,53 +1,30 @@
 // Part of the stand-in for the Windows Runtime.
 using System;
 using System.Collections.Generic;
-using System.Linq;
-using System.Runtime.InteropServices.WindowsRuntime;
-using System.Threading.Tasks;
 using Windows.Foundation;
 using Windows.Storage;
 using Windows.Storage.Streams;
 
 namespace Windows.ApplicationModel.DataTransfer
 {
-	/// <summary>Shared data as the receiving app reads it; data behind a provider is asked for when read.</summary>
+	/// <summary>
+	/// Shared data as the receiving app reads it. The stand-in's host never activates the app as a share target, so it
+	/// makes no view: there is no shared data to read.
+	/// </summary>
 	public sealed class DataPackageView
 	{
-		private readonly Dictionary<string, object> _values;
-		private readonly Dictionary<string, DataProviderHandler> _providers;
-
-		internal DataPackageView(Dictionary<string, object> values, Dictionary<string, DataProviderHandler> providers, DataPackagePropertySet properties)
+		private DataPackageView()
 		{
-			_values = values;
-			_providers = providers;
-			Properties = properties;
 		}
 
-		public DataPackagePropertySet Properties { get; }
+		public bool Contains(string formatId) => throw NoSharedData();
+		public IAsyncOperation<string> GetTextAsync() => throw NoSharedData();
+		public IAsyncOperation<Uri> GetUriAsync() => throw NoSharedData();
+		public IAsyncOperation<string> GetRtfAsync() => throw NoSharedData();
+		public IAsyncOperation<RandomAccessStreamReference> GetBitmapAsync() => throw NoSharedData();
+		public IAsyncOperation<IReadOnlyList<IStorageItem>> GetStorageItemsAsync() => throw NoSharedData();
 
-		public bool Contains(string formatId) => _values.ContainsKey(formatId) || _providers.ContainsKey(formatId);
-
-		public IAsyncOperation<string> GetTextAsync() => Get<string>(StandardDataFormats.Text);
-		public IAsyncOperation<Uri> GetUriAsync() => Get<Uri>(StandardDataFormats.Uri);
-		public IAsyncOperation<string> GetRtfAsync() => Get<string>(StandardDataFormats.Rtf);
-		public IAsyncOperation<RandomAccessStreamReference> GetBitmapAsync() => Get<RandomAccessStreamReference>(StandardDataFormats.Bitmap);
-
-		public IAsyncOperation<IReadOnlyList<IStorageItem>> GetStorageItemsAsync()
-			=> AsyncInfo.Run(async ct => (IReadOnlyList<IStorageItem>)((await GetAsync(StandardDataFormats.StorageItems).ConfigureAwait(false)) as IEnumerable<IStorageItem>)?.ToList());
-
-		private IAsyncOperation<T> Get<T>(string formatId) where T : class
-			=> AsyncInfo.Run(async ct => (T)await GetAsync(formatId).ConfigureAwait(false));
-
-		private async Task<object> GetAsync(string formatId)
-		{
-			if (_values.TryGetValue(formatId, out var value)) return value;
-			if (!_providers.TryGetValue(formatId, out var provider))
-			{
-				throw new InvalidOperationException("The package holds no data of the format " + formatId);
-			}
-			var request = new DataProviderRequest(formatId, DateTimeOffset.Now.AddSeconds(30));
-			provider(request);
-			return await request.WaitAsync().ConfigureAwait(false);
-		}
+		private static NotSupportedException NoSharedData()
+			=> new NotSupportedException("The stand-in for the Windows Runtime receives no data shared by other apps.");
 	}
 }

@@ -96,10 +96,6 @@ namespace Windows.UI.Xaml
 		{
 		}
 
-		protected virtual void OnShareTargetActivated(ShareTargetActivatedEventArgs args)
-		{
-		}
-
 		protected virtual void OnFileOpenPickerActivated(FileOpenPickerActivatedEventArgs args)
 		{
 		}
@@ -127,7 +123,6 @@ namespace Windows.UI.Xaml
 				case LaunchActivatedEventArgs launch: OnLaunched(launch); break;
 				case SearchActivatedEventArgs search: OnSearchActivated(search); break;
 				case FileActivatedEventArgs file: OnFileActivated(file); break;
-				case ShareTargetActivatedEventArgs share: OnShareTargetActivated(share); break;
 				case FileOpenPickerActivatedEventArgs openPicker: OnFileOpenPickerActivated(openPicker); break;
 				case FileSavePickerActivatedEventArgs savePicker: OnFileSavePickerActivated(savePicker); break;
 				case CachedFileUpdaterActivatedEventArgs updater: OnCachedFileUpdaterActivated(updater); break;
