@@ -93,20 +93,6 @@ namespace System
 		public static TaskAwaiter<TResult> GetAwaiter<TResult, TProgress>(this IAsyncOperationWithProgress<TResult, TProgress> source)
 			=> AsTask(source).GetAwaiter();
 
-		// ---- Task -> Windows Runtime ----
-
-		public static IAsyncAction AsAsyncAction(this Task source)
-		{
-			if (source == null) throw new ArgumentNullException(nameof(source));
-			return new TaskAsyncAction(_ => source);
-		}
-
-		public static IAsyncOperation<TResult> AsAsyncOperation<TResult>(this Task<TResult> source)
-		{
-			if (source == null) throw new ArgumentNullException(nameof(source));
-			return new TaskAsyncOperation<TResult>(_ => source);
-		}
-
 		// ---- helpers ----
 
 		private static void Complete<TResult>(TaskCompletionSource<TResult> completion, IAsyncInfo info, AsyncStatus status, Func<TResult> getResults)

@@ -14,7 +14,6 @@ namespace Windows.Networking
 
 		public string RawName { get; }
 		public string DisplayName => RawName;
-		public string CanonicalName => RawName.ToLowerInvariant();
 
 		public override string ToString() => RawName;
 	}

@@ -60,15 +60,6 @@ namespace Windows.Storage
 			}
 		}
 
-		public void DeleteContainer(string name)
-		{
-			if (name == null) throw new ArgumentNullException(nameof(name));
-			lock (_file.Gate)
-			{
-				if (_node.Containers.Remove(name)) _file.Save();
-			}
-		}
-
 		public void Dispose()
 		{
 		}

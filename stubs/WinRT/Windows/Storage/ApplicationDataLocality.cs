@@ -5,6 +5,5 @@ namespace Windows.Storage
 	{
 		Local = 0,
 		Roaming = 1,
-		Temporary = 2,
 	}
 }

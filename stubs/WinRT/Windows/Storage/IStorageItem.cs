@@ -10,7 +10,6 @@ namespace Windows.Storage
 	{
 		string Name { get; }
 		string Path { get; }
-		DateTimeOffset DateCreated { get; }
 		IAsyncAction RenameAsync(string desiredName);
 		IAsyncAction RenameAsync(string desiredName, NameCollisionOption option);
 		IAsyncAction DeleteAsync();

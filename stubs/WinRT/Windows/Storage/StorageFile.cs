@@ -32,8 +32,6 @@ namespace Windows.Storage
 
 		public string ContentType => StorageIO.ContentTypeOf(_path);
 
-		public DateTimeOffset DateCreated => new DateTimeOffset(File.GetCreationTimeUtc(_path), TimeSpan.Zero);
-
 		public StorageItemContentProperties Properties => new StorageItemContentProperties(this);
 
 		// ---- getting files ----

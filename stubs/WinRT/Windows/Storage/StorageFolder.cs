@@ -26,8 +26,6 @@ namespace Windows.Storage
 
 		public string DisplayName => Name;
 
-		public DateTimeOffset DateCreated => new DateTimeOffset(Directory.GetCreationTimeUtc(_path), TimeSpan.Zero);
-
 		public static IAsyncOperation<StorageFolder> GetFolderFromPathAsync(string path)
 		{
 			if (path == null) throw new ArgumentNullException(nameof(path));

@@ -11,8 +11,6 @@ namespace Windows.ApplicationModel.Activation
 		{
 		}
 
-		public Rect ImageLocation => Window.Main.Bounds;
-
 		public event TypedEventHandler<SplashScreen, object> Dismissed;
 	}
 }

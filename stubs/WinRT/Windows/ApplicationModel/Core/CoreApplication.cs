@@ -6,7 +6,5 @@ namespace Windows.ApplicationModel.Core
 	public static class CoreApplication
 	{
 		public static CoreApplicationView MainView { get; } = new CoreApplicationView();
-
-		public static CoreApplicationView GetCurrentView() => MainView;
 	}
 }

@@ -14,7 +14,5 @@ namespace Windows.ApplicationModel.Core
 		public CoreWindow CoreWindow => Window.Main.CoreWindow;
 
 		public CoreDispatcher Dispatcher => Window.Main.Dispatcher;
-
-		public bool IsMain => true;
 	}
 }

@@ -4,7 +4,6 @@ namespace Windows.Devices.Input
 	public enum PointerDeviceType
 	{
 		Touch = 0,
-		Pen = 1,
 		Mouse = 2,
 	}
 }

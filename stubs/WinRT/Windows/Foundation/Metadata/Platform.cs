@@ -4,6 +4,5 @@ namespace Windows.Foundation.Metadata
 	public enum Platform
 	{
 		Windows = 0,
-		WindowsPhone = 1,
 	}
 }

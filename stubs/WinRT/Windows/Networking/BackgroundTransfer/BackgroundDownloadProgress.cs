@@ -7,7 +7,5 @@ namespace Windows.Networking.BackgroundTransfer
 		public ulong BytesReceived;
 		public ulong TotalBytesToReceive;
 		public BackgroundTransferStatus Status;
-		public bool HasResponseChanged;
-		public bool HasRestarted;
 	}
 }

@@ -5,11 +5,7 @@ namespace Windows.Networking.BackgroundTransfer
 	public struct BackgroundUploadProgress
 	{
 		public ulong BytesReceived;
-		public ulong BytesSent;
 		public ulong TotalBytesToReceive;
-		public ulong TotalBytesToSend;
 		public BackgroundTransferStatus Status;
-		public bool HasResponseChanged;
-		public bool HasRestarted;
 	}
 }

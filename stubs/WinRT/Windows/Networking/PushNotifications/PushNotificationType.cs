@@ -7,6 +7,5 @@ namespace Windows.Networking.PushNotifications
 		Tile = 1,
 		Badge = 2,
 		Raw = 3,
-		TileFlyout = 4,
 	}
 }

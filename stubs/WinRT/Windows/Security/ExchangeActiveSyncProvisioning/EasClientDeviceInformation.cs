@@ -8,10 +8,6 @@ namespace Windows.Security.ExchangeActiveSyncProvisioning
 	public sealed class EasClientDeviceInformation
 	{
 		public Guid Id { get; } = Guid.Empty;
-		public string FriendlyName { get; } = Environment.MachineName;
-		public string OperatingSystem { get; } = RuntimeInformation.OSDescription;
-		public string SystemManufacturer { get; } = string.Empty;
-		public string SystemProductName { get; } = string.Empty;
 		public string SystemSku { get; } = string.Empty;
 	}
 }

@@ -4,9 +4,6 @@ namespace Windows.Storage.FileProperties
 	public enum ThumbnailMode
 	{
 		PicturesView = 0,
-		VideosView = 1,
-		MusicView = 2,
-		DocumentsView = 3,
 		ListView = 4,
 		SingleItem = 5,
 	}

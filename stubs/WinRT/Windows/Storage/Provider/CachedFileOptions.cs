@@ -8,7 +8,5 @@ namespace Windows.Storage.Provider
 	{
 		None = 0,
 		RequireUpdateOnAccess = 1,
-		UseCachedFileWhenOffline = 2,
-		DenyAccessWhenOffline = 4,
 	}
 }

@@ -4,6 +4,5 @@ namespace Windows.Storage.Provider
 	public enum ReadActivationMode
 	{
 		NotNeeded = 0,
-		BeforeAccess = 1,
 	}
 }

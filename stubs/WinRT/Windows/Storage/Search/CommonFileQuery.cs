@@ -6,9 +6,5 @@ namespace Windows.Storage.Search
 	{
 		DefaultQuery = 0,
 		OrderByName = 1,
-		OrderByTitle = 2,
-		OrderByMusicProperties = 3,
-		OrderBySearchRank = 4,
-		OrderByDate = 5,
 	}
 }

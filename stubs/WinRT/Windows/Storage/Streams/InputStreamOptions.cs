@@ -8,6 +8,5 @@ namespace Windows.Storage.Streams
 	{
 		None = 0,
 		Partial = 1,
-		ReadAhead = 2,
 	}
 }

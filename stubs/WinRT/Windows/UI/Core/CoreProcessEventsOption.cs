@@ -7,7 +7,5 @@ namespace Windows.UI.Core
 	{
 		ProcessOneAndAllPending = 0,
 		ProcessOneIfPresent = 1,
-		ProcessUntilQuit = 2,
-		ProcessAllIfPresent = 3,
 	}
 }

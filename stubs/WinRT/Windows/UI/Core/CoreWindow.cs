@@ -54,19 +54,6 @@ namespace Windows.UI.Core
 
 		public void Close() => Window.Main.Close();
 
-		/// <summary>A key went down or up (the host's keyboard input).</summary>
-		internal void OnKey(VirtualKey key, bool down)
-		{
-			lock (_keysDown)
-			{
-				if (down) _keysDown.Add(key);
-				else _keysDown.Remove(key);
-			}
-			var args = new KeyEventArgs(key);
-			if (down) KeyDown?.Invoke(this, args);
-			else KeyUp?.Invoke(this, args);
-		}
-
 		internal void RaiseActivated(WindowActivatedEventArgs e) => Activated?.Invoke(this, e);
 
 		internal void RaiseClosed(CoreWindowEventArgs e) => Closed?.Invoke(this, e);

@@ -7,6 +7,5 @@ namespace Windows.UI.Core
 	{
 		CodeActivated = 0,
 		Deactivated = 1,
-		PointerActivated = 2,
 	}
 }

@@ -11,8 +11,5 @@ namespace Windows.UI.Core
 		{
 			_dispatcher = dispatcher;
 		}
-
-		/// <summary>True while no other work waits on the dispatcher.</summary>
-		public bool IsDispatcherIdle => !_dispatcher.HasPendingWork;
 	}
 }

@@ -9,6 +9,5 @@ namespace Windows.UI.Input
 		public Point Translation;
 		public float Scale;
 		public float Rotation;
-		public float Expansion;
 	}
 }

@@ -9,10 +9,6 @@ namespace Windows.UI.Input
 		{
 		}
 
-		public bool IsLeftButtonPressed { get; internal set; }
-
 		public bool IsRightButtonPressed { get; internal set; }
-
-		public int MouseWheelDelta { get; internal set; }
 	}
 }

@@ -5,7 +5,5 @@ namespace Windows.UI.Notifications
 {
 	public enum BadgeTemplateType
 	{
-		BadgeGlyph = 0,
-		BadgeNumber = 1,
 	}
 }

@@ -26,7 +26,5 @@ namespace Windows.UI.Notifications
 		internal void RaiseActivated() => Activated?.Invoke(this, null);
 
 		internal void RaiseDismissed(ToastDismissalReason reason) => Dismissed?.Invoke(this, new ToastDismissedEventArgs(reason));
-
-		internal void RaiseFailed(Exception error) => Failed?.Invoke(this, new ToastFailedEventArgs(error));
 	}
 }

@@ -7,6 +7,5 @@ namespace Windows.UI.Popups
 	public enum MessageDialogOptions : uint
 	{
 		None = 0,
-		AcceptUserInputAfterDelay = 1,
 	}
 }

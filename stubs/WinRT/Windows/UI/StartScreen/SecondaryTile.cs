@@ -63,8 +63,6 @@ namespace Windows.UI.StartScreen
 
 		public IAsyncOperation<bool> RequestDeleteAsync(Point invocationPoint) => AsyncInfo.FromResult(Unpin());
 
-		public IAsyncOperation<bool> UpdateAsync() => AsyncInfo.FromResult(Exists(TileId) && Pin());
-
 		private bool Pin()
 		{
 			if (string.IsNullOrEmpty(TileId)) throw new InvalidOperationException("The tile has no TileId.");

@@ -15,7 +15,6 @@ namespace Windows.UI.StartScreen
 		public bool ShowNameOnSquare310x310Logo { get; set; }
 		public bool ShowNameOnWide310x150Logo { get; set; }
 		public Uri Square30x30Logo { get; set; }
-		public Uri Square70x70Logo { get; set; }
 		public Uri Square71x71Logo { get; set; }
 		public Uri Square150x150Logo { get; set; }
 		public Uri Square310x310Logo { get; set; }

@@ -9,6 +9,5 @@ namespace Windows.UI.StartScreen
 		None = 0,
 		ShowNameOnLogo = 1,
 		ShowNameOnWideLogo = 2,
-		CopyOnDeployment = 4,
 	}
 }

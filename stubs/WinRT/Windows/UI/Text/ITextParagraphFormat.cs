@@ -9,8 +9,6 @@ namespace Windows.UI.Text
 
 		float SpaceBefore { get; set; }
 
-		void SetSpaceAfter(float value);
-
 		ITextParagraphFormat GetClone();
 	}
 }

@@ -7,12 +7,7 @@ namespace Windows.UI.Text
 	public enum TextGetOptions : uint
 	{
 		None = 0,
-		AdjustCrlf = 1,
-		UseCrlf = 2,
-		UseObjectText = 4,
-		AllowFinalEop = 8,
 		NoHidden = 32,
-		IncludeNumbering = 64,
 		FormatRtf = 8192,
 	}
 }

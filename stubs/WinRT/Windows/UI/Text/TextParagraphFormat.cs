@@ -9,8 +9,6 @@ namespace Windows.UI.Text
 
 		public float SpaceBefore { get; set; }
 
-		public void SetSpaceAfter(float value) => SpaceAfter = value;
-
 		public ITextParagraphFormat GetClone() => new TextParagraphFormat { SpaceAfter = SpaceAfter, SpaceBefore = SpaceBefore };
 	}
 }

@@ -7,11 +7,6 @@ namespace Windows.UI.Text
 	public enum TextSetOptions : uint
 	{
 		None = 0,
-		UnicodeBidi = 1,
-		Unlink = 8,
-		Unhide = 16,
-		CheckTextLimit = 32,
 		FormatRtf = 8192,
-		ApplyRtfDocumentDefaults = 16384,
 	}
 }

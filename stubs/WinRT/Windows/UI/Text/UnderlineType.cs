@@ -10,6 +10,5 @@ namespace Windows.UI.Text
 		Single = 2,
 		Words = 3,
 		Double = 4,
-		Dotted = 5,
 	}
 }

@@ -24,18 +24,6 @@ namespace Windows.UI.ViewManagement
 
 		public event TypedEventHandler<InputPane, InputPaneVisibilityEventArgs> Hiding;
 
-		public bool TryShow()
-		{
-			SetVisible(true);
-			return true;
-		}
-
-		public bool TryHide()
-		{
-			SetVisible(false);
-			return true;
-		}
-
 		internal void SetVisible(bool visible)
 		{
 			if (visible == Visible) return;

@@ -14,8 +14,6 @@ namespace Windows.UI.ViewManagement
 
 		public string Text { get; set; }
 
-		public double? ProgressValue { get; set; }
-
 		public bool IsVisible { get; private set; }
 
 		public IAsyncAction ShowAsync()

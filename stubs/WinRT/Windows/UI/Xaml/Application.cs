@@ -28,8 +28,6 @@ namespace Windows.UI.Xaml
 
 		public DebugSettings DebugSettings { get; } = new DebugSettings();
 
-		public ApplicationTheme RequestedTheme { get; set; } = ApplicationTheme.Dark;
-
 		public event SuspendingEventHandler Suspending;
 
 		public event EventHandler<object> Resuming;

@@ -14,8 +14,6 @@ namespace Windows.UI.Xaml
 
 		public bool IsBindingTracingEnabled { get; set; }
 
-		public bool IsOverdrawHeatMapEnabled { get; set; }
-
 		public event BindingFailedEventHandler BindingFailed;
 
 		internal void ReportBindingFailed(string message)

@@ -62,8 +62,6 @@ namespace Windows.UI.Xaml
 			return _values.TryGetValue(dp, out var value) ? value : DependencyProperty.UnsetValue;
 		}
 
-		public object GetAnimationBaseValue(DependencyProperty dp) => GetValue(dp);
-
 		internal bool HasLocalValue(DependencyProperty dp) => _values.ContainsKey(dp);
 
 		/// <summary>The object an inherited property's value comes from when none is set here.</summary>

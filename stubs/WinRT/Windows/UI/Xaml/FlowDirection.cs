@@ -6,6 +6,5 @@ namespace Windows.UI.Xaml
 	public enum FlowDirection
 	{
 		LeftToRight = 0,
-		RightToLeft = 1,
 	}
 }

@@ -38,8 +38,6 @@ namespace Windows.UI.Xaml
 		public static DependencyProperty NameProperty { get; } = DependencyProperty.Register("Name", typeof(string), typeof(FrameworkElement), new PropertyMetadata(string.Empty));
 		public static DependencyProperty TagProperty { get; } = DependencyProperty.Register("Tag", typeof(object), typeof(FrameworkElement), new PropertyMetadata(null));
 		public static DependencyProperty FlowDirectionProperty { get; } = DependencyProperty.Register("FlowDirection", typeof(FlowDirection), typeof(FrameworkElement), new PropertyMetadata(FlowDirection.LeftToRight));
-		public static DependencyProperty ActualWidthProperty { get; } = DependencyProperty.Register("ActualWidth", typeof(double), typeof(FrameworkElement), new PropertyMetadata(0.0));
-		public static DependencyProperty ActualHeightProperty { get; } = DependencyProperty.Register("ActualHeight", typeof(double), typeof(FrameworkElement), new PropertyMetadata(0.0));
 
 		public object DataContext { get => GetValue(DataContextProperty); set => SetValue(DataContextProperty, value); }
 		public double Width { get => (double)GetValue(WidthProperty); set => SetValue(WidthProperty, value); }

@@ -24,8 +24,6 @@ namespace Windows.UI.Xaml
 
 		public bool IsAbsolute => GridUnitType == GridUnitType.Pixel;
 
-		public bool IsAuto => GridUnitType == GridUnitType.Auto;
-
 		public bool IsStar => GridUnitType == GridUnitType.Star;
 	}
 }

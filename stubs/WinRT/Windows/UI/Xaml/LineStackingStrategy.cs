@@ -6,7 +6,5 @@ namespace Windows.UI.Xaml
 	public enum LineStackingStrategy
 	{
 		MaxHeight = 0,
-		BlockLineHeight = 1,
-		BaselineToBaseline = 2,
 	}
 }

@@ -22,9 +22,5 @@ namespace Windows.UI.Xaml
 		}
 
 		public static Rect Empty => Rect.Empty;
-
-		public static Rect FromCoordinatesAndDimensions(float x, float y, float width, float height) => new Rect(x, y, width, height);
-
-		public static bool GetIsEmpty(Rect target) => target.IsEmpty;
 	}
 }

@@ -17,8 +17,6 @@ namespace Windows.UI.Xaml
 
 		public IList<ResourceDictionary> MergedDictionaries { get; } = new List<ResourceDictionary>();
 
-		public IDictionary<object, object> ThemeDictionaries { get; } = new Dictionary<object, object>();
-
 		public Uri Source { get; set; }
 
 		public object this[object key]

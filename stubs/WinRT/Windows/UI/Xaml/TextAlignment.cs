@@ -8,6 +8,5 @@ namespace Windows.UI.Xaml
 		Center = 0,
 		Left = 1,
 		Right = 2,
-		Justify = 3,
 	}
 }

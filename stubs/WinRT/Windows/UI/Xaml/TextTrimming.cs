@@ -6,7 +6,5 @@ namespace Windows.UI.Xaml
 	public enum TextTrimming
 	{
 		None = 0,
-		CharacterEllipsis = 1,
-		WordEllipsis = 2,
 	}
 }

@@ -7,6 +7,5 @@ namespace Windows.UI.Xaml
 	{
 		NoWrap = 1,
 		Wrap = 2,
-		WrapWholeWords = 3,
 	}
 }

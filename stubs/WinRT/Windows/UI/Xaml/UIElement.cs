@@ -173,9 +173,6 @@ namespace Windows.UI.Xaml
 			if (old != RenderSize) OnRenderSizeChanged(old, RenderSize);
 		}
 
-		/// <summary>The rectangle of the last Arrange, in the parent's coordinates.</summary>
-		internal Rect LayoutSlot => _lastFinalRect;
-
 		internal virtual Size MeasureCore(Size availableSize) => new Size(0, 0);
 
 		internal virtual Size ArrangeCore(Rect finalRect) => new Size(Math.Max(0, finalRect.Width), Math.Max(0, finalRect.Height));
@@ -222,16 +219,6 @@ namespace Windows.UI.Xaml
 				}
 			}
 			return new Point(x, y);
-		}
-
-		public bool CapturePointer(Pointer value) => value != null;
-
-		public void ReleasePointerCapture(Pointer value)
-		{
-		}
-
-		public void ReleasePointerCaptures()
-		{
 		}
 
 		/// <summary>Makes <paramref name="child"/> a child of this element (and live if this one is).</summary>

@@ -4,8 +4,6 @@ namespace Windows.Web.Http
 	/// <summary>How far an HTTP request has come.</summary>
 	public struct HttpProgress
 	{
-		public ulong BytesSent;
-		public ulong? TotalBytesToSend;
 		public ulong BytesReceived;
 		public ulong? TotalBytesToReceive;
 		public uint Retries;

@@ -16,7 +16,6 @@ namespace Windows.ApplicationModel.Resources.Core
 		}
 
 		public Uri Uri { get; }
-		public IReadOnlyList<ResourceCandidate> Candidates => new[] { _candidate };
 		public ResourceCandidate Resolve() => _candidate;
 	}
 }

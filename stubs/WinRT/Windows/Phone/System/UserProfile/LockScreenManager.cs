@@ -1,9 +1,8 @@
 // Part of the stand-in for the Windows Runtime.
 namespace Windows.Phone.System.UserProfile
 {
-	/// <summary>Whether this app provides the lock screen: it does not. (The namespace is imported by interfaces in part 008.)</summary>
+	/// <summary>The lock screen provider. Only its namespace is used: interfaces in part 008 import it.</summary>
 	public static class LockScreenManager
 	{
-		public static bool IsProvidedByCurrentApplication => false;
 	}
 }

@@ -7,9 +7,5 @@ namespace Windows.Security.Authentication.Web
 	public enum WebAuthenticationOptions : uint
 	{
 		None = 0,
-		SilentMode = 1,
-		UseTitle = 2,
-		UseHttpPost = 4,
-		UseCorporateNetwork = 8,
 	}
 }

@@ -24,8 +24,6 @@ namespace Windows.Security.Cryptography.Certificates
 
 		public string Subject => X509.Subject;
 		public string Issuer => X509.Issuer;
-		public DateTimeOffset ValidFrom => X509.NotBefore;
-		public DateTimeOffset ValidTo => X509.NotAfter;
 		public bool HasPrivateKey => X509.HasPrivateKey;
 	}
 }

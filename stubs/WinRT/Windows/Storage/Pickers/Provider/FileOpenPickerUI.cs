@@ -56,13 +56,5 @@ namespace Windows.Storage.Pickers.Provider
 		{
 			lock (_files) _files.Remove(id);
 		}
-
-		/// <summary>The user takes a file out of the selection.</summary>
-		internal void RemoveByUser(string id)
-		{
-			bool removed;
-			lock (_files) removed = _files.Remove(id);
-			if (removed) FileRemoved?.Invoke(this, new FileRemovedEventArgs(id));
-		}
 	}
 }

@@ -13,8 +13,6 @@ namespace Windows.UI.Xaml.Controls
 
 		public bool IsOpen { get => (bool)GetValue(IsOpenProperty); set => SetValue(IsOpenProperty, value); }
 
-		public bool IsSticky { get; set; }
-
 		public event EventHandler<object> Opened;
 
 		public event EventHandler<object> Closed;

@@ -19,8 +19,6 @@ namespace Windows.UI.Xaml.Controls
 		public static void SetLeft(UIElement element, double length) => element.SetValue(LeftProperty, length);
 		public static double GetTop(UIElement element) => (double)element.GetValue(TopProperty);
 		public static void SetTop(UIElement element, double length) => element.SetValue(TopProperty, length);
-		public static int GetZIndex(UIElement element) => (int)element.GetValue(ZIndexProperty);
-		public static void SetZIndex(UIElement element, int value) => element.SetValue(ZIndexProperty, value);
 
 		protected override Size MeasureOverride(Size availableSize)
 		{

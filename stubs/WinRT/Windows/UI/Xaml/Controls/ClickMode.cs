@@ -6,7 +6,5 @@ namespace Windows.UI.Xaml.Controls
 	public enum ClickMode
 	{
 		Release = 0,
-		Press = 1,
-		Hover = 2,
 	}
 }

@@ -24,8 +24,6 @@ namespace Windows.UI.Xaml.Controls
 
 		public IList<PageStackEntry> ForwardStack { get; } = new List<PageStackEntry>();
 
-		public int BackStackDepth => BackStack.Count;
-
 		public bool CanGoBack => BackStack.Count > 0;
 
 		public bool CanGoForward => ForwardStack.Count > 0;
@@ -37,8 +35,6 @@ namespace Windows.UI.Xaml.Controls
 			get => CurrentSourcePageType;
 			set => Navigate(value);
 		}
-
-		public int CacheSize { get; set; } = 10;
 
 		public event NavigatingCancelEventHandler Navigating;
 
@@ -69,13 +65,6 @@ namespace Windows.UI.Xaml.Controls
 				BackStack.RemoveAt(BackStack.Count - 1);
 				if (current != null) ForwardStack.Add(new PageStackEntry(current, parameter));
 			}
-		}
-
-		public void GoForward()
-		{
-			if (!CanGoForward) throw new InvalidOperationException("The frame has no page to go forward to.");
-			var entry = ForwardStack[ForwardStack.Count - 1];
-			if (NavigateCore(entry.SourcePageType, entry.Parameter, NavigationMode.Forward)) ForwardStack.RemoveAt(ForwardStack.Count - 1);
 		}
 
 		private bool NavigateCore(Type pageType, object parameter, NavigationMode mode)

@@ -21,14 +21,9 @@ namespace Windows.UI.Xaml.Controls
 		public RowDefinitionCollection RowDefinitions { get; } = new RowDefinitionCollection();
 
 		public ColumnDefinitionCollection ColumnDefinitions { get; } = new ColumnDefinitionCollection();
-
-		public static int GetRow(FrameworkElement element) => (int)element.GetValue(RowProperty);
 		public static void SetRow(FrameworkElement element, int value) => element.SetValue(RowProperty, value);
-		public static int GetColumn(FrameworkElement element) => (int)element.GetValue(ColumnProperty);
 		public static void SetColumn(FrameworkElement element, int value) => element.SetValue(ColumnProperty, value);
-		public static int GetRowSpan(FrameworkElement element) => (int)element.GetValue(RowSpanProperty);
 		public static void SetRowSpan(FrameworkElement element, int value) => element.SetValue(RowSpanProperty, value);
-		public static int GetColumnSpan(FrameworkElement element) => (int)element.GetValue(ColumnSpanProperty);
 		public static void SetColumnSpan(FrameworkElement element, int value) => element.SetValue(ColumnSpanProperty, value);
 
 		protected override Size MeasureOverride(Size availableSize)

@@ -46,8 +46,6 @@ namespace Windows.UI.Xaml.Controls
 
 		public ItemContainerGenerator ItemContainerGenerator => new ItemContainerGenerator(this);
 
-		public bool IsGrouping => false;
-
 		/// <summary>The items control whose container (or items host) <paramref name="element"/> is.</summary>
 		public static ItemsControl GetItemsOwner(DependencyObject element)
 		{
@@ -57,9 +55,6 @@ namespace Windows.UI.Xaml.Controls
 			}
 			return null;
 		}
-
-		public static ItemsControl ItemsControlFromItemContainer(DependencyObject container)
-			=> (container as UIElement)?.ParentElement is ItemsControl owner && owner._containers.Contains(container) ? owner : null;
 
 		public DependencyObject ContainerFromIndex(int index) => index >= 0 && index < _containers.Count ? _containers[index] : null;
 

@@ -33,14 +33,5 @@ namespace Windows.UI.Xaml.Controls
 		public void ScrollIntoView(object item)
 		{
 		}
-
-		public void SelectAll()
-		{
-			var added = Items.Where(i => !SelectedItems.Contains(i)).ToList();
-			foreach (var item in added) SelectedItems.Add(item);
-			if (added.Count > 0) RaiseSelectionChanged(new List<object>(), added);
-		}
-
-		internal void RaiseItemClick(object item) => ItemClick?.Invoke(this, new ItemClickEventArgs(item) { OriginalSource = this });
 	}
 }

@@ -24,8 +24,6 @@ namespace Windows.UI.Xaml.Controls
 		public Brush Background { get => (Brush)GetValue(BackgroundProperty); set => SetValue(BackgroundProperty, value); }
 		public TransitionCollection ChildrenTransitions { get => (TransitionCollection)GetValue(ChildrenTransitionsProperty); set => SetValue(ChildrenTransitionsProperty, value); }
 
-		public bool IsItemsHost { get; internal set; }
-
 		internal override IEnumerable<UIElement> GetChildElements() => Children;
 	}
 }

@@ -21,10 +21,6 @@ namespace Windows.UI.Xaml.Controls
 
 		public event RoutedEventHandler PasswordChanged;
 
-		public void SelectAll()
-		{
-		}
-
 		private static void OnPasswordChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
 		{
 			var box = (PasswordBox)d;

@@ -64,16 +64,6 @@ namespace Windows.UI.Xaml.Controls
 
 		public TextPointer SelectionEnd { get; private set; }
 
-		/// <summary>The characters between SelectionStart and SelectionEnd.</summary>
-		public string SelectedText
-		{
-			get
-			{
-				if (SelectionStart == null || SelectionEnd == null) return string.Empty;
-				return new string(TextLayout.Characters(this).Where(c => c.Value >= SelectionStart.Offset && c.Value < SelectionEnd.Offset).Select(c => c.Key).ToArray());
-			}
-		}
-
 		public event RoutedEventHandler SelectionChanged;
 
 		public event ContextMenuOpeningEventHandler ContextMenuOpening;
@@ -95,12 +85,8 @@ namespace Windows.UI.Xaml.Controls
 			SelectionChanged?.Invoke(this, new RoutedEventArgs { OriginalSource = this });
 		}
 
-		public void SelectAll() => Select(ContentStart, ContentEnd);
-
 		/// <summary>The position of the character shown at <paramref name="point"/> (in this element's coordinates).</summary>
 		public TextPointer GetPositionFromPoint(Point point) => PositionAt(this, 0, point);
-
-		internal void RaiseContextMenuOpening(ContextMenuEventArgs e) => ContextMenuOpening?.Invoke(this, e);
 
 		internal override IEnumerable<UIElement> GetChildElements() => TextLayout.UIChildren(this);
 

@@ -58,10 +58,6 @@ namespace Windows.UI.Xaml.Controls
 		public static void SetHorizontalScrollMode(DependencyObject element, ScrollMode horizontalScrollMode) => element.SetValue(HorizontalScrollModeProperty, horizontalScrollMode);
 		public static ScrollMode GetVerticalScrollMode(DependencyObject element) => (ScrollMode)element.GetValue(VerticalScrollModeProperty);
 		public static void SetVerticalScrollMode(DependencyObject element, ScrollMode verticalScrollMode) => element.SetValue(VerticalScrollModeProperty, verticalScrollMode);
-		public static ScrollBarVisibility GetHorizontalScrollBarVisibility(DependencyObject element) => (ScrollBarVisibility)element.GetValue(HorizontalScrollBarVisibilityProperty);
-		public static void SetHorizontalScrollBarVisibility(DependencyObject element, ScrollBarVisibility value) => element.SetValue(HorizontalScrollBarVisibilityProperty, value);
-		public static ScrollBarVisibility GetVerticalScrollBarVisibility(DependencyObject element) => (ScrollBarVisibility)element.GetValue(VerticalScrollBarVisibilityProperty);
-		public static void SetVerticalScrollBarVisibility(DependencyObject element, ScrollBarVisibility value) => element.SetValue(VerticalScrollBarVisibilityProperty, value);
 
 		public bool ChangeView(double? horizontalOffset, double? verticalOffset, float? zoomFactor) => ChangeView(horizontalOffset, verticalOffset, zoomFactor, false);
 

@@ -13,7 +13,5 @@ namespace Windows.UI.Xaml.Controls
 		public ScrollViewerView NextView { get; }
 
 		public ScrollViewerView FinalView { get; }
-
-		public bool IsInertial => false;
 	}
 }

@@ -19,8 +19,6 @@ namespace Windows.UI.Xaml.Controls
 		public ISemanticZoomInformation ZoomedOutView { get => (ISemanticZoomInformation)GetValue(ZoomedOutViewProperty); set => SetValue(ZoomedOutViewProperty, value); }
 		public bool IsZoomedInViewActive { get => (bool)GetValue(IsZoomedInViewActiveProperty); set => SetValue(IsZoomedInViewActiveProperty, value); }
 
-		public void ToggleActiveView() => IsZoomedInViewActive = !IsZoomedInViewActive;
-
 		internal override IEnumerable<UIElement> GetChildElements()
 		{
 			if ((IsZoomedInViewActive ? ZoomedInView : ZoomedOutView) is UIElement active) yield return active;

@@ -7,8 +7,5 @@ namespace Windows.UI.Xaml.Controls
 	{
 		None = 0,
 		Optional = 1,
-		Mandatory = 2,
-		OptionalSingle = 3,
-		MandatorySingle = 4,
 	}
 }

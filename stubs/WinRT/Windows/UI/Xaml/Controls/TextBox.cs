@@ -40,16 +40,6 @@ namespace Windows.UI.Xaml.Controls
 
 		public int SelectionLength { get; set; }
 
-		public string SelectedText
-		{
-			get
-			{
-				var text = Text;
-				var start = Math.Max(0, Math.Min(SelectionStart, text.Length));
-				return text.Substring(start, Math.Max(0, Math.Min(SelectionLength, text.Length - start)));
-			}
-		}
-
 		public event TextChangedEventHandler TextChanged;
 
 		public event RoutedEventHandler SelectionChanged;
@@ -60,8 +50,6 @@ namespace Windows.UI.Xaml.Controls
 			SelectionLength = Math.Max(0, Math.Min(length, Text.Length - SelectionStart));
 			SelectionChanged?.Invoke(this, new RoutedEventArgs { OriginalSource = this });
 		}
-
-		public void SelectAll() => Select(0, Text.Length);
 
 		private static void OnTextChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
 		{

@@ -43,20 +43,7 @@ namespace Windows.UI.Xaml.Controls
 
 		public event WebViewNavigationFailedEventHandler NavigationFailed;
 
-		public event NotifyEventHandler ScriptNotify;
-
 		public void Navigate(Uri source) => Source = source;
-
-		/// <summary>Shows <paramref name="text"/> as the page: LoadCompleted follows at once.</summary>
-		public void NavigateToString(string text)
-		{
-			var id = ++_navigation;
-			var starting = new WebViewNavigationStartingEventArgs(null);
-			NavigationStarting?.Invoke(this, starting);
-			if (starting.Cancel) return;
-			DocumentTitle = TitleOf(text);
-			Dispatcher.Post(CoreDispatcherPriority.Normal, () => Completed(id, null, true, WebErrorStatus.Unknown));
-		}
 
 		public void Stop() => _navigation++;
 

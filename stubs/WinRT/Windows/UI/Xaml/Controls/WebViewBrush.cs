@@ -18,9 +18,5 @@ namespace Windows.UI.Xaml.Controls
 		internal WebView Source { get; private set; }
 
 		public void SetSource(WebView source) => Source = source;
-
-		public void Redraw()
-		{
-		}
 	}
 }

@@ -13,7 +13,5 @@ namespace Windows.UI.Xaml.Documents
 		public Uri NavigateUri { get; set; }
 
 		public event TypedEventHandler<Hyperlink, HyperlinkClickEventArgs> Click;
-
-		internal void RaiseClick() => Click?.Invoke(this, new HyperlinkClickEventArgs());
 	}
 }

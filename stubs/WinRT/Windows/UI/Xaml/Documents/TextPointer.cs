@@ -21,17 +21,5 @@ namespace Windows.UI.Xaml.Documents
 		public LogicalDirection LogicalDirection { get; }
 
 		public FrameworkElement VisualParent => TextLayout.Host(Parent as TextElement) ?? Parent as FrameworkElement;
-
-		public TextPointer GetPositionAtOffset(int offset, LogicalDirection direction)
-		{
-			var host = VisualParent;
-			return host == null ? null : TextLayout.PointerAt(host, Offset + offset, direction);
-		}
-
-		public Rect GetCharacterRect(LogicalDirection direction)
-		{
-			var host = VisualParent;
-			return host == null ? Rect.Empty : TextLayout.CharacterRect(host, Offset);
-		}
 	}
 }

@@ -1,9 +1,7 @@
 // Part of the stand-in for the Windows Runtime.
-using System;
-
 namespace Windows.UI.Xaml.Hosting
 {
-	/// <summary>Hands out the composition layer behind an element (none in this host).</summary>
+	/// <summary>Hands out the composition layer behind an element. Only its namespace is used: LoadingIndicator and ImageEx import it.</summary>
 	public static class ElementCompositionPreview
 	{
 	}

@@ -16,7 +16,5 @@ namespace Windows.UI.Xaml.Input
 		public uint PointerId { get; }
 
 		public PointerDeviceType PointerDeviceType { get; }
-
-		public bool IsInContact { get; internal set; }
 	}
 }

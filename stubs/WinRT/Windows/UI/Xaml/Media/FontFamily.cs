@@ -11,7 +11,5 @@ namespace Windows.UI.Xaml.Media
 		}
 
 		public string Source { get; }
-
-		public static FontFamily XamlAutoFontFamily { get; } = new FontFamily("Segoe UI");
 	}
 }

@@ -20,8 +20,6 @@ namespace Windows.UI.Xaml.Media
 			return TryTransformCore(point, out var result) ? result : point;
 		}
 
-		public bool TryTransform(Point inPoint, out Point outPoint) => TryTransformCore(inPoint, out outPoint);
-
 		public Rect TransformBounds(Rect rect) => TransformBoundsCore(rect);
 
 		protected virtual bool TryTransformCore(Point inPoint, out Point outPoint)

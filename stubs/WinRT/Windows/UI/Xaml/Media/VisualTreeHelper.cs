@@ -19,8 +19,5 @@ namespace Windows.UI.Xaml.Media
 		}
 
 		public static DependencyObject GetParent(DependencyObject reference) => (reference as UIElement)?.ParentElement;
-
-		/// <summary>The popups that are open now.</summary>
-		public static IReadOnlyList<Popup> GetOpenPopups(Window window) => Popup.OpenPopups;
 	}
 }

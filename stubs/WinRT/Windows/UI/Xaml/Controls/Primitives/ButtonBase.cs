@@ -20,8 +20,6 @@ namespace Windows.UI.Xaml.Controls.Primitives
 		public object CommandParameter { get => GetValue(CommandParameterProperty); set => SetValue(CommandParameterProperty, value); }
 		public ClickMode ClickMode { get => (ClickMode)GetValue(ClickModeProperty); set => SetValue(ClickModeProperty, value); }
 
-		public bool IsPressed { get; internal set; }
-
 		public event RoutedEventHandler Click;
 
 		/// <summary>What a tap does: Click, then the command when it can execute.</summary>

@@ -28,8 +28,6 @@ namespace Windows.UI.Xaml.Controls.Primitives
 
 		public static FlyoutBase GetAttachedFlyout(FrameworkElement element) => (FlyoutBase)element.GetValue(AttachedFlyoutProperty);
 
-		public static void SetAttachedFlyout(FrameworkElement element, FlyoutBase value) => element.SetValue(AttachedFlyoutProperty, value);
-
 		public static void ShowAttachedFlyout(FrameworkElement flyoutOwner)
 		{
 			var flyout = GetAttachedFlyout(flyoutOwner) ?? throw new ArgumentException("The element has no attached flyout.", nameof(flyoutOwner));

@@ -9,7 +9,5 @@ namespace Windows.UI.Xaml.Media.Animation
 		public static DependencyProperty PowerProperty { get; } = DependencyProperty.Register("Power", typeof(double), typeof(PowerEase), new PropertyMetadata(2.0));
 
 		public double Power { get => (double)GetValue(PowerProperty); set => SetValue(PowerProperty, value); }
-
-		internal override double EaseInCore(double t) => Math.Pow(t, Math.Max(0, Power));
 	}
 }

@@ -5,6 +5,5 @@ namespace Windows.UI.Xaml.Media.Animation
 {
 	public sealed class QuadraticEase : EasingFunctionBase
 	{
-		internal override double EaseInCore(double t) => t * t;
 	}
 }

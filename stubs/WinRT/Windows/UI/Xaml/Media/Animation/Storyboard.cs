@@ -40,10 +40,6 @@ namespace Windows.UI.Xaml.Media.Animation
 
 		public static string GetTargetProperty(Timeline element) => (string)element.GetValue(TargetPropertyProperty);
 
-		public static void SetTargetName(Timeline element, string name) => element.SetValue(TargetNameProperty, name);
-
-		public static string GetTargetName(Timeline element) => (string)element.GetValue(TargetNameProperty);
-
 		internal override TimeSpan NaturalDuration => Children.Count == 0 ? TimeSpan.Zero : Children.Max(c => c.TotalTime);
 
 		public void Begin()
@@ -94,8 +90,6 @@ namespace Windows.UI.Xaml.Media.Animation
 			_saved.Clear();
 			State = ClockState.Stopped;
 		}
-
-		public ClockState GetCurrentState() => State;
 
 		private void Finish(int run)
 		{

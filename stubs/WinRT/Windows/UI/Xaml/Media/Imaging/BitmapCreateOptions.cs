@@ -7,6 +7,5 @@ namespace Windows.UI.Xaml.Media.Imaging
 	public enum BitmapCreateOptions
 	{
 		None = 0,
-		IgnoreImageCache = 8,
 	}
 }
