@@ -28,8 +28,6 @@ namespace Windows.UI.Xaml
 
 		public DebugSettings DebugSettings { get; } = new DebugSettings();
 
-		public ApplicationTheme RequestedTheme { get; set; } = ApplicationTheme.Dark;
-
 		public event SuspendingEventHandler Suspending;
 
 		public event EventHandler<object> Resuming;
@@ -96,10 +94,6 @@ namespace Windows.UI.Xaml
 		{
 		}
 
-		protected virtual void OnShareTargetActivated(ShareTargetActivatedEventArgs args)
-		{
-		}
-
 		protected virtual void OnFileOpenPickerActivated(FileOpenPickerActivatedEventArgs args)
 		{
 		}
@@ -127,7 +121,6 @@ namespace Windows.UI.Xaml
 				case LaunchActivatedEventArgs launch: OnLaunched(launch); break;
 				case SearchActivatedEventArgs search: OnSearchActivated(search); break;
 				case FileActivatedEventArgs file: OnFileActivated(file); break;
-				case ShareTargetActivatedEventArgs share: OnShareTargetActivated(share); break;
 				case FileOpenPickerActivatedEventArgs openPicker: OnFileOpenPickerActivated(openPicker); break;
 				case FileSavePickerActivatedEventArgs savePicker: OnFileSavePickerActivated(savePicker); break;
 				case CachedFileUpdaterActivatedEventArgs updater: OnCachedFileUpdaterActivated(updater); break;
