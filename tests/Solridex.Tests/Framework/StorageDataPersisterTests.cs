@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using ApplicationFramework.Serialization;
@@ -80,6 +81,29 @@ namespace Solridex.Tests.Framework
 			});
 
 			Assert.Equal(new[] { "second" }, await persister.Load(CancellationToken.None));
+		}
+
+		[Fact]
+		public async Task Update_ThatThrows_IsRetriedThenFails_AndLeavesTheStoredValue()
+		{
+			await Persister().Save(CancellationToken.None, new[] { "kept" });
+			var calls = 0;
+
+			await Assert.ThrowsAsync<InvalidOperationException>(() => Persister().Update(CancellationToken.None, (string[] old, DataPersisterTransactionContext context) =>
+			{
+				calls++;
+				context.Commit();
+				throw new InvalidOperationException("updater failed");
+			}));
+
+			Assert.Equal(3, calls);
+			Assert.Equal(new[] { "kept" }, await Persister().Load(CancellationToken.None));
+			await Persister().Update(CancellationToken.None, (string[] old, DataPersisterTransactionContext context) =>
+			{
+				context.Commit();
+				return old.Concat(new[] { "added" }).ToArray();
+			});
+			Assert.Equal(new[] { "kept", "added" }, await Persister().Load(CancellationToken.None));
 		}
 
 		[Fact]

@@ -1,0 +1,115 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using velneNex.Umbrella.Patterns.IoC;
+using velneNex.Umbrella.Patterns.Persistence;
+using velneNex.Umbrella.Patterns.Serialization;
+using Solridex.Business.Contracts;
+using Solridex.Business.Extensions;
+using Solridex.Business.Repositories;
+using Solridex.Business.Services;
+using Solridex.Tests.Framework;
+using Windows.Storage;
+using Xunit;
+
+namespace Solridex.Tests.Business
+{
+	/// <summary>
+	/// The search service against the story-server stand-in, paged the ways its view models page
+	/// it (story results by the replies' next URLs, people by offset), and the recent searches it
+	/// keeps on disk.
+	/// </summary>
+	[Collection(ServerCollection.Name)]
+	public sealed class SearchServiceTests : IDisposable
+	{
+		private readonly StoryHubServer _server;
+		private readonly Container _core;
+		private readonly string _folder = Path.Combine(Path.GetTempPath(), "Solridex.Tests.Search." + Guid.NewGuid().ToString("N"));
+		private readonly CancellationToken _ct = CancellationToken.None;
+
+		public SearchServiceTests(StoryHubServer server)
+		{
+			_server = server;
+			_core = AppCore.Create();
+			Directory.CreateDirectory(_folder);
+		}
+
+		public void Dispose()
+		{
+			_core.Dispose();
+			Directory.Delete(_folder, true);
+		}
+
+		private SearchService Search() => new SearchService(
+			_core.Resolve<IRepositoryProvider>(),
+			new StorageDataPersister<string[]>(_core.ResolveNamed<ISerializer>("JsonSerializer"), "RecentSearches", async ct => await StorageFolder.GetFolderFromPathAsync(_folder)));
+
+		[Fact]
+		public async Task StoryResults_FollowTheNextUrls_ToTheLastPage_WithoutGapsOrRepeats()
+		{
+			var search = Search();
+			var unpaged = await search.FindStories(_ct, "", null);
+
+			var pages = await search.FindStoriesByUrl(_ct, _server.BaseUri + "/api/v3/stories?limit=3").GetAllPages(_ct, search.FindStoriesByUrl);
+
+			Assert.True(unpaged.Stories.Length > 6);
+			Assert.Equal((unpaged.Stories.Length + 2) / 3, pages.Length);
+			Assert.All(pages.SkipLast(1), page => Assert.Equal(3, page.Stories.Length));
+			Assert.All(pages, page => Assert.Equal(unpaged.Total, page.Total));
+			Assert.False(pages.Last().HasNextPageUrl());
+			Assert.Equal(unpaged.Stories.Select(s => s.Id), pages.SelectMany(p => p.Stories).Select(s => s.Id));
+			Assert.All(pages.SelectMany(p => p.Stories), s => Assert.NotNull(s.User.Username));
+		}
+
+		[Fact]
+		public async Task PeopleResults_PageByOffset_UntilAShortPage()
+		{
+			var search = Search();
+			var everyone = await search.FindPeople(_ct, "", 10, 0);
+			var paged = new List<UserData>();
+
+			for (var offset = 0; ; offset += 2)
+			{
+				var page = await search.FindPeople(_ct, "", 2, offset);
+				paged.AddRange(page);
+				if (page.Length < 2) break;
+			}
+
+			Assert.Equal(5, everyone.Length);
+			Assert.Equal(everyone.Select(u => u.Username), paged.Select(u => u.Username));
+		}
+
+		[Fact]
+		public async Task StorySearches_KeepTheLastThreeDistinctTerms_AcrossInstances()
+		{
+			var search = Search();
+			foreach (var term in new[] { "lantern", "ghost", "harbour", "Lantern", "   " })
+			{
+				await search.FindStories(_ct, term, null);
+			}
+
+			var tagged = await search.FindStories(_ct, "girl", null, "lighthouse");
+
+			Assert.Equal(new[] { "Lantern", "harbour", "ghost" }, await Search().GetRecentSearchTerms(_ct));
+			Assert.Equal("101", Assert.Single(tagged.Stories).Id);
+		}
+
+		[Fact]
+		public async Task ErrorReplies_BecomeClientExceptions_CarryingTheReadReply()
+		{
+			var provider = _core.Resolve<IRepositoryProvider>();
+
+			var array = await Assert.ThrowsAsync<SolridexClientException<StoryArrayResponseData>>(() => provider.GetRecommendedStories(_ct, "999"));
+			var user = await Assert.ThrowsAsync<SolridexClientException<UserData>>(() => provider.GetUser(_ct, "nobody_here"));
+
+			Assert.Equal("Story not found.", array.Message);
+			Assert.Null(((StoryArrayResponseData)array.Response).Items);
+			Assert.Equal(1020, array.Response.GetErrorCode());
+			Assert.Equal("UserNotFound", user.Response.ErrorType);
+			Assert.True(user.Response.IsAuthenticationError());
+		}
+	}
+}
