@@ -37,7 +37,5 @@ namespace velneNex.Umbrella.Presentation.Commands {
         this.Log().Error("The confirmation of the command could not be shown", error);
       }
     }
-
-    public override string ToString() => $"Confirm({inner})";
   }
 }
