@@ -32,7 +32,7 @@ namespace velneNex.Umbrella.Presentation.Light
 	/// </summary>
 	[velneNex.Umbrella.Binding.Bindable]
 	[Windows.UI.Xaml.Data.Bindable, System.Diagnostics.DebuggerTypeProxy(typeof(ViewModelBaseDebuggerProxy))]
-	public class ViewModelBase : Injectable, IDisposable, INotifyPropertyChanged, IViewModelExtensionProvider, IViewModelExtensionSource
+	public partial class ViewModelBase : Injectable, IDisposable, INotifyPropertyChanged, IViewModelExtensionProvider, IViewModelExtensionSource
 	{
 		public const string CreatedTotalViewModelsCounter = "ViewModelBase.CreatedTotal";
 		public const string DestroyedTotalViewModelsCounter = "ViewModelBase.DestroyedTotal";

@@ -14,7 +14,7 @@ namespace velneNex.Umbrella.Presentation.Light
 	/// Every Declare overload hands its work to Build through a Properties callback, so
 	/// declarations take effect when Build runs that callback.
 	/// </summary>
-	public static class ViewModelExtensions
+	public static partial class ViewModelExtensions
 	{
 		[Legacy("NV0039")]
 		public static void DeclareCommand<TParam, TResult>(this ViewModelBase vm, string name, Func<IAsyncCommandBuilder2<TParam, TResult>, IAsyncCommandBuilder2<TParam, TResult>> build)

@@ -29,7 +29,7 @@ using Schedulers = velneNex.Umbrella.Concurrency.Schedulers;
 namespace velneNex.Umbrella.WinRT.Utilities.Status
 {
     [SuppressMessage("Microsoft.Maintainability", "CA1506:AvoidExcessiveClassCoupling", Justification = "Framework-level code")]
-    public class StatusAggregatorViewModel : IStatusAggregator, IProgressSource, INotifyPropertyChanged, IDisposable, IServiceLocatorProvider
+    public partial class StatusAggregatorViewModel : IStatusAggregator, IProgressSource, INotifyPropertyChanged, IDisposable, IServiceLocatorProvider
     {
         private static readonly ILog _log = LogManager.GetLogger(typeof(StatusAggregatorViewModel).FullName);
 
