@@ -62,7 +62,7 @@ namespace velneNex.Umbrella.Components.Search.Presentation
             _context.AppendBuildDependency(action);
         }
 
-        void IBuilder.Build()
+        public void Build()
         {
             var owner = Owner.Owner.Owner;
 

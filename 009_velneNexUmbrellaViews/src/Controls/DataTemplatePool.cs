@@ -161,7 +161,7 @@ namespace velneNex.Umbrella.Views.Controls
 			// an entry returned at t=0 is removed at the first scan after t=60 s, so no later than
 			// about t=120 s.
 			Scheduler.AsPeriodic(ThreadPoolScheduler.Instance)
-			.SchedulePeriodic(null,
+			.SchedulePeriodic<object>(null,
 				TimeSpan.FromSeconds(60),
 				state =>
 				{

@@ -29,7 +29,7 @@ namespace velneNex.Umbrella.Views.Controls {
     using ObjectExtensions = Umbrella.Extensions.ObjectExtensions;
 
     [TemplatePart(Name = RootPanelPartName, Type = typeof(ContentControl))]
-    public class StructuredContentPresenter : Control {
+    public partial class StructuredContentPresenter : Control {
         public static readonly DependencyProperty ContentPresenterControlProperty = DependencyProperty.RegisterAttached("ContentPresenterControl", typeof(bool), typeof(StructuredContentPresenter), new PropertyMetadata(false));
         public static readonly DependencyProperty ControlsAsValueProperty = DependencyProperty.RegisterAttached("ControlsAsValue", typeof(bool), typeof(StructuredContentPresenter), new PropertyMetadata(false));
         private static readonly DependencyProperty ListeningSubscriptionProperty = DependencyProperty.RegisterAttached("ListeningSubscription", typeof(IDisposable), typeof(StructuredContentPresenter), new PropertyMetadata(null));

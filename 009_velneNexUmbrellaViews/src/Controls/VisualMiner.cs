@@ -168,7 +168,7 @@ namespace velneNex.Umbrella.Views.Controls
                 // drawing touches Children.
                 _depthMiningSubscription = Observable
                     .Timer(TimeSpan.FromSeconds(2),TimeSpan.FromSeconds(1), Schedulers.Default) //first tick after two seconds, then every second there after
-                    .ObserveOn(this.Dispatcher)
+                    .ObserveOn(this.GetDispatcherScheduler())
                     .Where(time => this.Visibility == Visibility.Visible)
                     .Select(time => DrawVisualLayers())
                     .Select(time => DrawThreshold())

@@ -70,7 +70,7 @@ namespace velneNex.Umbrella.Presentation.StructuredContent.Builders
 			containerEnability.DisposeWith(HostViewModel.Subscriptions);
 		}
 
-		private class ContentGroupBase : IContentGroup
+		private class ContentGroupBase : IContentGroup, IDisposable
 		{
 			private readonly ReplayOneSubject<IRuleValidationResult[]> _validationResult;
 
@@ -293,7 +293,7 @@ namespace velneNex.Umbrella.Presentation.StructuredContent.Builders
 				var sourceList = new List<object>();
 				var subFormsContentList = new List<IContentFieldBase>();
 				_subscription = builder.ViewModelsCollectionSource
-					.SelectMany(async (updated, ct) =>
+					.SelectMany(async (object[] updated, CancellationToken ct) =>
 					{
 						// Only one collection update is applied at a time: a caller that finds the
 						// flag set yields and retries until the running update resets it to 0 in
@@ -525,7 +525,7 @@ namespace velneNex.Umbrella.Presentation.StructuredContent.Builders
 			}
 		}
 
-		private class ContentSource : IStructuredContentSource
+		private class ContentSource : IStructuredContentSource, IDisposable
 		{
 			private readonly IObserver<bool> _enabilityObserver;
 

@@ -14,7 +14,7 @@ namespace velneNex.Umbrella.Views.Behaviors.MultiSources
     /// Holds parts in XAML order. Init chains the ICollectionPart items, each after the one before
     /// it, and exposes the last part as one collection and one template selector.
     /// </summary>
-    public class ItemsSourceCollection : List<object>, IDisposable
+    public partial class ItemsSourceCollection : List<object>, IDisposable
 	{
 	    private readonly SerialDisposable _subscription = new SerialDisposable();
 
