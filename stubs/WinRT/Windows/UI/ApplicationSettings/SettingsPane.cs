@@ -1,15 +1,8 @@
 // Part of the stand-in for the Windows Runtime.
-using System;
-
 namespace Windows.UI.ApplicationSettings
 {
-	/// <summary>The settings pane (a charm the phone does not have): asking for it gives nothing to show.</summary>
+	/// <summary>The settings pane (a charm the phone does not have). Only its namespace is used: SettingsCommandBuilder imports it.</summary>
 	public sealed class SettingsPane
 	{
-		private SettingsPane()
-		{
-		}
-
-		public static SettingsPane GetForCurrentView() => new SettingsPane();
 	}
 }

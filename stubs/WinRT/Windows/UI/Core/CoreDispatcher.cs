@@ -37,17 +37,6 @@ namespace Windows.UI.Core
 
 		public bool HasThreadAccess => Thread.CurrentThread == _thread;
 
-		internal bool HasPendingWork
-		{
-			get
-			{
-				lock (_gate)
-				{
-					return _queues[0].Count + _queues[1].Count + _queues[2].Count > 0;
-				}
-			}
-		}
-
 		/// <summary>Set once the dispatcher thread has ended.</summary>
 		internal WaitHandle Stopped => _stopped.WaitHandle;
 

@@ -22,11 +22,7 @@ namespace Windows.UI.Xaml.Controls
 
 		public IList<PageStackEntry> BackStack { get; } = new List<PageStackEntry>();
 
-		public IList<PageStackEntry> ForwardStack { get; } = new List<PageStackEntry>();
-
 		public bool CanGoBack => BackStack.Count > 0;
-
-		public bool CanGoForward => ForwardStack.Count > 0;
 
 		public Type CurrentSourcePageType { get; private set; }
 
@@ -49,22 +45,14 @@ namespace Windows.UI.Xaml.Controls
 		public bool Navigate(Type sourcePageType, object parameter)
 		{
 			if (sourcePageType == null) throw new ArgumentNullException(nameof(sourcePageType));
-			if (!NavigateCore(sourcePageType, parameter, NavigationMode.New)) return false;
-			ForwardStack.Clear();
-			return true;
+			return NavigateCore(sourcePageType, parameter, NavigationMode.New);
 		}
 
 		public void GoBack()
 		{
 			if (!CanGoBack) throw new InvalidOperationException("The frame has no page to go back to.");
 			var entry = BackStack[BackStack.Count - 1];
-			var current = CurrentSourcePageType;
-			var parameter = _currentParameter;
-			if (NavigateCore(entry.SourcePageType, entry.Parameter, NavigationMode.Back))
-			{
-				BackStack.RemoveAt(BackStack.Count - 1);
-				if (current != null) ForwardStack.Add(new PageStackEntry(current, parameter));
-			}
+			if (NavigateCore(entry.SourcePageType, entry.Parameter, NavigationMode.Back)) BackStack.RemoveAt(BackStack.Count - 1);
 		}
 
 		private bool NavigateCore(Type pageType, object parameter, NavigationMode mode)

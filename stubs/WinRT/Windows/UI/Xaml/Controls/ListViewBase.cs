@@ -28,8 +28,6 @@ namespace Windows.UI.Xaml.Controls
 		/// <summary>The items selected (in multiple selection), the selected item otherwise.</summary>
 		public IList<object> SelectedItems { get; } = new List<object>();
 
-		public event ItemClickEventHandler ItemClick;
-
 		public void ScrollIntoView(object item)
 		{
 		}

@@ -31,8 +31,6 @@ namespace Windows.UI.Xaml.Controls
 
 		public bool CanGoBack => false;
 
-		public bool CanGoForward => false;
-
 		public string DocumentTitle { get; private set; } = string.Empty;
 
 		public event TypedEventHandler<WebView, WebViewNavigationStartingEventArgs> NavigationStarting;

@@ -116,29 +116,6 @@ namespace Windows.UI.Xaml.Documents
 			return lines;
 		}
 
-		public static Rect CharacterRect(FrameworkElement host, int offset)
-		{
-			var fontSize = FontSizeOf(host);
-			var chars = Characters(host);
-			var lines = Lines(chars, host.ActualWidth, fontSize);
-			var index = chars.FindIndex(c => c.Value >= offset);
-			if (index < 0) index = chars.Count;
-			var line = Math.Max(0, lines.FindLastIndex(l => l <= index));
-			var column = index - lines[line];
-			return new Rect(column * fontSize * CharWidth, line * fontSize * LineHeight, fontSize * CharWidth, fontSize * LineHeight);
-		}
-
-		public static double FontSizeOf(DependencyObject host)
-		{
-			switch (host)
-			{
-				case RichTextBlock rtb: return rtb.FontSize;
-				case RichTextBlockOverflow overflow: return overflow.ContentSource?.FontSize ?? 15;
-				case TextBlock tb: return tb.FontSize;
-				default: return 15;
-			}
-		}
-
 		/// <summary>An element was added to or removed from a text control: keeps the UI children of InlineUIContainers in the control.</summary>
 		public static void OnChanged(DependencyObject owner, TextElement element, bool added)
 		{

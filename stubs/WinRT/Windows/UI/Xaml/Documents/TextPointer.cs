@@ -19,7 +19,5 @@ namespace Windows.UI.Xaml.Documents
 		public int Offset { get; }
 
 		public LogicalDirection LogicalDirection { get; }
-
-		public FrameworkElement VisualParent => TextLayout.Host(Parent as TextElement) ?? Parent as FrameworkElement;
 	}
 }

@@ -1,13 +1,8 @@
 // Part of the stand-in for the Windows Runtime.
-using System;
-
 namespace Windows.UI.Xaml.Automation.Peers
 {
-	/// <summary>Describes an element to assistive technology.</summary>
-	public class AutomationPeer : DependencyObject
+	/// <summary>Describes an element to assistive technology. Only its namespace is used: LoadingIndicatorTextBox imports it.</summary>
+	public class AutomationPeer
 	{
-		protected AutomationPeer()
-		{
-		}
 	}
 }

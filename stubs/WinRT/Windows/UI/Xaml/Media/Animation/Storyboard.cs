@@ -17,7 +17,6 @@ namespace Windows.UI.Xaml.Media.Animation
 	public sealed class Storyboard : Timeline
 	{
 		private static readonly DependencyProperty TargetProperty = DependencyProperty.RegisterAttached("Target", typeof(DependencyObject), typeof(Storyboard), new PropertyMetadata(null));
-		public static DependencyProperty TargetNameProperty { get; } = DependencyProperty.RegisterAttached("TargetName", typeof(string), typeof(Storyboard), new PropertyMetadata(null));
 		public static DependencyProperty TargetPropertyProperty { get; } = DependencyProperty.RegisterAttached("TargetProperty", typeof(string), typeof(Storyboard), new PropertyMetadata(null));
 
 		private readonly List<KeyValuePair<KeyValuePair<DependencyObject, DependencyProperty>, object>> _saved = new List<KeyValuePair<KeyValuePair<DependencyObject, DependencyProperty>, object>>();

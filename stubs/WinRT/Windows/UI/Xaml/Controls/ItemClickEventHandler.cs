@@ -1,7 +1,0 @@
-// Part of the stand-in for the Windows Runtime.
-using System;
-
-namespace Windows.UI.Xaml.Controls
-{
-	public delegate void ItemClickEventHandler(object sender, ItemClickEventArgs e);
-}
