@@ -107,26 +107,6 @@ namespace Windows.Foundation
 			_height = bottom - top;
 		}
 
-		public void Union(Rect rect)
-		{
-			if (rect.IsEmpty) return;
-			if (IsEmpty)
-			{
-				this = rect;
-				return;
-			}
-			var left = Math.Min(_x, rect._x);
-			var top = Math.Min(_y, rect._y);
-			var right = Math.Max(_x + _width, rect._x + rect._width);
-			var bottom = Math.Max(_y + _height, rect._y + rect._height);
-			_x = left;
-			_y = top;
-			_width = right - left;
-			_height = bottom - top;
-		}
-
-		public void Union(Point point) => Union(new Rect(point, point));
-
 		public bool Equals(Rect other)
 			=> _x.Equals(other._x) && _y.Equals(other._y) && _width.Equals(other._width) && _height.Equals(other._height);
 		public override bool Equals(object obj) => obj is Rect r && Equals(r);

@@ -10,11 +10,5 @@ namespace Windows.Storage
 		string FileType { get; }
 		string ContentType { get; }
 		IAsyncOperation<IRandomAccessStream> OpenAsync(FileAccessMode accessMode);
-		IAsyncOperation<StorageStreamTransaction> OpenTransactedWriteAsync();
-		IAsyncAction CopyAndReplaceAsync(IStorageFile fileToReplace);
-		IAsyncAction MoveAsync(IStorageFolder destinationFolder);
-		IAsyncAction MoveAsync(IStorageFolder destinationFolder, string desiredNewName);
-		IAsyncAction MoveAsync(IStorageFolder destinationFolder, string desiredNewName, NameCollisionOption option);
-		IAsyncAction MoveAndReplaceAsync(IStorageFile fileToReplace);
 	}
 }

@@ -7,13 +7,8 @@ namespace Windows.Storage
 	/// <summary>A folder.</summary>
 	public interface IStorageFolder : IStorageItem
 	{
-		IAsyncOperation<StorageFile> CreateFileAsync(string desiredName);
 		IAsyncOperation<StorageFile> CreateFileAsync(string desiredName, CreationCollisionOption options);
-		IAsyncOperation<StorageFolder> CreateFolderAsync(string desiredName);
-		IAsyncOperation<StorageFolder> CreateFolderAsync(string desiredName, CreationCollisionOption options);
 		IAsyncOperation<StorageFile> GetFileAsync(string name);
 		IAsyncOperation<StorageFolder> GetFolderAsync(string name);
-		IAsyncOperation<IReadOnlyList<StorageFile>> GetFilesAsync();
-		IAsyncOperation<IReadOnlyList<StorageFolder>> GetFoldersAsync();
 	}
 }

@@ -10,8 +10,6 @@ namespace Windows.Storage
 	{
 		string Name { get; }
 		string Path { get; }
-		IAsyncAction RenameAsync(string desiredName);
-		IAsyncAction RenameAsync(string desiredName, NameCollisionOption option);
 		IAsyncAction DeleteAsync();
 		IAsyncAction DeleteAsync(StorageDeleteOption option);
 		IAsyncOperation<BasicProperties> GetBasicPropertiesAsync();

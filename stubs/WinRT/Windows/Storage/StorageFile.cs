@@ -130,10 +130,6 @@ namespace Windows.Storage
 			return new NetStreamAdapter(open(), StorageIO.ContentTypeOf(path), ownsStream: true, reopen: open);
 		}
 
-		// ---- changing ----
-
-		public IAsyncAction RenameAsync(string desiredName) => RenameAsync(desiredName, NameCollisionOption.FailIfExists);
-
 		public IAsyncAction RenameAsync(string desiredName, NameCollisionOption option)
 		{
 			if (string.IsNullOrWhiteSpace(desiredName)) throw new ArgumentException("The name cannot be empty.", nameof(desiredName));
@@ -158,9 +154,6 @@ namespace Windows.Storage
 		}
 
 		public IAsyncAction MoveAsync(IStorageFolder destinationFolder) => MoveAsync(destinationFolder, Name, NameCollisionOption.FailIfExists);
-
-		public IAsyncAction MoveAsync(IStorageFolder destinationFolder, string desiredNewName)
-			=> MoveAsync(destinationFolder, desiredNewName, NameCollisionOption.FailIfExists);
 
 		public IAsyncAction MoveAsync(IStorageFolder destinationFolder, string desiredNewName, NameCollisionOption option)
 		{

@@ -36,10 +36,6 @@ namespace Windows.Storage
 			}));
 		}
 
-		// ---- creating ----
-
-		public IAsyncOperation<StorageFile> CreateFileAsync(string desiredName) => CreateFileAsync(desiredName, CreationCollisionOption.FailIfExists);
-
 		public IAsyncOperation<StorageFile> CreateFileAsync(string desiredName, CreationCollisionOption options)
 		{
 			var path = StorageIO.Combine(_path, desiredName);

@@ -15,9 +15,6 @@ namespace Windows.ApplicationModel.Activation
 		FileOpenPicker = 5,
 		FileSavePicker = 6,
 		CachedFileUpdater = 7,
-		ContactPicker = 8,
-		Device = 9,
-		Contact = 14,
 		PickFileContinuation = 1002,
 		WebAuthenticationBrokerContinuation = 1005,
 		/// <summary>The same activation as <see cref="WebAuthenticationBrokerContinuation"/>, under the shorter name part of the code uses.</summary>

@@ -9,6 +9,5 @@ namespace Windows.ApplicationModel.Activation
 		Running = 1,
 		Suspended = 2,
 		Terminated = 3,
-		ClosedByUser = 4,
 	}
 }

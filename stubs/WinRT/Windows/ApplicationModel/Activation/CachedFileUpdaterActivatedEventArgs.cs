@@ -5,9 +5,8 @@ namespace Windows.ApplicationModel.Activation
 {
 	public sealed class CachedFileUpdaterActivatedEventArgs : IActivatedEventArgs
 	{
-		internal CachedFileUpdaterActivatedEventArgs(ApplicationExecutionState previousExecutionState)
+		private CachedFileUpdaterActivatedEventArgs()
 		{
-			PreviousExecutionState = previousExecutionState;
 		}
 
 		public ActivationKind Kind => ActivationKind.CachedFileUpdater;

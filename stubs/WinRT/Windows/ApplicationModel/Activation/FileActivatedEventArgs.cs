@@ -8,16 +8,9 @@ namespace Windows.ApplicationModel.Activation
 {
 	public sealed class FileActivatedEventArgs : IActivatedEventArgs
 	{
-		internal FileActivatedEventArgs(IReadOnlyList<IStorageItem> files, string verb, ApplicationExecutionState previousExecutionState)
+		private FileActivatedEventArgs()
 		{
-			Files = files;
-			Verb = verb;
-			PreviousExecutionState = previousExecutionState;
 		}
-
-		public IReadOnlyList<IStorageItem> Files { get; }
-
-		public string Verb { get; }
 
 		public ActivationKind Kind => ActivationKind.File;
 

@@ -6,10 +6,8 @@ namespace Windows.ApplicationModel.Activation
 {
 	public sealed class FileOpenPickerActivatedEventArgs : IActivatedEventArgs
 	{
-		internal FileOpenPickerActivatedEventArgs(FileOpenPickerUI fileOpenPickerUI, ApplicationExecutionState previousExecutionState)
+		private FileOpenPickerActivatedEventArgs()
 		{
-			FileOpenPickerUI = fileOpenPickerUI;
-			PreviousExecutionState = previousExecutionState;
 		}
 
 		public FileOpenPickerUI FileOpenPickerUI { get; }

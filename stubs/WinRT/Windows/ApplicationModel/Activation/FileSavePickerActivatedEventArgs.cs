@@ -5,9 +5,8 @@ namespace Windows.ApplicationModel.Activation
 {
 	public sealed class FileSavePickerActivatedEventArgs : IActivatedEventArgs
 	{
-		internal FileSavePickerActivatedEventArgs(ApplicationExecutionState previousExecutionState)
+		private FileSavePickerActivatedEventArgs()
 		{
-			PreviousExecutionState = previousExecutionState;
 		}
 
 		public ActivationKind Kind => ActivationKind.FileSavePicker;

@@ -5,13 +5,9 @@ namespace Windows.ApplicationModel.Activation
 {
 	public sealed class SearchActivatedEventArgs : IActivatedEventArgs
 	{
-		internal SearchActivatedEventArgs(string queryText, ApplicationExecutionState previousExecutionState)
+		private SearchActivatedEventArgs()
 		{
-			QueryText = queryText ?? string.Empty;
-			PreviousExecutionState = previousExecutionState;
 		}
-
-		public string QueryText { get; }
 
 		public string Language { get; } = "en-US";
 

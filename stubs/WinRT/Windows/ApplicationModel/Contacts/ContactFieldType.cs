@@ -5,8 +5,6 @@ namespace Windows.ApplicationModel.Contacts
 	{
 		Email = 0,
 		Location = 2,
-		Custom = 4,
-		Address = 7,
 		Website = 10,
 	}
 }

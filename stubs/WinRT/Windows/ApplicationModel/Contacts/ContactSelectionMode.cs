@@ -3,7 +3,6 @@ namespace Windows.ApplicationModel.Contacts
 {
 	public enum ContactSelectionMode
 	{
-		Contacts = 0,
 		Fields = 1,
 	}
 }

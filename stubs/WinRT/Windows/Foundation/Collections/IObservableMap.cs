@@ -6,6 +6,5 @@ namespace Windows.Foundation.Collections
 	/// <summary>A dictionary that tells listeners about its changes.</summary>
 	public interface IObservableMap<K, V> : IDictionary<K, V>
 	{
-		event MapChangedEventHandler<K, V> MapChanged;
 	}
 }

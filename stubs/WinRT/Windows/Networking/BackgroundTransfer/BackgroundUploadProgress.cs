@@ -4,8 +4,6 @@ namespace Windows.Networking.BackgroundTransfer
 	/// <summary>How far an upload has come.</summary>
 	public struct BackgroundUploadProgress
 	{
-		public ulong BytesReceived;
-		public ulong TotalBytesToReceive;
 		public BackgroundTransferStatus Status;
 	}
 }

@@ -7,7 +7,6 @@ namespace Windows.Networking.BackgroundTransfer
 	public interface IBackgroundTransferOperation
 	{
 		Guid Guid { get; }
-		Uri RequestedUri { get; }
 		string Method { get; }
 		BackgroundTransferPriority Priority { get; set; }
 	}

@@ -11,7 +11,6 @@ namespace Windows.Networking.BackgroundTransfer
 		}
 
 		public Guid Guid { get; }
-		public Uri RequestedUri { get; }
 		public string Method => "POST";
 		public BackgroundTransferPriority Priority { get; set; }
 		public BackgroundUploadProgress Progress { get; }

@@ -6,10 +6,8 @@ namespace Windows.Networking.Proximity
 	/// <summary>A message received from a nearby device.</summary>
 	public sealed class ProximityMessage
 	{
-		internal ProximityMessage(string messageType, IBuffer data)
+		private ProximityMessage()
 		{
-			MessageType = messageType;
-			Data = data;
 		}
 
 		public string MessageType { get; }

@@ -7,10 +7,8 @@ namespace Windows.Networking.PushNotifications
 	/// <summary>A channel the push service delivers notifications to.</summary>
 	public sealed class PushNotificationChannel
 	{
-		internal PushNotificationChannel(string uri, DateTimeOffset expirationTime)
+		private PushNotificationChannel()
 		{
-			Uri = uri;
-			ExpirationTime = expirationTime;
 		}
 
 		public event TypedEventHandler<PushNotificationChannel, PushNotificationReceivedEventArgs> PushNotificationReceived;

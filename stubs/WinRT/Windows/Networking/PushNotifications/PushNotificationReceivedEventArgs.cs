@@ -6,13 +6,8 @@ namespace Windows.Networking.PushNotifications
 	/// <summary>A notification delivered to a channel.</summary>
 	public sealed class PushNotificationReceivedEventArgs
 	{
-		internal PushNotificationReceivedEventArgs(PushNotificationType notificationType, object notification)
+		private PushNotificationReceivedEventArgs()
 		{
-			NotificationType = notificationType;
-			RawNotification = notification as RawNotification;
-			BadgeNotification = notification as BadgeNotification;
-			TileNotification = notification as TileNotification;
-			ToastNotification = notification as ToastNotification;
 		}
 
 		public PushNotificationType NotificationType { get; }

@@ -4,9 +4,8 @@ namespace Windows.Networking.PushNotifications
 	/// <summary>A push notification with app-defined content.</summary>
 	public sealed class RawNotification
 	{
-		internal RawNotification(string content)
+		private RawNotification()
 		{
-			Content = content;
 		}
 
 		public string Content { get; }

@@ -4,7 +4,5 @@ namespace Windows.Storage.FileProperties
 	public enum ThumbnailMode
 	{
 		PicturesView = 0,
-		ListView = 4,
-		SingleItem = 5,
 	}
 }

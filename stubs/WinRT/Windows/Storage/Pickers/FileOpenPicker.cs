@@ -13,7 +13,6 @@ namespace Windows.Storage.Pickers
 	/// </summary>
 	public sealed class FileOpenPicker
 	{
-		public string CommitButtonText { get; set; }
 		public PickerLocationId SuggestedStartLocation { get; set; }
 		public PickerViewMode ViewMode { get; set; }
 		public IList<string> FileTypeFilter { get; } = new List<string>();

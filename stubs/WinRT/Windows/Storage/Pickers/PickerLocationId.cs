@@ -8,6 +8,5 @@ namespace Windows.Storage.Pickers
 		MusicLibrary = 5,
 		PicturesLibrary = 6,
 		VideosLibrary = 7,
-		Unspecified = 9,
 	}
 }

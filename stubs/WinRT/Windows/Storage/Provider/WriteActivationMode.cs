@@ -3,8 +3,6 @@ namespace Windows.Storage.Provider
 {
 	public enum WriteActivationMode
 	{
-		ReadOnly = 0,
-		NotNeeded = 1,
 		AfterWrite = 2,
 	}
 }

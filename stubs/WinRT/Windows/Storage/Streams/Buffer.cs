@@ -8,11 +8,6 @@ namespace Windows.Storage.Streams
 	{
 		private uint _length;
 
-		public Buffer(uint capacity)
-			: this(new byte[capacity], 0, 0, (int)capacity)
-		{
-		}
-
 		internal Buffer(byte[] data, int offset, int length, int capacity)
 		{
 			if (data == null) throw new ArgumentNullException(nameof(data));

@@ -7,6 +7,5 @@ namespace Windows.Storage.Streams
 	/// <summary>A sequence of bytes to read.</summary>
 	public interface IInputStream : IDisposable
 	{
-		IAsyncOperationWithProgress<IBuffer, uint> ReadAsync(IBuffer buffer, uint count, InputStreamOptions options);
 	}
 }

@@ -6,12 +6,9 @@ namespace Windows.Storage.Streams
 	/// <summary>A stream with a position and a size, read and written at any place.</summary>
 	public interface IRandomAccessStream : IDisposable, IInputStream, IOutputStream
 	{
-		bool CanRead { get; }
-		bool CanWrite { get; }
 		ulong Position { get; }
 		ulong Size { get; set; }
 		IInputStream GetInputStreamAt(ulong position);
-		IOutputStream GetOutputStreamAt(ulong position);
 		void Seek(ulong position);
 		IRandomAccessStream CloneStream();
 	}

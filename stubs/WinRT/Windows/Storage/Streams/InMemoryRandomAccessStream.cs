@@ -10,19 +10,12 @@ namespace Windows.Storage.Streams
 		private readonly NetStreamAdapter _inner = new NetStreamAdapter(new MemoryStream());
 
 		Stream INetStreamBacked.Stream => _inner.Stream;
-
-		public bool CanRead => _inner.CanRead;
-		public bool CanWrite => _inner.CanWrite;
 		public ulong Position => _inner.Position;
 		public ulong Size { get => _inner.Size; set => _inner.Size = value; }
 
 		public IInputStream GetInputStreamAt(ulong position) => _inner.GetInputStreamAt(position);
-		public IOutputStream GetOutputStreamAt(ulong position) => _inner.GetOutputStreamAt(position);
 		public void Seek(ulong position) => _inner.Seek(position);
 		public IRandomAccessStream CloneStream() => _inner.CloneStream();
-
-		public IAsyncOperationWithProgress<IBuffer, uint> ReadAsync(IBuffer buffer, uint count, InputStreamOptions options)
-			=> _inner.ReadAsync(buffer, count, options);
 
 		public IAsyncOperationWithProgress<uint, uint> WriteAsync(IBuffer buffer) => _inner.WriteAsync(buffer);
 		public IAsyncOperation<bool> FlushAsync() => _inner.FlushAsync();

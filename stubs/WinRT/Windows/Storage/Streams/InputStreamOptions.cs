@@ -7,6 +7,5 @@ namespace Windows.Storage.Streams
 	public enum InputStreamOptions : uint
 	{
 		None = 0,
-		Partial = 1,
 	}
 }

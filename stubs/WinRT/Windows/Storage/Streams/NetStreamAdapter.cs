@@ -30,10 +30,6 @@ namespace Windows.Storage.Streams
 
 		public string ContentType { get; }
 
-		public bool CanRead => _stream != null && _stream.CanRead;
-
-		public bool CanWrite => _stream != null && _stream.CanWrite;
-
 		public ulong Position => (ulong)Stream.Position;
 
 		public ulong Size
@@ -45,12 +41,6 @@ namespace Windows.Storage.Streams
 		public void Seek(ulong position) => Stream.Position = (long)position;
 
 		public IInputStream GetInputStreamAt(ulong position)
-		{
-			Seek(position);
-			return new NetStreamAdapter(Stream, ContentType, ownsStream: false);
-		}
-
-		public IOutputStream GetOutputStreamAt(ulong position)
 		{
 			Seek(position);
 			return new NetStreamAdapter(Stream, ContentType, ownsStream: false);
@@ -72,27 +62,6 @@ namespace Windows.Storage.Streams
 				return new NetStreamAdapter(copy, ContentType);
 			}
 			throw new NotSupportedException("This stream cannot be cloned.");
-		}
-
-		public IAsyncOperationWithProgress<IBuffer, uint> ReadAsync(IBuffer buffer, uint count, InputStreamOptions options)
-		{
-			if (buffer == null) throw new ArgumentNullException(nameof(buffer));
-			var stream = Stream;
-			return AsyncInfo.Run<IBuffer, uint>(async (ct, progress) =>
-			{
-				var target = buffer is Buffer own && own.Capacity >= count ? own : new Buffer(count);
-				var read = 0;
-				while (read < count)
-				{
-					var n = await stream.ReadAsync(target.Data, target.Offset + read, (int)count - read, ct).ConfigureAwait(false);
-					if (n == 0) break;
-					read += n;
-					progress.Report((uint)read);
-					if ((options & InputStreamOptions.Partial) != 0) break;
-				}
-				target.Length = (uint)read;
-				return target;
-			});
 		}
 
 		public IAsyncOperationWithProgress<uint, uint> WriteAsync(IBuffer buffer)

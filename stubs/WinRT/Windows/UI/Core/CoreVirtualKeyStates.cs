@@ -8,6 +8,5 @@ namespace Windows.UI.Core
 	{
 		None = 0,
 		Down = 1,
-		Locked = 2,
 	}
 }

@@ -22,8 +22,6 @@ namespace Windows.UI.Core
 
 		public Point PointerPosition { get; internal set; }
 
-		public Rect Bounds => Window.Main.Bounds;
-
 		public bool Visible { get; internal set; }
 
 		public event TypedEventHandler<CoreWindow, KeyEventArgs> KeyDown;

@@ -6,6 +6,5 @@ namespace Windows.UI.Core
 	public enum CoreWindowActivationState
 	{
 		CodeActivated = 0,
-		Deactivated = 1,
 	}
 }

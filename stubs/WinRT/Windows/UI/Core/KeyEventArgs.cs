@@ -6,9 +6,8 @@ namespace Windows.UI.Core
 {
 	public sealed class KeyEventArgs
 	{
-		internal KeyEventArgs(VirtualKey virtualKey)
+		private KeyEventArgs()
 		{
-			VirtualKey = virtualKey;
 		}
 
 		public VirtualKey VirtualKey { get; }

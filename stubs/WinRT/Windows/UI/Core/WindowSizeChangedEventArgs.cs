@@ -6,9 +6,8 @@ namespace Windows.UI.Core
 {
 	public sealed class WindowSizeChangedEventArgs
 	{
-		internal WindowSizeChangedEventArgs(Size size)
+		private WindowSizeChangedEventArgs()
 		{
-			Size = size;
 		}
 
 		public Size Size { get; }

@@ -5,9 +5,8 @@ namespace Windows.UI.Notifications
 {
 	public sealed class ToastFailedEventArgs
 	{
-		internal ToastFailedEventArgs(Exception errorCode)
+		private ToastFailedEventArgs()
 		{
-			ErrorCode = errorCode;
 		}
 
 		public Exception ErrorCode { get; }

@@ -23,8 +23,6 @@ namespace Windows.UI.Notifications
 
 		public event TypedEventHandler<ToastNotification, ToastFailedEventArgs> Failed;
 
-		internal void RaiseActivated() => Activated?.Invoke(this, null);
-
 		internal void RaiseDismissed(ToastDismissalReason reason) => Dismissed?.Invoke(this, new ToastDismissedEventArgs(reason));
 	}
 }

@@ -10,8 +10,6 @@ namespace Windows.UI.Notifications
 
 		public static ToastNotifier CreateToastNotifier() => _notifier;
 
-		public static ToastNotifier CreateToastNotifier(string applicationId) => _notifier;
-
 		public static XmlDocument GetTemplateContent(ToastTemplateType type) => NotificationTemplates.Toast(type);
 	}
 }

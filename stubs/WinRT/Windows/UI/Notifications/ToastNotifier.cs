@@ -34,11 +34,6 @@ namespace Windows.UI.Notifications
 			}
 		}
 
-		public void Hide(ToastNotification notification)
-		{
-			if (notification != null) End(notification, ToastDismissalReason.ApplicationHidden);
-		}
-
 		private void End(ToastNotification notification, ToastDismissalReason reason)
 		{
 			Timer timer;

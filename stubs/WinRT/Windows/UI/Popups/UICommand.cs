@@ -14,19 +14,6 @@ namespace Windows.UI.Popups
 			Label = label;
 		}
 
-		public UICommand(string label, UICommandInvokedHandler action)
-		{
-			Label = label;
-			Invoked = action;
-		}
-
-		public UICommand(string label, UICommandInvokedHandler action, object commandId)
-		{
-			Label = label;
-			Invoked = action;
-			Id = commandId;
-		}
-
 		public string Label { get; set; }
 
 		public UICommandInvokedHandler Invoked { get; set; }

@@ -5,7 +5,6 @@ namespace Windows.UI.StartScreen
 {
 	public enum ForegroundText
 	{
-		Dark = 0,
 		Light = 1,
 	}
 }

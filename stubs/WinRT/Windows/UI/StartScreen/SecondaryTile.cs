@@ -21,14 +21,6 @@ namespace Windows.UI.StartScreen
 			TileId = tileId;
 		}
 
-		public SecondaryTile(string tileId, string displayName, string arguments, Uri square150x150Logo, TileSize desiredSize)
-		{
-			TileId = tileId;
-			DisplayName = displayName;
-			Arguments = arguments;
-			VisualElements.Square150x150Logo = square150x150Logo;
-		}
-
 		public string TileId { get; set; }
 
 		public string DisplayName { get; set; }

@@ -7,8 +7,6 @@ namespace Windows.UI.Text
 	{
 		float SpaceAfter { get; set; }
 
-		float SpaceBefore { get; set; }
-
 		ITextParagraphFormat GetClone();
 	}
 }

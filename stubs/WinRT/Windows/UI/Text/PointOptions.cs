@@ -9,7 +9,6 @@ namespace Windows.UI.Text
 	{
 		None = 0,
 		Start = 32,
-		Transform = 1024,
 		NoHorizontalScroll = 65536,
 	}
 }

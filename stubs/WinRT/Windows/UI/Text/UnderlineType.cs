@@ -5,7 +5,6 @@ namespace Windows.UI.Text
 {
 	public enum UnderlineType
 	{
-		Undefined = 0,
 		None = 1,
 		Single = 2,
 		Words = 3,

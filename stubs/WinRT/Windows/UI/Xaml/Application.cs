@@ -30,8 +30,6 @@ namespace Windows.UI.Xaml
 
 		public event SuspendingEventHandler Suspending;
 
-		public event EventHandler<object> Resuming;
-
 		public event UnhandledExceptionEventHandler UnhandledException;
 
 		/// <summary>Runs the app: creates it on the UI thread, launches it, and waits until the window closes.</summary>
@@ -68,14 +66,6 @@ namespace Windows.UI.Xaml
 			{
 				Console.CancelKeyPress -= onCancel;
 			}
-		}
-
-		/// <summary>Ends the app: the window closes and Start returns.</summary>
-		public void Exit()
-		{
-			var window = Window.Main;
-			if (window.Dispatcher.HasThreadAccess) window.Close();
-			else window.Dispatcher.Post(CoreDispatcherPriority.High, window.Close);
 		}
 
 		protected virtual void OnLaunched(LaunchActivatedEventArgs args)
@@ -142,8 +132,6 @@ namespace Windows.UI.Xaml
 			Suspending?.Invoke(this, new SuspendingEventArgs(operation));
 			operation.WaitForDeferrals(TimeSpan.FromSeconds(5));
 		}
-
-		internal void Resume() => Resuming?.Invoke(this, null);
 
 		/// <summary>Gives an error thrown on the UI thread to UnhandledException; unhandled ones are written to the error output.</summary>
 		internal static void ReportUnhandled(Exception exception)

@@ -15,12 +15,6 @@ namespace Windows.UI.Xaml
 			return target;
 		}
 
-		public static Rect Union(Rect target, Rect rect)
-		{
-			target.Union(rect);
-			return target;
-		}
-
 		public static Rect Empty => Rect.Empty;
 	}
 }

@@ -9,12 +9,6 @@ namespace Windows.UI.Xaml
 		{
 		}
 
-		public Setter(DependencyProperty property, object value)
-		{
-			Property = property;
-			Value = value;
-		}
-
 		public DependencyProperty Property { get; set; }
 
 		public object Value { get; set; }

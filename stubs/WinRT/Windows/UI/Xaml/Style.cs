@@ -13,13 +13,6 @@ namespace Windows.UI.Xaml
 		{
 		}
 
-		public Style(Type targetType)
-		{
-			TargetType = targetType;
-		}
-
-		public Type TargetType { get; set; }
-
 		public Style BasedOn { get; set; }
 
 		public SetterBaseCollection Setters { get; } = new SetterBaseCollection();

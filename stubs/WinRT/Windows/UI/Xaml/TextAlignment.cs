@@ -5,7 +5,6 @@ namespace Windows.UI.Xaml
 {
 	public enum TextAlignment
 	{
-		Center = 0,
 		Left = 1,
 		Right = 2,
 	}

@@ -7,7 +7,6 @@ namespace Windows.UI.Xaml
 	public enum VerticalAlignment
 	{
 		Top = 0,
-		Center = 1,
 		Bottom = 2,
 		Stretch = 3,
 	}

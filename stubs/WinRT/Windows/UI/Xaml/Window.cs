@@ -82,8 +82,6 @@ namespace Windows.UI.Xaml
 
 		public event WindowVisibilityChangedEventHandler VisibilityChanged;
 
-		public event WindowSizeChangedEventHandler SizeChanged;
-
 		/// <summary>Shows the window: raises Activated and, the first time, VisibilityChanged.</summary>
 		public void Activate()
 		{
@@ -107,8 +105,6 @@ namespace Windows.UI.Xaml
 			CoreWindow.RaiseClosed(args);
 			Dispatcher.Stop();
 		}
-
-		internal bool IsClosed => _closed;
 
 		private void SetVisible(bool visible)
 		{

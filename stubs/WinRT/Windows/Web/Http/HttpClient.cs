@@ -20,10 +20,6 @@ namespace Windows.Web.Http
 			_filter = filter ?? throw new ArgumentNullException(nameof(filter));
 		}
 
-		/// <summary>Sends the request; the response comes whatever its status (no exception for error statuses).</summary>
-		public IAsyncOperationWithProgress<HttpResponseMessage, HttpProgress> SendRequestAsync(HttpRequestMessage request)
-			=> SendRequestAsync(request, HttpCompletionOption.ResponseContentRead);
-
 		public IAsyncOperationWithProgress<HttpResponseMessage, HttpProgress> SendRequestAsync(HttpRequestMessage request, HttpCompletionOption completionOption)
 		{
 			if (request == null) throw new ArgumentNullException(nameof(request));

@@ -5,8 +5,5 @@ namespace Windows.Web.Http
 	{
 		/// <summary>The operation completes once the whole response body has been read.</summary>
 		ResponseContentRead = 0,
-
-		/// <summary>The operation completes once the headers have been read; the body is read from the content.</summary>
-		ResponseHeadersRead = 1,
 	}
 }

@@ -6,6 +6,5 @@ namespace Windows.Web.Http
 	{
 		public ulong BytesReceived;
 		public ulong? TotalBytesToReceive;
-		public uint Retries;
 	}
 }

@@ -16,20 +16,6 @@ namespace System.Runtime.InteropServices.WindowsRuntime
 			return new Buffer(source, 0, source.Length, source.Length);
 		}
 
-		/// <summary>A buffer over part of the array (no copy).</summary>
-		public static IBuffer AsBuffer(this byte[] source, int offset, int length)
-		{
-			if (source == null) throw new ArgumentNullException(nameof(source));
-			return new Buffer(source, offset, length, length);
-		}
-
-		/// <summary>A buffer over part of the array (no copy), with room up to <paramref name="capacity"/>.</summary>
-		public static IBuffer AsBuffer(this byte[] source, int offset, int length, int capacity)
-		{
-			if (source == null) throw new ArgumentNullException(nameof(source));
-			return new Buffer(source, offset, length, capacity);
-		}
-
 		/// <summary>A copy of the bytes in use.</summary>
 		public static byte[] ToArray(this IBuffer source)
 		{

@@ -7,9 +7,6 @@ namespace Windows.Data.Xml.Dom
 		string NodeName { get; }
 		object NodeValue { get; set; }
 		XmlNamedNodeMap Attributes { get; }
-		IXmlNode ParentNode { get; }
-		XmlNodeList ChildNodes { get; }
 		IXmlNode AppendChild(IXmlNode newChild);
-		IXmlNode RemoveChild(IXmlNode childNode);
 	}
 }

@@ -4,7 +4,5 @@ namespace Windows.Data.Xml.Dom
 	/// <summary>Finds nodes by XPath.</summary>
 	public interface IXmlNodeSelector
 	{
-		IXmlNode SelectSingleNode(string xpath);
-		XmlNodeList SelectNodes(string xpath);
 	}
 }

@@ -5,6 +5,5 @@ namespace Windows.Data.Xml.Dom
 	public interface IXmlNodeSerializer
 	{
 		string InnerText { get; set; }
-		string GetXml();
 	}
 }

@@ -15,12 +15,9 @@ namespace Windows.Data.Xml.Dom
 			: this(new global::System.Xml.XmlDocument())
 		{
 		}
-
-		public XmlElement DocumentElement => _node.DocumentElement == null ? null : new XmlElement(_node.DocumentElement);
 		public void LoadXml(string xml) => _node.LoadXml(xml);
 		public XmlElement CreateElement(string tagName) => new XmlElement(_node.CreateElement(tagName));
 		public XmlText CreateTextNode(string data) => new XmlText(_node.CreateTextNode(data));
-		public XmlAttribute CreateAttribute(string name) => new XmlAttribute(_node.CreateAttribute(name));
 		public XmlNodeList GetElementsByTagName(string tagName) => new XmlNodeList(_node.GetElementsByTagName(tagName));
 
 		global::System.Xml.XmlNode IXmlDomNode.Node => _node;
@@ -29,12 +26,8 @@ namespace Windows.Data.Xml.Dom
 		public object NodeValue { get => XmlDom.GetValue(_node); set => XmlDom.SetValue(_node, value); }
 		public string InnerText { get => _node.InnerText; set => _node.InnerText = value ?? string.Empty; }
 		public XmlNamedNodeMap Attributes => new XmlNamedNodeMap(_node.Attributes);
-		public IXmlNode ParentNode => XmlDom.Wrap(_node.ParentNode);
-		public XmlNodeList ChildNodes => new XmlNodeList(_node.ChildNodes);
 		public IXmlNode AppendChild(IXmlNode newChild) => XmlDom.Append(_node, newChild);
-		public IXmlNode RemoveChild(IXmlNode childNode) => XmlDom.Remove(_node, childNode);
 		public IXmlNode SelectSingleNode(string xpath) => XmlDom.SelectSingle(_node, xpath);
-		public XmlNodeList SelectNodes(string xpath) => XmlDom.Select(_node, xpath);
 		public string GetXml() => _node.OuterXml;
 		public override string ToString() => _node.OuterXml;
 	}

@@ -12,10 +12,7 @@ namespace Windows.Data.Xml.Dom
 		}
 
 		public string TagName => _node.Name;
-		public string GetAttribute(string attributeName) => _node.GetAttribute(attributeName);
 		public void SetAttribute(string attributeName, string attributeValue) => _node.SetAttribute(attributeName, attributeValue);
-		public void RemoveAttribute(string attributeName) => _node.RemoveAttribute(attributeName);
-		public XmlNodeList GetElementsByTagName(string tagName) => new XmlNodeList(_node.GetElementsByTagName(tagName));
 
 		global::System.Xml.XmlNode IXmlDomNode.Node => _node;
 
@@ -23,13 +20,8 @@ namespace Windows.Data.Xml.Dom
 		public object NodeValue { get => XmlDom.GetValue(_node); set => XmlDom.SetValue(_node, value); }
 		public string InnerText { get => _node.InnerText; set => _node.InnerText = value ?? string.Empty; }
 		public XmlNamedNodeMap Attributes => new XmlNamedNodeMap(_node.Attributes);
-		public IXmlNode ParentNode => XmlDom.Wrap(_node.ParentNode);
 		public XmlNodeList ChildNodes => new XmlNodeList(_node.ChildNodes);
 		public IXmlNode AppendChild(IXmlNode newChild) => XmlDom.Append(_node, newChild);
-		public IXmlNode RemoveChild(IXmlNode childNode) => XmlDom.Remove(_node, childNode);
-		public IXmlNode SelectSingleNode(string xpath) => XmlDom.SelectSingle(_node, xpath);
-		public XmlNodeList SelectNodes(string xpath) => XmlDom.Select(_node, xpath);
-		public string GetXml() => _node.OuterXml;
 		public override string ToString() => _node.OuterXml;
 	}
 }

@@ -19,13 +19,7 @@ namespace Windows.Data.Xml.Dom
 		public object NodeValue { get => XmlDom.GetValue(_node); set => XmlDom.SetValue(_node, value); }
 		public string InnerText { get => _node.InnerText; set => _node.InnerText = value ?? string.Empty; }
 		public XmlNamedNodeMap Attributes => new XmlNamedNodeMap(_node.Attributes);
-		public IXmlNode ParentNode => XmlDom.Wrap(_node.ParentNode);
-		public XmlNodeList ChildNodes => new XmlNodeList(_node.ChildNodes);
 		public IXmlNode AppendChild(IXmlNode newChild) => XmlDom.Append(_node, newChild);
-		public IXmlNode RemoveChild(IXmlNode childNode) => XmlDom.Remove(_node, childNode);
-		public IXmlNode SelectSingleNode(string xpath) => XmlDom.SelectSingle(_node, xpath);
-		public XmlNodeList SelectNodes(string xpath) => XmlDom.Select(_node, xpath);
-		public string GetXml() => _node.OuterXml;
 		public override string ToString() => _node.OuterXml;
 	}
 }

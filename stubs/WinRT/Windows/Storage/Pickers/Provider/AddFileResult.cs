@@ -6,6 +6,5 @@ namespace Windows.Storage.Pickers.Provider
 		Added = 0,
 		AlreadyAdded = 1,
 		NotAllowed = 2,
-		Unavailable = 3,
 	}
 }

@@ -12,13 +12,11 @@ namespace Windows.Storage.Pickers.Provider
 	/// </summary>
 	public sealed class FileOpenPickerUI
 	{
-		private readonly Dictionary<string, IStorageFile> _files = new Dictionary<string, IStorageFile>(StringComparer.Ordinal);
-
-		internal FileOpenPickerUI(IReadOnlyList<string> allowedFileTypes, FileSelectionMode selectionMode)
+		private FileOpenPickerUI()
 		{
-			AllowedFileTypes = allowedFileTypes ?? new[] { "*" };
-			SelectionMode = selectionMode;
 		}
+
+		private readonly Dictionary<string, IStorageFile> _files = new Dictionary<string, IStorageFile>(StringComparer.Ordinal);
 
 		public event TypedEventHandler<FileOpenPickerUI, FileRemovedEventArgs> FileRemoved;
 
@@ -27,12 +25,6 @@ namespace Windows.Storage.Pickers.Provider
 		public FileSelectionMode SelectionMode { get; }
 
 		public string Title { get; set; }
-
-		/// <summary>The files added so far, by id.</summary>
-		internal IReadOnlyDictionary<string, IStorageFile> Files
-		{
-			get { lock (_files) return _files.ToDictionary(p => p.Key, p => p.Value); }
-		}
 
 		public AddFileResult AddFile(string id, IStorageFile file)
 		{

@@ -4,9 +4,8 @@ namespace Windows.Storage.Pickers.Provider
 	/// <summary>A file taken out of the picker's selection by the user.</summary>
 	public sealed class FileRemovedEventArgs
 	{
-		internal FileRemovedEventArgs(string id)
+		private FileRemovedEventArgs()
 		{
-			Id = id;
 		}
 
 		public string Id { get; }

@@ -5,10 +5,8 @@ namespace Windows.UI.Xaml.Controls
 {
 	public sealed class ContextMenuEventArgs : RoutedEventArgs
 	{
-		internal ContextMenuEventArgs(double cursorLeft, double cursorTop)
+		private ContextMenuEventArgs()
 		{
-			CursorLeft = cursorLeft;
-			CursorTop = cursorTop;
 		}
 
 		public double CursorLeft { get; }

@@ -9,8 +9,6 @@ namespace Windows.UI.Xaml.Controls
 		{
 		}
 
-		public Type TargetType { get; set; }
-
 		internal UIElement CreateContent(Control templatedParent) => BuildContent() as UIElement;
 	}
 }

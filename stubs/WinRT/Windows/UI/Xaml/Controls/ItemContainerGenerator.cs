@@ -13,11 +13,5 @@ namespace Windows.UI.Xaml.Controls
 		}
 
 		public DependencyObject ContainerFromItem(object item) => _owner.ContainerFromItem(item);
-
-		public DependencyObject ContainerFromIndex(int index) => _owner.ContainerFromIndex(index);
-
-		public object ItemFromContainer(DependencyObject container) => _owner.ItemFromContainer(container);
-
-		public int IndexFromContainer(DependencyObject container) => _owner.IndexFromContainer(container);
 	}
 }

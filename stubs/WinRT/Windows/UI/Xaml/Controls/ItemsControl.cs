@@ -66,12 +66,6 @@ namespace Windows.UI.Xaml.Controls
 
 		public int IndexFromContainer(DependencyObject container) => _containers.IndexOf(container);
 
-		public object ItemFromContainer(DependencyObject container)
-		{
-			var index = _containers.IndexOf(container);
-			return index >= 0 && index < Items.Count ? Items[index] : null;
-		}
-
 		protected virtual DependencyObject GetContainerForItemOverride() => new ContentPresenter();
 
 		protected virtual bool IsItemItsOwnContainerOverride(object item) => item is UIElement;

@@ -7,7 +7,5 @@ namespace Windows.UI.Xaml.Controls
 	{
 		None = 0,
 		Single = 1,
-		Multiple = 2,
-		Extended = 3,
 	}
 }

@@ -58,8 +58,6 @@ namespace Windows.UI.Xaml.Controls
 
 		public TextPointer ContentStart => new TextPointer(this, 0, LogicalDirection.Backward);
 
-		public TextPointer ContentEnd => new TextPointer(this, TextLayout.Map(this).Values.Select(p => p.ElementEnd).DefaultIfEmpty(0).Max(), LogicalDirection.Forward);
-
 		public TextPointer SelectionStart { get; private set; }
 
 		public TextPointer SelectionEnd { get; private set; }

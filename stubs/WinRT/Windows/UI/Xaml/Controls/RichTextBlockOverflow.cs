@@ -29,10 +29,6 @@ namespace Windows.UI.Xaml.Controls
 		/// <summary>The rich text block whose text this overflow continues.</summary>
 		public RichTextBlock ContentSource => _source ?? _previous?.ContentSource;
 
-		public TextPointer ContentStart => ContentSource == null ? null : PointerAtLine(FirstLine);
-
-		public TextPointer ContentEnd => ContentSource == null ? null : PointerAtLine(FirstLine + LinesShown);
-
 		internal RichTextBlock ContentSourceCore { set => _source = value; }
 
 		/// <summary>The first line of the source's text shown here.</summary>
@@ -59,16 +55,6 @@ namespace Windows.UI.Xaml.Controls
 			SetValue(HasOverflowContentProperty, shown < remaining);
 			var longest = RichTextBlock.Longest(source.LastLines, source.LastChars.Count, FirstLine, shown);
 			return new Size(longest * source.FontSize * TextLayout.CharWidth + padding.Left + padding.Right, shown * source.LineHeightInUse + padding.Top + padding.Bottom);
-		}
-
-		private TextPointer PointerAtLine(int line)
-		{
-			var source = ContentSource;
-			var lines = source.LastLines;
-			var chars = source.LastChars;
-			if (chars.Count == 0) return source.ContentStart;
-			if (line >= lines.Count) return source.ContentEnd;
-			return TextLayout.PointerAt(source, chars[Math.Min(chars.Count - 1, lines[line])].Value, LogicalDirection.Forward);
 		}
 
 		private static void OnOverflowContentTargetChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)

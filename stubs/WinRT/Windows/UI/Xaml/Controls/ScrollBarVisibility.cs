@@ -7,7 +7,6 @@ namespace Windows.UI.Xaml.Controls
 	{
 		Disabled = 0,
 		Auto = 1,
-		Hidden = 2,
 		Visible = 3,
 	}
 }

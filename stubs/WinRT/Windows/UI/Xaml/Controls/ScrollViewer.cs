@@ -53,10 +53,7 @@ namespace Windows.UI.Xaml.Controls
 		public event EventHandler<ScrollViewerViewChangingEventArgs> ViewChanging;
 
 		public event EventHandler<ScrollViewerViewChangedEventArgs> ViewChanged;
-
-		public static ScrollMode GetHorizontalScrollMode(DependencyObject element) => (ScrollMode)element.GetValue(HorizontalScrollModeProperty);
 		public static void SetHorizontalScrollMode(DependencyObject element, ScrollMode horizontalScrollMode) => element.SetValue(HorizontalScrollModeProperty, horizontalScrollMode);
-		public static ScrollMode GetVerticalScrollMode(DependencyObject element) => (ScrollMode)element.GetValue(VerticalScrollModeProperty);
 		public static void SetVerticalScrollMode(DependencyObject element, ScrollMode verticalScrollMode) => element.SetValue(VerticalScrollModeProperty, verticalScrollMode);
 
 		public bool ChangeView(double? horizontalOffset, double? verticalOffset, float? zoomFactor) => ChangeView(horizontalOffset, verticalOffset, zoomFactor, false);

@@ -11,7 +11,5 @@ namespace Windows.UI.Xaml.Controls
 		}
 
 		public object Item { get; set; }
-
-		public Rect Bounds { get; set; }
 	}
 }

@@ -51,10 +51,6 @@ namespace Windows.UI.Xaml.Controls
 
 		public InlineCollection Inlines { get; }
 
-		public TextPointer ContentStart => new TextPointer(this, 0, LogicalDirection.Backward);
-
-		public TextPointer ContentEnd => new TextPointer(this, TextLayout.Map(this).Values.Select(p => p.ElementEnd).DefaultIfEmpty(0).Max(), LogicalDirection.Forward);
-
 		internal override IEnumerable<UIElement> GetChildElements() => TextLayout.UIChildren(this);
 
 		protected override Size MeasureOverride(Size availableSize)

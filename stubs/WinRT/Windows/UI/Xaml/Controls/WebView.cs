@@ -29,8 +29,6 @@ namespace Windows.UI.Xaml.Controls
 
 		public Uri Source { get => (Uri)GetValue(SourceProperty); set => SetValue(SourceProperty, value); }
 
-		public bool CanGoBack => false;
-
 		public string DocumentTitle { get; private set; } = string.Empty;
 
 		public event TypedEventHandler<WebView, WebViewNavigationStartingEventArgs> NavigationStarting;
@@ -40,8 +38,6 @@ namespace Windows.UI.Xaml.Controls
 		public event LoadCompletedEventHandler LoadCompleted;
 
 		public event WebViewNavigationFailedEventHandler NavigationFailed;
-
-		public void Navigate(Uri source) => Source = source;
 
 		public void Stop() => _navigation++;
 

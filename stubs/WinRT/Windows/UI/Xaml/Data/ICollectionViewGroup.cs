@@ -7,7 +7,5 @@ namespace Windows.UI.Xaml.Data
 	public interface ICollectionViewGroup
 	{
 		object Group { get; }
-
-		IObservableVector<object> GroupItems { get; }
 	}
 }

@@ -13,12 +13,6 @@ namespace Windows.UI.Xaml.Input
 		{
 		}
 
-		internal HoldingRoutedEventArgs(HoldingState holdingState, Point position)
-		{
-			HoldingState = holdingState;
-			_position = position;
-		}
-
 		public HoldingState HoldingState { get; }
 
 		public bool Handled { get => HandledCore; set => HandledCore = value; }

@@ -12,6 +12,5 @@ namespace Windows.UI.Xaml.Input
 		Password = 31,
 		Search = 50,
 		Text = 57,
-		Maps = 62,
 	}
 }

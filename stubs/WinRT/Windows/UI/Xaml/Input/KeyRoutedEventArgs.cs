@@ -6,9 +6,8 @@ namespace Windows.UI.Xaml.Input
 {
 	public sealed class KeyRoutedEventArgs : RoutedEventArgs
 	{
-		internal KeyRoutedEventArgs(VirtualKey key)
+		private KeyRoutedEventArgs()
 		{
-			Key = key;
 		}
 
 		public VirtualKey Key { get; }

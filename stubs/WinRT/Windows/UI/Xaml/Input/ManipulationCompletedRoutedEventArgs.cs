@@ -11,11 +11,6 @@ namespace Windows.UI.Xaml.Input
 		{
 		}
 
-		internal ManipulationCompletedRoutedEventArgs(ManipulationDelta cumulative)
-		{
-			Cumulative = cumulative;
-		}
-
 		public ManipulationDelta Cumulative { get; }
 
 		public bool Handled { get => HandledCore; set => HandledCore = value; }

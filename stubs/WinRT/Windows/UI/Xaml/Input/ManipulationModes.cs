@@ -9,8 +9,6 @@ namespace Windows.UI.Xaml.Input
 		None = 0,
 		TranslateX = 1,
 		TranslateY = 2,
-		Rotate = 16,
-		Scale = 32,
 		All = 65535,
 		System = 65536,
 	}

@@ -7,13 +7,9 @@ namespace Windows.UI.Xaml.Input
 	/// <summary>A finger, pen or mouse the input came from.</summary>
 	public sealed class Pointer
 	{
-		internal Pointer(uint pointerId, PointerDeviceType pointerDeviceType)
+		private Pointer()
 		{
-			PointerId = pointerId;
-			PointerDeviceType = pointerDeviceType;
 		}
-
-		public uint PointerId { get; }
 
 		public PointerDeviceType PointerDeviceType { get; }
 	}

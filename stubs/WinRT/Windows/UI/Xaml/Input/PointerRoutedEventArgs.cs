@@ -6,13 +6,11 @@ namespace Windows.UI.Xaml.Input
 {
 	public sealed class PointerRoutedEventArgs : RoutedEventArgs
 	{
-		private readonly PointerPoint _point;
-
-		internal PointerRoutedEventArgs(Pointer pointer, PointerPoint point)
+		private PointerRoutedEventArgs()
 		{
-			Pointer = pointer;
-			_point = point;
 		}
+
+		private readonly PointerPoint _point;
 
 		public Pointer Pointer { get; }
 

@@ -12,11 +12,6 @@ namespace Windows.UI.Xaml.Input
 		{
 		}
 
-		internal RightTappedRoutedEventArgs(Point position)
-		{
-			_position = position;
-		}
-
 		public bool Handled { get => HandledCore; set => HandledCore = value; }
 
 		public Point GetPosition(UIElement relativeTo) => PointerPositions.Relative(_position, relativeTo);

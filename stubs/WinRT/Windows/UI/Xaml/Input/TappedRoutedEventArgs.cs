@@ -13,14 +13,7 @@ namespace Windows.UI.Xaml.Input
 		{
 		}
 
-		internal TappedRoutedEventArgs(Point position)
-		{
-			_position = position;
-		}
-
 		public bool Handled { get => HandledCore; set => HandledCore = value; }
-
-		public PointerDeviceType PointerDeviceType { get; internal set; } = PointerDeviceType.Touch;
 
 		public Point GetPosition(UIElement relativeTo) => PointerPositions.Relative(_position, relativeTo);
 	}

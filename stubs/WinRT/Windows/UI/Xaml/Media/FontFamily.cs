@@ -5,9 +5,8 @@ namespace Windows.UI.Xaml.Media
 {
 	public class FontFamily
 	{
-		public FontFamily(string familyName)
+		private FontFamily()
 		{
-			Source = familyName;
 		}
 
 		public string Source { get; }

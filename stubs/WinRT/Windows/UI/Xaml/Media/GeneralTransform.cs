@@ -11,10 +11,6 @@ namespace Windows.UI.Xaml.Media
 		{
 		}
 
-		public GeneralTransform Inverse => InverseCore;
-
-		protected virtual GeneralTransform InverseCore => null;
-
 		public Point TransformPoint(Point point)
 		{
 			return TryTransformCore(point, out var result) ? result : point;

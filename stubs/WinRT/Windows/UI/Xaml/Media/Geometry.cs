@@ -9,9 +9,5 @@ namespace Windows.UI.Xaml.Media
 		internal Geometry()
 		{
 		}
-
-		public Rect Bounds => BoundsCore;
-
-		internal virtual Rect BoundsCore => Rect.Empty;
 	}
 }

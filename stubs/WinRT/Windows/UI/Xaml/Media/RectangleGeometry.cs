@@ -9,7 +9,5 @@ namespace Windows.UI.Xaml.Media
 		public static DependencyProperty RectProperty { get; } = DependencyProperty.Register("Rect", typeof(Rect), typeof(RectangleGeometry), new PropertyMetadata(new Rect()));
 
 		public Rect Rect { get => (Rect)GetValue(RectProperty); set => SetValue(RectProperty, value); }
-
-		internal override Rect BoundsCore => Rect;
 	}
 }

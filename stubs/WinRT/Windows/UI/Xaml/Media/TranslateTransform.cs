@@ -17,7 +17,5 @@ namespace Windows.UI.Xaml.Media
 			outPoint = new Point(inPoint.X + X, inPoint.Y + Y);
 			return true;
 		}
-
-		protected override GeneralTransform InverseCore => new TranslateTransform { X = -X, Y = -Y };
 	}
 }

@@ -6,11 +6,6 @@ namespace Windows.Web.Http.Headers
 	/// <summary>An Expect value, e.g. "100-continue" or "name=value".</summary>
 	public sealed class HttpExpectationHeaderValue
 	{
-		public HttpExpectationHeaderValue(string name)
-			: this(name, null)
-		{
-		}
-
 		public HttpExpectationHeaderValue(string name, string value)
 		{
 			if (string.IsNullOrWhiteSpace(name)) throw new ArgumentException("The name cannot be empty.", nameof(name));

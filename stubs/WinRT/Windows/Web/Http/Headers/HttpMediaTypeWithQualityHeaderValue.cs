@@ -8,16 +8,6 @@ namespace Windows.Web.Http.Headers
 	{
 		private readonly MediaTypeWithQualityHeaderValue _value;
 
-		public HttpMediaTypeWithQualityHeaderValue(string mediaType)
-		{
-			_value = new MediaTypeWithQualityHeaderValue(mediaType);
-		}
-
-		public HttpMediaTypeWithQualityHeaderValue(string mediaType, double quality)
-		{
-			_value = new MediaTypeWithQualityHeaderValue(mediaType, quality);
-		}
-
 		private HttpMediaTypeWithQualityHeaderValue(MediaTypeWithQualityHeaderValue value)
 		{
 			_value = value;
@@ -27,18 +17,6 @@ namespace Windows.Web.Http.Headers
 		{
 			get => _value.MediaType;
 			set => _value.MediaType = value;
-		}
-
-		public string CharSet
-		{
-			get => _value.CharSet;
-			set => _value.CharSet = value;
-		}
-
-		public double? Quality
-		{
-			get => _value.Quality;
-			set => _value.Quality = value;
 		}
 
 		public static HttpMediaTypeWithQualityHeaderValue Parse(string input)

@@ -19,13 +19,6 @@ namespace Windows.Web.Http.Headers
 		public int Count => _items.Count;
 		public bool IsReadOnly => false;
 
-		public bool TryParseAdd(string input)
-		{
-			if (!HttpMediaTypeWithQualityHeaderValue.TryParse(input, out var value)) return false;
-			_items.Add(value);
-			return true;
-		}
-
 		public void Add(HttpMediaTypeWithQualityHeaderValue item) => _items.Add(item);
 		public void Insert(int index, HttpMediaTypeWithQualityHeaderValue item) => _items.Insert(index, item);
 		public void RemoveAt(int index) => _items.RemoveAt(index);

@@ -29,8 +29,6 @@ namespace Windows.Web.Http.Headers
 
 		public void Append(string name, string value) => Store.Append(name, value);
 
-		public bool TryAppendWithoutValidation(string name, string value) => Store.TryAppend(name, value);
-
 		public string this[string key] { get => Store[key]; set => Store[key] = value; }
 		public ICollection<string> Keys => Store.Keys;
 		public ICollection<string> Values => Store.Values;

@@ -5,8 +5,5 @@ namespace Windows.UI.Xaml.Controls.Primitives
 {
 	public enum SnapPointsAlignment
 	{
-		Near = 0,
-		Center = 1,
-		Far = 2,
 	}
 }

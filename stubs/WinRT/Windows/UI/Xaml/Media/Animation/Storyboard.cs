@@ -71,10 +71,6 @@ namespace Windows.UI.Xaml.Media.Animation
 		{
 		}
 
-		public void Resume()
-		{
-		}
-
 		public void Stop()
 		{
 			_run++;

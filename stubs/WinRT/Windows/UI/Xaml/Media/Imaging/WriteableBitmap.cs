@@ -17,9 +17,5 @@ namespace Windows.UI.Xaml.Media.Imaging
 		}
 
 		public IBuffer PixelBuffer { get; }
-
-		public void Invalidate()
-		{
-		}
 	}
 }
