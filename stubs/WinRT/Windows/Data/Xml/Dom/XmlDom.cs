@@ -36,10 +36,6 @@ namespace Windows.Data.Xml.Dom
 			return Wrap(node.AppendChild(own));
 		}
 
-		public static IXmlNode Remove(global::System.Xml.XmlNode node, IXmlNode child) => Wrap(node.RemoveChild(Unwrap(child)));
-
 		public static IXmlNode SelectSingle(global::System.Xml.XmlNode node, string xpath) => Wrap(node.SelectSingleNode(xpath));
-
-		public static XmlNodeList Select(global::System.Xml.XmlNode node, string xpath) => new XmlNodeList(node.SelectNodes(xpath));
 	}
 }
