@@ -86,14 +86,14 @@ namespace Solridex.Tests.Business
 		public async Task StorySearches_KeepTheLastThreeDistinctTerms_AcrossInstances()
 		{
 			var search = Search();
-			foreach (var term in new[] { "lantern", "ghost", "harbour", "Lantern", "   " })
+			foreach (var term in new[] { "sea", "harbour", "lantern", "ghost", "Lantern", "   " })
 			{
 				await search.FindStories(_ct, term, null);
 			}
 
 			var tagged = await search.FindStories(_ct, "girl", null, "lighthouse");
 
-			Assert.Equal(new[] { "Lantern", "harbour", "ghost" }, await Search().GetRecentSearchTerms(_ct));
+			Assert.Equal(new[] { "Lantern", "ghost", "harbour" }, await Search().GetRecentSearchTerms(_ct));
 			Assert.Equal("101", Assert.Single(tagged.Stories).Id);
 		}
 
