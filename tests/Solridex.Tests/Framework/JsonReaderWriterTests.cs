@@ -42,6 +42,7 @@ namespace Solridex.Tests.Framework
 			Assert.DoesNotContain(written, c => c < ' ');
 			Assert.Equal(expected, Newtonsoft.Json.Linq.JObject.Parse(written)["title"].ToString());
 			Assert.Equal(expected, Parse<StoryData>(written).Title);
+			Assert.Equal(expected, Parse<StoryData>("\uFEFF" + written).Title);
 		}
 
 		[Fact]
