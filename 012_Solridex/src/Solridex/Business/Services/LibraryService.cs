@@ -121,6 +121,7 @@ namespace Solridex.Business.Services
 			_solridexR2Provider = new SolridexR2Provider(repoProvider);
 			_linkProvider = new LibraryLinkProvider(repoProvider, authenticationService);
 			_syncService = new LibrarySyncService(Refresh);
+			_libraryPersister = GetLibraryPersister();
 		}
 
 		public IObservable<int> GetAndObserveLibraryDownloadPercent()
