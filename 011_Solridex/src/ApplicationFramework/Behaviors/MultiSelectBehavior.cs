@@ -51,7 +51,7 @@ namespace ApplicationFramework.Behaviors
 
             return new CompositeDisposable
             {
-                (SelectedItems as INotifyCollectionChanged).ObserveCollection().ObserveOn(Dispatcher)
+                (SelectedItems as INotifyCollectionChanged).ObserveCollection().ObserveOn(this.GetDispatcherScheduler())
                     .Subscribe(UpdateListView,
                         e =>
                             this.Log()

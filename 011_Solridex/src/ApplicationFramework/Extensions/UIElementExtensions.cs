@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Reactive.Linq;
+using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Views.Extensions;
 using Windows.System;
 using Windows.UI.Xaml;

@@ -57,7 +57,7 @@ namespace Solridex.Presentation
 					var vm = builder();
 					// Destroying the item view model is tied to its own subscriptions, so
 					// disposing the item also releases it from the parent.
-					vm.Subscriptions.Add(Disposable.Create(() => viewModel.DestroyItemViewModel(vm, forceImmediate: false)));
+					vm.Subscriptions.Add(Disposable.Create(() => viewModel.DestroyItemViewModel(vm, dispose: false)));
 					return vm;
 				});
 		}

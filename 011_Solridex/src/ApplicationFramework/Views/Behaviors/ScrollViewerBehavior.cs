@@ -1,4 +1,5 @@
 using ApplicationFramework.Behaviors;
+using ApplicationFramework.Extensions;
 using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Views.Behaviors;
 using System;

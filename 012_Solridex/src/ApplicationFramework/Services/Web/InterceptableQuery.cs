@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using CommonServiceLocator;
 using velneNex.Umbrella;
+using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Web.Query;
 using System.Reactive.Linq;
 

@@ -24,5 +24,13 @@ namespace Solridex.Business.Entities
         /// The list the change was made from; null when it came from elsewhere (e.g. a profile).
         /// </summary>
         public UserListType? ChangeSource { get; }
+
+        /// <summary>
+        /// Whether the change is about the given user; usernames compare without regard to case.
+        /// </summary>
+        public bool IsStateChangeTargetingUser(string username)
+        {
+            return username != null && string.Equals(TargetUsername, username, System.StringComparison.OrdinalIgnoreCase);
+        }
     }
 }

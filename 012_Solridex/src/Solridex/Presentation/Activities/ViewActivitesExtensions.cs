@@ -38,13 +38,14 @@ namespace Solridex.Presentation.Activities
 		internal static TBuilder BrowserParameter<TBuilder>(this TBuilder builder, string resourceKey, bool hasMenu = false)
 			where TBuilder : IViewActivityBuilder
 		{
-			return builder.WithStaticParameter(async (ct, svc) =>
+			builder.AddPrerequisite(new StaticParameter<Uri>("Uri", async (ct, svc) =>
 			{
 				// The resource key for a browser page is the given key with "_Url" appended; new
 				// Uri then throws if the resource value is not an absolute URI.
 				var url = await GetResourceUri(ct, svc, resourceKey + "_Url");
 				return url;
-			});
+			}));
+			return builder;
 		}
 
 		private static async Task<Uri> GetResourceUri(CancellationToken ct, IServiceLocator svc, string resourceName)
@@ -163,7 +164,7 @@ namespace Solridex.Presentation.Activities
 			// Waits until the library holds at least three stories; for example, a list of 2 keeps
 			// waiting and a list of 3 completes the step.
 			await
-				library.GetAndObserveLatestLibraryStories(updateStory: false)
+				library.GetAndObserveLatestLibraryStories(observeSorting: false)
 				.Where(stories => stories.Count() >= 3)
 				.FirstAsync(ct);
 
@@ -198,7 +199,7 @@ namespace Solridex.Presentation.Activities
 		private static IObservable<bool> ObserveLibraryConfigurationCompleted(ILibraryService library)
 		{
 			return library
-				.GetAndObserveLatestLibraryStories(updateStory: false)
+				.GetAndObserveLatestLibraryStories(observeSorting: false)
 				.Select(stories => stories != null ? stories.Length >= 3 : false);
 		}
 

@@ -40,7 +40,7 @@ namespace Solridex.Presentation.Diagnostics
         public string Message
         {
             get { return GetValue<string>(); }
-            set { SetValue(value); }
+            set { SetValue(nameof(Message), value); }
         }
 
         [SuppressMessage("velnenex.Usage", "NV0048:AsyncMethodsMustAcceptCancellationToken", Justification = "Non production code")]

@@ -8,6 +8,7 @@ using System.Reactive;
 using System.Reactive.Concurrency;
 using System.Reactive.Disposables;
 using System.Reactive.Linq;
+using Windows.Foundation;
 using Windows.UI.Core;
 using Windows.UI.Xaml;
 using System.Diagnostics.CodeAnalysis;

@@ -32,7 +32,7 @@ namespace Solridex.Presentation.Content.Diagnostics
 			base.OnInjected();
 
 			// Any change of host re-derives IsUdpEnabled; a null or empty host turns it off.
-			this.ObserveProperties(vm => vm.UdpTargetHost)
+			this.ObserveProperty(vm => vm.UdpTargetHost)
 				.Select(_ => UdpTargetHost)
 				.Subscribe(host =>
 					IsUdpEnabled = host.HasValue(), 
@@ -44,8 +44,8 @@ namespace Solridex.Presentation.Content.Diagnostics
 
 		public bool IsUdpEnabled
 		{
-			get { return GetValue(() => UdpLogger?.IsEnabled ?? false); }
-			set { SetValue(value); }
+			get { return GetValue(nameof(IsUdpEnabled), () => UdpLogger?.IsEnabled ?? false); }
+			set { SetValue(nameof(IsUdpEnabled), value); }
 		}
 
 		/// <summary>
@@ -54,10 +54,10 @@ namespace Solridex.Presentation.Content.Diagnostics
 		/// </summary>
 		public bool EnableUdpLogger
 		{
-			get { return GetValue(() => UdpLogger?.IsEnabled ?? false); }
+			get { return GetValue(nameof(EnableUdpLogger), () => UdpLogger?.IsEnabled ?? false); }
 			set
 			{
-				SetValue(value);
+				SetValue(nameof(EnableUdpLogger), value);
 
 				// UDP logging is only switched when a target host is set.
 				if (UdpLogger != null && UdpTargetHost.HasValue())
@@ -67,10 +67,10 @@ namespace Solridex.Presentation.Content.Diagnostics
 
 		public string UdpTargetHost
 		{
-			get { return GetValue(() => UdpLogger?.RemoteHost); }
+			get { return GetValue(nameof(UdpTargetHost), () => UdpLogger?.RemoteHost); }
 			set
 			{
-				SetValue(value);
+				SetValue(nameof(UdpTargetHost), value);
 				// An empty host is kept in the view model but never pushed to the logger, which
 				// keeps its previous host.
 				if (UdpLogger != null && value.HasValue())
@@ -99,10 +99,10 @@ namespace Solridex.Presentation.Content.Diagnostics
 		/// </summary>
 		public bool EnableFileLogger
 		{
-			get { return GetValue(() => FileLogger?.IsEnabled ?? false); }
+			get { return GetValue(nameof(EnableFileLogger), () => FileLogger?.IsEnabled ?? false); }
 			set
 			{
-				SetValue(value);
+				SetValue(nameof(EnableFileLogger), value);
 
 				if (FileLogger != null)
 					FileLogger.IsEnabled = value;

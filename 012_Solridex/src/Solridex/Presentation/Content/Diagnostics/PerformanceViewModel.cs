@@ -36,7 +36,7 @@ namespace Solridex.Presentation.Content.Diagnostics
         public velneNex.Umbrella.Services.Contract.Diagnostics.CounterReport[] Events
         {
             get { return GetValue<velneNex.Umbrella.Services.Contract.Diagnostics.CounterReport[]>(); }
-            set { SetValue(value); }
+            set { SetValue(nameof(Events), value); }
         }
 
         public bool IsEnabled
@@ -44,7 +44,7 @@ namespace Solridex.Presentation.Content.Diagnostics
             get { return GetValue<bool>(); }
             set
             {
-                SetValue(value);
+                SetValue(nameof(IsEnabled), value);
                 // Every set, including the initial sync in OnLoaded, writes back to the shared
                 // performance service.
                 this.Services().Performance.IsEnabled = value;

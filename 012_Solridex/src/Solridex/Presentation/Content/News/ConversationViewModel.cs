@@ -216,7 +216,7 @@ namespace Solridex.Presentation.Content.News
         private async Task PickPostAndPushAttachment<TAttachment>(CancellationToken ct, Func<TAttachment, string> getIdFromAttachment, ConversationItemType attachmentType)
             where TAttachment : ResponseBase
         {
-            TAttachment selectedAttachment = await this.Services().Picker.Pick<TAttachment>(ct);
+            TAttachment selectedAttachment = await this.Services().Picker.Pick<TAttachment>(ct, parameters: null);
 
             if (selectedAttachment != null)
             {

@@ -18,8 +18,8 @@ namespace Solridex.Presentation.Content.News
             // Deleted public messages are matched by id as an invariant string, ignoring case; a
             // feed item with no content, data or message never matches and stays in the list.
             this.RegisterPushHandler(
-                pushServiceConnectionOpenedHandler: () => this.BusinessServices().Messages.ObservePublicMessageDeleted(),
-                pushReceivedHandler: (idOfDeletedParentMessage, collection) => collection.RemoveAll(feedItem => idOfDeletedParentMessage.Equals(feedItem.Content?.Data?.Message?.Id.ToStringInvariant(), StringComparison.OrdinalIgnoreCase)));
+                () => this.BusinessServices().Messages.ObservePublicMessageDeleted(),
+                (idOfDeletedParentMessage, collection) => collection.RemoveAll(feedItem => idOfDeletedParentMessage.Equals(feedItem.Content?.Data?.Message?.Id.ToStringInvariant(), StringComparison.OrdinalIgnoreCase)));
 
             this.Build(
                 b => b.Properties(
@@ -37,7 +37,7 @@ namespace Solridex.Presentation.Content.News
         protected override async Task<FeedsData> GetInitialPage(CancellationToken ct)
         {
             // Pages hold ten feeds; a null cursor asks for the first page.
-            return await this.BusinessServices().News.GetFeeds(ct, 10, from: null);
+            return await this.BusinessServices().News.GetFeeds(ct, 10, newestId: null);
         }
 
         protected override async Task<FeedsData> GetNextPage(CancellationToken ct, FeedsData previousPage)
@@ -49,7 +49,7 @@ namespace Solridex.Presentation.Content.News
             // A missing or empty cursor ends paging here, even if the previous page reported more.
             if (nextPageUrl.IsNullOrEmpty()) { return null; }
 
-            var result = await this.BusinessServices().News.GetFeeds(ct, 10, from: nextPageUrl);
+            var result = await this.BusinessServices().News.GetFeeds(ct, 10, newestId: nextPageUrl);
 
             return result;
         }

@@ -424,7 +424,7 @@ namespace Solridex.Presentation.Content.News
         {
             async Task Executor()
             {
-                UserPickerItem user = await this.Services().Picker.Pick<UserPickerItem>(ct);
+                UserPickerItem user = await this.Services().Picker.Pick<UserPickerItem>(ct, parameters: null);
 
                 string username = user?.Name;
 

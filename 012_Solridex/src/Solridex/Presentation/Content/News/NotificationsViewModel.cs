@@ -59,8 +59,8 @@ namespace Solridex.Presentation.Content.News
 		private void RegisterIncomingNotificationsPush()
 		{
 			RegisterPushHandler(
-				pushSource: () => ObservePushedNotifications(),
-				pushAction: (pushedNotifications, pagedCollection) => pushedNotifications
+				() => ObservePushedNotifications(),
+				(pushedNotifications, pagedCollection) => pushedNotifications
 					.ForEach(notification => pagedCollection.RemoveExistingAndInsert(notification, IdBasedParentedNotificationEqualityComparer))
 			);
 		}

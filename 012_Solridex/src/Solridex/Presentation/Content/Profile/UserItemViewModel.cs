@@ -6,6 +6,7 @@ using System.Reactive.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using CommonServiceLocator;
+using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Presentation.Light;
 using Solridex.Business.Contracts;
 using Solridex.Business.Entities;

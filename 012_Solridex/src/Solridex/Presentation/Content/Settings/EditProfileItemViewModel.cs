@@ -39,13 +39,13 @@ namespace Solridex.Presentation.Content.Settings
 
         public IDynamicProperty<object> BackgroundPicture => this.GetProperty<object>();
 
-        private string FemaleGenderTextResource => this.Resources().GetString( resource: "EditProfilePage_Female" );
+        private string FemaleGenderTextResource => this.Resources().GetString( resourceKey: "EditProfilePage_Female" );
 
-        private string MaleGenderTextResource => this.Resources().GetString( resource: "EditProfilePage_Male" );
+        private string MaleGenderTextResource => this.Resources().GetString( resourceKey: "EditProfilePage_Male" );
 
-        private string OtherGenderTextResource => this.Resources().GetString( resource: "EditProfilePage_Other" );
+        private string OtherGenderTextResource => this.Resources().GetString( resourceKey: "EditProfilePage_Other" );
 
-        private string UnknownGenderTextResource => this.Resources().GetString( resource: "EditProfilePage_UnknownGender" );
+        private string UnknownGenderTextResource => this.Resources().GetString( resourceKey: "EditProfilePage_UnknownGender" );
 
         /// <summary>
         /// Matching is exact and case-sensitive; null, blank or any other value, such as "male",

@@ -80,7 +80,7 @@ namespace Solridex.Presentation.Content.Story
 					.Attach("IsContinuation", () => startProgress > 0)
 					.Attach("Media", () => this.GetMedia())
 					.AttachUserCommand<MediaItem>(nameof(this.ShowMediaViewer), (item, ct) => this.ShowMediaViewer(ct, item))
-					.AttachUserCommand<string>("ShowImage", (item, ct) => this.ShowMediaViewer(ct, new MediaItem(MediaType.Photo, item)))
+					.AttachUserCommand<string>("ShowImage", (item, ct) => this.ShowMediaViewer(ct, new MediaItem(MediaType.Photo, item, null)))
 					.Attach(this.PartReadingProgress, () => this.GetAndObservePartReadingProgress(selectedIndexSource, startProgress, endProgress))
 					.Attach("SelectedParagraph", () => this.GetAndObserveSelectedParagraph(selectedIndexSource))
 					.AttachUserCommand<string>(nameof(this.ShowInlineComments), (paragraphId, ct) => this.ShowInlineComments(ct, partId, paragraphId))
@@ -102,9 +102,9 @@ namespace Solridex.Presentation.Content.Story
 		private IObservable<bool> GetAndObserveIsMouseSelectionEnabled()
 		{
 			return Observable.CombineLatest(
-				source1: this.Services().UserInteraction.GetAndObserveIsUsingMouseInput().DistinctUntilChanged(),
-				source2: this.Services().PageState.ObserveState().DistinctUntilChanged(),
-				resultSelector: (isUsingMouse, pageState) => isUsingMouse && pageState.HasFlag(PageState.Big)
+				this.Services().UserInteraction.GetAndObserveIsUsingMouseInput().DistinctUntilChanged(),
+				this.Services().PageState.ObserveState().DistinctUntilChanged(),
+				(isUsingMouse, pageState) => isUsingMouse && pageState.HasFlag(PageState.Big)
 			);
 		}
 
@@ -126,12 +126,12 @@ namespace Solridex.Presentation.Content.Story
 
 			if (this.Part.PhotoUrl.HasValue())
 			{
-				items.Add(new MediaItem(MediaType.Photo, this.Part.PhotoUrl));
+				items.Add(new MediaItem(MediaType.Photo, this.Part.PhotoUrl, null));
 			}
 
 			if (this.Part.VideoId.HasValue())
 			{
-				items.Add(new MediaItem(MediaType.Video, imageUrl: this.BusinessServices().Google.GetYoutubeVideoThumbnailUrl(this.Part.VideoId), videoId: this.Part.VideoId));
+				items.Add(new MediaItem(MediaType.Video, displayUrl: this.BusinessServices().Google.GetYoutubeVideoThumbnailUrl(this.Part.VideoId), videoId: this.Part.VideoId));
 			}
 
 			return items.Select(item => new ParentedItem<MediaItem, StoryPartItemViewModel>(item, this)).ToArray();
@@ -142,7 +142,7 @@ namespace Solridex.Presentation.Content.Story
 			switch (item.Type)
 			{
 				case MediaType.Photo:
-					await this.Activities().ShowMediaViewer(ct, new[] { item }, focusItem: item);
+					await this.Activities().ShowMediaViewer(ct, new[] { item }, selectedItem: item);
 					break;
 
 				case MediaType.Video:

@@ -94,7 +94,7 @@ namespace Solridex.Presentation.Pages.Library
             // visibility.
             IsPickerVisible.Value.OnNext(true);
             var category = await this.Services().Picker.Pick<SortCategory>(
-                ct);
+                ct, parameters: null);
             IsPickerVisible.Value.OnNext(false);
             
             // None comes back when nothing was picked, and in that case the sort stays
@@ -217,7 +217,7 @@ namespace Solridex.Presentation.Pages.Library
 
 			var selectedStories = items.Select(story => story.Story.Id).ToArray();
 
-			var result = await this.Activities().ShowAddToReadingLists(ct, selectedStories, isInLibraryTab: true);
+			var result = await this.Activities().ShowAddToReadingLists(ct, selectedStories, isFromLibrary: true);
 
 			await this.ClearManageMode(ct, selectedStoriesSubject);
 		}
@@ -300,7 +300,7 @@ namespace Solridex.Presentation.Pages.Library
 
 			var currentReadingPosition = await storyViewModel.GetCurrentReadingPosition(ct);
 
-			await this.Activities().ShowStoryReading(ct, storyViewModel.Story, currentReadingPosition, hasDimissedCohortModal: false);
+			await this.Activities().ShowStoryReading(ct, storyViewModel.Story, currentReadingPosition);
 
 			// Opening a story from the archive tab brings it back out of the archive after
 			// reading; silentlyIfNotAdded keeps this from failing when it is no longer archived.

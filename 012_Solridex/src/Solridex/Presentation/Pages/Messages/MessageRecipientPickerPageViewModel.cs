@@ -9,6 +9,7 @@ using velneNex.Umbrella.Presentation.Light;
 using velneNex.Umbrella.Presentation.Light.Extensions;
 using Solridex.Business.Contracts;
 using Solridex.Business.Entities;
+using Solridex.Business.Extensions;
 using Solridex.Presentation.Activities;
 using Solridex.Presentation.Extensions;
 

@@ -165,13 +165,13 @@ namespace Solridex.Presentation.Pages.News
             // clears the on-top flag instead of leaving the page.
             backButtonDisposable.Disposable = this.Services().BackButtonManager.RegisterHandler(
 
-                priority: BackButtonHandlerPriority.Normal,
+                BackButtonHandlerPriority.Normal,
 
-                when: ObserveCurrentConversationMode(isConversationOnTopSubject).Select(mode => mode == ConversationDisplayMode.ExplicitlyVisible),
+                ObserveCurrentConversationMode(isConversationOnTopSubject).Select(mode => mode == ConversationDisplayMode.ExplicitlyVisible),
 
-                action: Setup,
+                Setup,
 
-                scheduler: await this.GetDispatcher(ct));
+                await this.GetDispatcher(ct));
 
 
         }
@@ -249,7 +249,7 @@ namespace Solridex.Presentation.Pages.News
         {
             // This is read once, when the subject is created, as its initial value. Later
             // parameter changes do not update the subject through this path.
-            get { return GetParameter<bool>(); }
+            get { return this.GetParameter<bool>(nameof(IsTargetingSpecificConversation)); }
         }
         #endregion
 

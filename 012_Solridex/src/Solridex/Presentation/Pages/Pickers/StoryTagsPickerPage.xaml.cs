@@ -33,7 +33,7 @@ namespace Solridex.Presentation.Pages.Pickers
         private IDynamicProperty<ParentedItem<string, StoryTagsPickerPageViewModel>[]> Tags => this.GetProperty<ParentedItem<string, StoryTagsPickerPageViewModel>[]>();
         private IDynamicProperty<string> AddTagsPlaceholderText => this.GetProperty<string>();
         private IDynamicProperty<bool> CanAddMoreTags => this.GetProperty<bool>();
-        private int? MaxTagCount => this.GetParameter<int?>();
+        private int? MaxTagCount => this.GetParameter<int?>(nameof(MaxTagCount));
 
         private bool GetCanAddMoreTags(ParentedItem<string, StoryTagsPickerPageViewModel>[] tags)
         {
@@ -57,7 +57,7 @@ namespace Solridex.Presentation.Pages.Pickers
         /// is already present.
         /// </summary>
         private static readonly IEqualityComparer<ParentedItem<string, StoryTagsPickerPageViewModel>> TagItemValueComparer =
-           Equality.FuncEqualityComparer<ParentedItem<string, StoryTagsPickerPageViewModel>>.Create(p => p.Item, StringComparer.OrdinalIgnoreCase);
+           velneNex.Umbrella.Equality.FuncEqualityComparer<ParentedItem<string, StoryTagsPickerPageViewModel>>.Create(p => p.Item, StringComparer.OrdinalIgnoreCase);
 
         async Task<ParentedItem<string, StoryTagsPickerPageViewModel>[]> GetTags (CancellationToken ct)
         {

@@ -26,8 +26,8 @@ namespace Solridex.Presentation.Pages.Profile
         }
 
         private IDynamicProperty<ProfileMessagePostInputViewModel> Input { get { return GetProperty<ProfileMessagePostInputViewModel>(); } }
-        private bool IsTargettingCurrentUserProfile { get { return this.GetRequiredParameter<bool>(); } }
-        private string TargetUsername { get { return this.GetParameter<string>(); } }
+        private bool IsTargettingCurrentUserProfile { get { return this.GetRequiredParameter<bool>(nameof(IsTargettingCurrentUserProfile)); } }
+        private string TargetUsername { get { return this.GetParameter<string>(nameof(TargetUsername)); } }
 
         private IObservable<bool> ObserveCanPost()
         {

@@ -48,7 +48,7 @@ namespace Solridex.Presentation.Pages.Story
             if (currentStory.Parts == null)
             {
                 // If we didn't get parts from Story Reader then we need to fetch from services
-                currentStory = await this.BusinessServices().Story.GetStory(ct, currentStory.Id, includeParts: false, includeText: false);
+                currentStory = await this.BusinessServices().Story.GetStory(ct, currentStory.Id);
             }
 
             return this.CreateItemViewModelTracked(() => new StoryViewModel(currentStory));

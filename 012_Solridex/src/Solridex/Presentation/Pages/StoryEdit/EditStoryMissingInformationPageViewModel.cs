@@ -144,7 +144,7 @@ namespace Solridex.Presentation.Pages.StoryEdit
             await this.Services().Picker.Pick<SimpleCategory>(
                     ct,
                     UpdateCategory,
-                    args: new KeyValuePair<string, object>[]
+                    parameters: new KeyValuePair<string, object>[]
                     {
                         new KeyValuePair<string, object>("SelectedCategory", category),
                         new KeyValuePair<string, object>("Role", "writing")

@@ -151,7 +151,7 @@ namespace Solridex.Presentation.Pages.StoryEdit
 						license) => story?.Title != title ||
 						story?.Description != description ||
 						story?.Categories?.FirstOrDefault().ToStringInvariant() != category?.Id ||
-						!(story?.Tags?.SafeSequenceEqual(tags)).GetValueOrDefault() ||
+						!(story?.Tags?.SequenceEqual(tags.Safe())).GetValueOrDefault() ||
 						story?.IsCompleted != isCompleted ||
 						story?.IsMature != isMature ||
 						(story?.Language?.Id.HasValue()).GetValueOrDefault() &&

@@ -301,7 +301,7 @@ namespace Solridex.Presentation.Pages.StoryEdit
 
         async Task ShowSearchYoutubePicker(CancellationToken ct, IObserver<Unit> savedObserver, IObservable<Windows.Storage.StorageFile> localPhotoSource)
         {
-            var youtubeId = await this.Services().Picker.Pick<YoutubeItemData>(ct);
+            var youtubeId = await this.Services().Picker.Pick<YoutubeItemData>(ct, parameters: null);
 
             if(youtubeId != null)
             {

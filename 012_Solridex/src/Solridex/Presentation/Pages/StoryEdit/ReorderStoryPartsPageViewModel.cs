@@ -4,6 +4,8 @@ using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Presentation.Light;
 using velneNex.Umbrella.Presentation.Light.Extensions.DynamicProperties;
 using velneNex.Umbrella.Presentation.Messaging;
+using velneNex.Umbrella.Presentation.Messaging.Show;
+using velneNex.Umbrella.Services.Messaging;
 using Solridex.Business;
 using Solridex.Business.Contracts;
 using Solridex.Business.Extensions;
@@ -90,7 +92,7 @@ namespace Solridex.Presentation.Pages.StoryEdit
             // change notifications.
             return this.BusinessServices().Story
                 .ObserveStoryChanged()
-                .StartWith(() => this.GetParameter<StoryData>("StoryData"));
+                .StartWith(() => this.GetParameter<StoryData>("StoryData"), velneNex.Umbrella.Concurrency.Schedulers.Default);
         }
 
         private IObservable<bool> ObserveCanSaveChanges()
