@@ -1,5 +1,9 @@
 using System;
+using System.Reactive.Disposables;
 using System.Reactive.Linq;
+using System.Reactive.Subjects;
+using System.Threading;
+using System.Threading.Tasks;
 using velneNex.Umbrella;
 using velneNex.Umbrella.Concurrency;
 using velneNex.Umbrella.Extensions;
@@ -53,13 +57,40 @@ namespace Solridex.Presentation
 			// passed as the command parameter.
 			if (storyIds == null || storyIds.Empty())
 			{
-				builder.AttachUserCommand<StoryData>("AddTo", (item, ct) => vm.Activities().ShowAddToReadingLists(ct, new[] { item.Id }));
+				builder.AttachUserCommand<StoryData>("AddTo", (item, ct) => vm.Activities().ShowAddToReadingLists(ct, new[] { item.Id }, false));
 			}
 			else
 			{
-				builder.AttachUserCommand("AddTo", (ct) => vm.Activities().ShowAddToReadingLists(ct, storyIds));
+				builder.AttachUserCommand("AddTo", (ct) => vm.Activities().ShowAddToReadingLists(ct, storyIds, false));
 			}
 			return builder;
+		}
+
+		/// <summary>
+		/// A user command that stops being executable once an execution reports success (returns
+		/// true), so a pick that closes the screen cannot run twice. A failed or declined execution
+		/// leaves it executable.
+		/// </summary>
+		public static IDynamicPropertiesViewModelBuilder AttachSingleSuccessCommand<TParam>(
+			this IDynamicPropertiesViewModelBuilder builder,
+			string name,
+			Func<TParam, CancellationToken, Task<bool>> execute,
+			CompositeDisposable subscriptions,
+			Action<IDynamicPropertyBuilder> innerBuilder = null)
+		{
+			var canExecute = new BehaviorSubject<bool>(true).DisposeWith(subscriptions);
+
+			return builder.AttachUserCommand<TParam>(
+				name,
+				() => canExecute,
+				async (param, ct) =>
+				{
+					if (await execute(param, ct))
+					{
+						canExecute.OnNext(false);
+					}
+				},
+				innerBuilder);
 		}
 
         public static IDynamicPropertiesViewModelBuilder AttachLanguagePicker(this IDynamicPropertiesViewModelBuilder builder)

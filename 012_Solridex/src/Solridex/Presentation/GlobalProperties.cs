@@ -1,4 +1,6 @@
 using CommonServiceLocator;
+using System.Linq;
+using System.Reactive.Linq;
 using velneNex.Umbrella;
 using velneNex.Umbrella.Concurrency;
 using velneNex.Umbrella.Extensions;
@@ -70,7 +72,7 @@ namespace Solridex.Presentation
 			builder
 				.AttachViewActivityCommands()
 				.AttachUserCommand("NavigateBack",
-				 	() => vm.Services().ActivitiesController.GetAndObserveHasPrevious(),
+				 	() => vm.Services().ActivitiesController.GetAndObserveStack().Select(stack => stack.Stack.Skip(1).Any()),
 				  	(ct) => vm.Services().ActivitiesController.RestorePrevious(ct))
 				.Apply(PartialPageAndContentProperties);
 		}

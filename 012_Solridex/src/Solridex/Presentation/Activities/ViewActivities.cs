@@ -167,7 +167,7 @@ namespace Solridex.Presentation.Activities
 		}
 
 		/// <summary>
-		/// AllowMultipleInstances lets several Profile pages exist together, for example one per
+		/// RequestGroupMultiplicity(Multiple) lets several Profile pages exist together, for example one per
 		/// username passed in "Entity". Story and Follow set the same option.
 		/// </summary>
 		public IViewActivity Profile
@@ -177,7 +177,7 @@ namespace Solridex.Presentation.Activities
 				return Provider.Content<ProfilePageViewModel>(
 					ab => ab
 					.WithRequiredParameter<string>("Entity")
-					.AllowMultipleInstances()
+					.RequestGroupMultiplicity(GroupMultiplicity.Multiple)
 					.RequiresSignedInUser(),
 					"Profile");
 			}
@@ -203,13 +203,12 @@ namespace Solridex.Presentation.Activities
 		{
 			get
 			{
-				// This required parameter is registered by type only, with no name. The same holds
-				// for Browser's Uri, Story's StoryData and EditStory's optional StoryData. Callers
-				// therefore supply these by type rather than by key.
+				// Each parameter is registered under the key its Show method sends: "DiscoverSectionData"
+				// here, "Uri" for Browser and "StoryData" for Story and EditStory.
 				return Provider.Content<DiscoverSectionDetailsPageViewModel>(
 					ab => ab
 					.RequiresSignedInUser()
-					.WithRequiredParameter<Solridex.Business.Contracts.DiscoverSectionData>(),
+					.WithRequiredParameter<Solridex.Business.Contracts.DiscoverSectionData>("DiscoverSectionData"),
 					"DiscoverSectionDetails");
 			}
 		}
@@ -254,7 +253,7 @@ namespace Solridex.Presentation.Activities
 			{
 				return Provider.Content<BrowserViewModel>(
 					vb => vb
-					.WithRequiredParameter<Uri>()
+					.WithRequiredParameter<Uri>("Uri")
 					.RequiresSignedInUser(),
 					"Browser");
 			}
@@ -296,8 +295,8 @@ namespace Solridex.Presentation.Activities
 			{
 				return Provider.Content<StoryPageViewModel>(
 					vb => vb
-					.WithRequiredParameter<Solridex.Business.Contracts.StoryData>()
-					.AllowMultipleInstances()
+					.WithRequiredParameter<Solridex.Business.Contracts.StoryData>("StoryData")
+					.RequestGroupMultiplicity(GroupMultiplicity.Multiple)
 					.RequiresSignedInUser(),
 					"Story");
 			}
@@ -326,7 +325,7 @@ namespace Solridex.Presentation.Activities
 				// well as with an existing one.
 				return Provider.Content<EditStoryPageViewModel>(
 					vb => vb
-					.WithOptionalParameter<Solridex.Business.Contracts.StoryData>()
+					.WithOptionalParameter<Solridex.Business.Contracts.StoryData>("StoryData")
 					.RequiresSignedInUser(),
 					"EditStory");
 			}
@@ -645,7 +644,7 @@ namespace Solridex.Presentation.Activities
 					vb => vb
 					.WithRequiredParameter<string>("Username")
 					.WithRequiredParameter<bool>("IsFollowerTab")
-					.AllowMultipleInstances()
+					.RequestGroupMultiplicity(GroupMultiplicity.Multiple)
 					.RequiresSignedInUser(),
 					"Follow");
 			}

@@ -28,7 +28,7 @@ namespace Solridex.Presentation.Content.Search
 			// breaks the Items accessor.
 			this.Build(p => p
 				.Properties(pb => pb
-					.AttachAvvm("Items", ab => ab
+					.AttachAvvm<ParentedItem<TagItem, CategoryTagListViewModel>[]>("Items", ab => ab
 						.NoCache()
 						.RefreshAfterNetworkLoss()
 						.Execute(ct => GetTags(ct, tagItems))

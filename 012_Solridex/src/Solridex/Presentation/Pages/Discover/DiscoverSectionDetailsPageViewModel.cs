@@ -33,7 +33,7 @@ namespace Solridex.Presentation.Pages.Discover
             Build( b => b
                 .Properties( pb => pb
                     .AttachUserCommand<StoryData>( "Share", ( selectedItem, ct )
-                        => ViewModelBaseExtensions.ShareStory( this, ct, selectedItem ) )
+                        => Presentation.ViewModelBaseExtensions.ShareStory( this, ct, selectedItem ) )
                     .AttachAddToCommand()
                     .AttachAvvmWithLinearPaging( "Items",
                         ( ct, pageNumber ) => GetStories( ct, pageNumber, pageUrlSubject ),
@@ -49,7 +49,7 @@ namespace Solridex.Presentation.Pages.Discover
 
         public DiscoverSectionData Section
         {
-            get { return ViewModelExtensions.GetSectionDetails( this ); }
+            get { return Presentation.Activities.ViewModelExtensions.GetSectionDetails( this ); }
         }
 
 
