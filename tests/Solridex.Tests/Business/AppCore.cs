@@ -1,25 +1,24 @@
 using System;
 using System.Reactive.Concurrency;
-using ApplicationFramework.Repositories;
+using ApplicationFramework.Concurrency;
 using ApplicationFramework.Serialization;
 using CommonServiceLocator;
 using velneNex.Umbrella.Concurrency;
 using velneNex.Umbrella.Patterns.IoC;
 using velneNex.Umbrella.Patterns.Serialization;
+using velneNex.Umbrella.Services.Contract.Settings;
+using velneNex.Umbrella.Services.Settings;
 using velneNex.Umbrella.Web.Cache;
-using velneNex.Umbrella.Web.Query;
-using velneNex.Umbrella.Web.Query.Cache;
-using Solridex.Business.Repositories;
 using Solridex.Tests.Framework;
+using Windows.Storage;
 
 namespace Solridex.Tests.Business
 {
 	/// <summary>
-	/// The core container as Module.GetCoreContainer builds it, for the part the business calls
-	/// rest on: the serializers (Support.Module), the query layer and cache of
-	/// Module.RegisterCoreServices, and the repositories of Business/Module.cs, which point at
-	/// the server named by SOLRIDEX_SERVER. (Business.Module and Module do not build yet, so
-	/// their registrations are made here as they write them.)
+	/// The core container as Module.GetCoreContainer builds it (Module itself does not build yet):
+	/// the schedulers, serializer, settings and cache that Module.InitializeSchedulers and
+	/// RegisterCoreServices register, then the app's Support and Business modules, whose
+	/// repositories point at the server named by SOLRIDEX_SERVER.
 	/// </summary>
 	public static class AppCore
 	{
@@ -28,24 +27,21 @@ namespace Solridex.Tests.Business
 			AppStart.Schedulers();
 			var core = new Container();
 			ServiceLocator.SetLocatorProvider(() => core);
-			var background = TaskPoolScheduler.Default;
+			Func<Container, IScheduler> background = c => c.Resolve<IBackgroundSchedulerProvider<SchedulerScope>>().GenericBackgroundProcessing();
 
-			core.Register<ISerializer>("JsonSerializer", c => new JSonSerializer());
-			core.Register<ICacheService>(c => new CacheService(background, background, background, new GenericSerializer()));
+			core.Register<IPriorityEventLoopScheduler>(c => new TaskPriorityEventLoopSchedulerBeta(e => { }, null, null, (ushort)Environment.ProcessorCount));
+			core.Register<IBackgroundSchedulerProvider<SchedulerScope>>(c => new BackgroundSchedulerProvider<SchedulerScope>(
+				c.Resolve<IPriorityEventLoopScheduler>(), scope => (byte)scope, scheduler => new CachePropagationScheduler(scheduler)));
 #pragma warning disable CS0618 // the program registers the legacy schedulers
-			core.Register<ISchedulers>(new GenericSchedulers(e => { }, _ => background, _ => background));
+			core.Register<ISchedulers>(c => new GenericSchedulers(e => { }, _ => background(c), _ => background(c)));
 #pragma warning restore CS0618
-			Solridex.Support.Module.InitializeCore(core);
+			core.Register<ISerializer>("JsonSerializer", c => new JSonSerializer());
+			core.Register<ISettingsService<string>>(c => new SettingsService<string>(
+				new ApplicationDataContainerSettingProvider(background(c), c.ResolveNamed<ISerializer>("JsonSerializer"), ApplicationData.Current.LocalSettings), background(c)));
+			core.Register<ICacheService>(c => new CacheService(ThreadPoolScheduler.Instance, ThreadPoolScheduler.Instance, background(c), new GenericSerializer()));
 
-			// Business.Module.InitializeCore
-			core.Register<IQueryCoordinator>(c => new QueryCoordinator());
-			var server = Environment.GetEnvironmentVariable("SOLRIDEX_SERVER");
-			core.Register<IRepository>("V4Repository", c => new CustomRepository(c, server));
-			core.Register<IRepository>("V3AndV2Repository", c => new CustomRepository(c, server));
-			core.Register<IRepositoryProvider>(c => new RepositoryProvider(c));
-			core.Register<IQueryBuilderFactory>(c => new QueryBuilderFactory(c, background));
-			QueryExecutionExtensions.UseNewHttpStack = true;
-			QueryCacheExtensions.EnableEmptyObservable = true;
+			Solridex.Support.Module.InitializeCore(core);
+			Solridex.Business.Module.InitializeCore(core);
 			return core;
 		}
 	}

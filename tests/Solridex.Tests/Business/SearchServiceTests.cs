@@ -1,18 +1,15 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using velneNex.Umbrella.Patterns.IoC;
 using velneNex.Umbrella.Patterns.Persistence;
-using velneNex.Umbrella.Patterns.Serialization;
 using Solridex.Business.Contracts;
 using Solridex.Business.Extensions;
 using Solridex.Business.Repositories;
 using Solridex.Business.Services;
 using Solridex.Tests.Framework;
-using Windows.Storage;
 using Xunit;
 
 namespace Solridex.Tests.Business
@@ -27,25 +24,20 @@ namespace Solridex.Tests.Business
 	{
 		private readonly StoryHubServer _server;
 		private readonly Container _core;
-		private readonly string _folder = Path.Combine(Path.GetTempPath(), "Solridex.Tests.Search." + Guid.NewGuid().ToString("N"));
 		private readonly CancellationToken _ct = CancellationToken.None;
 
 		public SearchServiceTests(StoryHubServer server)
 		{
 			_server = server;
 			_core = AppCore.Create();
-			Directory.CreateDirectory(_folder);
 		}
 
 		public void Dispose()
 		{
 			_core.Dispose();
-			Directory.Delete(_folder, true);
 		}
 
-		private SearchService Search() => new SearchService(
-			_core.Resolve<IRepositoryProvider>(),
-			new StorageDataPersister<string[]>(_core.ResolveNamed<ISerializer>("JsonSerializer"), "RecentSearches", async ct => await StorageFolder.GetFolderFromPathAsync(_folder)));
+		private ISearchService Search() => _core.Resolve<ISearchService>();
 
 		[Fact]
 		public async Task StoryResults_FollowTheNextUrls_ToTheLastPage_WithoutGapsOrRepeats()
@@ -86,6 +78,7 @@ namespace Solridex.Tests.Business
 		public async Task StorySearches_KeepTheLastThreeDistinctTerms_AcrossInstances()
 		{
 			var search = Search();
+			await _core.ResolveNamed<IDataPersister<string[]>>("RecentSearches").Remove(_ct);
 			foreach (var term in new[] { "sea", "harbour", "lantern", "ghost", "Lantern", "   " })
 			{
 				await search.FindStories(_ct, term, null);
@@ -93,7 +86,11 @@ namespace Solridex.Tests.Business
 
 			var tagged = await search.FindStories(_ct, "girl", null, "lighthouse");
 
-			Assert.Equal(new[] { "Lantern", "ghost", "harbour" }, await Search().GetRecentSearchTerms(_ct));
+			using (var restarted = AppCore.Create())
+			{
+				Assert.Equal(new[] { "Lantern", "ghost", "harbour" }, await restarted.Resolve<ISearchService>().GetRecentSearchTerms(_ct));
+			}
+
 			Assert.Equal("101", Assert.Single(tagged.Stories).Id);
 		}
 
