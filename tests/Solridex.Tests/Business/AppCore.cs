@@ -5,7 +5,10 @@ using ApplicationFramework.Serialization;
 using CommonServiceLocator;
 using velneNex.Umbrella.Concurrency;
 using velneNex.Umbrella.Patterns.IoC;
+using velneNex.Umbrella.Patterns.Persistence;
 using velneNex.Umbrella.Patterns.Serialization;
+using velneNex.Umbrella.Services.BackgroundTransfer;
+using velneNex.Umbrella.Services.Contract.BackgroundTransfer;
 using velneNex.Umbrella.Services.Contract.Settings;
 using velneNex.Umbrella.Services.Settings;
 using velneNex.Umbrella.Web.Cache;
@@ -16,8 +19,8 @@ namespace Solridex.Tests.Business
 {
 	/// <summary>
 	/// The core container as Module.GetCoreContainer builds it (Module itself does not build yet):
-	/// the schedulers, serializer, settings and cache that Module.InitializeSchedulers and
-	/// RegisterCoreServices register, then the app's Support and Business modules, whose
+	/// the schedulers, serializer, settings, cache and background transfers that
+	/// Module.InitializeSchedulers and RegisterCoreServices register, then the app's Support and Business modules, whose
 	/// repositories point at the server named by SOLRIDEX_SERVER.
 	/// </summary>
 	public static class AppCore
@@ -39,6 +42,9 @@ namespace Solridex.Tests.Business
 			core.Register<ISettingsService<string>>(c => new SettingsService<string>(
 				new ApplicationDataContainerSettingProvider(background(c), c.ResolveNamed<ISerializer>("JsonSerializer"), ApplicationData.Current.LocalSettings), background(c)));
 			core.Register<ICacheService>(c => new CacheService(ThreadPoolScheduler.Instance, ThreadPoolScheduler.Instance, background(c), new GenericSerializer()));
+			core.Register<IDataPersister<TransferQueueItem[]>>("BackgroundTransferPersister", c => new StorageDataPersister<TransferQueueItem[]>(
+				c.ResolveNamed<ISerializer>("JsonSerializer"), "BackgroundTransfer", async ct => ApplicationData.Current.LocalFolder, maxCount: 3));
+			core.Register<IBackgroundTransferService>(c => new BackgroundTransferService(background(c), c.ResolveNamed<IDataPersister<TransferQueueItem[]>>("BackgroundTransferPersister")));
 
 			Solridex.Support.Module.InitializeCore(core);
 			Solridex.Business.Module.InitializeCore(core);

@@ -1,0 +1,61 @@
+using System;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using velneNex.Umbrella.Patterns.IoC;
+using Solridex.Business.Contracts;
+using Solridex.Business.Extensions;
+using Solridex.Tests.Framework;
+using Xunit;
+
+namespace Solridex.Tests.Business
+{
+	/// <summary>
+	/// The read job through the story service (as the story details and reader view models call
+	/// it): a story with its published parts, and a part's text split into the reader's paragraphs.
+	/// </summary>
+	[Collection(ServerCollection.Name)]
+	public sealed class ReadTests : IDisposable
+	{
+		private readonly Container _core;
+		private readonly CancellationToken _ct = CancellationToken.None;
+
+		public ReadTests(StoryHubServer server)
+		{
+			_core = AppCore.Create();
+		}
+
+		public void Dispose()
+		{
+			Session.SignOut(_core);
+			_core.Dispose();
+		}
+
+		[Fact]
+		public async Task Story_ListsItsPublishedParts_AndAPartReadsAsParagraphs()
+		{
+			await Session.SignIn(_core, "bookworm_ben");
+			var story = _core.Resolve<IStoryService>();
+
+			var lantern = await story.GetStory(_ct, "101");
+			var paragraphs = await story.GetStoryPartParagraphs(_ct, "101", "1001");
+
+			Assert.Equal(new[] { "The Inheritance", "The Lamp" }, lantern.Parts.Select(p => p.Title));
+			Assert.Equal("alice_writes", lantern.User.Username);
+			Assert.Equal(3, paragraphs.Length);
+			Assert.Equal("The letter came on a Tuesday, which Mira would later think was the wrong day for a letter like that.", paragraphs[0].Text);
+			Assert.StartsWith("Not a painting of one", paragraphs[2].Text);
+			Assert.Equal(3, paragraphs.Select(p => p.Id).Where(id => id != null).Distinct().Count());
+		}
+
+		[Fact]
+		public async Task AStoryWithOnlyDrafts_IsNotFound_ForAReader()
+		{
+			await Session.SignIn(_core, "bookworm_ben");
+
+			var error = await Assert.ThrowsAsync<SolridexClientException<StoryData>>(() => _core.Resolve<IStoryService>().GetStory(_ct, "106"));
+
+			Assert.Equal("Story not found.", error.Message);
+		}
+	}
+}
