@@ -1,0 +1,64 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reactive;
+using System.Threading;
+using System.Threading.Tasks;
+using velneNex.Umbrella.Patterns.IoC;
+using Solridex.Business.Contracts;
+using Solridex.Tests.Framework;
+using Xunit;
+
+namespace Solridex.Tests.Business
+{
+	/// <summary>
+	/// The reading lists job through the reading list service (as the reading list and "add to
+	/// reading lists" pages call it), for a new user: create a list, add stories, rename, read it
+	/// back, remove a story, delete the list; each change but the creation is announced.
+	/// </summary>
+	[Collection(ServerCollection.Name)]
+	public sealed class ReadingListTests : IDisposable
+	{
+		private readonly Container _core;
+		private readonly CancellationToken _ct = CancellationToken.None;
+
+		public ReadingListTests(StoryHubServer server)
+		{
+			_core = AppCore.Create();
+		}
+
+		public void Dispose()
+		{
+			Session.SignOut(_core);
+			_core.Dispose();
+		}
+
+		[Fact]
+		public async Task AList_IsCreatedFilledRenamedEmptiedAndDeleted()
+		{
+			await Session.SignUpNew(_core);
+			var lists = _core.Resolve<IReadingListService>();
+			var changes = new List<Unit>();
+
+			using (lists.ObserveReadingListsChanged().Subscribe(changes.Add))
+			{
+				var list = await lists.Create(_ct, "Beach reads");
+				await lists.AddStoriesToReadingLists(_ct, new[] { "101", "104" }, new[] { list.Id });
+				await lists.Rename(_ct, list.Id, "Holiday reads");
+				var filled = await lists.GetStories(_ct, list.Id);
+				var mine = await lists.GetForCurrentUser(_ct);
+				await lists.DeleteStories(_ct, list.Id, "101");
+				var emptied = await lists.GetStories(_ct, list.Id);
+				await lists.Delete(_ct, list.Id);
+				var left = await lists.GetForCurrentUser(_ct);
+
+				Assert.Equal(new[] { "101", "104" }, filled.Stories.Select(s => s.Id).OrderBy(id => id));
+				Assert.Equal("Holiday reads", Assert.Single(mine.Lists).Name);
+				Assert.Equal(new[] { "104" }, emptied.Stories.Select(s => s.Id));
+				Assert.Empty(left.Lists);
+			}
+
+			Assert.Equal(4, changes.Count);
+		}
+	}
+}
