@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reactive.Linq;
+using System.Reactive.Threading.Tasks;
 using System.Threading;
 using System.Threading.Tasks;
 using velneNex.Umbrella.Patterns.IoC;
@@ -60,26 +62,30 @@ namespace Solridex.Tests.Business
 		{
 			await Session.SignUpNew(_core);
 			var comments = _core.Resolve<ICommentsService>();
-			var changes = new List<LocalCommentsDataChangeInfo>();
 			var counts = new List<int>();
+			async Task Count(string id) => counts.Add(await comments.GetAndObserveReplyCount(id).FirstAsync());
 
 			var top = await comments.PostPartComment(_ct, "1071", "Lovely.");
 			await comments.GetPartComments(_ct, "1071");
-			using (comments.GetAndObserveLocalCommentChanges().Subscribe(changes.Add))
-			using (comments.GetAndObserveReplyCount(top.CommentId).Subscribe(counts.Add))
-			{
-				var first = await comments.PostReply(_ct, top.CommentId, "Agreed.");
-				await comments.PostReply(_ct, top.CommentId, "Me too.");
-				await comments.DeleteComment(_ct, first);
-				var withReplies = await comments.GetCommentWithReplies(_ct, top.CommentId);
-				await comments.DeleteComment(_ct, top);
+			// The changes are delivered on the background scheduler: the first four are awaited.
+			var changes = comments.GetAndObserveLocalCommentChanges().Take(4).ToArray().ToTask();
+			await Count(top.CommentId);
+			var first = await comments.PostReply(_ct, top.CommentId, "Agreed.");
+			await Count(top.CommentId);
+			await comments.PostReply(_ct, top.CommentId, "Me too.");
+			await Count(top.CommentId);
+			await comments.DeleteComment(_ct, first);
+			await Count(top.CommentId);
+			var withReplies = await comments.GetCommentWithReplies(_ct, top.CommentId);
+			await comments.DeleteComment(_ct, top);
+			await Count(top.CommentId);
+			var seen = await changes.WaitAsync(TimeSpan.FromSeconds(10));
 
-				Assert.Equal(new[] { "Me too." }, withReplies.Replies.Select(r => r.Body));
-			}
-
+			Assert.Equal(new[] { "Me too." }, withReplies.Replies.Select(r => r.Body));
 			Assert.Equal(new[] { 0, 1, 2, 1, 0 }, counts);
-			Assert.Equal(new CommentListType?[] { CommentListType.Replies, CommentListType.Replies, null, null }, changes.Select(c => c.TargetList));
-			Assert.Equal(new[] { top.CommentId }, changes.Last().Removed);
+			Assert.Equal(new CommentListType?[] { CommentListType.Replies, CommentListType.Replies, null, null }, seen.Select(c => c.TargetList));
+			Assert.Equal(new[] { first.CommentId }, seen[2].Removed);
+			Assert.Equal(new[] { top.CommentId }, seen[3].Removed);
 		}
 	}
 }

@@ -60,7 +60,7 @@ namespace Solridex.Tests.Business
 		public async Task PeopleResults_PageByOffset_UntilAShortPage()
 		{
 			var search = Search();
-			var everyone = await search.FindPeople(_ct, "", 10, 0);
+			var everyone = await search.FindPeople(_ct, "", 100, 0);
 			var paged = new List<UserData>();
 
 			for (var offset = 0; ; offset += 2)
@@ -70,7 +70,8 @@ namespace Solridex.Tests.Business
 				if (page.Length < 2) break;
 			}
 
-			Assert.Equal(5, everyone.Length);
+			// Other tests sign new users up on the shared server: the seeded five are among them.
+			Assert.Superset(new HashSet<string> { "alice_writes", "bookworm_ben", "clara_reads", "dan_ink", "eva_stories" }, everyone.Select(u => u.Username).ToHashSet());
 			Assert.Equal(everyone.Select(u => u.Username), paged.Select(u => u.Username));
 		}
 
