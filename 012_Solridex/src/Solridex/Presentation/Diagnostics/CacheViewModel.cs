@@ -13,6 +13,7 @@ using Solridex.Business;
 using System;
 using System.Reactive;
 using System.Reactive.Linq;
+using System.Reactive.Threading.Tasks;
 
 namespace Solridex.Presentation.Diagnostics
 {
@@ -48,7 +49,7 @@ namespace Solridex.Presentation.Diagnostics
         {
             get
             {
-                return this.CommandProvider().GetAsync(b => b
+                return this.CommandProvider().GetAsync<Unit>(nameof(ClearCache), b => b
                     .Execute(async (_, ct) =>
                     {
                         // The command's task ends when the clear sequence completes, and it is
@@ -65,7 +66,7 @@ namespace Solridex.Presentation.Diagnostics
         {
             get
             {
-                return this.CommandProvider().GetAsync(b => b
+                return this.CommandProvider().GetAsync<Unit>(nameof(ScavengeCache), b => b
                     .Execute(async (_, ct) =>
                     {
                         // Assigned on subscription rather than here, so the elapsed time covers
@@ -91,7 +92,7 @@ namespace Solridex.Presentation.Diagnostics
         {
             get
             {
-                return this.CommandProvider().GetAsync(b => b
+                return this.CommandProvider().GetAsync<Unit>(nameof(TestPerformance), b => b
                     .Execute(async (_, ct) =>
                     {
 

@@ -46,7 +46,7 @@ namespace Solridex.Presentation.Presenters
             Build(vmb =>
                 vmb
                     .Properties(b =>
-                        b.KeepSubscriptionAlive())
+                        b.WithDefaultBehavior(DynamicPropertyBehavior.Default | DynamicPropertyBehavior.KeepAlive))
                     .Loaded(CloseMenuOnBack));
         }
 

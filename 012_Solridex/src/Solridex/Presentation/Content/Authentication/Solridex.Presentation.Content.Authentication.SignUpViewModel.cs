@@ -69,7 +69,7 @@ namespace Solridex.Presentation.Content.Authentication
                         // The banner starts empty and is cleared again whenever an invalid field
                         // is edited.
                         return  GetAndObserveSignupErrorMessageCleared();
-                    }, null)
+                    })
                     .Attach<Solridex.Presentation.Entities.ValidationErrorType>(CurrentErrorType, () => 
                     {
                         return  Solridex.Presentation.Entities.ValidationErrorType.None;    
@@ -92,15 +92,15 @@ namespace Solridex.Presentation.Content.Authentication
                         // the string names the field for the server and for choosing its error
                         // message.
                         return  ObserveUserCredentialsForValidation(Email.Value, "Email");    
-                    }, null)
+                    })
                     .Attach<ApplicationFramework.Views.Controls.InputValidationState>(PasswordValidation, () => 
                     {
                         return  ObserveUserCredentialsForValidation(Password.Value, "Password");    
-                    }, null)
+                    })
                     .Attach<ApplicationFramework.Views.Controls.InputValidationState>(UsernameValidation, () => 
                     {
                         return  ObserveUserCredentialsForValidation(Username.Value, "Username");    
-                    }, null)
+                    })
                     .AttachUserCommand(SignUp, () => 
                     {
                         // Sign-up depends on the state of the continued social sign-in, as well as

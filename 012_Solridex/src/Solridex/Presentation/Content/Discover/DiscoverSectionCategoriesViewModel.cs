@@ -23,7 +23,7 @@ namespace Solridex.Presentation.Content.Discover
 			this.Build(b => b
 				.Properties(pb => pb
 					.AttachViewActivityCommands()
-					.AttachAvvm("Items", ab => ab
+					.AttachAvvm<CategoryData[]>("Items", ab => ab
 						.Execute(GetCategories)
 						.NoCache()
 					)

@@ -1,4 +1,5 @@
 using velneNex.Umbrella.Presentation.Light;
+using velneNex.Umbrella.Presentation.Light.Extensions;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
@@ -31,7 +32,7 @@ namespace Solridex.Presentation.Content.Discover
 			Build(b => b
 				.Properties(pb => pb
 					.AttachViewActivityCommands()
-					.AttachAvvmWithLinearPaging(p => p.Items, (ct, pageNumber) => GetStories(ct, pageNumber, pageUrlSubject), 1, 10, builder => builder
+					.AttachAvvmWithLinearPaging("Items", (ct, pageNumber) => GetStories(ct, pageNumber, pageUrlSubject), 1, 10, builder => builder
 						.NoCache()
 						.ClearOnRemove()
 						.RefreshAfterNetworkLoss()

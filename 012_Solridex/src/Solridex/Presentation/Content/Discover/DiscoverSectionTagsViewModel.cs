@@ -22,7 +22,7 @@ namespace Solridex.Presentation.Content.Discover
 
 			Build(b => b
 				.Children(cb => cb
-					.Add(p => p.CategoryTagListContent, () => new CategoryTagListViewModel(new FuncAsync<TagItem[]>(GetTags)))
+					.Add("CategoryTagListContent", () => new CategoryTagListViewModel(new FuncAsync<TagItem[]>(GetTags)))
 				)
 			);
 		}

@@ -27,7 +27,7 @@ namespace Solridex.Presentation.Content.Discover
 		{
 			Build(b => b
 				.Properties(pb => pb
-					.AttachAvvm(p => p.Items, ab => ab
+					.AttachAvvm<ViewModelBase[]>("Items", ab => ab
 						.Execute(ct => GetSections(ct, categoryObservable))
 						.RefreshTrigger(() => ObserveBusinessCategoryChanged(categoryObservable))
 						.RefreshTrigger(() => this.BusinessServices().Languages.ObserveLanguageChanged())

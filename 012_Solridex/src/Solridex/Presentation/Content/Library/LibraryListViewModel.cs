@@ -29,7 +29,7 @@ namespace Solridex.Presentation.Content.Library
 						"CategoryTagListContent",
 						() => new CategoryTagListViewModel(ct => GetLibraryTags(ct)))
 				).Properties(pb => pb
-					.AttachAvvm(
+					.AttachAvvm<LibraryItemViewModel[]>(
 						"Items",
 						ab => ab
 							.Execute(ct => GetLibrary(ct))

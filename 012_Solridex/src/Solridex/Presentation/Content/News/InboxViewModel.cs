@@ -57,6 +57,34 @@ namespace Solridex.Presentation.Content.News
         readonly bool _isTargetingSpecificConversation;
 
 
+
+        //////////////////////////////////////////////////
+        //  Constructor
+        //////////////////////////////////////////////////
+
+        /// <summary>
+        /// The gate subject is told (true) once the initial conversation selection is settled; the
+        /// observer raises the open conversation above the list. Picking, showing or deleting a
+        /// conversation goes through the stored selected username.
+        /// </summary>
+        public InboxViewModel(ISubject<bool> recipientSelectionGateSubject, IObserver<bool> isConversationOnTopObserver, bool isTargetingSpecificConversation)
+        {
+            _isInitialConversationSelectedSubject = recipientSelectionGateSubject;
+            _isTargetingSpecificConversation = isTargetingSpecificConversation;
+
+            RegisterInboxMessageAddPush(out _manualIncomingInboxMessagesPushSubject);
+            RegisterInboxMessageDeletePush(out _deleteInboxMessagePushSubject, isConversationOnTopObserver);
+
+            Build(b => b
+                .Properties(pb => pb
+                    .AttachViewActivityCommands()
+                    .Attach(SelectedItem, () => Observable.Never<ParentedItem<InboxMessageData, InboxViewModel>>(), (item, ct) => SetSelectedUsername(ct, item))
+                    .AttachUserCommand<ParentedItem<InboxMessageData, InboxViewModel>>("ShowConversation", (item, ct) => ShowConversation(ct, item, isConversationOnTopObserver))
+                    .AttachUserCommand<ParentedItem<InboxMessageData, InboxViewModel>>("DeleteConversation", (item, ct) => ConfirmAndDeleteConversation(ct, item, isConversationOnTopObserver))
+                    .AttachUserCommand("PickUser", ct => PickUser(ct, isConversationOnTopObserver)))
+                .Loaded(RegisterOnInboxChanges));
+        }
+
         //////////////////////////////////////////////////
         //  PagedItemListViewModelBase abstract properties and methods implementation
         //////////////////////////////////////////////////

@@ -22,7 +22,7 @@ namespace Solridex.Presentation.Content.Profile
             this.Build(b => b.Properties(pb =>
             {
                 return pb.AttachViewActivityCommands()
-                            .AttachUserCommand("ShowProfile", async (userItem, ct) =>
+                            .AttachUserCommand<UserItemViewModel>("ShowProfile", async (userItem, ct) =>
                             {
                                 await this.ShowProfileFromUserItem(ct, userItem);
                             })

@@ -30,6 +30,28 @@ namespace Solridex.Presentation.Content.Profile {
         readonly FuncAsync<string> _getCurrentProfileUsername;
 
         /// <summary>
+        /// The profile's activity feed, with the profile user's details as Content. Posts made
+        /// from here are pushed into the feed, and deleted public messages are taken out of it.
+        /// </summary>
+        public UserProfileAboutViewModel(FuncAsync<string> getCurrentProfileUsername, IObservable<bool> isCurrentUserProfileObservable) {
+            _getCurrentProfileUsername = getCurrentProfileUsername;
+
+            ISubject<ParentedFeedItem[]> addItemsPushSubject;
+            RegisterFeedItemsAddPushHandler(out addItemsPushSubject);
+            RegisterFeedItemsDeletePushHandler();
+
+            Build(b => b
+                .Properties(pb => pb
+                    .AttachViewActivityCommands()
+                    .AttachFeedItemNavigationCommands()
+                    .Attach(Content, () => (UserData)null)
+                    .Attach(IsCurrentUser, () => isCurrentUserProfileObservable)
+                    .Attach("Website", GetAndObserveWebsite)
+                    .Attach("NoItemsMessage", ct => GetNoItemsMessage(ct))
+                    .AttachUserCommand("ShowPublicMessagePostInput", ct => ShowPublicMessagePostInput(ct, addItemsPushSubject))));
+        }
+
+        /// <summary>
         /// Emits the profile's website as an absolute Uri each time Content changes, or null when
         /// the user data or its Website is missing, blank or unparseable.
         /// </summary>

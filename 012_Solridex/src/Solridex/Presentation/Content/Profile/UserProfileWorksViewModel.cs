@@ -32,11 +32,11 @@ namespace Solridex.Presentation.Content.Profile
             Build(b => b
                 .Properties(pb => pb
                     .AttachAvvmWithLinearPaging<IGrouping<bool, ParentedItem<GroupableStoryData, UserProfileWorksViewModel>>>(
-                        key: "Items",
-                        get: (ct, pageIndex) => GetStories(ct, pageIndex, getCurrentProfileUsername, isCurrentUserProfileObservable),
-                        pageSize: 10,
-                        operationSize: 10,
-                        builder: avvm =>
+                        propertyName: "Items",
+                        selector: (ct, pageIndex) => GetStories(ct, pageIndex, getCurrentProfileUsername, isCurrentUserProfileObservable),
+                        perPage: 10,
+                        prefetchLimit: 10,
+                        innerBuilder: avvm =>
                         {
                             // Nothing is cached, so a change to the user or to their works reloads
                             // the list from the service.
@@ -48,14 +48,14 @@ namespace Solridex.Presentation.Content.Profile
                                 .RefreshAfterNetworkLoss();
                         })
                     .AttachUserCommand<StoryData>(
-                        key: "Share",
+                        name: "Share",
                         execute: (item, ct) => this.ShareStory(ct, item))
                     .AttachUserCommand<GroupableStoryData>(
-                        key: nameof(UserProfileWorksViewModel.ShowOrEditStory),
+                        name: nameof(UserProfileWorksViewModel.ShowOrEditStory),
                         execute: (item, ct) => ShowOrEditStory(ct, item, getCurrentProfileUsername))
                     .Attach<string>(
-                        key: "NoWorksText",
-                        get: ct => GetNoWorksText(ct, getCurrentProfileUsername))
+                        name: "NoWorksText",
+                        propertyBuilder: ct => GetNoWorksText(ct, getCurrentProfileUsername))
                     .AttachViewActivityCommands()
                     .AttachAddToCommand()
                 ));

@@ -45,15 +45,15 @@ namespace Solridex.Presentation.Content.Search
                    .AttachAvvmWithLinearPaging(
                        "Items",
                        (ct, pageNumber) => GetReadingLists(ct, pageNumber, searchTermSource, pageUrlSubject),
-                       pageCount: 1,
-                       pageSize: 10,
-                       setOptions: o => o
+                       1,
+                       10,
+                       o => o
                            .NoCache()
                            .ClearOnRemove()
                            .RefreshTrigger(() => GetAndObserveValidSearchTerm(searchTermSource))
                            .RefreshAfterNetworkLoss()
                            .ShowErrorWhenValuePresent(),
-                       setPagedSource: null
+                       null
                     )));
         }
 

@@ -81,12 +81,12 @@ namespace Solridex.Presentation.Content.Search
         private async Task AddTag(CancellationToken ct)
         {
             PromptViewModel viewModel = new PromptViewModel(
-                hasValue: tag => AsyncValue.Return(tag.HasValueTrimmed(), Schedulers.Default))
+                canExecuteOk: tag => AsyncValue.Return(tag.HasValueTrimmed(), Schedulers.Default))
             {
                 ServiceLocator = this.ServiceLocator,
                 Caption = this.Services().Resources.Get("AddTag_Caption"),
                 Text = this.Services().Resources.Get("AddTag_Text"),
-                Type = PromptViewModel.PromptType.String,
+                Type = PromptViewModel.PromptType.Text,
                 CancelText = this.Services().Resources.Get("AddTag_Cancel"),
                 OkText = this.Services().Resources.Get("AddTag_Ok")
             };

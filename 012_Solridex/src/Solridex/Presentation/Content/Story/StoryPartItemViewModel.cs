@@ -66,7 +66,7 @@ namespace Solridex.Presentation.Content.Story
 
 			this.Build(b => b
 				.Properties(pb => pb
-					.AttachAvvm(this.ParentedParagraphs.Name, avvmBuilder => avvmBuilder
+					.AttachAvvm<ParentedItem<ParagraphInfo, StoryPartItemViewModel>[]>(this.ParentedParagraphs.Name, avvmBuilder => avvmBuilder
 						.Execute(ct => this.GetParagraphs(ct, storyId, partId, startProgress, endProgress, referenceLength))
 						.RefreshTrigger(this.ObserveInlineCommentsChanged)
 						.NoCache()
@@ -108,16 +108,16 @@ namespace Solridex.Presentation.Content.Story
 			);
 		}
 
-		private IDynamicProperty<IAsyncValueViewModel<ParentedItem<ParagraphInfo, StoryPartItemViewModel>[]>> ParentedParagraphs => this.GetProperty(() => this.ParentedParagraphs);
+		private IDynamicProperty<IAsyncValueViewModel<ParentedItem<ParagraphInfo, StoryPartItemViewModel>[]>> ParentedParagraphs => this.GetProperty<IAsyncValueViewModel<ParentedItem<ParagraphInfo, StoryPartItemViewModel>[]>>();
 
-		private IDynamicProperty<int> VoteCount => this.GetProperty(() => this.VoteCount);
+		private IDynamicProperty<int> VoteCount => this.GetProperty<int>();
 
-		private IDynamicProperty<double> PartReadingProgress => this.GetProperty(() => this.PartReadingProgress);
+		private IDynamicProperty<double> PartReadingProgress => this.GetProperty<double>();
 
 		/// <summary>
 		/// Stays at -1, unknown, until the view measures how many pages this item takes.
 		/// </summary>
-		private IDynamicProperty<int> PagesInItem => this.GetProperty(() => this.PagesInItem);
+		private IDynamicProperty<int> PagesInItem => this.GetProperty<int>();
 
 
 		private ParentedItem<MediaItem, StoryPartItemViewModel>[] GetMedia()

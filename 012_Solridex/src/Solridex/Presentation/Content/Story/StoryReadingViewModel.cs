@@ -61,7 +61,7 @@ namespace Solridex.Presentation.Content.Story
                         new StoryReadingPreferencesViewModel()))
                 .Properties(
                     p => p.AttachViewActivityCommands()
-                    .AttachAvvm(
+                    .AttachAvvm<ViewModelBase[]>(
                         Items.Name,
                         avvmBuilder => avvmBuilder
                             .Execute(ct => GetStory(ct, votesSubject))
@@ -553,7 +553,7 @@ namespace Solridex.Presentation.Content.Story
                 .Select(partsAndInterstitials => partsAndInterstitials
                                 .OfType<StoryPartItemViewModel>()
                                 .GroupBy(part => part.Part.Id)
-                                .ToDictionary());
+                                .ToDictionary(group => group.Key, group => (IEnumerable<StoryPartItemViewModel>)group));
         }
 
         private async Task UpdatePartsProgress(CancellationToken ct, IEnumerable<StoryPartItemViewModel> partsWithSameId, StoryPartItemViewModel selectedPart, double progress)

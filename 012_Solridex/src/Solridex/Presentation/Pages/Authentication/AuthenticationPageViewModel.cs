@@ -33,7 +33,7 @@ namespace Solridex.Presentation.Pages.Authentication
             // started from either form runs through the one FacebookAuthentication child.
             Build(b => b.Children(cb => cb.Add<SignUpViewModel>("SignUpViewModel", () => new SignUpViewModel(AuthenticateWithFacebook, _isContinuingFacebookAuth))
                                           .Add<LoginViewModel>("LoginViewModel", () => new LoginViewModel(AuthenticateWithFacebook, _isContinuingFacebookAuth))
-                                          .Add(FacebookAuthentication))
+                                          .Add<FacebookAuthenticationViewModel>(FacebookAuthentication))
                         .Properties(pb => pb.Attach(CurrentAuthenticationMode, () => AuthenticationMode.SignUp)
                                             .AttachCalculated(HeaderMessage, CurrentAuthenticationMode, (mode, ct) => FormatHeaderMessage(ct, mode))));
         }

@@ -36,9 +36,9 @@ namespace Solridex.Presentation.Pages.Comments
 					))
 				)
 				.Properties(properties => properties
-					.Add("ContentToPost", () => "")
-					.Add("IsDirectReply", () => IsDirectReply)
-					.AddCommand("PostComment", ct => this.PostAndClearContent<CommentReplyPageViewModel, CommentData>(ct, ExecutePostComment))
+					.Attach("ContentToPost", () => "")
+					.Attach("IsDirectReply", () => IsDirectReply)
+					.AttachUserCommand("PostComment", ct => this.PostAndClearContent<CommentReplyPageViewModel, CommentData>(ct, ExecutePostComment))
 				)
 			);
 		}

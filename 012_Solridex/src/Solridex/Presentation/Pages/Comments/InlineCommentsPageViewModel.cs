@@ -33,9 +33,9 @@ namespace Solridex.Presentation.Pages.Comments
 					))
 				)
 				.Properties(properties => properties
-					.Add("ContentToPost", () => "")
-					.Add("HighlightedText", () => Paragraph.Text)
-					.AddCommand("PostComment", ct => this.PostAndClearContent<InlineCommentsPageViewModel, CommentData>(ct, ExecutePostComment))
+					.Attach("ContentToPost", () => "")
+					.Attach("HighlightedText", () => Paragraph.Text)
+					.AttachUserCommand("PostComment", ct => this.PostAndClearContent<InlineCommentsPageViewModel, CommentData>(ct, ExecutePostComment))
 				)
 			);
 		}

@@ -26,8 +26,8 @@ namespace Solridex.Presentation.Pages.Comments
 			// Unlike the other comment pages, properties are declared before children here.
 			Build(builder => builder
 				.Properties(properties => properties
-					.Add("ContentToPost", () => "")
-					.AddCommand("PostComment", ct => this.PostAndClearContent<PartCommentsPageViewModel, CommentData>(ct, ExecutePostComment))
+					.Attach("ContentToPost", () => "")
+					.AttachUserCommand("PostComment", ct => this.PostAndClearContent<PartCommentsPageViewModel, CommentData>(ct, ExecutePostComment))
 				)
 				.Children(children => children
 					.Add("Comments", () => new CommentListViewModel(

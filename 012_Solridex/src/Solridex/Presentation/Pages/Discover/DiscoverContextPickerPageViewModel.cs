@@ -3,6 +3,7 @@ using CommonServiceLocator;
 using velneNex.Umbrella;
 using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Presentation.Light;
+using velneNex.Umbrella.Presentation.Light.Extensions;
 using velneNex.Umbrella.Services;
 using System;
 using System.Diagnostics.CodeAnalysis;
@@ -25,7 +26,7 @@ namespace Solridex.Presentation.Pages.Discover
 			// reflects the current parameter.
 			this.Build(b => b
 				.Properties(p => p
-					.AttachAvvm("Items",
+					.AttachAvvm<IGrouping<string, SelectableItem<Category>>[]>("Items",
 						avvm => avvm
 							.Execute(ct => GetCategories(ct))
 							.RefreshAfterNetworkLoss()

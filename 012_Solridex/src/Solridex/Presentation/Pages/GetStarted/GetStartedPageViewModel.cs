@@ -41,18 +41,18 @@ namespace Solridex.Presentation.Pages.GetStarted
 			selectedStoriesSubject.OnNext(new RecommendedStoryViewModel[0]);
 
 			Build(b => b.Properties(pb => pb
-							.With(prop => prop.Attach<string>("RecommendedSearchTermWatermark", GetAndObserveRecommendedSearchTermWaterMark))
-							.With(prop => prop.AttachUserCommand("AddToLibrary",
+							.Apply(prop => prop.Attach<string>("RecommendedSearchTermWatermark", GetAndObserveRecommendedSearchTermWaterMark))
+							.Apply(prop => prop.AttachUserCommand("AddToLibrary",
 												() => ObserveCanAddToLibrary(selectedStoriesSubject),
 												ct => AddSelectedStoriesToLibrary(ct, selectedStoriesSubject)))
-							.With(prop => prop.AttachUserCommand<RecommendedStoryViewModel>("ToggleSelectStory",
+							.Apply(prop => prop.AttachUserCommand<RecommendedStoryViewModel>("ToggleSelectStory",
 												(item, ct) => ToggleSelectStory(ct, item, selectedStoriesSubject)))
-							.With(prop => prop.Attach<string>(SearchTerm, () => string.Empty))
-							.With(prop => prop.AttachAvvmWithLinearPaging<RecommendedStoryViewModel>("Items",
+							.Apply(prop => prop.Attach<string>(SearchTerm, () => string.Empty))
+							.Apply(prop => prop.AttachAvvmWithLinearPaging<RecommendedStoryViewModel>("Items",
 												(ct, pageNumber) => GetStories(ct, pageNumber, pageUrlSubject, selectedStoriesSubject),
-												minWindowSize: 1,
-												windowSize: 10,
-												configureItems: ib =>
+												1,
+												10,
+												ib =>
 												ib.NoCache()
 												 .ClearOnRemove()
 												 .RefreshTrigger(ObserveSearchTerm)

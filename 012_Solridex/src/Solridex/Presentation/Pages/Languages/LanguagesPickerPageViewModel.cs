@@ -19,7 +19,7 @@ namespace Solridex.Presentation.Pages.Languages
         public LanguagesPickerPageViewModel()
         {
             Build(b => b.Properties(p => p
-                .AttachAvvm(
+                .AttachAvvm<SelectableItem<LanguageData>[]>(
                     "Items",
                     ab => ab.Execute(GetLanguages)
                         .RefreshAfterNetworkLoss()

@@ -32,8 +32,8 @@ namespace Solridex.Presentation.Pages.Messages
 			Build(b => b
 				.Properties(pb => pb
 				.Attach("SearchTerm", () => "")
-				.AttachCommand<UserPickerItem>("Complete", async (user, ct) => await this.GetActivity().Context.Complete(ct, user))
-				.AttachAsync<IGrouping<string, UserPickerItem>[]>("Users", ab => ab
+				.AttachUserCommand<UserPickerItem>("Complete", async (user, ct) => await this.GetActivity().Context.Complete(ct, user))
+				.AttachAvvm<IGrouping<string, UserPickerItem>[]>("Users", ab => ab
 					.Execute(ct => GetGroupedUsers(ct))
 					.NoCache()
 					.RefreshTrigger(ObserveSearchTermChanged))));

@@ -43,9 +43,9 @@ namespace Solridex.Presentation.Pages.Messages
 
         protected override string PagingAvvmName => "Items";
 
-        public IDynamicProperty<string> ContentToPost => GetProperty<string>();
+        public IDynamicProperty<string> ContentToPost => this.GetProperty<string>();
 
-        private IDynamicProperty<ThreadMessageViewModel> ParentMessage => GetProperty<ThreadMessageViewModel>();
+        private IDynamicProperty<ThreadMessageViewModel> ParentMessage => this.GetProperty<ThreadMessageViewModel>();
 
         private string ParentMessageId => this.GetRequiredParameter("ParentMessageId");
 

@@ -199,7 +199,7 @@ namespace Solridex.Presentation.Pages.News
         /// </summary>
         private IDynamicProperty<NewsMode> CurrentNewsItem
         {
-            get { return GetProperty<NewsMode>(); }
+            get { return this.GetProperty<NewsMode>(); }
         }
 
         /// <summary>
@@ -207,7 +207,7 @@ namespace Solridex.Presentation.Pages.News
         /// </summary>
         private IDynamicProperty<ConversationDisplayMode> CurrentConversationMode
         {
-            get { return GetProperty<ConversationDisplayMode>(); }
+            get { return this.GetProperty<ConversationDisplayMode>(); }
         }
 
         /// <summary>
@@ -215,7 +215,7 @@ namespace Solridex.Presentation.Pages.News
         /// </summary>
         private IDynamicProperty<ConversationViewModel> Conversation
         {
-            get { return GetProperty<ConversationViewModel>(); }
+            get { return this.GetProperty<ConversationViewModel>(); }
         }
 
         /// <summary>
@@ -223,7 +223,7 @@ namespace Solridex.Presentation.Pages.News
         /// </summary>
         private IDynamicProperty<InboxViewModel> Inbox
         {
-            get { return GetProperty<InboxViewModel>(); }
+            get { return this.GetProperty<InboxViewModel>(); }
         }
 
         /// <summary>
@@ -231,7 +231,7 @@ namespace Solridex.Presentation.Pages.News
         /// </summary>
         private IDynamicProperty<NotificationsViewModel> Notifications
         {
-            get { return GetProperty<NotificationsViewModel>(); }
+            get { return this.GetProperty<NotificationsViewModel>(); }
         }
 
         /// <summary>
@@ -239,7 +239,7 @@ namespace Solridex.Presentation.Pages.News
         /// </summary>
         private IDynamicProperty<FeedsViewModel> Feeds
         {
-            get { return GetProperty<FeedsViewModel>(); }
+            get { return this.GetProperty<FeedsViewModel>(); }
         }
 
         /// <summary>

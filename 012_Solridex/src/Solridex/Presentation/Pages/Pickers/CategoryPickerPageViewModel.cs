@@ -7,6 +7,7 @@ using ApplicationFramework.Presentation;
 using velneNex.Umbrella.Concurrency;
 using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Presentation.Light;
+using velneNex.Umbrella.Presentation.Light.Extensions;
 using velneNex.Umbrella.Presentation.Light.Extensions.DynamicProperties;
 using Solridex.Business.Entities;
 using Solridex.Presentation.Extensions;
@@ -18,7 +19,7 @@ namespace Solridex.Presentation.Pages.Pickers
         public CategoryPickerPageViewModel()
         {
             this.Build(b => b.Properties(p => p
-                .AttachAvvm(     "Items",                        ab => ab
+                .AttachAvvm<SelectableItem<SimpleCategory>[]>(     "Items",                        ab => ab
                     .Execute(      ct => GetCategories(ct))
                     .RefreshAfterNetworkLoss()
                     .NoCache()

@@ -42,9 +42,9 @@ namespace Solridex.Presentation.Pages.Pickers
                     .AttachAvvmWithLinearPaging(
                         "Items",
                         (ct, pageNumber) => GetYoutubeVideos(ct, pageNumber, pageTokenSubject),
-                        initialPageStart: 1,
-                        pageSize: 10,
-                        buildItems: ib => ib
+                        1,
+                        10,
+                        ib => ib
                             .ShowErrorWhenValuePresent()
                             .ClearOnRemove()
                             .NoCache()

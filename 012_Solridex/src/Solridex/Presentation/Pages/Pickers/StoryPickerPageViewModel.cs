@@ -22,7 +22,7 @@ namespace Solridex.Presentation.Pages.Pickers
                                               (selectedStory, ct) =>
                                               this.GetActivity().Context.Complete(ct, selectedStory))
                 .Attach(SearchTerm, () => String.Empty)
-                .AttachAvvm("Stories",
+                .AttachAvvm<StoryData[]>("Stories",
                             ab => ab
                                 .Execute(SearchStories)
                                 .RefreshTrigger(ObserveSearchTermChanged))));

@@ -17,15 +17,15 @@ namespace Solridex.Presentation.Pages.Profile
             Build(b => b
                 .Properties(pb => pb
                     .AttachUserCommand("PostMessage",
-                        observeCanExecute: ObserveCanPost,
+                        canExecute: ObserveCanPost,
                         execute: Post))
                 .Children(cb => cb
                     .Add<ProfileMessagePostInputViewModel>(Input,
-                        ctor: () => new ProfileMessagePostInputViewModel(IsTargettingCurrentUserProfile, TargetUsername))
+                        instanceFactory: () => new ProfileMessagePostInputViewModel(ct => Task.FromResult(TargetUsername), System.Reactive.Linq.Observable.Return(IsTargettingCurrentUserProfile)))
                 ));
         }
 
-        private IDynamicProperty<ProfileMessagePostInputViewModel> Input { get { return GetProperty<ProfileMessagePostInputViewModel>(); } }
+        private IDynamicProperty<ProfileMessagePostInputViewModel> Input { get { return this.GetProperty<ProfileMessagePostInputViewModel>(); } }
         private bool IsTargettingCurrentUserProfile { get { return this.GetRequiredParameter<bool>(nameof(IsTargettingCurrentUserProfile)); } }
         private string TargetUsername { get { return this.GetParameter<string>(nameof(TargetUsername)); } }
 

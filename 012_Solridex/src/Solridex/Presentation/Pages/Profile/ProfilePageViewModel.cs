@@ -76,7 +76,7 @@ namespace Solridex.Presentation.Pages.Profile
 			// changes, and after network loss. Caching is off so every reload hits the service.
 			Build (
 				b => b.Properties (pb => pb
-					.AttachAvvm (Content, avvmBuilder => avvmBuilder
+					.AttachAvvm<UserData> (Content.Name, avvmBuilder => avvmBuilder
 						.Execute (GetUser)
 						.RefreshTrigger (() => this.BusinessServices ().Profile.ObserveUserChanged ())
 						.RefreshTrigger (() => this.BusinessServices ().Profile.ObserveUserFollowStateChanged ().SelectUnit ())
@@ -112,16 +112,16 @@ namespace Solridex.Presentation.Pages.Profile
 				)
 				.Children (cb => cb
 					.Add ("UserProfileAboutViewModel", () => new UserProfileAboutViewModel (
-						pageUserName: GetCurrentProfileUsername,
-						isCurrentUserProfile: IsCurrentUser.Value.AsObservable ()
+						GetCurrentProfileUsername,
+						IsCurrentUser.Value.AsObservable ()
 					))
 					.Add ("UserProfileWorksViewModel", () => new UserProfileWorksViewModel (
-						pageUserName: GetCurrentProfileUsername,
-						isCurrentUserProfile: IsCurrentUser.Value.AsObservable ()
+						GetCurrentProfileUsername,
+						IsCurrentUser.Value.AsObservable ()
 					))
 					.Add ("UserProfileReadingListsViewModel", () => new UserProfileReadingListsViewModel (
-						pageUserName: GetCurrentProfileUsername,
-						isCurrentUserProfile: IsCurrentUser.Value.AsObservable ()
+						GetCurrentProfileUsername,
+						IsCurrentUser.Value.AsObservable ()
 					))
 					.Add (ChangeProfilePictureViewModel, () => new ChangeProfilePictureViewModel (
 						referrer: "Profile",
@@ -284,8 +284,8 @@ namespace Solridex.Presentation.Pages.Profile
 			else {
 				var result = await this.Services ().AsyncMessaging.Show (
 					ServiceLocator,
-					title: this.Resources ().GetString (null, "Profile_Mute_Caption"),
-					content: this.Resources ().GetString (null, "Profile_Mute_Text_StringFormat").InvariantCultureFormat (user.SafeUsername),
+					caption: this.Resources ().GetString (null, "Profile_Mute_Caption"),
+					text: this.Resources ().GetString (null, "Profile_Mute_Text_StringFormat").InvariantCultureFormat (user.SafeUsername),
 					buttons: new MessagingButton[] {
 						   new CustomMessagingButton(this.Resources ().GetString(null, "General_Cancel"), MessagingButtonResult.No, MessagingResult.Cancel),
 						   new CustomMessagingButton(this.Resources ().GetString(null, "Profile_Mute_OkText"), MessagingButtonResult.No, MessagingResult.OK)

@@ -22,7 +22,7 @@ namespace Solridex.Presentation.Pages.ReadingList
                 .Properties(pb => pb
                     .Attach(this.SelectedStories, () => new ObservableCollection<StoryData>())
                     .AttachUserCommand("Submit", Submit)
-                    .AttachAvvm("Items", ab => ab
+                    .AttachAvvm<StoryData[]>("Items", ab => ab
                         .NoCache()
                         .RefreshTrigger(() => this.ObserveLibraryListChanged().Skip(1))
                         .Execute(this.GetLibrary)))

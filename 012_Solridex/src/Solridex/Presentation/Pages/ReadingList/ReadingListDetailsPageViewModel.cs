@@ -3,6 +3,7 @@ using velneNex.Umbrella;
 using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Observables;
 using velneNex.Umbrella.Presentation.Light;
+using velneNex.Umbrella.Presentation.Light.Extensions;
 using velneNex.Umbrella.Presentation.Messaging;
 using velneNex.Umbrella.Presentation.Messaging.Prompt;
 using velneNex.Umbrella.Presentation.Messaging.Show;
@@ -190,7 +191,7 @@ namespace Solridex.Presentation.Pages.ReadingList
 				Text = this.Services().Resources.Get("RenameReadingList_Text"),
 				OkText = this.Services().Resources.Get("RenameReadingList_OkText"),
 				CancelText = this.Services().Resources.Get("General_Cancel"),
-				Type = PromptViewModel.PromptType.SingleLine
+				Type = PromptViewModel.PromptType.Text
 			};
 
 			var result = await this.Services().AsyncMessaging.ShowAsync(vm).FirstAsync(ct);

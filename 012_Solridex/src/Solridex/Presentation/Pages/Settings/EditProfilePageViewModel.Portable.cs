@@ -50,7 +50,7 @@ namespace Solridex.Presentation.Pages.Settings
             // returns, and NoCache forces each load to read the current user afresh.
             Build(b => b
                 .Properties(pb => pb
-                    .AttachAvvm(Content.Name, avvmBuilder => avvmBuilder
+                    .AttachAvvm<EditProfileItemViewModel>(Content.Name, avvmBuilder => avvmBuilder
                         .Execute(CreateEditProfileItem)
                         .RefreshTrigger(() => this.BusinessServices().Profile.ObserveUserChanged())
                         .RefreshAfterNetworkLoss()
@@ -61,7 +61,7 @@ namespace Solridex.Presentation.Pages.Settings
                     .Attach(ProfileBackgroundPicture,
                         () => string.Empty)
                     .Attach<string>(SaveMessage,
-                        () => null)
+                        () => (string)null)
                     .Attach(IsSaveSuccess,
                         () => false)
                     .AttachUserCommand("UpdateProfile", ObserveCanSaveProfile, UpdateProfile)

@@ -39,7 +39,7 @@ namespace Solridex.Presentation.Pages.StoryEdit
                         (c, ct) => GetCoverText(ct, c, coverUrl))
 
                     .Attach<StorageFile>(Cover,
-                        () => null)
+                        () => (StorageFile)null)
 
                     .Attach(CoverUrl,
                         () => coverUrl)
@@ -185,8 +185,8 @@ namespace Solridex.Presentation.Pages.StoryEdit
         {
             await this.Services().AsyncMessaging
                 .Show(ServiceLocator, 
-                    title: this.Resources().GetString(null, "ChangePicture_Error_Title"),
-                    body: this.Resources().GetString(null, "ChangePicture_Error_Body"), 
+                    caption: this.Resources().GetString(null, "ChangePicture_Error_Title"),
+                    text: this.Resources().GetString(null, "ChangePicture_Error_Body"), 
                     buttons: MessagingButton.Ok)
                 .FirstAsync(ct);
         }

@@ -37,7 +37,7 @@ namespace Solridex.Presentation.Pages.StoryEdit
                     .Attach(Parts, GetObservableStoryParts)
                     .Attach("SelectedItemsCount", GetAndObserveSelectedPartsCount)
                     .Attach("CanUnpublishParts", GetAndObserveCanUnpublish)
-                    .Attach(SaveMessage, () => null)
+                    .Attach(SaveMessage, () => (string)null)
                     .Attach(IsSaveSuccess, () => false)
                     .AttachUserCommand("UnpublishParts", GetAndObserveCanUnpublish, UnpublishParts)
                     .AttachUserCommand("PublishParts", GetAndObserveCanPublish, PublishParts)
