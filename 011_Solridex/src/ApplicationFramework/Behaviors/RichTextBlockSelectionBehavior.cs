@@ -145,7 +145,7 @@ namespace ApplicationFramework.Behaviors
         {
             // Handled is set for every tap while a selection exists, including taps that are then
             // filtered out, so no other tap handler sees them.
-            return element.ObserveTapped().Do(args =>
+            return FrameworkElementExtensions.FromEventPattern<TappedEventHandler, TappedRoutedEventArgs>(h => element.Tapped += h, h => element.Tapped -= h, element).Do(args =>
             {
                 // Listen to the tapped event if the selected paragraph exists.  This "locks" tapped event and allows us only
                 // to deselect via a tap.  This solves the problem whereby tapping on a different paragraph selects it without

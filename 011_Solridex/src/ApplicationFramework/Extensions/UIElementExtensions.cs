@@ -20,18 +20,19 @@ namespace ApplicationFramework.Extensions
         /// <returns>The holding.</returns>
         /// <param name="element">Element.</param>
         /// <param name="isHandled">Mark when firing 'Holding'.</param>
-        public static IObservable<HoldingRoutedEventArgs> ObserveHolding(this UIElement element, bool isHandled = false)
+        /// <param name="useCapture">Also receive the events that an element on the route already handled.</param>
+        public static IObservable<HoldingRoutedEventArgs> ObserveHolding(this UIElement element, bool isHandled = false, bool useCapture = false)
         {
             // Each Holding event that passes through has Handled overwritten with isHandled. With
             // the default false, this clears a true value set earlier on the route.
             return Observable.Do(Observable.FromEventPattern<HoldingEventHandler, HoldingRoutedEventArgs>(
                 eventHandler =>
                 {
-                    element.Holding += eventHandler;
+                    element.AddHandler(UIElement.HoldingEvent, eventHandler, useCapture);
                 },
                 eventHandler =>
                 {
-                    element.Holding -= eventHandler;
+                    element.RemoveHandler(UIElement.HoldingEvent, eventHandler);
                 },
                 element.GetDispatcherScheduler()).Select(ep => ep.EventArgs), args =>
                 {
@@ -47,18 +48,19 @@ namespace ApplicationFramework.Extensions
         /// <returns>The double tapped.</returns>
         /// <param name="element">Element.</param>
         /// <param name="isHandled">Mark when firing 'DoubleTapped'.</param>
-        public static IObservable<DoubleTappedRoutedEventArgs> ObserveDoubleTapped(this UIElement element, bool isHandled = false)
+        /// <param name="useCapture">Also receive the events that an element on the route already handled.</param>
+        public static IObservable<DoubleTappedRoutedEventArgs> ObserveDoubleTapped(this UIElement element, bool isHandled = false, bool useCapture = false)
         {
             // Same rule as ObserveHolding: Handled is forced to isHandled on every DoubleTapped
             // event.
             return Observable.Do(Observable.FromEventPattern<DoubleTappedEventHandler, DoubleTappedRoutedEventArgs>(
                 eventHandler =>
                 {
-                    element.DoubleTapped += eventHandler;
+                    element.AddHandler(UIElement.DoubleTappedEvent, eventHandler, useCapture);
                 },
                 eventHandler =>
                 {
-                    element.DoubleTapped -= eventHandler;
+                    element.RemoveHandler(UIElement.DoubleTappedEvent, eventHandler);
                 },
                 element.GetDispatcherScheduler()).Select(ep => ep.EventArgs), args =>
                 {
