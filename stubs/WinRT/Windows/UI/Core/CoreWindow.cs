@@ -22,8 +22,6 @@ namespace Windows.UI.Core
 
 		public Point PointerPosition { get; internal set; }
 
-		public Rect Bounds => Window.Main.Bounds;
-
 		public bool Visible { get; internal set; }
 
 		public event TypedEventHandler<CoreWindow, KeyEventArgs> KeyDown;
@@ -53,19 +51,6 @@ namespace Windows.UI.Core
 		public void Activate() => Window.Main.Activate();
 
 		public void Close() => Window.Main.Close();
-
-		/// <summary>A key went down or up (the host's keyboard input).</summary>
-		internal void OnKey(VirtualKey key, bool down)
-		{
-			lock (_keysDown)
-			{
-				if (down) _keysDown.Add(key);
-				else _keysDown.Remove(key);
-			}
-			var args = new KeyEventArgs(key);
-			if (down) KeyDown?.Invoke(this, args);
-			else KeyUp?.Invoke(this, args);
-		}
 
 		internal void RaiseActivated(WindowActivatedEventArgs e) => Activated?.Invoke(this, e);
 

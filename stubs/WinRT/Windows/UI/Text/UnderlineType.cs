@@ -5,11 +5,9 @@ namespace Windows.UI.Text
 {
 	public enum UnderlineType
 	{
-		Undefined = 0,
 		None = 1,
 		Single = 2,
 		Words = 3,
 		Double = 4,
-		Dotted = 5,
 	}
 }

@@ -5,9 +5,7 @@ namespace Windows.UI.Xaml
 {
 	public enum TextAlignment
 	{
-		Center = 0,
 		Left = 1,
 		Right = 2,
-		Justify = 3,
 	}
 }

@@ -4,10 +4,7 @@ namespace Windows.Web.Http
 	/// <summary>How far an HTTP request has come.</summary>
 	public struct HttpProgress
 	{
-		public ulong BytesSent;
-		public ulong? TotalBytesToSend;
 		public ulong BytesReceived;
 		public ulong? TotalBytesToReceive;
-		public uint Retries;
 	}
 }

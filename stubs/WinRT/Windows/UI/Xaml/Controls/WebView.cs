@@ -29,10 +29,6 @@ namespace Windows.UI.Xaml.Controls
 
 		public Uri Source { get => (Uri)GetValue(SourceProperty); set => SetValue(SourceProperty, value); }
 
-		public bool CanGoBack => false;
-
-		public bool CanGoForward => false;
-
 		public string DocumentTitle { get; private set; } = string.Empty;
 
 		public event TypedEventHandler<WebView, WebViewNavigationStartingEventArgs> NavigationStarting;
@@ -42,21 +38,6 @@ namespace Windows.UI.Xaml.Controls
 		public event LoadCompletedEventHandler LoadCompleted;
 
 		public event WebViewNavigationFailedEventHandler NavigationFailed;
-
-		public event NotifyEventHandler ScriptNotify;
-
-		public void Navigate(Uri source) => Source = source;
-
-		/// <summary>Shows <paramref name="text"/> as the page: LoadCompleted follows at once.</summary>
-		public void NavigateToString(string text)
-		{
-			var id = ++_navigation;
-			var starting = new WebViewNavigationStartingEventArgs(null);
-			NavigationStarting?.Invoke(this, starting);
-			if (starting.Cancel) return;
-			DocumentTitle = TitleOf(text);
-			Dispatcher.Post(CoreDispatcherPriority.Normal, () => Completed(id, null, true, WebErrorStatus.Unknown));
-		}
 
 		public void Stop() => _navigation++;
 

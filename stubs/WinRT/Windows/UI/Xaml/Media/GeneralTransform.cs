@@ -11,16 +11,10 @@ namespace Windows.UI.Xaml.Media
 		{
 		}
 
-		public GeneralTransform Inverse => InverseCore;
-
-		protected virtual GeneralTransform InverseCore => null;
-
 		public Point TransformPoint(Point point)
 		{
 			return TryTransformCore(point, out var result) ? result : point;
 		}
-
-		public bool TryTransform(Point inPoint, out Point outPoint) => TryTransformCore(inPoint, out outPoint);
 
 		public Rect TransformBounds(Rect rect) => TransformBoundsCore(rect);
 

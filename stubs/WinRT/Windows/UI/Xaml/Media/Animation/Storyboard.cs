@@ -17,7 +17,6 @@ namespace Windows.UI.Xaml.Media.Animation
 	public sealed class Storyboard : Timeline
 	{
 		private static readonly DependencyProperty TargetProperty = DependencyProperty.RegisterAttached("Target", typeof(DependencyObject), typeof(Storyboard), new PropertyMetadata(null));
-		public static DependencyProperty TargetNameProperty { get; } = DependencyProperty.RegisterAttached("TargetName", typeof(string), typeof(Storyboard), new PropertyMetadata(null));
 		public static DependencyProperty TargetPropertyProperty { get; } = DependencyProperty.RegisterAttached("TargetProperty", typeof(string), typeof(Storyboard), new PropertyMetadata(null));
 
 		private readonly List<KeyValuePair<KeyValuePair<DependencyObject, DependencyProperty>, object>> _saved = new List<KeyValuePair<KeyValuePair<DependencyObject, DependencyProperty>, object>>();
@@ -39,10 +38,6 @@ namespace Windows.UI.Xaml.Media.Animation
 		public static void SetTargetProperty(Timeline element, string path) => element.SetValue(TargetPropertyProperty, path);
 
 		public static string GetTargetProperty(Timeline element) => (string)element.GetValue(TargetPropertyProperty);
-
-		public static void SetTargetName(Timeline element, string name) => element.SetValue(TargetNameProperty, name);
-
-		public static string GetTargetName(Timeline element) => (string)element.GetValue(TargetNameProperty);
 
 		internal override TimeSpan NaturalDuration => Children.Count == 0 ? TimeSpan.Zero : Children.Max(c => c.TotalTime);
 
@@ -76,10 +71,6 @@ namespace Windows.UI.Xaml.Media.Animation
 		{
 		}
 
-		public void Resume()
-		{
-		}
-
 		public void Stop()
 		{
 			_run++;
@@ -94,8 +85,6 @@ namespace Windows.UI.Xaml.Media.Animation
 			_saved.Clear();
 			State = ClockState.Stopped;
 		}
-
-		public ClockState GetCurrentState() => State;
 
 		private void Finish(int run)
 		{
