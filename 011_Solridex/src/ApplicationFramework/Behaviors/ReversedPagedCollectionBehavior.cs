@@ -72,7 +72,7 @@ namespace ApplicationFramework.Behaviors
             {
                 var isManipulated = false;
 
-                var viewChange = scrollViewer.ObserveViewChanged(Extensions.ControlOptions.Events.None)
+                var viewChange = scrollViewer.ObserveViewChanged(FrameworkElementExtensions.UiEventSubscriptionsOptions.Default)
                     .Throttle(ManipulationDelay)
                     .Subscribe(_ =>
                     {
