@@ -88,6 +88,20 @@ namespace velneNex.Umbrella.Views.Extensions
 			return FromEventPattern<ManipulationStartedEventHandler, ManipulationStartedRoutedEventArgs>(h => element.ManipulationStarted += h, h => element.ManipulationStarted -= h, element, options);
 		}
 
+		public static IObservable<EventPattern<ManipulationStartingRoutedEventArgs>> ObserveManipulationStarting(this FrameworkElement element, UiEventSubscriptionsOptions options = UiEventSubscriptionsOptions.Default)
+		{
+			return FromEventPattern<ManipulationStartingEventHandler, ManipulationStartingRoutedEventArgs>(h => element.ManipulationStarting += h, h => element.ManipulationStarting -= h, element, options);
+		}
+
+		/// <summary>
+		/// Unless the events are sent on the dispatcher (DispatcherOnly), they are sent while the element
+		/// raises them, so an observer can still mark one as handled.
+		/// </summary>
+		public static IObservable<EventPattern<TappedRoutedEventArgs>> ObserveTapped(this FrameworkElement element, UiEventSubscriptionsOptions options = UiEventSubscriptionsOptions.Default)
+		{
+			return FromEventPattern<TappedEventHandler, TappedRoutedEventArgs>(h => element.Tapped += h, h => element.Tapped -= h, element, options);
+		}
+
 		public static IObservable<EventPattern<SelectionChangedEventArgs>> ObserveSelectionChanged(this Selector selector, UiEventSubscriptionsOptions options = UiEventSubscriptionsOptions.Default)
 		{
 			return FromEventPattern<SelectionChangedEventHandler, SelectionChangedEventArgs>(h => selector.SelectionChanged += h, h => selector.SelectionChanged -= h, selector, options);

@@ -19,10 +19,10 @@ namespace ApplicationFramework.Extensions
         /// </summary>
         /// <returns>The holding.</returns>
         /// <param name="element">Element.</param>
-        /// <param name="isHandled">Mark when firing 'Holding'.</param>
-        public static IObservable<HoldingRoutedEventArgs> ObserveHolding(this UIElement element, bool isHandled = false)
+        /// <param name="useCapture">Mark when firing 'Holding'.</param>
+        public static IObservable<HoldingRoutedEventArgs> ObserveHolding(this UIElement element, bool useCapture = false)
         {
-            // Each Holding event that passes through has Handled overwritten with isHandled. With
+            // Each Holding event that passes through has Handled overwritten with useCapture. With
             // the default false, this clears a true value set earlier on the route.
             return Observable.Do(Observable.FromEventPattern<HoldingEventHandler, HoldingRoutedEventArgs>(
                 eventHandler =>
@@ -37,7 +37,7 @@ namespace ApplicationFramework.Extensions
                 {
                     // Runs before subscribers see the args, so they observe the Handled value
                     // already applied.
-                    args.Handled = isHandled;
+                    args.Handled = useCapture;
                 });
         }
 
@@ -46,10 +46,10 @@ namespace ApplicationFramework.Extensions
         /// </summary>
         /// <returns>The double tapped.</returns>
         /// <param name="element">Element.</param>
-        /// <param name="isHandled">Mark when firing 'DoubleTapped'.</param>
-        public static IObservable<DoubleTappedRoutedEventArgs> ObserveDoubleTapped(this UIElement element, bool isHandled = false)
+        /// <param name="useCapture">Mark when firing 'DoubleTapped'.</param>
+        public static IObservable<DoubleTappedRoutedEventArgs> ObserveDoubleTapped(this UIElement element, bool useCapture = false)
         {
-            // Same rule as ObserveHolding: Handled is forced to isHandled on every DoubleTapped
+            // Same rule as ObserveHolding: Handled is forced to useCapture on every DoubleTapped
             // event.
             return Observable.Do(Observable.FromEventPattern<DoubleTappedEventHandler, DoubleTappedRoutedEventArgs>(
                 eventHandler =>
@@ -62,7 +62,7 @@ namespace ApplicationFramework.Extensions
                 },
                 element.GetDispatcherScheduler()).Select(ep => ep.EventArgs), args =>
                 {
-                    args.Handled = isHandled;
+                    args.Handled = useCapture;
                 });
         }
 

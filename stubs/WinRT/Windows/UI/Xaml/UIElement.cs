@@ -55,6 +55,7 @@ namespace Windows.UI.Xaml
 		public static RoutedEvent PointerWheelChangedEvent { get; } = new RoutedEvent("PointerWheelChanged", InvokePointer);
 		internal static RoutedEvent GotFocusEvent { get; } = new RoutedEvent("GotFocus", InvokeRouted);
 		internal static RoutedEvent LostFocusEvent { get; } = new RoutedEvent("LostFocus", InvokeRouted);
+		internal static RoutedEvent ManipulationStartingEvent { get; } = new RoutedEvent("ManipulationStarting", (d, s, e) => ((ManipulationStartingEventHandler)d)(s, (ManipulationStartingRoutedEventArgs)e));
 		internal static RoutedEvent ManipulationStartedEvent { get; } = new RoutedEvent("ManipulationStarted", (d, s, e) => ((ManipulationStartedEventHandler)d)(s, (ManipulationStartedRoutedEventArgs)e));
 		internal static RoutedEvent ManipulationCompletedEvent { get; } = new RoutedEvent("ManipulationCompleted", (d, s, e) => ((ManipulationCompletedEventHandler)d)(s, (ManipulationCompletedRoutedEventArgs)e));
 
@@ -93,6 +94,7 @@ namespace Windows.UI.Xaml
 		public event PointerEventHandler PointerWheelChanged { add => AddHandler(PointerWheelChangedEvent, value, false); remove => RemoveHandler(PointerWheelChangedEvent, value); }
 		public event RoutedEventHandler GotFocus { add => AddHandler(GotFocusEvent, value, false); remove => RemoveHandler(GotFocusEvent, value); }
 		public event RoutedEventHandler LostFocus { add => AddHandler(LostFocusEvent, value, false); remove => RemoveHandler(LostFocusEvent, value); }
+		public event ManipulationStartingEventHandler ManipulationStarting { add => AddHandler(ManipulationStartingEvent, value, false); remove => RemoveHandler(ManipulationStartingEvent, value); }
 		public event ManipulationStartedEventHandler ManipulationStarted { add => AddHandler(ManipulationStartedEvent, value, false); remove => RemoveHandler(ManipulationStartedEvent, value); }
 		public event ManipulationCompletedEventHandler ManipulationCompleted { add => AddHandler(ManipulationCompletedEvent, value, false); remove => RemoveHandler(ManipulationCompletedEvent, value); }
 
