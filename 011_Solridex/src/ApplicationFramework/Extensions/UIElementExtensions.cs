@@ -19,26 +19,25 @@ namespace ApplicationFramework.Extensions
         /// </summary>
         /// <returns>The holding.</returns>
         /// <param name="element">Element.</param>
-        /// <param name="isHandled">Mark when firing 'Holding'.</param>
-        /// <param name="useCapture">Also receive the events that an element on the route already handled.</param>
-        public static IObservable<HoldingRoutedEventArgs> ObserveHolding(this UIElement element, bool isHandled = false, bool useCapture = false)
+        /// <param name="useCapture">Mark when firing 'Holding'.</param>
+        public static IObservable<HoldingRoutedEventArgs> ObserveHolding(this UIElement element, bool useCapture = false)
         {
-            // Each Holding event that passes through has Handled overwritten with isHandled. With
+            // Each Holding event that passes through has Handled overwritten with useCapture. With
             // the default false, this clears a true value set earlier on the route.
             return Observable.Do(Observable.FromEventPattern<HoldingEventHandler, HoldingRoutedEventArgs>(
                 eventHandler =>
                 {
-                    element.AddHandler(UIElement.HoldingEvent, eventHandler, useCapture);
+                    element.Holding += eventHandler;
                 },
                 eventHandler =>
                 {
-                    element.RemoveHandler(UIElement.HoldingEvent, eventHandler);
+                    element.Holding -= eventHandler;
                 },
                 element.GetDispatcherScheduler()).Select(ep => ep.EventArgs), args =>
                 {
                     // Runs before subscribers see the args, so they observe the Handled value
                     // already applied.
-                    args.Handled = isHandled;
+                    args.Handled = useCapture;
                 });
         }
 
@@ -47,24 +46,23 @@ namespace ApplicationFramework.Extensions
         /// </summary>
         /// <returns>The double tapped.</returns>
         /// <param name="element">Element.</param>
-        /// <param name="isHandled">Mark when firing 'DoubleTapped'.</param>
-        /// <param name="useCapture">Also receive the events that an element on the route already handled.</param>
-        public static IObservable<DoubleTappedRoutedEventArgs> ObserveDoubleTapped(this UIElement element, bool isHandled = false, bool useCapture = false)
+        /// <param name="useCapture">Mark when firing 'DoubleTapped'.</param>
+        public static IObservable<DoubleTappedRoutedEventArgs> ObserveDoubleTapped(this UIElement element, bool useCapture = false)
         {
-            // Same rule as ObserveHolding: Handled is forced to isHandled on every DoubleTapped
+            // Same rule as ObserveHolding: Handled is forced to useCapture on every DoubleTapped
             // event.
             return Observable.Do(Observable.FromEventPattern<DoubleTappedEventHandler, DoubleTappedRoutedEventArgs>(
                 eventHandler =>
                 {
-                    element.AddHandler(UIElement.DoubleTappedEvent, eventHandler, useCapture);
+                    element.DoubleTapped += eventHandler;
                 },
                 eventHandler =>
                 {
-                    element.RemoveHandler(UIElement.DoubleTappedEvent, eventHandler);
+                    element.DoubleTapped -= eventHandler;
                 },
                 element.GetDispatcherScheduler()).Select(ep => ep.EventArgs), args =>
                 {
-                    args.Handled = isHandled;
+                    args.Handled = useCapture;
                 });
         }
 
