@@ -73,7 +73,7 @@ namespace ApplicationFramework.Behaviors
             {
                 var isManipulated = false;
 
-                var viewChange = scrollViewer.ObserveViewChanged(FrameworkElementExtensions.UiEventSubscriptionsOptions.Default)
+                var viewChange = scrollViewer.ObserveViewChanged(Extensions.ControlOptions.Events.None)
                     .Throttle(ManipulationDelay)
                     .Subscribe(_ =>
                     {
