@@ -10,10 +10,6 @@ using System.Reactive.Disposables;
 using System.Reactive.Linq;
 
 using velneNex.Umbrella.Extensions;
-using velneNex.Umbrella.Extensions.Reactive;
-using velneNex.Umbrella.Extensions.Reflection;
-using velneNex.Umbrella.Extensions.Threading;
-using velneNex.Umbrella.Extensions.Threading.Tasks;
 using velneNex.Umbrella.Presentation.Light;
 using velneNex.Umbrella.Components.Search.Presentation;
 using velneNex.Umbrella.Components.Search;

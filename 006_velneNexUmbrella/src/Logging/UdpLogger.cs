@@ -9,7 +9,6 @@ using Windows.Storage.Streams;
 using System.Text;
 using System.Threading.Tasks;
 using velneNex.Umbrella.Logging;
-using velneNex.Umbrella.Reactive;
 
 namespace velneNex.Umbrella.Logging
 {

@@ -5,7 +5,6 @@ using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Observables;
 using velneNex.Umbrella.Presentation.Light;
 using velneNex.Umbrella.Presentation.Light.Extensions;
-using velneNex.Umbrella.Reactive;
 using System;
 using System.Collections.Generic;
 using System.Linq;
