@@ -378,6 +378,9 @@ namespace Solridex
             {
                 this.HookUnhandledException();
 
+                // View models follow their view's events (Loaded, ...), which the shell and the pages build on.
+                ViewModelBaseConfiguration.RaiseViewEventsDefault = true;
+
                 var coreContainer = new Container();
                 _coreContainer = coreContainer;
 

@@ -8,7 +8,8 @@ namespace velneNex.Umbrella.Services.Input
     {
         public static implicit operator int(BackButtonHandlerPriority priority)
         {
-            return priority._value;
+            // default(BackButtonHandlerPriority), which callers pass for the first place, is 0.
+            return priority == null ? 0 : priority._value;
         }
 
         public static implicit operator BackButtonHandlerPriority(int priority)

@@ -121,7 +121,6 @@ namespace Solridex.Business.Services
 			_solridexR2Provider = new SolridexR2Provider(repoProvider);
 			_linkProvider = new LibraryLinkProvider(repoProvider, authenticationService);
 			_syncService = new LibrarySyncService(Refresh);
-			_libraryPersister = GetLibraryPersister();
 		}
 
 		public IObservable<int> GetAndObserveLibraryDownloadPercent()
