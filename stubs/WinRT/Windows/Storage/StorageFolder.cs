@@ -26,8 +26,6 @@ namespace Windows.Storage
 
 		public string DisplayName => Name;
 
-		public DateTimeOffset DateCreated => new DateTimeOffset(Directory.GetCreationTimeUtc(_path), TimeSpan.Zero);
-
 		public static IAsyncOperation<StorageFolder> GetFolderFromPathAsync(string path)
 		{
 			if (path == null) throw new ArgumentNullException(nameof(path));
@@ -37,10 +35,6 @@ namespace Windows.Storage
 				return new StorageFolder(path);
 			}));
 		}
-
-		// ---- creating ----
-
-		public IAsyncOperation<StorageFile> CreateFileAsync(string desiredName) => CreateFileAsync(desiredName, CreationCollisionOption.FailIfExists);
 
 		public IAsyncOperation<StorageFile> CreateFileAsync(string desiredName, CreationCollisionOption options)
 		{

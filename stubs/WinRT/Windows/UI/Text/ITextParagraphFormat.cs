@@ -7,10 +7,6 @@ namespace Windows.UI.Text
 	{
 		float SpaceAfter { get; set; }
 
-		float SpaceBefore { get; set; }
-
-		void SetSpaceAfter(float value);
-
 		ITextParagraphFormat GetClone();
 	}
 }

@@ -28,11 +28,7 @@ namespace Windows.UI.Xaml
 
 		public DebugSettings DebugSettings { get; } = new DebugSettings();
 
-		public ApplicationTheme RequestedTheme { get; set; } = ApplicationTheme.Dark;
-
 		public event SuspendingEventHandler Suspending;
-
-		public event EventHandler<object> Resuming;
 
 		public event UnhandledExceptionEventHandler UnhandledException;
 
@@ -72,14 +68,6 @@ namespace Windows.UI.Xaml
 			}
 		}
 
-		/// <summary>Ends the app: the window closes and Start returns.</summary>
-		public void Exit()
-		{
-			var window = Window.Main;
-			if (window.Dispatcher.HasThreadAccess) window.Close();
-			else window.Dispatcher.Post(CoreDispatcherPriority.High, window.Close);
-		}
-
 		protected virtual void OnLaunched(LaunchActivatedEventArgs args)
 		{
 		}
@@ -93,10 +81,6 @@ namespace Windows.UI.Xaml
 		}
 
 		protected virtual void OnFileActivated(FileActivatedEventArgs args)
-		{
-		}
-
-		protected virtual void OnShareTargetActivated(ShareTargetActivatedEventArgs args)
 		{
 		}
 
@@ -127,7 +111,6 @@ namespace Windows.UI.Xaml
 				case LaunchActivatedEventArgs launch: OnLaunched(launch); break;
 				case SearchActivatedEventArgs search: OnSearchActivated(search); break;
 				case FileActivatedEventArgs file: OnFileActivated(file); break;
-				case ShareTargetActivatedEventArgs share: OnShareTargetActivated(share); break;
 				case FileOpenPickerActivatedEventArgs openPicker: OnFileOpenPickerActivated(openPicker); break;
 				case FileSavePickerActivatedEventArgs savePicker: OnFileSavePickerActivated(savePicker); break;
 				case CachedFileUpdaterActivatedEventArgs updater: OnCachedFileUpdaterActivated(updater); break;
@@ -149,8 +132,6 @@ namespace Windows.UI.Xaml
 			Suspending?.Invoke(this, new SuspendingEventArgs(operation));
 			operation.WaitForDeferrals(TimeSpan.FromSeconds(5));
 		}
-
-		internal void Resume() => Resuming?.Invoke(this, null);
 
 		/// <summary>Gives an error thrown on the UI thread to UnhandledException; unhandled ones are written to the error output.</summary>
 		internal static void ReportUnhandled(Exception exception)

@@ -15,16 +15,6 @@ namespace Windows.UI.Xaml
 			return target;
 		}
 
-		public static Rect Union(Rect target, Rect rect)
-		{
-			target.Union(rect);
-			return target;
-		}
-
 		public static Rect Empty => Rect.Empty;
-
-		public static Rect FromCoordinatesAndDimensions(float x, float y, float width, float height) => new Rect(x, y, width, height);
-
-		public static bool GetIsEmpty(Rect target) => target.IsEmpty;
 	}
 }

@@ -5,13 +5,10 @@ namespace Windows.UI.Xaml.Media
 {
 	public class FontFamily
 	{
-		public FontFamily(string familyName)
+		private FontFamily()
 		{
-			Source = familyName;
 		}
 
 		public string Source { get; }
-
-		public static FontFamily XamlAutoFontFamily { get; } = new FontFamily("Segoe UI");
 	}
 }
