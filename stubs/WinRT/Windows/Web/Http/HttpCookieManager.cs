@@ -7,11 +7,11 @@ namespace Windows.Web.Http
 {
 	/// <summary>
 	/// The app's cookies: one jar for the whole process, shared by every <see cref="Filters.HttpBaseProtocolFilter"/>,
-	/// as on the platform.
+	/// and kept on disk across runs (<see cref="CookieStore"/>), as on the platform.
 	/// </summary>
 	public sealed class HttpCookieManager
 	{
-		internal static readonly CookieContainer Jar = new CookieContainer();
+		internal static readonly CookieContainer Jar = CookieStore.Load();
 
 		internal HttpCookieManager()
 		{
@@ -32,7 +32,9 @@ namespace Windows.Web.Http
 			lock (Jar)
 			{
 				var stored = Find(cookie);
-				if (stored != null) stored.Expired = true;
+				if (stored == null) return;
+				stored.Expired = true;
+				CookieStore.Save(Jar);
 			}
 		}
 

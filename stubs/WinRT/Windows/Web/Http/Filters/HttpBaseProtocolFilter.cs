@@ -17,7 +17,8 @@ namespace Windows.Web.Http.Filters
 {
 	/// <summary>
 	/// The filter that talks to the network, over System.Net.Http: redirects, decompression, connection limit,
-	/// client certificate and ignorable server certificate errors as set, cookies from the process-wide jar.
+	/// client certificate and ignorable server certificate errors as set, cookies from the app's jar
+	/// (process-wide, kept on disk across runs).
 	/// As on the platform, connections are pooled for the whole process: filters with the same settings share one handler.
 	/// </summary>
 	public sealed class HttpBaseProtocolFilter : IHttpFilter
@@ -63,7 +64,7 @@ namespace Windows.Web.Http.Filters
 		/// <summary>Server certificate errors that do not fail a request (read when a request is sent).</summary>
 		public IList<ChainValidationResult> IgnorableServerCertificateErrors { get; }
 
-		/// <summary>The cookies of the app (one jar for the whole process).</summary>
+		/// <summary>The cookies of the app (one jar for the whole process, kept across runs).</summary>
 		public HttpCookieManager CookieManager { get; } = new HttpCookieManager();
 
 		public IAsyncOperationWithProgress<HttpResponseMessage, HttpProgress> SendRequestAsync(HttpRequestMessage request)
@@ -91,6 +92,8 @@ namespace Windows.Web.Http.Filters
 			}
 
 			var netResponse = await Invoker().SendAsync(net, ct).ConfigureAwait(false);
+			// The handler has put any cookies of the response (and of the redirects before it) in the jar.
+			CookieStore.Save(HttpCookieManager.Jar);
 			var response = new HttpResponseMessage((HttpStatusCode)(int)netResponse.StatusCode)
 			{
 				ReasonPhrase = netResponse.ReasonPhrase,
