@@ -132,7 +132,7 @@ namespace Solridex.Business.Services
         private void RemoveCookies()
         {
             var cookieManager = new HttpBaseProtocolFilter().CookieManager;
-            var solridexCookies = cookieManager.GetCookies(new Uri("https://www.storyreader.example"));
+            var solridexCookies = cookieManager.GetCookies(new Uri(System.Environment.GetEnvironmentVariable("SOLRIDEX_SERVER") ?? "https://www.storyreader.example"));
             foreach (var cookie in solridexCookies)
             {
                 cookieManager.DeleteCookie(cookie);
