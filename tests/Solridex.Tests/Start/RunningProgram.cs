@@ -1,0 +1,153 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Threading.Tasks;
+using CommonServiceLocator;
+using velneNex.Umbrella.Presentation.Light;
+using Solridex.Business.Contracts;
+using Solridex.Views;
+using Windows.ApplicationModel.Activation;
+using Windows.ApplicationModel.Core;
+using Windows.Foundation.Collections;
+using Windows.Storage;
+using Windows.UI.Core;
+using Windows.UI.Xaml;
+using Windows.UI.Xaml.Controls;
+using Windows.UI.Xaml.Media;
+using Xunit.Sdk;
+
+namespace Solridex.Tests.Start
+{
+	/// <summary>
+	/// The program, started once for the process as the host starts it: its Main on a thread of its
+	/// own (Application.Start runs the app on the stand-in's UI thread until the window closes),
+	/// against the story server and data folder that StoryHubServer names in SOLRIDEX_SERVER and
+	/// SOLRIDEX_DATA. What it shows is read on the UI thread: the page in the shell's
+	/// NavigationFrame that is visible (the pages it leaves are faded out, not removed).
+	/// </summary>
+	public sealed class RunningProgram : IDisposable
+	{
+		public static readonly TimeSpan Timeout = TimeSpan.FromSeconds(20);
+
+		private Thread _host;
+		private Task<(Page Page, object ViewModel)> _launch;
+		private Task _signIn;
+
+		/// <summary>Starts the program (once) and gives the first screen it shows.</summary>
+		public Task<(Page Page, object ViewModel)> Launch()
+		{
+			lock (this)
+			{
+				if (_launch == null)
+				{
+					_host = new Thread(() => App.Main(new string[0])) { IsBackground = true, Name = "Host" };
+					_host.Start();
+					_launch = WaitForPage<Page>();
+				}
+				return _launch;
+			}
+		}
+
+		/// <summary>
+		/// Signs a reader in (once) through the app's own authentication service, and waits for the
+		/// Discover that the launch asked for, which waited on the sign-in.
+		/// </summary>
+		public Task SignIn(string username, string password)
+		{
+			lock (this)
+			{
+				return _signIn ?? (_signIn = SignInCore(username, password));
+			}
+		}
+
+		private async Task SignInCore(string username, string password)
+		{
+			await Launch();
+			await (await Container()).GetInstance<IAuthenticationService>().Login(CancellationToken.None, username, password);
+			await WaitForPage<Solridex.Views.Pages.Discover.DiscoverPage>();
+		}
+
+		/// <summary>Waits until the one page shown is a <typeparamref name="TPage"/>; gives it with its DataContext.</summary>
+		public async Task<(Page Page, object ViewModel)> WaitForPage<TPage>() where TPage : Page
+		{
+			var deadline = DateTime.UtcNow + Timeout;
+			var shown = new (Page Page, object ViewModel)[0];
+			while (DateTime.UtcNow < deadline)
+			{
+				shown = await OnUiThread(() => ShownPages().Select(p => (p, p.DataContext)).ToArray());
+				if (shown.Length == 1 && shown[0].Page is TPage)
+				{
+					return shown[0];
+				}
+				await Task.Delay(100);
+			}
+			throw new XunitException(string.Format("{0} was not shown within {1} s; shown: [{2}]",
+				typeof(TPage).Name, Timeout.TotalSeconds, string.Join(", ", shown.Select(s => s.Page.GetType().Name))));
+		}
+
+		/// <summary>The main window's container, as the shell's view model holds it.</summary>
+		public Task<IServiceLocator> Container() =>
+			OnUiThread(() => ((ViewModelBase)((Shell)Window.Current.Content).DataContext).ServiceLocator);
+
+		/// <summary>
+		/// The host activates the app with the end of a file pick (no file picked) and the picker's
+		/// continuation data, as after the app was terminated while the picker ran. The stand-in's
+		/// FileOpenPicker reports a running app, for which Module.Init leaves the screen as it is,
+		/// and it has no public way to report another state: its own activation path
+		/// (Application.ActivateFromHost, to App.OnActivated on the UI thread) is reached here.
+		/// </summary>
+		public static void ContinueAfterFilePick(ValueSet continuationData)
+		{
+			var args = typeof(FileOpenPickerContinuationEventArgs)
+				.GetConstructors(BindingFlags.NonPublic | BindingFlags.Instance).Single()
+				.Invoke(new object[] { new StorageFile[0], continuationData, ApplicationExecutionState.Terminated });
+			typeof(Application)
+				.GetMethod("ActivateFromHost", BindingFlags.NonPublic | BindingFlags.Static)
+				.Invoke(null, new[] { args });
+		}
+
+		public static async Task<T> OnUiThread<T>(Func<T> read)
+		{
+			var result = default(T);
+			await CoreApplication.MainView.Dispatcher.RunAsync(CoreDispatcherPriority.Normal, () => result = read()).AsTask().WaitAsync(Timeout);
+			return result;
+		}
+
+		private static IEnumerable<Page> ShownPages()
+		{
+			var shell = Window.Current.Content as Shell;
+			return shell == null ? Enumerable.Empty<Page>() : ShownPages(shell.NavigationFrame);
+		}
+
+		private static IEnumerable<Page> ShownPages(DependencyObject element)
+		{
+			var ui = element as UIElement;
+			if (ui != null && (ui.Visibility != Visibility.Visible || ui.Opacity <= 0))
+			{
+				return Enumerable.Empty<Page>();
+			}
+			if (element is Page page)
+			{
+				return new[] { page };
+			}
+			return Enumerable.Range(0, VisualTreeHelper.GetChildrenCount(element))
+				.SelectMany(i => ShownPages(VisualTreeHelper.GetChild(element, i)))
+				.ToArray();
+		}
+
+		/// <summary>Closes the window (the UI thread ends), then signs out whoever the tests signed in.</summary>
+		public void Dispose()
+		{
+			if (_launch == null)
+			{
+				return;
+			}
+			var auth = _launch.IsCompletedSuccessfully ? Container().GetAwaiter().GetResult().GetInstance<IAuthenticationService>() : null;
+			OnUiThread(() => { Window.Current.Close(); return 0; }).GetAwaiter().GetResult();
+			_host.Join(Timeout);
+			auth?.Logout(CancellationToken.None).WaitAsync(Timeout).GetAwaiter().GetResult();
+		}
+	}
+}
