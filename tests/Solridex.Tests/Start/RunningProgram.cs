@@ -8,6 +8,7 @@ using CommonServiceLocator;
 using velneNex.Umbrella.Presentation.Light;
 using Solridex.Business.Contracts;
 using Solridex.Views;
+using Solridex.Views.Pages.Discover;
 using Windows.ApplicationModel.Activation;
 using Windows.ApplicationModel.Core;
 using Windows.Foundation.Collections;
@@ -66,7 +67,7 @@ namespace Solridex.Tests.Start
 		{
 			await Launch();
 			await (await Container()).GetInstance<IAuthenticationService>().Login(CancellationToken.None, username, password);
-			await WaitForPage<Solridex.Views.Pages.Discover.DiscoverPage>();
+			await WaitForPage<DiscoverPage>();
 		}
 
 		/// <summary>Waits until the one page shown is a <typeparamref name="TPage"/>; gives it with its DataContext.</summary>
