@@ -700,7 +700,7 @@ namespace Solridex.Business.Services
 
 			if (storyList != null)
 			{
-				await PersistLibrary(ct, user, new LibraryChangesData(), storyList.Select(x => x.Value).ToArray(), 0);
+				await PersistLibrary(ct, user, null, storyList.Select(x => x.Value).ToArray(), 0);
 			}
 		}
 
