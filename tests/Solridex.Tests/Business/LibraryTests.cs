@@ -1,0 +1,102 @@
+using System;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using velneNex.Umbrella.Patterns.IoC;
+using Solridex.Business.Contracts;
+using Solridex.Business.Entities;
+using Solridex.Business.Extensions;
+using Solridex.Business.Repositories;
+using Solridex.Tests.Framework;
+using Xunit;
+
+namespace Solridex.Tests.Business
+{
+	/// <summary>
+	/// The library job through the library service (as the library page, the story picker and the
+	/// "add to reading lists" page call it), for a new user whose server library already holds two
+	/// stories (added from another device): the start-up sync brings them in, a story added and one
+	/// removed on the device show in the library, sorted as the user chose.
+	/// </summary>
+	[Collection(ServerCollection.Name)]
+	public sealed class LibraryTests : IDisposable
+	{
+		private readonly Container _core;
+		private readonly CancellationToken _ct = CancellationToken.None;
+
+		public LibraryTests(StoryHubServer server)
+		{
+			_core = AppCore.Create();
+		}
+
+		public void Dispose()
+		{
+			Session.SignOut(_core);
+			_core.Dispose();
+		}
+
+		/// <summary>
+		/// Module.StartCoreServices starts the library's sync for the signed-in user; this waits
+		/// until it has persisted the library.
+		/// </summary>
+		private async Task<IDisposable> StartSync(ILibraryService library)
+		{
+			var sync = library.InitialSync();
+			for (var i = 0; i < 300 && !await library.GetIsLibraryPersisted(_ct); i++)
+			{
+				await Task.Delay(100);
+			}
+
+			return sync;
+		}
+
+		private async Task<(ILibraryService Library, IRepositoryProvider Server, string User)> SignUpWithServerLibrary(params string[] storyIds)
+		{
+			var user = await Session.SignUpNew(_core);
+			var server = _core.Resolve<IRepositoryProvider>();
+			await server.AddStoriesToLibrary(_ct, user, storyIds);
+			return (_core.Resolve<ILibraryService>(), server, user);
+		}
+
+		[Fact]
+		public async Task TheSyncedLibrary_TakesTheStoriesAddedAndRemovedOnTheDevice()
+		{
+			var (library, _, _) = await SignUpWithServerLibrary("101", "104");
+			using (await StartSync(library))
+			{
+				var synced = await library.GetStories(_ct);
+				await library.Add(_ct, await _core.Resolve<IStoryService>().GetStory(_ct, "102"));
+				var contains = await library.Contains(_ct, "102");
+				await library.Remove(_ct, synced.Single(s => s.Id == "104"));
+				await _core.Resolve<ISortService>().SetLibrarySortCategory(_ct, SortCategory.Title);
+				var sorted = await library.GetStories(_ct);
+				var found = await library.FindStories(_ct, "LANTERN");
+
+				Assert.Equal(new[] { "101", "104" }, synced.Select(s => s.Id).OrderBy(id => id));
+				Assert.True(contains);
+				Assert.Equal(new[] { "Letters to the Drowned Town", "The Lantern Keeper" }, sorted.Select(s => s.Title));
+				Assert.Equal("101", Assert.Single(found).Id);
+			}
+		}
+
+		[Fact(Skip = "Fault: a library refresh after the first sync fails. Once the stories' files are downloaded into LibraryStories, " +
+			"LibraryService.Refresh (LibraryService.cs:493) takes PersistLibraryFromStorage, which passes an empty LibraryChangesData " +
+			"(LibraryService.cs:703) to PersistLibrary, whose changes.Changes.Any() (LibraryService.6.cs:120) throws ArgumentNullException. " +
+			"(Run after another user's sync in the same process, the start-up sync already misses the server library: the sync token " +
+			"LastSyncSettingsKey and the LibraryStories folder are kept for the device, not per user.)")]
+		public async Task ARefresh_MergesAStoryAddedOnTheServer_WithOneRemovedOnTheDevice()
+		{
+			var (library, server, user) = await SignUpWithServerLibrary("101", "104");
+			using (await StartSync(library))
+			{
+				var synced = await library.GetStories(_ct);
+				await server.AddStoriesToLibrary(_ct, user, "103");
+				await library.Remove(_ct, synced.Single(s => s.Id == "104"));
+				await Task.Delay(2000);
+				await library.Refresh(_ct);
+
+				Assert.Equal(new[] { "101", "103" }, (await library.GetStories(_ct)).Select(s => s.Id).OrderBy(id => id));
+			}
+		}
+	}
+}
