@@ -5,6 +5,7 @@ using System.Reactive;
 using System.Threading;
 using System.Threading.Tasks;
 using velneNex.Umbrella.Patterns.IoC;
+using velneNex.Umbrella.Web.Query.Cache;
 using Solridex.Business.Contracts;
 using Solridex.Tests.Framework;
 using Xunit;
@@ -33,6 +34,18 @@ namespace Solridex.Tests.Business
 			_core.Dispose();
 		}
 
+		/// <summary>
+		/// The lists and list pages read again on a change under this policy
+		/// (ReadingListDetailsPageViewModel's refresh trigger), not from the query cache.
+		/// </summary>
+		private static async Task<T> Reread<T>(Func<Task<T>> read)
+		{
+			using (new QueryCacheTransaction(CachePolicy.DoNotUseCacheAndCacheResponse))
+			{
+				return await read();
+			}
+		}
+
 		[Fact]
 		public async Task AList_IsCreatedFilledRenamedEmptiedAndDeleted()
 		{
@@ -48,9 +61,9 @@ namespace Solridex.Tests.Business
 				var filled = await lists.GetStories(_ct, list.Id);
 				var mine = await lists.GetForCurrentUser(_ct);
 				await lists.DeleteStories(_ct, list.Id, "101");
-				var emptied = await lists.GetStories(_ct, list.Id);
+				var emptied = await Reread(() => lists.GetStories(_ct, list.Id));
 				await lists.Delete(_ct, list.Id);
-				var left = await lists.GetForCurrentUser(_ct);
+				var left = await Reread(() => lists.GetForCurrentUser(_ct));
 
 				Assert.Equal(new[] { "101", "104" }, filled.Stories.Select(s => s.Id).OrderBy(id => id));
 				Assert.Equal("Holiday reads", Assert.Single(mine.Lists).Name);
