@@ -16,7 +16,8 @@ namespace Solridex.Tests.Business
 	/// The library job through the library service (as the library page, the story picker and the
 	/// "add to reading lists" page call it), for a new user whose server library already holds two
 	/// stories (added from another device): the start-up sync brings them in, a story added and one
-	/// removed on the device show in the library, sorted as the user chose.
+	/// removed on the device show in the library, sorted as the user chose. The library's sync
+	/// state is kept for the device (see the skipped test), so only one test here syncs.
 	/// </summary>
 	[Collection(ServerCollection.Name)]
 	public sealed class LibraryTests : IDisposable

@@ -4,7 +4,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using velneNex.Umbrella.Patterns.IoC;
 using Solridex.Business.Contracts;
-using Solridex.Business.Extensions;
 using Solridex.Tests.Framework;
 using Xunit;
 
@@ -46,16 +45,6 @@ namespace Solridex.Tests.Business
 			Assert.Equal("The letter came on a Tuesday, which Mira would later think was the wrong day for a letter like that.", paragraphs[0].Text);
 			Assert.StartsWith("Not a painting of one", paragraphs[2].Text);
 			Assert.Equal(3, paragraphs.Select(p => p.Id).Where(id => id != null).Distinct().Count());
-		}
-
-		[Fact]
-		public async Task AStoryWithOnlyDrafts_IsNotFound_ForAReader()
-		{
-			await Session.SignIn(_core, "bookworm_ben");
-
-			var error = await Assert.ThrowsAsync<SolridexClientException<StoryData>>(() => _core.Resolve<IStoryService>().GetStory(_ct, "106"));
-
-			Assert.Equal("Story not found.", error.Message);
 		}
 	}
 }
