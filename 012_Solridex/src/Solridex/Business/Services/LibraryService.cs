@@ -461,7 +461,7 @@ namespace Solridex.Business.Services
 			// PerformLegacyStorageAdjustments gives null when there is no library folder yet (first
 			// run): there are no local files then.
 			var files = folder == null ? new StorageFile[0] : await folder.GetFilesAsync(CommonFileQuery.OrderByName);
-			var lastSyncSetting = _settingsService.GetSetting(LastSyncSettingsKey);
+			var lastSyncSetting = await _settingsService.GetValue<string>(LastSyncSettingsKey, () => (string)null).FirstAsync(ct);
 
 			var libraryStories = await _libraryPersister.Load(ct) ?? new StoryData[0];
 			var dictionaryLibrary = libraryStories.ToDictionary(x => x.Id);
