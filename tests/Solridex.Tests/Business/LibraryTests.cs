@@ -80,11 +80,9 @@ namespace Solridex.Tests.Business
 			}
 		}
 
-		[Fact(Skip = "Fault: a library refresh after the first sync fails. Once the stories' files are downloaded into LibraryStories, " +
-			"LibraryService.Refresh (LibraryService.cs:493) takes PersistLibraryFromStorage, which passes an empty LibraryChangesData " +
-			"(LibraryService.cs:703) to PersistLibrary, whose changes.Changes.Any() (LibraryService.6.cs:120) throws ArgumentNullException. " +
-			"(Run after another user's sync in the same process, the start-up sync already misses the server library: the sync token " +
-			"LastSyncSettingsKey and the LibraryStories folder are kept for the device, not per user.)")]
+		[Fact(Skip = "Open: after the first sync in a process, a second user's start-up sync misses the server library, because the sync " +
+			"token LastSyncSettingsKey and the LibraryStories folder are kept for the device, not per user (LibraryService.cs:41). " +
+			"The refresh's own fault (an empty LibraryChangesData passed to PersistLibrary, LibraryService.cs:703) is mended.")]
 		public async Task ARefresh_MergesAStoryAddedOnTheServer_WithOneRemovedOnTheDevice()
 		{
 			var (library, server, user) = await SignUpWithServerLibrary("101", "104");
