@@ -1,4 +1,5 @@
 using System;
+using System.Windows.Input;
 using CommonServiceLocator;
 using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Presentation.Messaging;
@@ -6,35 +7,39 @@ using velneNex.Umbrella.Services.Messaging;
 
 namespace velneNex.Umbrella.Presentation.Commands {
   internal partial class ConfirmationCommandDecorator {
+    public void Execute(object parameter) {
+      if (!CanExecute(parameter)) return;
+      Confirm(this, inner, parameter, _title, _message, showing => Showing = showing);
+    }
+
     /// <summary>
     /// Asks first: shows the title and message built from the parameter with OK and Cancel, and
     /// runs the inner command with the same parameter only when OK is pressed (and the inner
-    /// command can still run). Showing stays true until the prompt is closed.
+    /// command can still run). <paramref name="setShowing"/> is true until the prompt is closed.
+    /// Both confirmation decorators execute through it.
     /// </summary>
-    public void Execute(object parameter) {
-      if (!CanExecute(parameter)) return;
-
-      Showing = true;
+    internal static void Confirm(object owner, ICommand inner, object parameter, Func<object, string> title, Func<object, string> message, Action<bool> setShowing) {
+      setShowing(true);
       try {
         var serviceLocator = ServiceLocator.Current;
         serviceLocator
           .GetInstance<IAsyncMessagingService>()
-          .Show(serviceLocator, _title?.Invoke(parameter), _message?.Invoke(parameter), MessagingButton.Ok, MessagingButton.Cancel)
+          .Show(serviceLocator, title?.Invoke(parameter), message?.Invoke(parameter), MessagingButton.Ok, MessagingButton.Cancel)
           .Subscribe(
             result => {
-              Showing = false;
+              setShowing(false);
               if (result == MessagingButtonResult.Ok && inner.CanExecute(parameter)) {
                 inner.Execute(parameter);
               }
             },
             error => {
-              Showing = false;
-              this.Log().Error("The confirmation of the command failed", error);
+              setShowing(false);
+              owner.Log().Error("The confirmation of the command failed", error);
             });
       }
       catch (Exception error) {
-        Showing = false;
-        this.Log().Error("The confirmation of the command could not be shown", error);
+        setShowing(false);
+        owner.Log().Error("The confirmation of the command could not be shown", error);
       }
     }
   }
