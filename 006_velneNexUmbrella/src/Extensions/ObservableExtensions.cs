@@ -617,7 +617,7 @@ namespace velneNex.Umbrella.Extensions
 		{
 			var context = SynchronizationContext.Current;
 			var result = task.ToObservable();
-			return context == null ? result : result.ObserveOn(context);
+			return context == null ? result : result.ObserveOn(new SynchronizationContextScheduler(context));
 		}
 
 		/// <summary>
@@ -628,7 +628,7 @@ namespace velneNex.Umbrella.Extensions
 		{
 			var context = SynchronizationContext.Current;
 			var result = task.ToObservable();
-			return context == null ? result : result.ObserveOn(context);
+			return context == null ? result : result.ObserveOn(new SynchronizationContextScheduler(context));
 		}
 
 		#endregion

@@ -7,10 +7,12 @@ using Xunit;
 namespace Solridex.Tests.Framework
 {
 	/// <summary>
-	/// The tests that talk to the story-server stand-in share one server for the run.
+	/// The tests that talk to the story-server stand-in share one server for the run, and the
+	/// tests that go through the program's screens share one running program (the host is one a
+	/// process).
 	/// </summary>
 	[CollectionDefinition(Name)]
-	public class ServerCollection : ICollectionFixture<StoryHubServer>
+	public class ServerCollection : ICollectionFixture<StoryHubServer>, ICollectionFixture<Start.RunningProgram>
 	{
 		public const string Name = "StoryHub server";
 	}

@@ -19,7 +19,7 @@ namespace Solridex.Tests.Start
 	/// each page with the view model that the container creates and the presenter sets (issue 7).
 	/// </summary>
 	[Collection(ServerCollection.Name)]
-	public sealed class LaunchTests : IClassFixture<RunningProgram>
+	public sealed class LaunchTests
 	{
 		private readonly RunningProgram _program;
 

@@ -52,8 +52,9 @@ namespace Solridex.Tests.Start
 		}
 
 		/// <summary>
-		/// Signs a reader in (once) through the app's own authentication service, and waits for the
-		/// Discover that the launch asked for, which waited on the sign-in.
+		/// Signs a reader in (once) on the first screen, as a person does: the login form's fields,
+		/// then its Login command; waits for the Discover that the launch asked for, which waited on
+		/// the sign-in.
 		/// </summary>
 		public Task SignIn(string username, string password)
 		{
@@ -65,12 +66,15 @@ namespace Solridex.Tests.Start
 
 		private async Task SignInCore(string username, string password)
 		{
-			await Launch();
-			await (await Container()).GetInstance<IAuthenticationService>().Login(CancellationToken.None, username, password);
+			var first = await Launch();
+			var login = await Until(first.ViewModel, "LoginViewModel", v => v != null);
+			await Write(login, "Username", username);
+			await Write(login, "Password", password);
+			await Until(login, "Login", _ => Tap(login, "Login").GetAwaiter().GetResult());
 			await WaitForPage<DiscoverPage>();
 		}
 
-		/// <summary>Waits until the one page shown is a <typeparamref name="TPage"/>; gives it with its DataContext.</summary>
+		/// <summary>Waits until the top page shown is a <typeparamref name="TPage"/>; gives it with its DataContext.</summary>
 		public async Task<(Page Page, object ViewModel)> WaitForPage<TPage>() where TPage : Page
 		{
 			var deadline = DateTime.UtcNow + Timeout;
@@ -78,9 +82,9 @@ namespace Solridex.Tests.Start
 			while (DateTime.UtcNow < deadline)
 			{
 				shown = await OnUiThread(() => ShownPages().Select(p => (p, p.DataContext)).ToArray());
-				if (shown.Length == 1 && shown[0].Page is TPage)
+				if (shown.Length >= 1 && shown.Last().Page is TPage)
 				{
-					return shown[0];
+					return shown.Last();
 				}
 				await Task.Delay(100);
 			}
@@ -108,6 +112,73 @@ namespace Solridex.Tests.Start
 				.GetMethod("ActivateFromHost", BindingFlags.NonPublic | BindingFlags.Static)
 				.Invoke(null, new[] { args });
 		}
+
+		/// <summary>
+		/// Reads a binding path on the UI thread, as a XAML binding would: each segment is a dynamic
+		/// property of a view model (vm["X"]) or a CLR property.
+		/// </summary>
+		public static Task<object> Read(object root, string path) => OnUiThread(() => ReadPath(root, path));
+
+		private static object ReadPath(object value, string path)
+		{
+			foreach (var segment in path.Split('.', StringSplitOptions.RemoveEmptyEntries))
+			{
+				if (value == null)
+				{
+					return null;
+				}
+				value = value is ViewModelBase model
+					? model[segment]
+					: (value.GetType().GetProperty(segment, BindingFlags.Public | BindingFlags.Instance) ?? throw new XunitException(value.GetType().Name + " has no " + segment)).GetValue(value);
+			}
+			return value;
+		}
+
+		/// <summary>Reads a binding path until <paramref name="ok"/> holds; gives the value.</summary>
+		public static async Task<object> Until(object root, string path, Func<object, bool> ok)
+		{
+			var deadline = DateTime.UtcNow + Timeout;
+			object value = null;
+			while (DateTime.UtcNow < deadline)
+			{
+				value = await Read(root, path);
+				if (ok(value))
+				{
+					return value;
+				}
+				await Task.Delay(100);
+			}
+			throw new XunitException(path + " stayed " + (value ?? "null"));
+		}
+
+		/// <summary>A tap on a control bound to the command at <paramref name="path"/>; false when the command is disabled.</summary>
+		public static Task<bool> Tap(object root, string path, object parameter = null) => OnUiThread(() =>
+		{
+			var command = ReadPath(root, path) as System.Windows.Input.ICommand ?? throw new XunitException(path + " is not a command");
+			var can = command.CanExecute(parameter);
+			if (can)
+			{
+				command.Execute(parameter);
+			}
+			return can;
+		});
+
+		/// <summary>Sets a two-way bound value, as an edit in the view would.</summary>
+		public static Task Write(object root, string path, object value) => OnUiThread(() =>
+		{
+			var dot = path.LastIndexOf('.');
+			var target = dot < 0 ? root : ReadPath(root, path.Substring(0, dot));
+			var name = path.Substring(dot + 1);
+			if (target is ViewModelBase model)
+			{
+				model[name] = value;
+			}
+			else
+			{
+				target.GetType().GetProperty(name).SetValue(target, value);
+			}
+			return 0;
+		});
 
 		public static async Task<T> OnUiThread<T>(Func<T> read)
 		{
