@@ -53,7 +53,7 @@ namespace StoryHub
 			var o = new JsonObject
 			{
 				["username"] = u.Username,
-				["name"] = u.ShowName || self ? u.Name ?? "" : "",
+				["name"] = brief ? u.Username : u.ShowName || self ? u.Name ?? "" : "",
 				["fullname"] = u.Name ?? "",
 				["id"] = u.Id.ToString(),
 				["avatar"] = Avatar(r, u),

@@ -152,6 +152,7 @@ namespace ApplicationFramework.Extensions
                 // holds no encoded data.
                 await encoder.FlushAsync();
                 await memoryStream.FlushAsync().AsTask(ct);
+                memoryStream.Seek(0);
 
                 return await memoryStream.AsStreamForRead().ReadBytesAsync();
             }
