@@ -27,10 +27,11 @@ namespace velneNex.Umbrella.Observables
 		private bool _isDisposed;
 
 		/// <summary>
-		/// A subject that notifies on the producing thread and has no value until the first OnNext.
+		/// A subject that notifies on the producing thread and starts with default(T), so a
+		/// subscriber always gets a value at once.
 		/// </summary>
 		public ReplayOneSubject()
-			: this(null, ReplayOneSubjectMode.Default)
+			: this(null, default(T))
 		{
 		}
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Reactive.Concurrency;
 using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Observables;
 using Xunit;
@@ -15,7 +16,7 @@ namespace Solridex.Tests.Framework
 		[Fact]
 		public void ReplayOneSubject_gives_each_new_subscriber_the_latest_value_then_what_follows()
 		{
-			var subject = new ReplayOneSubject<string>();
+			var subject = new ReplayOneSubject<string>(Scheduler.Immediate);
 			var early = new List<string>();
 			subject.Subscribe(early.Add, _ => { });
 

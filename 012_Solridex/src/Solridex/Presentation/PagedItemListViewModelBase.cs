@@ -44,7 +44,7 @@ namespace Solridex.Presentation
         {
             // Replays only the most recent page, so the fetch always sees the last page loaded
             // without waiting for a new one.
-            _lastPagingResultObservable = new ReplayOneSubject<TPagedData>(Schedulers.Default).DisposeWith(Subscriptions);
+            _lastPagingResultObservable = new ReplayOneSubject<TPagedData>(Schedulers.Default, default(TPagedData)).DisposeWith(Subscriptions);
 
             _refreshAvvmStateSubject = new Subject<Unit>().DisposeWith(Subscriptions);
             _manualAvvmRefreshSubject = new Subject<Unit>().DisposeWith(Subscriptions);

@@ -35,9 +35,9 @@ namespace Solridex.Presentation.Content.News
 			.Create(parentedNotif => parentedNotif.Item.Content.Id, StringComparer.OrdinalIgnoreCase);
 
 		/// <summary>
-		/// Holds the newest notification currently in the list, by CreateDate.
-		/// GetMissingNotifications waits for a first value from it, so it only answers once a page
-		/// has been loaded.
+		/// Holds the newest notification currently in the list, by CreateDate; null until a page
+		/// with notifications has been loaded, and GetMissingNotifications then refreshes the whole
+		/// list.
 		/// </summary>
 		private readonly ReplayOneSubject<Notification> _mostRecentNotificationInListSubject;
 
