@@ -277,7 +277,7 @@ namespace StoryHub
 				o["latestReplies"] = Reply.Array(replies.TakeLast(3), x => new JsonObject
 				{
 					["id"] = x.Id, ["body"] = x.Body, ["createDate"] = Reply.Date(x.CreateDate), ["from"] = FromJson(r, FindUser(x.From)),
-					["numReplies"] = 0, ["isReply"] = true, ["parentId"] = m.Id, ["isOffensive"] = false,
+					["numReplies"] = 0, ["isReply"] = true, ["parentId"] = m.Id, ["isOffensive"] = 0,
 				});
 			return o;
 		}

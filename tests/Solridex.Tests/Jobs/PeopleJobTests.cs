@@ -1,16 +1,24 @@
 using System;
+using System.Collections;
 using System.IO;
+using System.Linq;
 using System.Net.Http;
+using System.Net.Http.Headers;
+using System.Text;
 using System.Text.Json.Nodes;
 using System.Threading;
 using System.Threading.Tasks;
 using CommonServiceLocator;
 using velneNex.Umbrella.Presentation.Activities.ViewActivities;
+using velneNex.Umbrella.Presentation.Light.Extensions;
 using Solridex.Business.Contracts;
 using Solridex.Presentation.Activities;
+using Solridex.Presentation.Content.Messages;
 using Solridex.Presentation.Pages.Profile;
 using Solridex.Tests.Framework;
 using Solridex.Tests.Start;
+using Solridex.Views.Pages.Discover;
+using Solridex.Views.Pages.Messages;
 using Solridex.Views.Pages.Profile;
 using Solridex.Views.Pages.Story;
 using Windows.Storage;
@@ -22,10 +30,10 @@ namespace Solridex.Tests.Jobs
 	/// The people jobs (profile, messages, news) through the running program, signed in as
 	/// clara_reads, each reached as the app reaches it (its activities controller), read and
 	/// tapped through the bound values of the page shown, and compared with a second read of the
-	/// story server where the job does.
+	/// story server where the job does. Each test ends back on Discover.
 	/// </summary>
 	[Collection(ServerCollection.Name)]
-	public sealed class PeopleJobTests
+	public sealed class PeopleJobTests : IAsyncLifetime
 	{
 		private static readonly HttpClient Http = new HttpClient();
 
@@ -37,6 +45,14 @@ namespace Solridex.Tests.Jobs
 		{
 			_server = server;
 			_program = program;
+		}
+
+		public Task InitializeAsync() => Task.CompletedTask;
+
+		public async Task DisposeAsync()
+		{
+			await (await SignedIn()).GetInstance<IViewActivitiesController>().ShowDiscover(_ct).WaitAsync(RunningProgram.Timeout);
+			await _program.WaitForPage<DiscoverPage>();
 		}
 
 		/// <summary>Issue 16.1: a story's user is read by its login ("name"), so one's own story is the current user's.</summary>
@@ -70,6 +86,24 @@ namespace Solridex.Tests.Jobs
 			Assert.NotEqual(before, await Avatar("clara_reads"));
 		}
 
+		/// <summary>Issue 16.2: a public thread with a reply reads again (a reply's isOffensive is a number).</summary>
+		[Fact]
+		public async Task PublicThread_WithAReply_ShowsTheMessageAndTheReply()
+		{
+			var container = await SignedIn();
+			var posted = await container.GetInstance<IProfileService>().PostPublicMessage(_ct, "dan_ink", "A thread to answer " + Guid.NewGuid().ToString("N"));
+			var id = posted.Id.ToString();
+			await container.GetInstance<IMessagesService>().PostReplyToPublicMessageThread(_ct, "An answer.", "dan_ink", id);
+
+			await container.GetInstance<IViewActivitiesController>().ShowPublicMessageThread(_ct, "dan_ink", id).WaitAsync(RunningProgram.Timeout);
+			var page = await _program.WaitForPage<PublicMessageThreadPage>();
+
+			var replies = await Items<ThreadMessageViewModel>(page.ViewModel, "Items", l => l.Length > 0);
+			var parent = (ThreadMessageViewModel)await RunningProgram.Until(page.ViewModel, "ParentMessage", v => v != null);
+			Assert.Equal(posted.Body, parent.Message.Body);
+			Assert.Equal(new[] { "An answer." }, replies.Select(r => r.Message.Body));
+		}
+
 		private async Task<IServiceLocator> SignedIn()
 		{
 			await _program.SignIn("clara_reads", "readwrite1");
@@ -86,6 +120,46 @@ namespace Solridex.Tests.Jobs
 		}
 
 		private async Task<string> Avatar(string username) =>
-			(string)JsonNode.Parse(await Http.GetStringAsync(_server.BaseUri + "/api/v3/users/" + username))["avatar"];
+			(string)(await Hub(HttpMethod.Get, "api/v3/users/" + username))["avatar"];
+
+		/// <summary>
+		/// The items of a paged list (an async value) once loaded and <paramref name="ok"/>, bound
+		/// as the view's presenter binds it (ViewInitialized) and read by index as a list view reads.
+		/// </summary>
+		private static async Task<T[]> Items<T>(object viewModel, string path, Func<T[], bool> ok)
+		{
+			var value = (IAsyncValueViewModel)await RunningProgram.Until(viewModel, path, v => v != null);
+			await RunningProgram.OnUiThread(() => { value.ViewInitialized(); return 0; });
+			var items = new T[0];
+			await Until(async () => ok(items = await RunningProgram.OnUiThread(() =>
+				((dynamic)value).CurrentFullState.ValueContext?.Value is IList list ? list.Cast<T>().ToArray() : new T[0])));
+			return items;
+		}
+
+		private static async Task Until(Func<Task<bool>> ok)
+		{
+			var deadline = DateTime.UtcNow + RunningProgram.Timeout;
+			while (!await ok())
+			{
+				Assert.True(DateTime.UtcNow < deadline, "the condition stayed false");
+				await Task.Delay(200);
+			}
+		}
+
+		/// <summary>A request to the story server as <paramref name="asUser"/> (a session of its own), or anonymous.</summary>
+		private async Task<JsonNode> Hub(HttpMethod method, string path, string asUser = null, string json = null)
+		{
+			var request = new HttpRequestMessage(method, _server.BaseUri + "/" + path);
+			if (asUser != null)
+			{
+				var session = await Http.PostAsync(_server.BaseUri + "/v4/sessions?type=solridex&password=readwrite1&username=" + asUser, null);
+				request.Headers.Authorization = new AuthenticationHeaderValue("Bearer", (string)JsonNode.Parse(await session.Content.ReadAsStringAsync())["token"]);
+			}
+			if (json != null)
+			{
+				request.Content = new StringContent(json, Encoding.UTF8, "application/json");
+			}
+			return JsonNode.Parse(await (await Http.SendAsync(request)).Content.ReadAsStringAsync());
+		}
 	}
 }
