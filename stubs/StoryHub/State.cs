@@ -156,7 +156,7 @@ namespace StoryHub
 
 		/// <summary>Events about the user: addressed to them, uploads and broadcasts by people they follow.</summary>
 		public IEnumerable<Event> NotificationsOf(User u) =>
-			Events.Where(e => !Same(e.Actor, u.Username) && !u.Ignoring.Contains(e.Actor ?? "")
+			Events.Where(e => !e.Private && !Same(e.Actor, u.Username) && !u.Ignoring.Contains(e.Actor ?? "")
 				&& (Same(e.Recipient, u.Username)
 					|| (e.Type == "Upload" && u.Following.Contains(e.Actor))
 					|| (e.Type == "Message" && e.Recipient == null && IsBroadcast(e) && u.Following.Contains(e.Actor))))

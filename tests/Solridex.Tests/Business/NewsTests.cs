@@ -66,7 +66,7 @@ namespace Solridex.Tests.Business
 				var markedAgain = await notifications.SafeMarkAllNotificationsAsRead(_ct, true);
 
 				await Session.SignIn(_core, reader);
-				await _core.Resolve<IMessagesService>().PostPrivateConversationMessage(_ct, writer, "Thanks for the follow-back?");
+				await _core.Resolve<IProfileService>().PostPublicMessage(_ct, writer, "Thanks for the follow-back?");
 				await Session.SignIn(_core, writer);
 				var since = await notifications.GetNotificationsSince(_ct, latestId);
 
@@ -78,6 +78,30 @@ namespace Solridex.Tests.Business
 			}
 
 			Assert.Equal(new[] { false, true, false }, hasUnread);
+		}
+
+		/// <summary>
+		/// The Notifications tab marks them read as it goes away, with the token of a view model
+		/// that is being disposed (issue 16.5): the mark still reaches the server and clears the count.
+		/// </summary>
+		[Fact]
+		public async Task MarkingRead_AsTheListGoesAway_ReachesTheServer()
+		{
+			var writer = await Session.SignUpNew(_core);
+			await Session.SignUpNew(_core);
+			await _core.Resolve<IProfileService>().FollowUser(_ct, writer);
+			await Session.SignIn(_core, writer);
+			var notifications = _core.Resolve<INotificationsService>();
+			await notifications.GetNotifications(_ct);
+
+			using (var goneAway = new CancellationTokenSource())
+			{
+				goneAway.Cancel();
+				await notifications.SafeMarkAllNotificationsAsRead(goneAway.Token, true);
+			}
+
+			Assert.Equal(0, await notifications.GetAndObserveUnreadNotificationsCount().FirstAsync());
+			Assert.Equal(0, (await notifications.GetNotifications(_ct)).UnreadTotal);
 		}
 	}
 }

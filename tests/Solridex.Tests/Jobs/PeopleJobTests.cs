@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Net.Http;
 using System.Net.Http.Headers;
+using System.Reactive.Linq;
 using System.Text;
 using System.Text.Json.Nodes;
 using System.Threading;
@@ -12,13 +13,16 @@ using CommonServiceLocator;
 using velneNex.Umbrella.Presentation.Activities.ViewActivities;
 using velneNex.Umbrella.Presentation.Light.Extensions;
 using Solridex.Business.Contracts;
+using Solridex.Business.Entities;
 using Solridex.Presentation.Activities;
 using Solridex.Presentation.Content.Messages;
+using Solridex.Presentation.Content.News;
 using Solridex.Presentation.Pages.Profile;
 using Solridex.Tests.Framework;
 using Solridex.Tests.Start;
 using Solridex.Views.Pages.Discover;
 using Solridex.Views.Pages.Messages;
+using Solridex.Views.Pages.News;
 using Solridex.Views.Pages.Profile;
 using Solridex.Views.Pages.Story;
 using Windows.Storage;
@@ -102,6 +106,32 @@ namespace Solridex.Tests.Jobs
 			var parent = (ThreadMessageViewModel)await RunningProgram.Until(page.ViewModel, "ParentMessage", v => v != null);
 			Assert.Equal(posted.Body, parent.Message.Body);
 			Assert.Equal(new[] { "An answer." }, replies.Select(r => r.Message.Body));
+		}
+
+		/// <summary>
+		/// Issue 16.5: the Notifications tab lists the board post (a private message is not a
+		/// notification), marks them read on the server as it shows them, and leaving it turns the
+		/// unread marker off.
+		/// </summary>
+		[Fact]
+		public async Task Notifications_ShownThenLeft_AreReadAndTheMarkerGoesOff()
+		{
+			var container = await SignedIn();
+			var body = "Ben was here " + Guid.NewGuid().ToString("N");
+			await Hub(HttpMethod.Post, "api/v3/users/bookworm_ben/inbox/clara_reads", "bookworm_ben", "{\"body\":\"A private word.\"}");
+			await Hub(HttpMethod.Post, "v4/users/clara_reads/messages", "bookworm_ben", "{\"message\":\"" + body + "\"}");
+
+			await container.GetInstance<IViewActivitiesController>().ShowNews(_ct).WaitAsync(RunningProgram.Timeout);
+			var page = await _program.WaitForPage<NewsPage>();
+			await RunningProgram.Write(page.ViewModel, "CurrentNewsItem", NewsMode.Notifications);
+			var items = await Items<ParentedNotificationItem>(page.ViewModel, "Notifications.Items", l => l.Any(i => i.Content.Data?.Message?.Body == body));
+			await Until(async () => (int)(await Hub(HttpMethod.Get, "api/v3/users/clara_reads/notifications", "clara_reads"))["unreadTotal"] == 0);
+
+			Assert.True(await RunningProgram.Tap(page.ViewModel, "NavigateBack"));
+			var notifications = container.GetInstance<INotificationsService>();
+			await Until(async () => await notifications.GetAndObserveUnreadNotificationsCount().FirstAsync() == 0);
+
+			Assert.DoesNotContain(items, i => i.Content.Data?.Message?.Body == "A private word.");
 		}
 
 		private async Task<IServiceLocator> SignedIn()

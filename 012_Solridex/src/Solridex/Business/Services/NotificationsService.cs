@@ -44,8 +44,15 @@ namespace Solridex.Business.Services
             var user = await _authenticationService.GetCurrentUser(ct);
             var token = await _settingsService.GetSessionToken(ct);
 
-            // The first page is always fresh: the list is refreshed by pulling it again.
-            return await _repositoryProvider.ExecuteNoCache(ct, (ct2, repository) => repository.GetNotifications(ct2, user.SafeUsername, token));
+            // The first page is always fresh: the list is refreshed by pulling it again. Its unread
+            // total is the current count.
+            var notifications = await _repositoryProvider.ExecuteNoCache(ct, (ct2, repository) => repository.GetNotifications(ct2, user.SafeUsername, token));
+            if (notifications != null)
+            {
+                _unreadNotificationsCount.OnNext(Math.Max(notifications.UnreadTotal, 0));
+            }
+
+            return notifications;
         }
 
         public async Task<NotificationsData[]> GetNotificationsSince(CancellationToken ct, string latestReceivedNotificationId)
@@ -112,14 +119,15 @@ namespace Solridex.Business.Services
             {
                 var hadUnreadNotifications = _unreadNotificationsCount.Value > 0;
 
-                var user = await _authenticationService.GetCurrentUser(ct);
+                // Not cancelled with the caller: the list marks them read as it goes away.
+                var user = await _authenticationService.GetCurrentUser(CancellationToken.None);
                 if (user == null)
                 {
                     return false;
                 }
 
-                var token = await _settingsService.GetSessionToken(ct);
-                var result = await _repositoryProvider.MarkNotificationsAsRead(ct, user.SafeUsername, token);
+                var token = await _settingsService.GetSessionToken(CancellationToken.None);
+                var result = await _repositoryProvider.MarkNotificationsAsRead(CancellationToken.None, user.SafeUsername, token);
                 if (result != null && result.IsError)
                 {
                     return false;
