@@ -5,6 +5,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using velneNex.Umbrella.Patterns.IoC;
 using velneNex.Umbrella.Patterns.Persistence;
+using velneNex.Umbrella.Web.Query.Cache;
 using Solridex.Business.Contracts;
 using Solridex.Business.Extensions;
 using Solridex.Business.Repositories;
@@ -93,6 +94,17 @@ namespace Solridex.Tests.Business
 			}
 
 			Assert.Equal("101", Assert.Single(tagged.Stories).Id);
+		}
+
+		/// <summary>Issue 13.4: the autocomplete reply is a bare JSON array, read by its own array wrapper.</summary>
+		[Fact]
+		public async Task QuickSearchResults_ReadTheAutocompleteArray()
+		{
+			using var fresh = new QueryCacheTransaction(CachePolicy.NoCache);
+
+			var results = await Search().GetQuickSearchResults(_ct, "lan");
+
+			Assert.Contains(results, r => r.Type == "story" && r.Value == "101" && r.Label == "The Lantern Keeper");
 		}
 
 		[Fact]

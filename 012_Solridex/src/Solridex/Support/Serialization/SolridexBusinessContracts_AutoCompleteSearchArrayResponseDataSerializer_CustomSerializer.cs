@@ -1,0 +1,47 @@
+using System;
+using System.CodeDom.Compiler;
+using Umbrella.Web.Serialization.Json;
+
+namespace Solridex.Support.Serialization
+{
+    [GeneratedCode("Umbrella", "2.1.0.8493")]
+    internal sealed class SolridexBusinessContracts_AutoCompleteSearchArrayResponseDataSerializer_CustomSerializer
+        : IStaticSerializer<global::Solridex.Business.Contracts.AutoCompleteSearchArrayResponseData>, IStaticSerializer
+    {
+        private static IStaticSerializer<global::Solridex.Business.Contracts.AutoCompleteSearchArrayResponseData> _instance;
+        private IStaticSerializerProvider _staticSerializers;
+        private ICustomTypeSerializer<global::Solridex.Business.Contracts.AutoCompleteSearchArrayResponseData> _serializer;
+
+        internal static IStaticSerializer<global::Solridex.Business.Contracts.AutoCompleteSearchArrayResponseData> Instance
+        {
+            get { return _instance ?? (_instance = new SolridexBusinessContracts_AutoCompleteSearchArrayResponseDataSerializer_CustomSerializer()); }
+        }
+
+        private SolridexBusinessContracts_AutoCompleteSearchArrayResponseDataSerializer_CustomSerializer()
+        {
+            _serializer = new global::Solridex.Business.Contracts.AutoCompleteSearchArrayResponseDataSerializer();
+            _staticSerializers = JsonStaticSerializer.Instance;
+            if (_staticSerializers == null) throw new InvalidOperationException("Static serializers are not initialized. You must use Solridex.Support.Serialization.JsonStaticSerializer for custom deserialization.");
+        }
+
+        void IStaticSerializer.Serialize(JsonWriter writer, object value)
+        {
+            _serializer.Write(writer, (global::Solridex.Business.Contracts.AutoCompleteSearchArrayResponseData)value, _staticSerializers);
+        }
+
+        void IStaticSerializer<global::Solridex.Business.Contracts.AutoCompleteSearchArrayResponseData>.Serialize(JsonWriter writer, global::Solridex.Business.Contracts.AutoCompleteSearchArrayResponseData value)
+        {
+            _serializer.Write(writer, value, _staticSerializers);
+        }
+
+        object IStaticSerializer.Deserialize(JsonReader reader, char firstChar, out char? overChar)
+        {
+            return _serializer.Read(reader, firstChar, out overChar, _staticSerializers);
+        }
+
+        global::Solridex.Business.Contracts.AutoCompleteSearchArrayResponseData IStaticSerializer<global::Solridex.Business.Contracts.AutoCompleteSearchArrayResponseData>.Deserialize(JsonReader reader, char firstChar, out char? overChar)
+        {
+            return _serializer.Read(reader, firstChar, out overChar, _staticSerializers);
+        }
+    }
+}
