@@ -40,8 +40,8 @@ namespace velneNex.Umbrella.Web.Query.Cache
 		Update = NoCache,
 		RefreshWhenTriggered = NoCache,
 
-		/// <summary>Only what the cache holds, however old, with no request to the source.</summary>
-		StaleNoRefresh = CacheOnly,
+		/// <summary>A cache entry if there is one, else the source; one answer, no refresh after it.</summary>
+		StaleNoRefresh = CacheThenRefresh,
 
 		/// <summary>A fresh cache entry if there is one, else the source.</summary>
 		MemoryElseDownload = CacheThenRefresh,

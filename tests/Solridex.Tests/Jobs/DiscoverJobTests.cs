@@ -1,0 +1,137 @@
+using System;
+using System.Collections;
+using System.Linq;
+using System.Net.Http;
+using System.Reflection;
+using System.Text.Json.Nodes;
+using System.Threading;
+using System.Threading.Tasks;
+using CommonServiceLocator;
+using velneNex.Umbrella.Components.Search.Presentation;
+using velneNex.Umbrella.Presentation.Activities.ViewActivities;
+using velneNex.Umbrella.Presentation.Light.Extensions;
+using ApplicationFramework.Presentation;
+using Solridex.Business;
+using Solridex.Business.Contracts;
+using Solridex.Business.Entities;
+using Solridex.Presentation.Activities;
+using Solridex.Presentation.Content.Search;
+using Solridex.Tests.Framework;
+using Solridex.Tests.Start;
+using Solridex.Views.Pages.Discover;
+using Windows.Phone.UI.Input;
+using Xunit;
+using Xunit.Sdk;
+
+namespace Solridex.Tests.Jobs
+{
+	/// <summary>
+	/// The discover jobs (issue 13) through the running program, signed in as clara_reads: the
+	/// category picker of the Discover shown at the root, and quick search, each compared with a
+	/// second read of the story server.
+	/// </summary>
+	[Collection(ServerCollection.Name)]
+	public sealed class DiscoverJobTests
+	{
+		private const string QuickSearchResults = "ViewModel_Components_Search_Component.ResultsViewModel";
+		private static readonly HttpClient Http = new HttpClient();
+
+		private readonly StoryHubServer _server;
+		private readonly RunningProgram _program;
+		private readonly CancellationToken _ct = CancellationToken.None;
+
+		public DiscoverJobTests(StoryHubServer server, RunningProgram program)
+		{
+			_server = server;
+			_program = program;
+		}
+
+		/// <summary>Issue 13.3 and 13.4: a typed term shows the server's autocomplete for it.</summary>
+		[Fact]
+		public async Task QuickSearch_ATerm_ShowsTheServersAutocomplete()
+		{
+			var container = await SignedIn();
+			var instance = await container.GetInstance<IViewActivitiesController>().ShowQuickSearch(_ct).WaitAsync(RunningProgram.Timeout);
+			var search = await instance.GetViewModel(_ct);
+			var server = JsonNode.Parse(await Http.GetStringAsync(_server.BaseUri + "/api/v3/autocomplete/mixed?term=lan")).AsArray().Select(x => (string)x["label"]);
+
+			await Bind(search, QuickSearchResults);
+			await RunningProgram.Write(search, "SearchTerm", "lan");
+			var shown = (SearchComponentResultsViewModel)await UntilValue(search, QuickSearchResults, v => (v as SearchComponentResultsViewModel)?.SearchTerm == "lan");
+			await RunningProgram.Tap(search, "DismissPopup");
+
+			Assert.Equal(server, shown.Results.Cast<QuickSearchResultViewModel>().Where(r => r.SearchType == QuickSearchResultType.AutoComplete).Select(r => r.Label));
+			Assert.Contains(shown.Results.Cast<QuickSearchResultViewModel>(), r => r.DocumentType == "story" && r.Value == "101");
+		}
+
+		private async Task<IServiceLocator> SignedIn()
+		{
+			await _program.SignIn("clara_reads", "readwrite1");
+			return await _program.Container();
+		}
+
+		private async Task<object> ShowDiscover()
+		{
+			var container = await SignedIn();
+			await container.GetInstance<IViewActivitiesController>().ShowDiscover(_ct).WaitAsync(RunningProgram.Timeout);
+			return (await _program.WaitForPage<DiscoverPage>()).ViewModel;
+		}
+
+		/// <summary>PickCategory, then a tap on the named category in the picker.</summary>
+		private async Task Pick(object discover, string name)
+		{
+			await RunningProgram.Until(discover, "PickCategory", _ => RunningProgram.Tap(discover, "PickCategory").GetAwaiter().GetResult());
+			var picker = (await _program.WaitForPage<DiscoverContextPickerPage>()).ViewModel;
+			await Bind(picker, "Items");
+			var groups = (IEnumerable)await UntilValue(picker, "Items", v => v != null);
+			var item = groups.Cast<IGrouping<string, SelectableItem<Category>>>().SelectMany(g => g).First(i => i.Item.Name == name);
+			Assert.True(await RunningProgram.Tap(picker, "ChangeCategory", item));
+			await _program.WaitForPage<DiscoverPage>();
+			await RunningProgram.Until(discover, "Category", c => (c as Category)?.Name == name);
+		}
+
+		/// <summary>A press of the phone's back button (the stand-in's event has no public raiser).</summary>
+		private static Task PressBack() => RunningProgram.OnUiThread(() =>
+		{
+			var pressed = (Delegate)typeof(HardwareButtons).GetField("BackPressed", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+			pressed?.DynamicInvoke(null, Activator.CreateInstance(typeof(BackPressedEventArgs), true));
+			return 0;
+		});
+
+		/// <summary>What an AsyncValuePresenter bound to the value does: tells it a view shows it.</summary>
+		private static async Task Bind(object vm, string path)
+		{
+			var value = (IAsyncValueViewModel)await RunningProgram.Until(vm, path, v => v is IAsyncValueViewModel);
+			await RunningProgram.OnUiThread(() => { value.ViewInitialized(); return 0; });
+		}
+
+		private static async Task<object> UntilValue(object vm, string path, Func<object, bool> ok)
+		{
+			var state = (AsyncValueState)await RunningProgram.Until(vm, path + ".CurrentFullState",
+				s => s is AsyncValueState a && a.State == AsyncValueDataState.ValuePresent && ok(a.ValueContext?.Value));
+			return state.ValueContext.Value;
+		}
+
+		private static async Task UntilSections(object discover, string[] titles)
+		{
+			await Bind(discover, "DiscoverSections.Items");
+			var deadline = DateTime.UtcNow + RunningProgram.Timeout;
+			string[] shown = null;
+			while (DateTime.UtcNow < deadline)
+			{
+				var state = (AsyncValueState)await RunningProgram.Read(discover, "DiscoverSections.Items.CurrentFullState");
+				shown = (state?.ValueContext?.Value as IEnumerable)?.Cast<object>()
+					.Select(s => ((DiscoverSectionData)s.GetType().GetProperty("Section").GetValue(s)).Title).ToArray();
+				if (state?.State == AsyncValueDataState.ValuePresent && shown.SequenceEqual(titles))
+				{
+					return;
+				}
+				await Task.Delay(100);
+			}
+			throw new XunitException(string.Format("sections [{0}], not [{1}]", string.Join(", ", shown ?? new string[0]), string.Join(", ", titles)));
+		}
+
+		private async Task<string[]> ServerTitles(string path) =>
+			JsonNode.Parse(await Http.GetStringAsync(_server.BaseUri + "/" + path)).AsArray().Select(s => (string)s["title"]).ToArray();
+	}
+}
