@@ -46,6 +46,22 @@ namespace Solridex.Tests.Jobs
 			_program = program;
 		}
 
+		/// <summary>Issue 13.6: a cancelled picker is no choice; the category stays and it can be picked again.</summary>
+		[Fact]
+		public async Task PickCategory_Cancelled_KeepsTheCategory_AndPicksAgain()
+		{
+			var discover = await ShowDiscover();
+
+			await RunningProgram.Until(discover, "PickCategory", _ => RunningProgram.Tap(discover, "PickCategory").GetAwaiter().GetResult());
+			var picker = await _program.WaitForPage<DiscoverContextPickerPage>();
+			Assert.True(await RunningProgram.Tap(picker.ViewModel, "CancelPicking"));
+			await _program.WaitForPage<DiscoverPage>();
+
+			Assert.Null(await RunningProgram.Read(discover, "Category"));
+			await Pick(discover, BusinessConstants.RootCategoryName);
+			await PressBack();
+		}
+
 		/// <summary>Issue 13.3 and 13.4: a typed term shows the server's autocomplete for it.</summary>
 		[Fact]
 		public async Task QuickSearch_ATerm_ShowsTheServersAutocomplete()

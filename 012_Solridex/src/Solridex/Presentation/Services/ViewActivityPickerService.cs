@@ -114,6 +114,10 @@ namespace Solridex.Presentation.Services
 				{
 					result = await instance.Context.Completion.GetResult(ct);
 				}
+				catch (TaskCanceledException)
+				{
+					// Stopped without a choice.
+				}
 				finally
 				{
 					Interlocked.CompareExchange(ref _current, null, controller);
