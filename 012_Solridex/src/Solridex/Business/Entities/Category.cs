@@ -67,21 +67,5 @@ namespace Solridex.Business.Entities
         public string NameEnglish { get; }
 
         public string[] Roles { get; }
-
-        /// <summary>
-        /// Whether both denote the same category: same group, and same id (categories) or same
-        /// name (tags), compared without regard to case. False when other is null.
-        /// </summary>
-        public bool SafeEquals(Category other)
-        {
-            if (other == null)
-            {
-                return false;
-            }
-
-            return string.Equals(Group, other.Group, StringComparison.OrdinalIgnoreCase)
-                && string.Equals(Id ?? string.Empty, other.Id ?? string.Empty, StringComparison.OrdinalIgnoreCase)
-                && (Id.HasValue() || string.Equals(Name, other.Name, StringComparison.OrdinalIgnoreCase));
-        }
     }
 }
