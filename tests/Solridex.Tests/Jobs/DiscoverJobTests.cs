@@ -46,6 +46,24 @@ namespace Solridex.Tests.Jobs
 			_program = program;
 		}
 
+		/// <summary>Issue 13.8: a category's sections, back to the root's, and the picker's Home gives the root's.</summary>
+		[Fact]
+		public async Task PickCategory_Romance_ThenBack_ThenHome_ShowTheirSections()
+		{
+			var discover = await ShowDiscover();
+			var root = await ServerTitles("v4/discover");
+
+			await Pick(discover, "Romance");
+			await UntilSections(discover, await ServerTitles("v4/discover/category/4"));
+			await PressBack();
+			await UntilSections(discover, root);
+			await Pick(discover, BusinessConstants.RootCategoryName);
+			await UntilSections(discover, root);
+			await PressBack();
+
+			Assert.Null(await RunningProgram.Until(discover, "Category", c => c == null));
+		}
+
 		/// <summary>Issue 13.6: a cancelled picker is no choice; the category stays and it can be picked again.</summary>
 		[Fact]
 		public async Task PickCategory_Cancelled_KeepsTheCategory_AndPicksAgain()

@@ -45,7 +45,7 @@ namespace Solridex.Presentation.Content.Discover
 			// without the skip every subscription would reload at once.
 			return categorySubject
 					.Skip(1) //ignore recently subscribed value
-					.Select(c => c?.Group == "BusinessCategories" || c?.Group == "TagCategories")
+					.Select(c => c == null || c.Group == "BusinessCategories" || c.Group == "TagCategories")
 					.WhereTrue()
 					.SelectUnit();
 		}
@@ -55,9 +55,9 @@ namespace Solridex.Presentation.Content.Discover
 			var category = await categoryObservable.FirstAsync(ct);
 			var discoverSections = new DiscoverSectionData[] { };
 
-			// A null category means all content, a category with an Id loads by category, and one
-			// without an Id is treated as a tag and loads by its name.
-			if (category == null)
+			// A null category or the root one means all content, a category with an Id loads by
+			// category, and one without an Id is treated as a tag and loads by its name.
+			if (category == null || category == Category.RootCategory)
 			{
 				discoverSections = await this.BusinessServices().Discover.GetSections(ct);
 			}
