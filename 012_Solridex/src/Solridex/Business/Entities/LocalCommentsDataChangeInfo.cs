@@ -14,18 +14,18 @@ namespace Solridex.Business.Entities
     {
         public LocalCommentsDataChangeInfo(CommentData[] added, string[] removedIds, CommentListType? targetList)
         {
-            this.Added = added;
-            this.Removed = removedIds;
+            this.Added = added ?? new CommentData[0];
+            this.Removed = removedIds ?? new string[0];
             this.TargetList = targetList;
         }
 
         /// <summary>
-        /// The comments added; null when none.
+        /// The comments added; empty when none.
         /// </summary>
         public CommentData[] Added { get; }
 
         /// <summary>
-        /// The ids of the comments removed; null when none.
+        /// The ids of the comments removed; empty when none.
         /// </summary>
         public string[] Removed { get; }
 

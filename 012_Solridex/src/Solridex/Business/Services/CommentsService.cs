@@ -192,7 +192,7 @@ namespace Solridex.Business.Services
                 await RemoveLocalReplyCountForComment(ct, commentToDelete.CommentId);
             }
             // Published after the count update has completed. Only the removed id is set; the
-            // added comments and the list type stay null.
+            // added comments are none and the list type stays null.
             _commentChangeInfo.OnNext(new LocalCommentsDataChangeInfo(null, new[] { commentToDelete.CommentId }, null));
         }
 
