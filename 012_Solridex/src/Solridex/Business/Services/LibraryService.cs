@@ -146,7 +146,7 @@ namespace Solridex.Business.Services
 
 		public async Task UpdateStoryReadingPosition(CancellationToken ct, ReadingPosition storyReadingPosition)
 		{
-			_readingPositionChanged.OnNext(storyReadingPosition);
+			await UpdateReadingPosition(ct, storyReadingPosition);
 		}
 
 		public async Task Add(CancellationToken ct, params StoryData[] stories)
