@@ -59,9 +59,7 @@ namespace Solridex.Tests.Jobs
 			await UntilSections(discover, root);
 			await Pick(discover, BusinessConstants.RootCategoryName);
 			await UntilSections(discover, root);
-			await PressBack();
-
-			Assert.Null(await RunningProgram.Until(discover, "Category", c => c == null));
+			await BackToRoot(discover);
 		}
 
 		/// <summary>Issue 13.6: a cancelled picker is no choice; the category stays and it can be picked again.</summary>
@@ -69,15 +67,16 @@ namespace Solridex.Tests.Jobs
 		public async Task PickCategory_Cancelled_KeepsTheCategory_AndPicksAgain()
 		{
 			var discover = await ShowDiscover();
+			var before = await RunningProgram.Read(discover, "Category");
 
 			await RunningProgram.Until(discover, "PickCategory", _ => RunningProgram.Tap(discover, "PickCategory").GetAwaiter().GetResult());
 			var picker = await _program.WaitForPage<DiscoverContextPickerPage>();
-			Assert.True(await RunningProgram.Tap(picker.ViewModel, "CancelPicking"));
+			await RunningProgram.Until(picker.ViewModel, "CancelPicking", _ => RunningProgram.Tap(picker.ViewModel, "CancelPicking").GetAwaiter().GetResult());
 			await _program.WaitForPage<DiscoverPage>();
 
-			Assert.Null(await RunningProgram.Read(discover, "Category"));
+			Assert.Same(before, await RunningProgram.Read(discover, "Category"));
 			await Pick(discover, BusinessConstants.RootCategoryName);
-			await PressBack();
+			await BackToRoot(discover);
 		}
 
 		/// <summary>Issue 13.3 and 13.4: a typed term shows the server's autocomplete for it.</summary>
@@ -119,9 +118,16 @@ namespace Solridex.Tests.Jobs
 			await Bind(picker, "Items");
 			var groups = (IEnumerable)await UntilValue(picker, "Items", v => v != null);
 			var item = groups.Cast<IGrouping<string, SelectableItem<Category>>>().SelectMany(g => g).First(i => i.Item.Name == name);
-			Assert.True(await RunningProgram.Tap(picker, "ChangeCategory", item));
+			await RunningProgram.Until(picker, "ChangeCategory", _ => RunningProgram.Tap(picker, "ChangeCategory", item).GetAwaiter().GetResult());
 			await _program.WaitForPage<DiscoverPage>();
 			await RunningProgram.Until(discover, "Category", c => (c as Category)?.Name == name);
+		}
+
+		/// <summary>Back from a picked category to the root Discover's (none).</summary>
+		private static async Task BackToRoot(object discover)
+		{
+			await PressBack();
+			await RunningProgram.Until(discover, "Category", c => c == null);
 		}
 
 		/// <summary>A press of the phone's back button (the stand-in's event has no public raiser).</summary>
