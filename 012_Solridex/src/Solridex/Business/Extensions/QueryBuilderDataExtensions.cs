@@ -67,11 +67,40 @@ namespace Solridex.Business.Extensions
 		/// current cache transaction or else the framework's default policy (entries stay fresh for
 		/// the server's max-age or Expires, else for CacheTimeToLive). Identical requests in
 		/// flight at the same time share one call. The cache entry is kept per
-		/// <paramref name="languageId"/>, for replies that depend on the user's language.
+		/// <paramref name="languageId"/>, for replies that depend on the user's language. Under
+		/// cache-and-refresh the source wins: its reply is returned (and cached), and the cached
+		/// reply answers only when the source gives none.
 		/// </summary>
 		public static async Task<T> ToCachedData<T>(this IQueryBuilder builder, CancellationToken ct, string languageId = null)
 			where T : ResponseBase
 		{
+			var policy = QueryCacheTransaction.Current?.Policy ?? CachePolicy.Inherit;
+			if ((policy == CachePolicy.Inherit ? QueryCacheExtensions.DefaultCachePolicy : policy) == CachePolicy.CacheAndRefresh)
+			{
+				// The query cache answers cache-and-refresh with the cached reply when it has one and
+				// only stores the fresh one, so the source is read here, and the cache after it fails.
+				try
+				{
+					using (new QueryCacheTransaction(CachePolicy.NoCache))
+					{
+						return await builder.ToCachedData<T>(ct, languageId);
+					}
+				}
+				catch (Exception e) when (!(e is SolridexClientException))
+				{
+					using (new QueryCacheTransaction(CachePolicy.CacheOnly))
+					{
+						var cached = await builder.ToCachedData<T>(ct, languageId);
+						if (cached != null)
+						{
+							return cached;
+						}
+					}
+
+					throw;
+				}
+			}
+
 			var query = builder.ToQuery();
 			var cachedQuery = new QueryCache(query, CacheTimeToLive, QueryCacheExtensions.DefaultCachePolicy);
 			if (languageId.HasValue())
