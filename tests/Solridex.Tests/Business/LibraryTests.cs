@@ -1,13 +1,21 @@
 using System;
+using System.IO;
 using System.Linq;
+using System.Reactive.Linq;
+using System.Reactive.Threading.Tasks;
 using System.Threading;
 using System.Threading.Tasks;
 using velneNex.Umbrella.Patterns.IoC;
+using velneNex.Umbrella.Services.BackgroundTransfer;
+using velneNex.Umbrella.Services.Contract.BackgroundTransfer;
+using velneNex.Umbrella.Services.Contract.Settings;
+using Solridex.Business;
 using Solridex.Business.Contracts;
 using Solridex.Business.Entities;
 using Solridex.Business.Extensions;
 using Solridex.Business.Repositories;
 using Solridex.Tests.Framework;
+using Windows.Storage;
 using Xunit;
 
 namespace Solridex.Tests.Business
@@ -16,8 +24,9 @@ namespace Solridex.Tests.Business
 	/// The library job through the library service (as the library page, the story picker and the
 	/// "add to reading lists" page call it), for a new user whose server library already holds two
 	/// stories (added from another device): the start-up sync brings them in, a story added and one
-	/// removed on the device show in the library, sorted as the user chose. The library's sync
-	/// state is kept for the device (see the skipped test), so only one test here syncs.
+	/// removed on the device show in the library, sorted as the user chose. Then the faults of
+	/// issue 14, each on a new user. The library's sync token is kept for the device, so a sync
+	/// here is a whole read or a read of the changes, whichever the tests before left.
 	/// </summary>
 	[Collection(ServerCollection.Name)]
 	public sealed class LibraryTests : IDisposable
@@ -43,13 +52,22 @@ namespace Solridex.Tests.Business
 		private async Task<IDisposable> StartSync(ILibraryService library)
 		{
 			var sync = library.InitialSync();
+			await Persisted(library);
+			return sync;
+		}
+
+		private async Task<bool> Persisted(ILibraryService library)
+		{
 			for (var i = 0; i < 300 && !await library.GetIsLibraryPersisted(_ct); i++)
 			{
 				await Task.Delay(100);
 			}
 
-			return sync;
+			return await library.GetIsLibraryPersisted(_ct);
 		}
+
+		private Task<StoryData[]> Stories(params string[] ids) =>
+			Task.WhenAll(ids.Select(id => _core.Resolve<IStoryService>().GetStory(_ct, id)));
 
 		private async Task<(ILibraryService Library, IRepositoryProvider Server, string User)> SignUpWithServerLibrary(params string[] storyIds)
 		{
@@ -80,9 +98,7 @@ namespace Solridex.Tests.Business
 			}
 		}
 
-		[Fact(Skip = "Open: after the first sync in a process, a second user's start-up sync misses the server library, because the sync " +
-			"token LastSyncSettingsKey and the LibraryStories folder are kept for the device, not per user (LibraryService.cs:41). " +
-			"The refresh's own fault (an empty LibraryChangesData passed to PersistLibrary, LibraryService.cs:703) is mended.")]
+		[Fact]
 		public async Task ARefresh_MergesAStoryAddedOnTheServer_WithOneRemovedOnTheDevice()
 		{
 			var (library, server, user) = await SignUpWithServerLibrary("101", "104");
@@ -96,6 +112,143 @@ namespace Solridex.Tests.Business
 
 				Assert.Equal(new[] { "101", "103" }, (await library.GetStories(_ct)).Select(s => s.Id).OrderBy(id => id));
 			}
+		}
+
+		/// <summary>
+		/// Issue 14.1: a launch with nobody signed in leaves the sync running, so the sign-up that
+		/// follows syncs the new reader's library.
+		/// </summary>
+		[Fact]
+		public async Task ASignUpAfterASignedOutStart_IsSynced()
+		{
+			Session.SignOut(_core);
+			var library = _core.Resolve<ILibraryService>();
+			using (library.InitialSync())
+			{
+				await Session.SignUpNew(_core);
+
+				Assert.True(await Persisted(library));
+			}
+		}
+
+		/// <summary>
+		/// Issues 14.2 and 14.3, Get started on a device that never synced: the new reader's empty
+		/// server library is persisted, and the three stories added then are announced to the
+		/// library's observers.
+		/// </summary>
+		[Fact]
+		public async Task AnEmptyServerLibrary_IsPersisted_AndTheStoriesAddedAreAnnounced()
+		{
+			await _core.Resolve<ISettingsService<string>>().ClearValue("LastSyncSettingsKey").FirstOrDefaultAsync();
+			await Session.SignUpNew(_core);
+			var library = _core.Resolve<ILibraryService>();
+			using (await StartSync(library))
+			{
+				var three = library.GetAndObserveLatestLibraryStories(observeSorting: false).FirstAsync(stories => stories.Length >= 3).ToTask();
+				await library.Add(_ct, await Stories("101", "102", "103"));
+
+				Assert.Equal(new[] { "101", "102", "103" }, (await three.WaitAsync(TimeSpan.FromSeconds(10))).Select(s => s.Id).OrderBy(id => id));
+			}
+		}
+
+		/// <summary>
+		/// Issue 14.4: the files the downloads leave in LibraryStories are not a library kept on the
+		/// device, so a refresh keeps the synced library.
+		/// </summary>
+		[Fact]
+		public async Task ARefresh_AfterADownload_KeepsTheLibrary()
+		{
+			var (library, _, _) = await SignUpWithServerLibrary("101");
+			using (await StartSync(library))
+			{
+				var downloads = await ApplicationData.Current.LocalFolder.CreateFolderAsync("LibraryStories", CreationCollisionOption.OpenIfExists);
+				var download = await downloads.CreateFileAsync(Guid.NewGuid().ToString("N"), CreationCollisionOption.FailIfExists);
+				try
+				{
+					await library.Refresh(_ct);
+
+					Assert.Equal(new[] { "101" }, (await library.GetStories(_ct)).Select(s => s.Id));
+				}
+				finally
+				{
+					await download.DeleteAsync();
+				}
+			}
+		}
+
+		/// <summary>
+		/// Issue 14.5: a cover kept beside the library is found by its name in the local folder.
+		/// </summary>
+		[Fact]
+		public async Task ACoverKeptBesideTheLibrary_IsTheLocalCover()
+		{
+			var story = (await Stories("101")).Single();
+			var folder = await ApplicationData.Current.LocalFolder.CreateFolderAsync(StoryConstants.LibraryFolderName, CreationCollisionOption.OpenIfExists);
+			var cover = await folder.CreateFileAsync("101_cover", CreationCollisionOption.ReplaceExisting);
+			try
+			{
+				Assert.Equal(cover.Path, await _core.Resolve<ILibraryService>().GetLocalCoverUrl(_ct, story));
+			}
+			finally
+			{
+				await folder.DeleteAsync();
+			}
+		}
+
+		/// <summary>
+		/// Issue 14.6: a refresh after one that found no change asks the server again, and takes
+		/// a story added there and one removed there.
+		/// </summary>
+		[Fact]
+		public async Task ARefresh_AfterOneWithoutChanges_TakesTheServersAdditionAndRemoval()
+		{
+			var (library, server, user) = await SignUpWithServerLibrary("101", "104");
+			using (await StartSync(library))
+			{
+				await library.Refresh(_ct);
+				await library.Refresh(_ct);
+				await server.AddStoriesToLibrary(_ct, user, "103");
+				await server.RemoveStoriesFromLibrary(_ct, user, "104");
+				await library.Refresh(_ct);
+
+				Assert.Equal(new[] { "101", "103" }, (await library.GetStories(_ct)).Select(s => s.Id).OrderBy(id => id));
+			}
+		}
+
+		/// <summary>
+		/// Issue 14.7: a story archived leaves the library for the archive, which lists it.
+		/// </summary>
+		[Fact]
+		public async Task AStoryArchived_IsListedInTheArchive()
+		{
+			var (library, _, _) = await SignUpWithServerLibrary("101", "104");
+			using (await StartSync(library))
+			{
+				await library.Archive(_ct, (await library.GetStories(_ct)).Single(s => s.Id == "104"));
+
+				Assert.Equal(new[] { "104" }, (await library.GetStoriesInArchive(_ct, 0, 10)).Select(s => s.Id));
+			}
+		}
+
+		/// <summary>
+		/// Issue 14.8: the first transfer queued on a new transfer service (a story file, as the
+		/// library queues it after the sync) is downloaded.
+		/// </summary>
+		[Fact]
+		public async Task TheFirstTransferQueued_IsDownloaded()
+		{
+			var story = (await Stories("101")).Single();
+			var target = Path.Combine(ApplicationData.Current.TemporaryFolder.Path, Guid.NewGuid().ToString("N"));
+			await _core.Resolve<IBackgroundTransferService>().Create(_ct, b => b
+				.SourceUri(story.Cover)
+				.DestinationUri(target)
+				.Method("GET")
+				.AddExtraData("StoryId", story.Id)
+				.AddExtraData("TransferType", "StoryFile"));
+
+			var synced = _core.Resolve<ILibraryService>().GetAndObserveIsSynced(story).FirstAsync(isSynced => isSynced).ToTask();
+
+			Assert.True(await synced.WaitAsync(TimeSpan.FromSeconds(10)));
 		}
 	}
 }

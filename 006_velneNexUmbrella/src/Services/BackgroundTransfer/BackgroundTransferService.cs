@@ -106,6 +106,10 @@ namespace velneNex.Umbrella.Services.BackgroundTransfer
 
 		internal async Task<IBackgroundTransferItemInternal> Enqueue(CancellationToken ct, IBackgroundTransferItemInternal item)
 		{
+			// The queue is built from storage before the new item is stored, or the first build
+			// would read the new item back as a transfer already queued under its id.
+			await _currentQueue.FirstAsync(ct);
+
 			var sourceUri = new Uri(item.SourceUri);
 			StorageFile destinationFile = null;
 

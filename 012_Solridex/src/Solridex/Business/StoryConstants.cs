@@ -6,9 +6,11 @@ namespace Solridex.Business
     public static class StoryConstants
     {
         /// <summary>
-        /// The folder the downloaded stories go to (one zip file per story, named by story id).
+        /// The library folder that earlier versions kept at the root of local storage (library
+        /// files and one zip file per story, named by story id); it moves under the user's folder,
+        /// where the storage service keeps a user's library under the same name.
         /// </summary>
-        public const string LibraryFolderName = "LibraryStories";
+        public const string LibraryFolderName = "LibraryData";
 
         /// <summary>
         /// The folder of the reading positions kept by earlier versions.

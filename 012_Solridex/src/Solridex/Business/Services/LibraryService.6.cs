@@ -109,6 +109,7 @@ namespace Solridex.Business.Services
 		/// <param name="ct">The CancellationToken.</param>
 		/// <param name="changes">The changelog(delta) for the library, if there is one.</param>
 		/// <param name="libraryStories">All stories in the library</param>
+#if LEGACY_LIBRARY_VARIANT // LibraryService.cs builds PersistLibrary, the copy its callers there are written for: it replaces the whole library with the stories given, whatever the change list (an empty one from the device's files or an empty server library)
 		private async Task PersistLibrary(CancellationToken ct, UserData user, LibraryChangesData changes, StoryData[] libraryStories, long lastLibrarySync)
 		{
 			// A non-null array always arrives from RefreshLibrary, so a null changes value always
@@ -145,6 +146,7 @@ namespace Solridex.Business.Services
 				}
 			}
 		}
+#endif
 
 		/// <summary>
 		/// Gets the last library synchronization time from the settings.

@@ -136,9 +136,10 @@ namespace Solridex.Business.Services
 				.DistinctUntilChanged(x => x?.Id ?? string.Empty, StringComparer.OrdinalIgnoreCase);
 
 			// A new user disposes the previous Update, cancelling its token, so two syncs never
-			// write through the persister at once.
+			// write through the persister at once. A sign-out only ends the previous sync: there
+			// is no storage folder without a user.
 			var sync = credentialsChanged
-				.SelectManyDisposePrevious((currentUser, ct) => Update(ct, currentUser));
+				.SelectManyDisposePrevious((currentUser, ct) => currentUser == null ? Task.CompletedTask : Update(ct, currentUser));
 
 			return sync.Subscribe(_ => { },
 				ex => this.Log().Error("Error trying to update library", ex));
@@ -164,7 +165,7 @@ namespace Solridex.Business.Services
 					dictionaryLibrary[story.Id] = story;
 				}
 
-				await _libraryPersister.Save(ct, dictionaryLibrary.Values.ToArray());
+				await _libraryPersister.ReplaceAllPersistedStories(ct, dictionaryLibrary.Values.ToArray());
 				_archiveChanged.OnNext(Unit.Default);
 			}
 		}
@@ -181,6 +182,8 @@ namespace Solridex.Business.Services
 		public async Task Archive(CancellationToken ct, params StoryData[] stories)
 		{
 			var user = _authenticationService.CurrentUser;
+
+			await _repoProvider.AddStoriesToArchive(ct, user.Username, stories.Select(x => x.Id).ToArray());
 
 			var local = await _libraryPersister.Load(ct);
 			if (local != null)
@@ -253,7 +256,7 @@ namespace Solridex.Business.Services
 		{
 			var user = _authenticationService.CurrentUser;
 
-			var stories = await _libraryPersister.Load(ct);
+			var stories = await GetArchive(ct, offset, limit);
 
 			if (stories == null)
 			{
@@ -280,9 +283,9 @@ namespace Solridex.Business.Services
 		public async Task<string> GetLocalCoverUrl(CancellationToken ct, StoryData story)
 		{
 			var localUrl = string.Empty;
-			// Builds an absolute path and passes it to TryGetFileAsync on the local folder; when
-			// no file is found, the remote cover url is returned instead.
-			var localCoverPath = Path.Combine(_storagePath, StoryConstants.LibraryFolderName, string.Format(LibraryCoverFormat, story.Id));
+			// Builds the path relative to the local folder and passes it to TryGetFileAsync on that
+			// folder; when no file is found, the remote cover url is returned instead.
+			var localCoverPath = Path.Combine(StoryConstants.LibraryFolderName, string.Format(LibraryCoverFormat, story.Id));
 			var folder = await StorageFolder.GetFolderFromPathAsync(_storagePath);
 
 			var coverFile = await folder.TryGetFileAsync(localCoverPath);
@@ -532,13 +535,13 @@ namespace Solridex.Business.Services
 
 				var hasChanges = false;
 
-				// Server changes for stories not present locally are skipped.
+				// Server changes for stories not present locally add them.
 				foreach (var change in changes.Updated)
 				{
 					StoryData existingStory;
 					if (!localLibraryDictionary.TryGetValue(change.Id, out existingStory))
 					{
-						continue;
+						localLibraryDictionary[change.Id] = change;
 					}
 					await PrefetchInMemoryLibraryIfRequired((current, total) => UpdateDownloadProgress(0, current, total), ct);
 					hasChanges = true;
@@ -554,10 +557,9 @@ namespace Solridex.Business.Services
 					hasChanges = true;
 				}
 
-				if (changes.Deleted.Any())
-				{
-					await _libraryPersister.Save(ct, localLibraryDictionary.Values.ToArray());
-				}
+				// The stories removed on the server leave the library, which is saved on every sync,
+				// so that added stories (and an empty library) are kept too.
+				await _libraryPersister.ReplaceAllPersistedStories(ct, localLibraryDictionary.Values.Where(story => !changes.Deleted.Contains(story.Id)).ToArray());
 
 				// The token advances only when at least one known story changed or moved its
 				// position; otherwise the same token is sent next time.
@@ -700,7 +702,7 @@ namespace Solridex.Business.Services
 
 			if (storyList != null)
 			{
-				await PersistLibrary(ct, user, null, storyList.Select(x => x.Value).ToArray(), 0);
+				await PersistLibrary(ct, user, new LibraryChangesData(), storyList.Select(x => x.Value).ToArray(), 0);
 			}
 		}
 
@@ -722,22 +724,20 @@ namespace Solridex.Business.Services
 			await PersistLibrary(ct, user, library.Convert(), library.Stories, 0);
 		}
 
-#if LEGACY_LIBRARY_VARIANT // LibraryService.6.cs builds PersistLibrary: it applies a change log in one persister transaction or replaces the whole library, and keeps the sync timestamp in the settings
 		private async Task PersistLibrary(CancellationToken ct, UserData user, LibraryChangesData changes, StoryData[] libraryStories, long lastLibrarySync)
 		{
 
 			var mergedStories = libraryStories.Select(x => x.Merge(user)).ToArray();
-			await _libraryPersister.Save(mergedStories);
+			await _libraryPersister.ReplaceAllPersistedStories(ct, mergedStories);
 			_archiveChanged.OnNext(Unit.Default);
 
 			// The stored sync token is always 0 here, so the next refresh with no local files
 			// takes the incremental path from 0.
-			_settingsService.SetSetting(LastSyncSettingsKey, lastLibrarySync.ToString());
+			await _settingsService.SetValue(LastSyncSettingsKey, lastLibrarySync.ToString()).FirstOrDefaultAsync();
 
 			// Downloads are queued on the background scheduler and are tied to this service's
 			// lifetime through _backgroundDisposable.
 			ScheduleAddToDownload(mergedStories);
 		}
-#endif
 	}
 }
