@@ -15,7 +15,8 @@ namespace Solridex.Tests.Business
 	/// <summary>
 	/// The reading lists job through the reading list service (as the reading list and "add to
 	/// reading lists" pages call it), for a new user: create a list, add stories, rename, read it
-	/// back, remove a story, delete the list; each change but the creation is announced.
+	/// back, remove a story, delete the list; each change is announced (the creation too, issue
+	/// 14.9, so that the new list shows where lists are listed).
 	/// </summary>
 	[Collection(ServerCollection.Name)]
 	public sealed class ReadingListTests : IDisposable
@@ -71,7 +72,7 @@ namespace Solridex.Tests.Business
 				Assert.Empty(left.Lists);
 			}
 
-			Assert.Equal(4, changes.Count);
+			Assert.Equal(5, changes.Count);
 		}
 	}
 }

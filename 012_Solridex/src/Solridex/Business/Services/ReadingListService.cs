@@ -18,7 +18,7 @@ namespace Solridex.Business.Services
 {
     /// <summary>
     /// Thin wrapper over the repository that adds a single change stream; every list-mutating call
-    /// except Create pushes a Unit to it.
+    /// pushes a Unit to it.
     /// </summary>
     public class ReadingListService : IReadingListService, IDisposable
     {
@@ -94,7 +94,11 @@ namespace Solridex.Business.Services
 
         public async Task<ReadingListData> Create(CancellationToken ct, string listName)
         {
-            return await _repositoryProvider.CreateReadingList(ct, listName);
+            var createdReadingList = await _repositoryProvider.CreateReadingList(ct, listName);
+
+            _readingListChanged.OnNext();
+
+            return createdReadingList;
         }
 
         public async Task<ReadingListOperationResultData> Delete(CancellationToken ct, string listId)
@@ -102,8 +106,7 @@ namespace Solridex.Business.Services
             var deleteListResult = await _repositoryProvider.DeleteReadingList(ct, listId);
 
             // Delete raises the change notification after the repository call succeeds, and so do
-            // add, rename and story removal; Create never does, so listeners are not told about a
-            // new list.
+            // create, add, rename and story removal.
             _readingListChanged.OnNext();
 
             return deleteListResult;
