@@ -12,6 +12,7 @@ using Solridex.Presentation.Content.Comments;
 using Solridex.Tests.Framework;
 using Solridex.Tests.Start;
 using Solridex.Views.Pages.Comments;
+using Windows.UI.Xaml.Controls;
 using Windows.UI.Xaml.Data;
 using Xunit;
 
@@ -63,6 +64,14 @@ namespace Solridex.Tests.Jobs
 			var server = await container.GetInstance<ICommentsService>().GetPartComments(_ct, part.Id.ToString());
 			Assert.DoesNotContain(server.Items, c => c.CommentId == target.Comment.CommentId);
 			Assert.Equal(before + 1, server.Items.Length);
+			await Back(page);
+		}
+
+		/// <summary>The page's back command, as its back button taps it; waits until the page below shows.</summary>
+		private async Task Back(object page)
+		{
+			await RunningProgram.Until(page, "NavigateBack", _ => RunningProgram.Tap(page, "NavigateBack").GetAwaiter().GetResult());
+			await Until(async () => (await _program.WaitForPage<Page>()).ViewModel, vm => vm != page);
 		}
 
 		/// <summary>
