@@ -31,6 +31,7 @@ namespace velneNex.Umbrella.Views.Services.ViewPresenters
 		private readonly Func<THost, Panel> _panelSelector;
 		private readonly IScheduler _stateScheduler;
 		private readonly SemaphoreSlim _hostGate = new SemaphoreSlim(1, 1);
+		private readonly SemaphoreSlim _viewsGate = new SemaphoreSlim(1, 1);
 		private readonly Subject<Unit> _childrenChanged = new Subject<Unit>();
 		private readonly List<Func<THost, IDisposable>> _behaviors = new List<Func<THost, IDisposable>>();
 		private readonly CompositeDisposable _behaviorsSubscriptions = new CompositeDisposable();
@@ -119,10 +120,28 @@ namespace velneNex.Umbrella.Views.Services.ViewPresenters
 				viewProvider,
 				GetAndObserveState,
 				dispatcher,
-				Add,
+				(ct2, view) => OneAtATime(ct2, () => Add(ct2, view)),
 				null,
 				null,
-				Remove);
+				(ct2, view) => OneAtATime(ct2, () => Remove(ct2, view)));
+		}
+
+		/// <summary>
+		/// Views come and go one after the other: a view removed while the one on top runs its
+		/// transition would otherwise leave the view below that transition's target uncovered but
+		/// never shown.
+		/// </summary>
+		private async Task OneAtATime(CancellationToken ct, Func<Task> change)
+		{
+			await _viewsGate.WaitAsync(ct);
+			try
+			{
+				await change();
+			}
+			finally
+			{
+				_viewsGate.Release();
+			}
 		}
 
 		private async Task<THost> GetHost(CancellationToken ct)

@@ -1,0 +1,66 @@
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using velneNex.Umbrella.Presentation.Activities.ViewActivities;
+using Solridex.Business.Contracts;
+using Solridex.Business.Entities;
+using Solridex.Presentation.Activities;
+using Solridex.Tests.Framework;
+using Solridex.Tests.Start;
+using Solridex.Views.Pages.Pickers;
+using Solridex.Views.Pages.StoryEdit;
+using Xunit;
+
+namespace Solridex.Tests.Jobs
+{
+	/// <summary>
+	/// The writing jobs on the running program, signed in as clara_reads, each on a story of her
+	/// own made for it.
+	/// </summary>
+	[Collection(ServerCollection.Name)]
+	public sealed class WritingJobTests
+	{
+		private readonly RunningProgram _program;
+		private readonly CancellationToken _ct = CancellationToken.None;
+
+		public WritingJobTests(StoryHubServer server, RunningProgram program)
+		{
+			_program = program;
+		}
+
+		/// <summary>
+		/// Publishing a part of a story whose details are incomplete (no tags): the
+		/// missing-information page comes first, a tag is added through its picker and saved, the
+		/// part is published and the story's page is shown again.
+		/// </summary>
+		[Fact]
+		public async Task WritingPublishPart_ThroughTheMissingInformationPage_BackOnTheStory()
+		{
+			await _program.SignIn("clara_reads", "readwrite1");
+			var container = await _program.Container();
+			var stories = container.GetInstance<IStoryService>();
+			var story = await stories.CreateStory(_ct, "Tide Tables", new SimpleCategory("3", "Fantasy"), "Untitled part", description: "A keeper counts the tides.", language: "1");
+			await container.GetInstance<IViewActivitiesController>().EditStory(_ct, story).WaitAsync(RunningProgram.Timeout);
+			var edit = (await _program.WaitForPage<EditStoryPage>()).ViewModel;
+
+			await RunningProgram.Tap(edit, "ShowEditPart", story.Parts[0]);
+			var part = (await _program.WaitForPage<EditStoryPartPage>()).ViewModel;
+			await RunningProgram.Write(part, "Text", @"{\rtf1\ansi\deff0 \pard The sea kept its own hours.\par}");
+			await RunningProgram.Write(part, "PlainText", "The sea kept its own hours.");
+			await RunningProgram.Until(part, "Publish", _ => RunningProgram.Tap(part, "Publish").GetAwaiter().GetResult());
+			var missing = (await _program.WaitForPage<EditStoryMissingInformationPage>()).ViewModel;
+			await RunningProgram.Tap(missing, "EditStoryTags");
+			var tags = (await _program.WaitForPage<StoryTagsPickerPage>()).ViewModel;
+			await RunningProgram.Write(tags, "Tag", "tides");
+			await RunningProgram.Until(tags, "Tags", t => ((object[])t)?.Length == 1);
+			await RunningProgram.Tap(tags, "CompletePicking");
+			await _program.WaitForPage<EditStoryMissingInformationPage>();
+			await RunningProgram.Until(missing, "SaveChanges", _ => RunningProgram.Tap(missing, "SaveChanges").GetAwaiter().GetResult());
+
+			Assert.Same(edit, (await _program.WaitForPage<EditStoryPage>()).ViewModel);
+			var published = await stories.GetUpdatedStory(_ct, story.Id);
+			Assert.Equal(new[] { "tides" }, published.Tags);
+			Assert.False(Assert.Single(published.Parts).IsDraft);
+		}
+	}
+}
