@@ -9,6 +9,7 @@ using Solridex.Tests.Framework;
 using Solridex.Tests.Start;
 using Solridex.Views.Pages.Pickers;
 using Solridex.Views.Pages.StoryEdit;
+using Windows.UI.Xaml.Controls;
 using Xunit;
 
 namespace Solridex.Tests.Jobs
@@ -26,6 +27,36 @@ namespace Solridex.Tests.Jobs
 		public WritingJobTests(StoryHubServer server, RunningProgram program)
 		{
 			_program = program;
+		}
+
+		/// <summary>
+		/// Writing a part: AddStoryPart opens a new draft part whose editor shows its command bar
+		/// (the app's page state, issue: PageStateServiceAdapter converted the view state itself,
+		/// not its name), and SavePart stores its title and text.
+		/// </summary>
+		[Fact]
+		public async Task WritingPart_ANewPartIsWrittenAndSaved()
+		{
+			await _program.SignIn("clara_reads", "readwrite1");
+			var container = await _program.Container();
+			var stories = container.GetInstance<IStoryService>();
+			var story = await stories.CreateStory(_ct, "Low Water", new SimpleCategory("3", "Fantasy"), "Untitled part", description: "What the ebb leaves.", language: "1");
+			await container.GetInstance<IViewActivitiesController>().EditStory(_ct, story).WaitAsync(RunningProgram.Timeout);
+			var edit = (await _program.WaitForPage<EditStoryPage>()).ViewModel;
+
+			await RunningProgram.Tap(edit, "AddStoryPart");
+			var part = (await _program.WaitForPage<EditStoryPartPage>()).ViewModel;
+			await RunningProgram.Until(part, "IsBottomCommandBarVisible", v => v is true);
+			await RunningProgram.Write(part, "Title", "The Mudflats");
+			await RunningProgram.Write(part, "Text", @"{\rtf1\ansi\deff0 \pard Boats lay on their sides.\par}");
+			await RunningProgram.Until(part, "SavePart", _ => RunningProgram.Tap(part, "SavePart").GetAwaiter().GetResult());
+			await RunningProgram.Until(part, "IsSaveSuccess", v => v is true);
+
+			var saved = (await stories.GetUpdatedStory(_ct, story.Id)).Parts.Last();
+			Assert.Equal("The Mudflats", saved.Title);
+			Assert.Contains("Boats lay on their sides.", (await stories.GetStoryPartText(_ct, saved.Id.ToString())).Text);
+			await RunningProgram.Tap(part, "NavigateBack");
+			await Leave(edit);
 		}
 
 		/// <summary>
@@ -61,6 +92,19 @@ namespace Solridex.Tests.Jobs
 			var published = await stories.GetUpdatedStory(_ct, story.Id);
 			Assert.Equal(new[] { "tides" }, published.Tags);
 			Assert.False(Assert.Single(published.Parts).IsDraft);
+			await Leave(edit);
+		}
+
+		/// <summary>Back from the story's page (shown again, nothing left to save) to the page the test found.</summary>
+		private async Task Leave(object edit)
+		{
+			await _program.WaitForPage<EditStoryPage>();
+			await RunningProgram.Until(edit, "NavigateBack", _ => RunningProgram.Tap(edit, "NavigateBack").GetAwaiter().GetResult());
+			for (var i = 0; (await _program.WaitForPage<Page>()).Page is EditStoryPage; i++)
+			{
+				Assert.True(i < 200, "the story's page stays");
+				await Task.Delay(100);
+			}
 		}
 	}
 }

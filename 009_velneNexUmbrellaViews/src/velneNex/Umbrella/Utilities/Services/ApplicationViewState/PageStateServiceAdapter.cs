@@ -19,14 +19,14 @@ namespace velneNex.Umbrella.Utilities.Services.ApplicationViewState
 		}
 
 		/// <summary>
-		/// Each emitted view state is converted to T through the Conversion extension, so T must be
-		/// a type that conversion supports.
+		/// The name of each emitted view state is converted to T through the Conversion extension,
+		/// so T must be a type that conversion supports.
 		/// </summary>
 		public IObservable<T> ObserveState()
 		{
 			return
 				_applicationViewStateService.ObserveCurrentViewState()
-					.Select(state => state.Conversion().To<T>());
+					.Select(state => state.Name.Conversion().To<T>());
 		}
 	}
 }
