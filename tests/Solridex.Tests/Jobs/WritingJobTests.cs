@@ -30,9 +30,9 @@ namespace Solridex.Tests.Jobs
 		}
 
 		/// <summary>
-		/// Writing a part: AddStoryPart opens a new draft part whose editor shows its command bar
-		/// (the app's page state, issue: PageStateServiceAdapter converted the view state itself,
-		/// not its name), and SavePart stores its title and text.
+		/// Writing a part: AddStoryPart opens a new draft part whose editor shows its bottom command
+		/// bar (it follows the page state, which the view state's name gives), and SavePart stores
+		/// the part's title and text.
 		/// </summary>
 		[Fact]
 		public async Task WritingPart_ANewPartIsWrittenAndSaved()
