@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Text.Json.Nodes;
 using System.Threading;
 using System.Threading.Tasks;
+using System.Windows.Input;
 using CommonServiceLocator;
 using velneNex.Umbrella.Components.Search.Presentation;
 using velneNex.Umbrella.Presentation.Activities.ViewActivities;
@@ -69,9 +70,9 @@ namespace Solridex.Tests.Jobs
 			var discover = await ShowDiscover();
 			var before = await RunningProgram.Read(discover, "Category");
 
-			await RunningProgram.Until(discover, "PickCategory", _ => RunningProgram.Tap(discover, "PickCategory").GetAwaiter().GetResult());
+			await TapWhenEnabled(discover, "PickCategory");
 			var picker = await _program.WaitForPage<DiscoverContextPickerPage>();
-			await RunningProgram.Until(picker.ViewModel, "CancelPicking", _ => RunningProgram.Tap(picker.ViewModel, "CancelPicking").GetAwaiter().GetResult());
+			await TapWhenEnabled(picker.ViewModel, "CancelPicking");
 			await _program.WaitForPage<DiscoverPage>();
 
 			Assert.Same(before, await RunningProgram.Read(discover, "Category"));
@@ -88,10 +89,19 @@ namespace Solridex.Tests.Jobs
 			var search = await instance.GetViewModel(_ct);
 			var server = JsonNode.Parse(await Http.GetStringAsync(_server.BaseUri + "/api/v3/autocomplete/mixed?term=lan")).AsArray().Select(x => (string)x["label"]);
 
-			await Bind(search, QuickSearchResults);
-			await RunningProgram.Write(search, "SearchTerm", "lan");
-			var shown = (SearchComponentResultsViewModel)await UntilValue(search, QuickSearchResults, v => (v as SearchComponentResultsViewModel)?.SearchTerm == "lan");
-			await RunningProgram.Tap(search, "DismissPopup");
+			SearchComponentResultsViewModel shown;
+			try
+			{
+				// The panel shows its first answer (for the empty term) before a person types.
+				await Bind(search, QuickSearchResults);
+				await RunningProgram.Until(search, QuickSearchResults + ".CurrentFullState", v => v is AsyncValueState a && (a.State == AsyncValueDataState.ValuePresent || a.State == AsyncValueDataState.Empty));
+				await RunningProgram.Write(search, "SearchTerm", "lan");
+				shown = (SearchComponentResultsViewModel)await UntilValue(search, QuickSearchResults, v => (v as SearchComponentResultsViewModel)?.SearchTerm == "lan");
+			}
+			finally
+			{
+				await RunningProgram.Tap(search, "DismissPopup");
+			}
 
 			Assert.Equal(server, shown.Results.Cast<QuickSearchResultViewModel>().Where(r => r.SearchType == QuickSearchResultType.AutoComplete).Select(r => r.Label));
 			Assert.Contains(shown.Results.Cast<QuickSearchResultViewModel>(), r => r.DocumentType == "story" && r.Value == "101");
@@ -113,15 +123,19 @@ namespace Solridex.Tests.Jobs
 		/// <summary>PickCategory, then a tap on the named category in the picker.</summary>
 		private async Task Pick(object discover, string name)
 		{
-			await RunningProgram.Until(discover, "PickCategory", _ => RunningProgram.Tap(discover, "PickCategory").GetAwaiter().GetResult());
+			await TapWhenEnabled(discover, "PickCategory");
 			var picker = (await _program.WaitForPage<DiscoverContextPickerPage>()).ViewModel;
 			await Bind(picker, "Items");
 			var groups = (IEnumerable)await UntilValue(picker, "Items", v => v != null);
 			var item = groups.Cast<IGrouping<string, SelectableItem<Category>>>().SelectMany(g => g).First(i => i.Item.Name == name);
-			await RunningProgram.Until(picker, "ChangeCategory", _ => RunningProgram.Tap(picker, "ChangeCategory", item).GetAwaiter().GetResult());
+			await TapWhenEnabled(picker, "ChangeCategory", item);
 			await _program.WaitForPage<DiscoverPage>();
 			await RunningProgram.Until(discover, "Category", c => (c as Category)?.Name == name);
 		}
+
+		/// <summary>A tap once the page has its command and the command is enabled.</summary>
+		private static Task TapWhenEnabled(object vm, string command, object parameter = null) =>
+			RunningProgram.Until(vm, command, c => c is ICommand && RunningProgram.Tap(vm, command, parameter).GetAwaiter().GetResult());
 
 		/// <summary>Back from a picked category to the root Discover's (none).</summary>
 		private static async Task BackToRoot(object discover)
