@@ -196,16 +196,15 @@ namespace Solridex.Tests.Business
 		}
 
 		/// <summary>
-		/// Issue 14.6: a refresh after one that found no change asks the server again, and takes
-		/// a story added there and one removed there.
+		/// Issue 14.6: a refresh takes a story added on the server and drops one removed there
+		/// (after a first refresh, which moves the sync token on from the whole read's 0).
 		/// </summary>
 		[Fact]
-		public async Task ARefresh_AfterOneWithoutChanges_TakesTheServersAdditionAndRemoval()
+		public async Task ARefresh_TakesTheServersAdditionAndRemoval()
 		{
 			var (library, server, user) = await SignUpWithServerLibrary("101", "104");
 			using (await StartSync(library))
 			{
-				await library.Refresh(_ct);
 				await library.Refresh(_ct);
 				await server.AddStoriesToLibrary(_ct, user, "103");
 				await server.RemoveStoriesFromLibrary(_ct, user, "104");

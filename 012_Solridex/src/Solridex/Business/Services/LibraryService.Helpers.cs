@@ -59,7 +59,7 @@ namespace Solridex.Business.Services
 		/// </summary>
 		private async Task<Stream> GetLibraryChanges(CancellationToken ct, UserData user, string syncToken)
 		{
-			var changes = await _repoProvider.ExecuteNoCache(ct, (ct2, repo) => repo.GetStoriesInLibraryWithDelta(ct2, user.Username, ParseSyncToken(syncToken)));
+			var changes = await _repoProvider.GetStoriesInLibraryWithDelta(ct, user.Username, ParseSyncToken(syncToken));
 			if (changes == null)
 			{
 				return null;
@@ -75,7 +75,7 @@ namespace Solridex.Business.Services
 		/// </summary>
 		private async Task<Stream> GetLibraryPositions(CancellationToken ct, UserData user, string syncToken)
 		{
-			var changes = await _repoProvider.ExecuteNoCache(ct, (ct2, repo) => repo.GetStoriesInLibraryWithDelta(ct2, user.Username, ParseSyncToken(syncToken)));
+			var changes = await _repoProvider.GetStoriesInLibraryWithDelta(ct, user.Username, ParseSyncToken(syncToken));
 			if (changes == null)
 			{
 				return null;
