@@ -46,5 +46,30 @@ namespace Solridex.Tests.Business
 			Assert.StartsWith("Not a painting of one", paragraphs[2].Text);
 			Assert.Equal(3, paragraphs.Select(p => p.Id).Where(id => id != null).Distinct().Count());
 		}
+
+		/// <summary>
+		/// The part the reader saves (a part picked, a page read) is kept as the library story's
+		/// reading position, for reading on without the server.
+		/// </summary>
+		[Fact]
+		public async Task ReadingProgress_IsKeptAsTheLibraryStorysPosition()
+		{
+			await Session.SignUpNew(_core);
+			var library = _core.Resolve<ILibraryService>();
+			var story = _core.Resolve<IStoryService>();
+			using (library.InitialSync())
+			{
+				for (var i = 0; i < 300 && !await library.GetIsLibraryPersisted(_ct); i++)
+				{
+					await Task.Delay(100);
+				}
+				await library.Add(_ct, await story.GetStory(_ct, "103"));
+
+				await story.SetReadingProgress(_ct, "103", 1022, 0.5);
+
+				var kept = (await library.GetStory(_ct, "103")).ReadingPosition;
+				Assert.Equal(new object[] { 1022, 0.5 }, new object[] { kept?.PartId, kept?.Position });
+			}
+		}
 	}
 }

@@ -9,9 +9,11 @@ using velneNex.Umbrella.Presentation.Light.Extensions;
 using Solridex.Business.Contracts;
 using Solridex.Presentation.Activities;
 using Solridex.Presentation.Content.Comments;
+using Solridex.Presentation.Content.Story;
 using Solridex.Tests.Framework;
 using Solridex.Tests.Start;
 using Solridex.Views.Pages.Comments;
+using Solridex.Views.Pages.Story;
 using Windows.UI.Xaml.Controls;
 using Windows.UI.Xaml.Data;
 using Xunit;
@@ -65,6 +67,37 @@ namespace Solridex.Tests.Jobs
 			Assert.DoesNotContain(server.Items, c => c.CommentId == target.Comment.CommentId);
 			Assert.Equal(before + 1, server.Items.Length);
 			await Back(page);
+		}
+
+		/// <summary>
+		/// jumptopart: in the reader, a part picked in the part picker is the part read, and the
+		/// library's reading position names it.
+		/// </summary>
+		[Fact]
+		public async Task JumpToPart_ReadsThePickedPart_AndTheLibraryKeepsIt()
+		{
+			await _program.SignIn("clara_reads", "readwrite1");
+			var container = await _program.Container();
+			var library = container.GetInstance<ILibraryService>();
+			var story = await container.GetInstance<IStoryService>().GetStory(_ct, "103");
+			// The story is in clara's library (seed); the device's library may have been synced
+			// for another user before (its sync token is kept for the device), so it is put there.
+			await Until(() => library.GetIsLibraryPersisted(_ct), persisted => persisted);
+			await library.Add(_ct, story);
+			await container.GetInstance<IViewActivitiesController>().ShowStoryReading(_ct, story).WaitAsync(RunningProgram.Timeout);
+			var reader = (await _program.WaitForPage<StoryReadingPage>()).ViewModel;
+			await Shown(reader, "Items");
+
+			await RunningProgram.Tap(reader, "PickPart");
+			var picker = (await _program.WaitForPage<StoryPartPickerPage>()).ViewModel;
+			var parts = ((IEnumerable)await RunningProgram.Read(picker, "Parts")).Cast<PartData>().ToList();
+			await RunningProgram.Tap(picker, "Pick", parts[1]);
+
+			await Until(async () => (await RunningProgram.Read(reader, "SelectedPart") as StoryPartItemViewModel)?.Part.Id, id => id == parts[1].Id);
+			var kept = await Until(() => library.GetStory(_ct, "103"), s => s.ReadingPosition?.PartId == parts[1].Id);
+			Assert.Equal(new[] { 1021, 1022 }, parts.Select(p => p.Id));
+			Assert.Equal(0, kept.ReadingPosition.Position);
+			await Back(reader);
 		}
 
 		/// <summary>The page's back command, as its back button taps it; waits until the page below shows.</summary>
