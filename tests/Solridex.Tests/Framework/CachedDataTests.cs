@@ -61,7 +61,8 @@ namespace Solridex.Tests.Framework
 
 		/// <summary>
 		/// Waits until the query cache holds <paramref name="username"/>: a reply is written to the
-		/// cache in the background, after it is handed on.
+		/// cache in the background, after it is handed on. A read while the entry is rewritten can
+		/// find it empty (see DiscoverTests.CachedReplies_ReadAgain_StayReadable), and is tried again.
 		/// </summary>
 		private static async Task Cached(Func<Task<UserData>> read, string username)
 		{
@@ -69,9 +70,15 @@ namespace Solridex.Tests.Framework
 			{
 				using (new QueryCacheTransaction(CachePolicy.CacheOnly))
 				{
-					if ((await read())?.Username == username)
+					try
 					{
-						return;
+						if ((await read())?.Username == username)
+						{
+							return;
+						}
+					}
+					catch (FormatException)
+					{
 					}
 				}
 
