@@ -44,7 +44,7 @@ namespace Solridex.Tests.Business
 		public async Task Sections_LeadToTheirStoriesAndWriters()
 		{
 			await Session.SignIn(_core, "clara_reads");
-			// Read from the server, not from the query cache: see CachedReplies_ReadAgain_StayReadable.
+			// Read from the server, not from the query cache.
 			using var fresh = new QueryCacheTransaction(CachePolicy.NoCache);
 			var discover = _core.Resolve<IDiscoverService>();
 
@@ -78,19 +78,28 @@ namespace Solridex.Tests.Business
 			Assert.Contains(english, s => s.Id == "101");
 		}
 
-		[Fact(Skip = "Fault: a cached reply read while the cache rewrites it reads empty. Under the default policy (CacheAndRefresh) each read " +
-			"answers from the cache and refreshes the entry; HashedIsoStoreCache.WriteStream truncates the entry's file in place " +
-			"(CreateFileAsync ReplaceExisting, 006_velneNexUmbrella/src/Web/Cache/HashedIsoStoreCache.cs:405) before writing it, and a " +
-			"GetStream (same file, :304) in between reads 0 bytes: ArrayResponseDataSerializer throws 'Cannot deserialize current input' " +
-			"GetSections gives null, or LanguagesService.GetCurrentLanguage (LanguagesService.cs:85) gets no languages. Fails in most runs.")]
-		public async Task CachedReplies_ReadAgain_StayReadable()
+		/// <summary>
+		/// A cached reply read while a refresh rewrites its entry gives the reply, not an empty
+		/// entry (HashedIsoStoreCache.WriteStream replaces the entry on commit).
+		/// </summary>
+		[Fact]
+		public async Task CachedReplies_ReadWhileRewritten_StayReadable()
 		{
 			await Session.SignIn(_core, "clara_reads");
 			var discover = _core.Resolve<IDiscoverService>();
-
-			for (var i = 0; i < 200; i++)
+			Func<CachePolicy, Task<int>> read = async policy =>
 			{
-				Assert.Equal(8, (await discover.GetSections(_ct)).Length);
+				using (new QueryCacheTransaction(policy))
+				{
+					return (await discover.GetSections(_ct)).Length;
+				}
+			};
+			await read(CachePolicy.NoCache);
+
+			for (var i = 0; i < 100; i++)
+			{
+				var counts = await Task.WhenAll(Task.Run(() => read(CachePolicy.NoCache)), Task.Run(() => read(CachePolicy.CacheOnly)));
+				Assert.Equal(new[] { 8, 8 }, counts);
 			}
 		}
 	}

@@ -61,8 +61,7 @@ namespace Solridex.Tests.Framework
 
 		/// <summary>
 		/// Waits until the query cache holds <paramref name="username"/>: a reply is written to the
-		/// cache in the background, after it is handed on. A read while the entry is rewritten can
-		/// find it empty (see DiscoverTests.CachedReplies_ReadAgain_StayReadable), and is tried again.
+		/// cache in the background, after it is handed on.
 		/// </summary>
 		private static async Task Cached(Func<Task<UserData>> read, string username)
 		{
@@ -70,15 +69,9 @@ namespace Solridex.Tests.Framework
 			{
 				using (new QueryCacheTransaction(CachePolicy.CacheOnly))
 				{
-					try
+					if ((await read())?.Username == username)
 					{
-						if ((await read())?.Username == username)
-						{
-							return;
-						}
-					}
-					catch (FormatException)
-					{
+						return;
 					}
 				}
 

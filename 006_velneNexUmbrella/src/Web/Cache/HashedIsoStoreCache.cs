@@ -402,9 +402,11 @@ namespace velneNex.Umbrella.Web.Cache
 						var folder = _folderCache[plain];
 						using (var data =
 							await
-								(await folder.CreateFileAsync(file.UniqueId.ToString(), CreationCollisionOption.ReplaceExisting).AsTask(ct2))
+								(await folder.CreateFileAsync(file.UniqueId.ToString(), CreationCollisionOption.OpenIfExists).AsTask(ct2))
 									.OpenTransactedWriteAsync().AsTask(ct2))
 						{
+							// The entry is replaced on commit, so a read meanwhile gets the previous data.
+							data.Stream.Size = 0;
 							using (var target = data.Stream.AsStreamForWrite())
 							{
 								// Copies from the stream's current position. The caller must
