@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reactive.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using velneNex.Umbrella.Presentation.Activities.ViewActivities;
@@ -93,6 +94,42 @@ namespace Solridex.Tests.Jobs
 			Assert.Equal(new[] { "tides" }, published.Tags);
 			Assert.False(Assert.Single(published.Parts).IsDraft);
 			await Leave(edit);
+		}
+
+		/// <summary>
+		/// A part's page opened from the story's page is on the activity stack once its start ends,
+		/// so a back at once (the page's NavigateBack, the back key) closes it and shows the story's
+		/// page again, instead of closing the story's page under it. Four times over: the stack
+		/// came late most times, not every time.
+		/// </summary>
+		[Fact]
+		public async Task EditPart_BackAsSoonAsItIsShown_ShowsTheStoryAgain()
+		{
+			await _program.SignIn("clara_reads", "readwrite1");
+			var container = await _program.Container();
+			var controller = container.GetInstance<IViewActivitiesController>();
+			var story = await container.GetInstance<IStoryService>().CreateStory(_ct, "Slack Tide", new SimpleCategory("3", "Fantasy"), "Untitled part", description: "Between the floods.", language: "1");
+			await controller.EditStory(_ct, story).WaitAsync(RunningProgram.Timeout);
+			var edit = await ViewModelOf<EditStoryPage>();
+
+			for (var i = 0; i < 4; i++)
+			{
+				var part = await controller.EditStoryPart(_ct, story.Parts[0], story).WaitAsync(RunningProgram.Timeout);
+				Assert.Contains(part, (await controller.GetAndObserveStack(0).FirstAsync()).GlobalStack);
+				await controller.RestorePrevious(_ct).WaitAsync(RunningProgram.Timeout);
+				Assert.Same(edit, (await _program.WaitForPage<EditStoryPage>()).ViewModel);
+			}
+			await Leave(edit);
+		}
+
+		/// <summary>
+		/// The page shown, once its view model is bound: a page is shown before the view model
+		/// becomes its data context, as a person sees the page before its controls are filled.
+		/// </summary>
+		private async Task<object> ViewModelOf<TPage>() where TPage : Page
+		{
+			var page = (await _program.WaitForPage<TPage>()).Page;
+			return await RunningProgram.Until(page, "DataContext", v => v != null);
 		}
 
 		/// <summary>Back from the story's page (shown again, nothing left to save) to the page the test found.</summary>

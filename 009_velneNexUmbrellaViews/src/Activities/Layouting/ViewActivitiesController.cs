@@ -261,7 +261,12 @@ namespace velneNex.Umbrella.Views.Activities.Layouting
 				// last of them).
 				await Task.WhenAll(toRemove.Select(instance => StopSafe(ct, instance)));
 
-				await NotifyUpdated(ct, toRemove, await GetStack(ct));
+				// The layouts publish their stacks on the background scheduler once the view is
+				// shown: the update is applied (and a back may follow) when the stack holds the
+				// instance, or has settled without it (the instance already left).
+				await NotifyUpdated(ct, toRemove, await Observable.Amb<IViewActivityStack>(
+					_layouts.GetAndObserveStack().Where(s => s.GlobalStack.Contains(update.Instance)),
+					GetAndObserveStack()).FirstAsync().ToTask(ct));
 
 				return update;
 			}
