@@ -43,11 +43,13 @@ namespace Solridex.Tests.Jobs
 			var stories = container.GetInstance<IStoryService>();
 			var story = await stories.CreateStory(_ct, "Low Water", new SimpleCategory("3", "Fantasy"), "Untitled part", description: "What the ebb leaves.", language: "1");
 			await container.GetInstance<IViewActivitiesController>().EditStory(_ct, story).WaitAsync(RunningProgram.Timeout);
-			var edit = (await _program.WaitForPage<EditStoryPage>()).ViewModel;
+			var edit = await ViewModelOf<EditStoryPage>();
 
+			await RunningProgram.Until(edit, "AddStoryPart", v => v != null);
 			await RunningProgram.Tap(edit, "AddStoryPart");
-			var part = (await _program.WaitForPage<EditStoryPartPage>()).ViewModel;
+			var part = await ViewModelOf<EditStoryPartPage>();
 			await RunningProgram.Until(part, "IsBottomCommandBarVisible", v => v is true);
+			await RunningProgram.Until(part, "InitText", v => v != null);
 			await RunningProgram.Write(part, "Title", "The Mudflats");
 			await RunningProgram.Write(part, "Text", @"{\rtf1\ansi\deff0 \pard Boats lay on their sides.\par}");
 			await RunningProgram.Until(part, "SavePart", _ => RunningProgram.Tap(part, "SavePart").GetAwaiter().GetResult());
@@ -73,20 +75,25 @@ namespace Solridex.Tests.Jobs
 			var stories = container.GetInstance<IStoryService>();
 			var story = await stories.CreateStory(_ct, "Tide Tables", new SimpleCategory("3", "Fantasy"), "Untitled part", description: "A keeper counts the tides.", language: "1");
 			await container.GetInstance<IViewActivitiesController>().EditStory(_ct, story).WaitAsync(RunningProgram.Timeout);
-			var edit = (await _program.WaitForPage<EditStoryPage>()).ViewModel;
+			var edit = await ViewModelOf<EditStoryPage>();
 
+			await RunningProgram.Until(edit, "ShowEditPart", v => v != null);
 			await RunningProgram.Tap(edit, "ShowEditPart", story.Parts[0]);
-			var part = (await _program.WaitForPage<EditStoryPartPage>()).ViewModel;
+			var part = await ViewModelOf<EditStoryPartPage>();
+			await RunningProgram.Until(part, "InitText", v => v != null);
 			await RunningProgram.Write(part, "Text", @"{\rtf1\ansi\deff0 \pard The sea kept its own hours.\par}");
 			await RunningProgram.Write(part, "PlainText", "The sea kept its own hours.");
 			await RunningProgram.Until(part, "Publish", _ => RunningProgram.Tap(part, "Publish").GetAwaiter().GetResult());
-			var missing = (await _program.WaitForPage<EditStoryMissingInformationPage>()).ViewModel;
+			var missing = await ViewModelOf<EditStoryMissingInformationPage>();
+			await RunningProgram.Until(missing, "EditStoryTags", v => v != null);
 			await RunningProgram.Tap(missing, "EditStoryTags");
-			var tags = (await _program.WaitForPage<StoryTagsPickerPage>()).ViewModel;
+			var tags = await ViewModelOf<StoryTagsPickerPage>();
+			await RunningProgram.Until(tags, "Tag", v => v != null);
 			await RunningProgram.Write(tags, "Tag", "tides");
 			await RunningProgram.Until(tags, "Tags", t => ((object[])t)?.Length == 1);
 			await RunningProgram.Tap(tags, "CompletePicking");
 			await _program.WaitForPage<EditStoryMissingInformationPage>();
+			await RunningProgram.Until(missing, "Tags", t => ((string[])t)?.Length == 1);
 			await RunningProgram.Until(missing, "SaveChanges", _ => RunningProgram.Tap(missing, "SaveChanges").GetAwaiter().GetResult());
 
 			Assert.Same(edit, (await _program.WaitForPage<EditStoryPage>()).ViewModel);
