@@ -25,8 +25,7 @@ namespace Solridex.Tests.Business
 	/// "add to reading lists" page call it), for a new user whose server library already holds two
 	/// stories (added from another device): the start-up sync brings them in, a story added and one
 	/// removed on the device show in the library, sorted as the user chose. Then the faults of
-	/// issue 14, each on a new user. The library's sync token is kept for the device, so a sync
-	/// here is a whole read or a read of the changes, whichever the tests before left.
+	/// issue 14, each on a new user.
 	/// </summary>
 	[Collection(ServerCollection.Name)]
 	public sealed class LibraryTests : IDisposable
@@ -98,6 +97,11 @@ namespace Solridex.Tests.Business
 			}
 		}
 
+		/// <summary>
+		/// A refresh after the start-up sync reads the changes since the server's token of that
+		/// sync: a story added on the server joins the library, one removed on the device stays
+		/// out.
+		/// </summary>
 		[Fact]
 		public async Task ARefresh_MergesAStoryAddedOnTheServer_WithOneRemovedOnTheDevice()
 		{
@@ -132,14 +136,29 @@ namespace Solridex.Tests.Business
 		}
 
 		/// <summary>
-		/// Issues 14.2 and 14.3, Get started on a device that never synced: the new reader's empty
-		/// server library is persisted, and the three stories added then are announced to the
-		/// library's observers.
+		/// The library's observers (the library list, get started's wait) keep hearing of its
+		/// changes after a change of reader: the sync for the next reader is announced.
+		/// </summary>
+		[Fact]
+		public async Task TheLibrarysObservers_HearTheSyncOfTheNextReader()
+		{
+			var (library, _, _) = await SignUpWithServerLibrary("101");
+			using (await StartSync(library))
+			{
+				var changed = library.ObserveLibraryListChanged().FirstAsync().ToTask();
+				await Session.SignUpNew(_core);
+
+				await changed.WaitAsync(TimeSpan.FromSeconds(10));
+			}
+		}
+
+		/// <summary>
+		/// Issues 14.2 and 14.3, Get started: the new reader's empty server library is persisted,
+		/// and the three stories added then are announced to the library's observers.
 		/// </summary>
 		[Fact]
 		public async Task AnEmptyServerLibrary_IsPersisted_AndTheStoriesAddedAreAnnounced()
 		{
-			await _core.Resolve<ISettingsService<string>>().ClearValue("LastSyncSettingsKey").FirstOrDefaultAsync();
 			await Session.SignUpNew(_core);
 			var library = _core.Resolve<ILibraryService>();
 			using (await StartSync(library))
@@ -148,6 +167,22 @@ namespace Solridex.Tests.Business
 				await library.Add(_ct, await Stories("101", "102", "103"));
 
 				Assert.Equal(new[] { "101", "102", "103" }, (await three.WaitAsync(TimeSpan.FromSeconds(10))).Select(s => s.Id).OrderBy(id => id));
+			}
+		}
+
+		/// <summary>
+		/// The sync token is kept for the device: a reader's first sync after another reader's
+		/// reads the whole server library, not the changes since the other reader's token.
+		/// </summary>
+		[Fact]
+		public async Task AReadersFirstSync_AfterAnothers_ReadsTheWholeServerLibrary()
+		{
+			var (library, _, _) = await SignUpWithServerLibrary("101", "104");
+			var later = DateTimeOffset.UtcNow.AddDays(1).ToUnixTimeMilliseconds().ToString(System.Globalization.CultureInfo.InvariantCulture);
+			await _core.Resolve<ISettingsService<string>>().SetValue("LastSyncSettingsKey", later).FirstOrDefaultAsync();
+			using (await StartSync(library))
+			{
+				Assert.Equal(new[] { "101", "104" }, (await library.GetStories(_ct)).Select(s => s.Id).OrderBy(id => id));
 			}
 		}
 
@@ -196,8 +231,7 @@ namespace Solridex.Tests.Business
 		}
 
 		/// <summary>
-		/// Issue 14.6: a refresh takes a story added on the server and drops one removed there
-		/// (after a first refresh, which moves the sync token on from the whole read's 0).
+		/// Issue 14.6: a refresh takes a story added on the server and drops one removed there.
 		/// </summary>
 		[Fact]
 		public async Task ARefresh_TakesTheServersAdditionAndRemoval()
@@ -205,7 +239,6 @@ namespace Solridex.Tests.Business
 			var (library, server, user) = await SignUpWithServerLibrary("101", "104");
 			using (await StartSync(library))
 			{
-				await library.Refresh(_ct);
 				await server.AddStoriesToLibrary(_ct, user, "103");
 				await server.RemoveStoriesFromLibrary(_ct, user, "104");
 				await library.Refresh(_ct);

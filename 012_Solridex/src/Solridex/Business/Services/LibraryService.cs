@@ -136,10 +136,9 @@ namespace Solridex.Business.Services
 				.DistinctUntilChanged(x => x?.Id ?? string.Empty, StringComparer.OrdinalIgnoreCase);
 
 			// A new user disposes the previous Update, cancelling its token, so two syncs never
-			// write through the persister at once. A sign-out only ends the previous sync: there
-			// is no storage folder without a user.
+			// write through the persister at once.
 			var sync = credentialsChanged
-				.SelectManyDisposePrevious((currentUser, ct) => currentUser == null ? Task.CompletedTask : Update(ct, currentUser));
+				.SelectManyDisposePrevious((currentUser, ct) => Update(ct, currentUser));
 
 			return sync.Subscribe(_ => { },
 				ex => this.Log().Error("Error trying to update library", ex));
@@ -445,12 +444,15 @@ namespace Solridex.Business.Services
 
 		private async Task Update(CancellationToken ct, UserData user)
 		{
-			// The persister is rebuilt for every user change because its storage folder is
-			// resolved for the current user.
-			_libraryPersister?.Dispose();
-			_libraryPersister = GetLibraryPersister();
+			// One persister serves every user, as it resolves its storage folder for the current
+			// user on each access; its observers (the library list, get started) keep listening
+			// across a change of user. Without a user there is no storage folder to sync.
+			_libraryPersister = _libraryPersister ?? GetLibraryPersister();
 
-			await Refresh(ct);
+			if (user != null)
+			{
+				await Refresh(ct);
+			}
 		}
 
 		public async Task Refresh(CancellationToken ct)
@@ -489,13 +491,14 @@ namespace Solridex.Business.Services
 			}
 
 			// Source order: any file in the library folder wins over the server. A stored
-			// last-sync token selects an incremental update; with neither, the whole library is
-			// fetched.
+			// last-sync token selects an incremental update of the user's library; with neither
+			// (or no library of this user yet: the token is kept for the device), the whole
+			// library is fetched.
 			if (files.Any())
 			{
 				await PersistLibraryFromStorage(ct, user);
 			}
-			else if (lastSyncSetting != null)
+			else if (lastSyncSetting != null && libraryStories.Any())
 			{
 				await UpdateLibraryFromWeb(ct, user);
 			}
@@ -513,7 +516,7 @@ namespace Solridex.Business.Services
 		{
 			var localLibraryDictionary = (await _libraryPersister.Load(ct) ?? new StoryData[0]).ToDictionary(x => x.Id);
 			// With no stored token, "0" is sent as the starting point.
-			var localLibraryLastRead = _settingsService.GetSetting(LastSyncSettingsKey) ?? "0";
+			var localLibraryLastRead = await _settingsService.GetValue<string>(LastSyncSettingsKey, () => (string)null).FirstAsync(ct) ?? "0";
 
 			try
 			{
@@ -558,14 +561,14 @@ namespace Solridex.Business.Services
 				}
 
 				// The stories removed on the server leave the library, which is saved on every sync,
-				// so that added stories (and an empty library) are kept too.
+				// so that added stories are kept too.
 				await _libraryPersister.ReplaceAllPersistedStories(ct, localLibraryDictionary.Values.Where(story => !changes.Deleted.Contains(story.Id)).ToArray());
 
 				// The token advances only when at least one known story changed or moved its
 				// position; otherwise the same token is sent next time.
 				if (hasChanges)
 				{
-					_settingsService.SetSetting(LastSyncSettingsKey, changes.CurrentToken);
+					await _settingsService.SetValue(LastSyncSettingsKey, changes.CurrentToken).FirstOrDefaultAsync();
 				}
 			}
 			catch
@@ -721,7 +724,7 @@ namespace Solridex.Business.Services
 			// The conversion runs twice; hydration acts on the first result, while persisting uses
 			// library.Stories.
 			await HydrateStories(library.Convert().Updated);
-			await PersistLibrary(ct, user, library.Convert(), library.Stories, 0);
+			await PersistLibrary(ct, user, library.Convert(), library.Stories, library.LastSyncTimestamp);
 		}
 
 		private async Task PersistLibrary(CancellationToken ct, UserData user, LibraryChangesData changes, StoryData[] libraryStories, long lastLibrarySync)
@@ -731,8 +734,9 @@ namespace Solridex.Business.Services
 			await _libraryPersister.ReplaceAllPersistedStories(ct, mergedStories);
 			_archiveChanged.OnNext(Unit.Default);
 
-			// The stored sync token is always 0 here, so the next refresh with no local files
-			// takes the incremental path from 0.
+			// The stored sync token is the server's for a library read from it (0 for one read
+			// from the device's files), so the next refresh with no local files takes the
+			// incremental path from there.
 			await _settingsService.SetValue(LastSyncSettingsKey, lastLibrarySync.ToString()).FirstOrDefaultAsync();
 
 			// Downloads are queued on the background scheduler and are tied to this service's
