@@ -7,8 +7,9 @@ namespace velneNex.Umbrella.Conversion
 {
 	/// <summary>
 	/// The default conversions: nulls to the default value of the target, values already of the
-	/// target type as they are, enums from their names or numbers, strings from formattable values,
-	/// then the system conversions (IConvertible, type converters).
+	/// target type as they are, enums from their numbers or names (a string, or the text of any other
+	/// value), strings from formattable values, then the system conversions (IConvertible, type
+	/// converters).
 	/// </summary>
 	public class DefaultConversionExtensions : IConversionExtensions
 	{
@@ -62,8 +63,8 @@ namespace velneNex.Umbrella.Conversion
 
 			if (type.GetTypeInfo().IsEnum)
 			{
-				return text != null
-					? Enum.Parse(type, text.Trim(), true)
+				return text != null || !(value is IConvertible)
+					? Enum.Parse(type, (text ?? value.ToString()).Trim(), true)
 					: Enum.ToObject(type, value);
 			}
 

@@ -69,15 +69,19 @@ namespace velneNex.Umbrella.Views.Navigation
 						return view.Content;
 					});
 
-				await current.Reference.BringIntoView(ct);
-
-				_current = current;
+				// The view is laid out from the moment it is in its presenter, not only once its
+				// entrance transition has ended.
 				_layouted.OnNext(current
 					.Reference
 					.GetAndObserveState()
+					.SkipWhile(state => state == ViewState.Hidden)
 					.TakeWhile(state => state != ViewState.Destroyed)
 					.Select(state => new[] { new Layouted(mainView, current.View?.Content, ToLayoutedState(state), null) })
 					.Concat(Observable.Return(new Layouted[0])));
+
+				await current.Reference.BringIntoView(ct);
+
+				_current = current;
 
 				if (previous != null)
 				{
@@ -112,8 +116,8 @@ namespace velneNex.Umbrella.Views.Navigation
 		}
 
 		/// <summary>
-		/// The view on top of its presenter is the primary visible one; a covered view is still
-		/// visible but no longer active.
+		/// The view is the primary one of its layout; a covered view is still visible but no longer
+		/// active.
 		/// </summary>
 		private static LayoutedState ToLayoutedState(ViewState state)
 		{
@@ -122,7 +126,7 @@ namespace velneNex.Umbrella.Views.Navigation
 				case ViewState.Visible:
 					return LayoutedState.IsPrimaryVisible;
 				case ViewState.Covered:
-					return LayoutedState.IsVisible | LayoutedState.IsNotActive;
+					return LayoutedState.IsPrimaryVisible | LayoutedState.IsNotActive;
 				case ViewState.Destroyed:
 					return LayoutedState.Destroying;
 				default:

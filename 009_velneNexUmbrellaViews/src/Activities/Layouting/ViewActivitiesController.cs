@@ -122,6 +122,12 @@ namespace velneNex.Umbrella.Views.Activities.Layouting
 			}
 
 			var applied = await Apply(ct, update);
+			if (applied == null && IsStopped(update.Instance))
+			{
+				// Stopped by the update applied before this one (its page was still leaving when
+				// it was asked for again): the activity is launched anew.
+				return await Start(ct, request);
+			}
 
 			return applied?.Instance;
 		}
@@ -230,13 +236,19 @@ namespace velneNex.Umbrella.Views.Activities.Layouting
 		}
 
 		/// <summary>
-		/// Lets the plugins change the update, then shows it. Updates are applied one at a time.
+		/// Lets the plugins change the update, then shows it. Updates are applied one at a time;
+		/// null if a plugin aborted it or its instance was stopped while it waited.
 		/// </summary>
 		private async Task<IViewUpdate> Apply(CancellationToken ct, IViewUpdate update)
 		{
 			await _updateGate.WaitAsync(ct);
 			try
 			{
+				if (IsStopped(update.Instance))
+				{
+					return null;
+				}
+
 				var stack = await GetStack(ct);
 
 				foreach (var plugin in GetPlugins())
@@ -270,6 +282,9 @@ namespace velneNex.Umbrella.Views.Activities.Layouting
 				_updateGate.Release();
 			}
 		}
+
+		private static bool IsStopped(IViewActivityInstance instance)
+			=> (instance as ViewActivityInstance)?.Group.Completion.IsFinished == true;
 
 		private async Task StopSafe(CancellationToken ct, ViewActivityInstance instance)
 		{

@@ -8,6 +8,7 @@ namespace velneNex.Umbrella.Views.Activities.Layouting
 	/// The activity stack of the view: every instance that can be activated (the stack), the
 	/// visible ones and the active ones, over all windows; <see cref="Stack"/>,
 	/// <see cref="Visibles"/> and <see cref="Actives"/> keep those of the default window.
+	/// Each list has the bottom first and the top last, as the layouts stack them.
 	/// Two stacks holding the same instances in the same order are equal.
 	/// </summary>
 	internal sealed class ViewActivitiesStack : IViewActivityStack

@@ -31,10 +31,10 @@ namespace ApplicationFramework.Services
             args.Validation().NotNull("args");
 
             var viewModels = await GetActiveViewModels(ct);
-            // Only the first model in GlobalActives order that implements a matching interface
-            // gets the result; if none does, viewModel is null and the result is dropped without
-            // error.
-            var viewModel = viewModels.FirstOrDefault(v => CanContinue(v, args));
+            // Only the top model (the last in GlobalActives order, which lists the bottom first)
+            // that implements a matching interface gets the result; if none does, viewModel is null
+            // and the result is dropped without error.
+            var viewModel = viewModels.LastOrDefault(v => CanContinue(v, args));
 
             await Continue(ct, viewModel, args);
         }

@@ -58,8 +58,7 @@ namespace Solridex.Business
                     c.ResolveNamed<IRepository>("FacebookRepository"),
                     c.Resolve<IApplicationStateService>(),
                     dispatcherScheduler,
-                    "YOUR_FACEBOOK_APP_ID",
-                    "YOUR_WINDOWS_STORE_APP_SID"));
+                    "YOUR_FACEBOOK_APP_ID"));
 
             container.Register<IFacebookService>(c =>
                 new FacebookService(

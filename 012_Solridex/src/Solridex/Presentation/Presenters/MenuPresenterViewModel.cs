@@ -46,7 +46,13 @@ namespace Solridex.Presentation.Presenters
             Build(vmb =>
                 vmb
                     .Properties(b =>
-                        b.WithDefaultBehavior(DynamicPropertyBehavior.Default | DynamicPropertyBehavior.KeepAlive))
+                        b.WithDefaultBehavior(DynamicPropertyBehavior.Default | DynamicPropertyBehavior.KeepAlive)
+                            .AttachUserCommand("LogOut", LogOut)
+                            .AttachUserCommand("ShowEditStories", ShowEditStories)
+                            .Attach(CurrentRoot, GetAndObserveRootPage)
+                            .Attach(Ignore, () => RootPage.Unknown)
+                            .Attach("HasMenu", ObserveHasMenu)
+                            .Attach("IsNotificationsMarkerVisible", ObserveIsNotificationsMarkerVisible))
                     .Loaded(CloseMenuOnBack));
         }
 
@@ -148,7 +154,7 @@ namespace Solridex.Presentation.Presenters
 
         private bool IsTopActivityMenuPresenter(IViewActivityStack viewActivityStack)
         {
-            return viewActivityStack.Actives.FirstOrDefault() ?.View ?.LayoutingInfos.Presenter == "MenuPresenter";
+            return viewActivityStack.Actives.LastOrDefault() ?.View ?.LayoutingInfos.Presenter == "MenuPresenter";
         }
 
         private async Task<bool> HasMenu(CancellationToken ct, IViewActivityStack viewActivityStack)
@@ -179,7 +185,7 @@ namespace Solridex.Presentation.Presenters
             return this.Services()
                 .ActivitiesController
                 .GetAndObserveStack()
-                .Select(stack => stack.Actives.Safe().FirstOrDefault())
+                .Select(stack => stack.Actives.Safe().LastOrDefault())
                 .Trim()
                 .Where(t => t.View.LayoutingInfos.Presenter == "MenuPresenter")
                 .DistinctUntilChanged(instance => instance.Activity.Name)

@@ -38,7 +38,7 @@ namespace Solridex.Presentation.Presenters
         private async Task Close(CancellationToken ct)
         {
             var stack = await this.Services().ActivitiesController.GetAndObserveStack().FirstAsync(ct);
-            var top = stack.Actives.Safe().FirstOrDefault(IsInModalPopup);
+            var top = stack.Actives.Safe().LastOrDefault(IsInModalPopup);
 
             if (top != null)
             {

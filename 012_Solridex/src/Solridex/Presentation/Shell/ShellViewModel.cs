@@ -24,7 +24,9 @@ namespace Solridex.Presentation.Shell
             _onShellReady = onShellReady;
 
             this.Build(b =>
-                b.Loaded(OnLoaded));
+                b.Loaded(OnLoaded)
+                    .Properties(pb => pb
+                        .Attach("PerformanceCountersCommand", () => PerformanceCountersCommand)));
         }
 
         private async Task OnLoaded(CancellationToken arg, bool firstLoad)

@@ -136,11 +136,12 @@ namespace Solridex.Presentation.Tombstonning
                                 // Note: this implies that the packaging action is supposed to be actually 
                                 //		 called during this call.
                                 var current = await _controller.GetAndObserveStack().FirstAsync(ct);
-                                // Only the first active activity is saved; if no request is found,
-                                // an earlier save is removed instead.
+                                // Only the top active activity (the last: the stack lists the
+                                // bottom first) is saved; if no request is found, an earlier save
+                                // is removed instead.
                                 var request = current
                                     .Actives
-                                    .FirstOrDefault()
+                                    .LastOrDefault()
                                     .SelectOrDefault(_controller.FindRequest);
 
                                 if (request == null)

@@ -1,0 +1,250 @@
+using System;
+using System.Collections;
+using System.Linq;
+using System.Reactive.Linq;
+using System.Reactive.Threading.Tasks;
+using System.Reflection;
+using System.Threading;
+using System.Threading.Tasks;
+using velneNex.Umbrella.Patterns.Persistence;
+using velneNex.Umbrella.Presentation.Activities.ViewActivities;
+using velneNex.Umbrella.Presentation.Light;
+using velneNex.Umbrella.Presentation.Messaging.Show;
+using velneNex.Umbrella.Presentation.PageState;
+using velneNex.Umbrella.Services.Messaging;
+using velneNex.Umbrella.WinRT.Utilities.Services.Share;
+using ApplicationFramework.Contracts;
+using Solridex.Business.Contracts;
+using Solridex.Business.Extensions;
+using Solridex.Presentation.Activities;
+using Solridex.Presentation.Layout;
+using Solridex.Presentation.Presenters;
+using Solridex.Presentation.Tombstonning;
+using Solridex.Tests.Framework;
+using Solridex.Tests.Start;
+using Solridex.Views.Layouting;
+using Solridex.Views.Pages.Authentication;
+using Solridex.Views.Pages.Diagnostics;
+using Solridex.Views.Pages.Discover;
+using Solridex.Views.Pages.Settings;
+using Solridex.Views.Pages.Story;
+using Solridex.Views.Pages.StoryEdit;
+using Solridex.Views;
+using Windows.ApplicationModel.Activation;
+using Windows.UI.Xaml;
+using Windows.UI.Xaml.Controls;
+using Windows.UI.Xaml.Controls.Primitives;
+using Windows.UI.Xaml.Media;
+using Xunit;
+using Xunit.Sdk;
+
+namespace Solridex.Tests.Jobs
+{
+	/// <summary>
+	/// The jobs of the menu, the shell, the page stack, activation and diagnostics (issue 15), tried
+	/// from the running program as a person reaches them: the menu's and the shell's commands, the
+	/// pages the controller shows, the host's activations.
+	/// </summary>
+	[Collection(ServerCollection.Name)]
+	public sealed class ShellJobTests
+	{
+		private readonly RunningProgram _program;
+
+		public ShellJobTests(StoryHubServer server, RunningProgram program)
+		{
+			_program = program;
+		}
+
+		private async Task<IViewActivitiesController> Controller()
+		{
+			await _program.SignIn("clara_reads", "readwrite1");
+			return (await _program.Container()).GetInstance<IViewActivitiesController>();
+		}
+
+		/// <summary>The menu's view model, as the menu presenter's host holds it.</summary>
+		private static Task<object> Menu() => RunningProgram.OnUiThread(() =>
+		{
+			object Find(DependencyObject e) => e is MenuPresenter menu ? menu.DataContext
+				: Enumerable.Range(0, VisualTreeHelper.GetChildrenCount(e)).Select(i => Find(VisualTreeHelper.GetChild(e, i))).FirstOrDefault(m => m != null);
+			return Find((Shell)Window.Current.Content);
+		});
+
+		/// <summary>Taps the button named <paramref name="text"/> of the message box shown (in an open popup).</summary>
+		private static async Task Answer(string text)
+		{
+			var open = typeof(Popup).GetProperty("OpenPopups", BindingFlags.NonPublic | BindingFlags.Static);
+			object Find(DependencyObject e) => e is FrameworkElement f && f.DataContext is IMessagingViewModel ? f.DataContext
+				: Enumerable.Range(0, VisualTreeHelper.GetChildrenCount(e)).Select(i => Find(VisualTreeHelper.GetChild(e, i))).FirstOrDefault(m => m != null);
+			var deadline = DateTime.UtcNow + RunningProgram.Timeout;
+			object message = null;
+			while (message == null && DateTime.UtcNow < deadline)
+			{
+				message = await RunningProgram.OnUiThread(() => ((IEnumerable)open.GetValue(null)).Cast<Popup>().Where(p => p.Child != null).Select(p => Find(p.Child)).FirstOrDefault(m => m != null));
+				await Task.Delay(100);
+			}
+			var commands = ((IEnumerable)await RunningProgram.Until(message, "Commands", v => v != null)).Cast<MessagingCommand>().ToList();
+			await RunningProgram.OnUiThread(() => { commands.First(c => c.Text == text).Command.Execute(null); return 0; });
+		}
+
+		/// <summary>Waits until the top page shown is a <typeparamref name="TFirst"/> or a <typeparamref name="TSecond"/>.</summary>
+		private async Task WaitForEither<TFirst, TSecond>() where TFirst : Page where TSecond : Page
+		{
+			await Task.WhenAny(_program.WaitForPage<TFirst>(), _program.WaitForPage<TSecond>()).Unwrap();
+		}
+
+		/// <summary>signinlogout: the menu's LogOut, confirmed, signs out to the Authentication page; then signs clara_reads back in.</summary>
+		[Fact]
+		public async Task MenuLogOut_Confirmed_ShowsAuthentication()
+		{
+			await Controller();
+			var menu = await Menu();
+			Assert.IsType<MenuPresenterViewModel>(menu);
+
+			Assert.True(await RunningProgram.Tap(menu, "LogOut"));
+			await Answer("Log out");
+			var authentication = await _program.WaitForPage<AuthenticationPage>();
+			var container = await _program.Container();
+			Assert.Null(await container.GetInstance<IAuthenticationService>().GetCurrentUser(CancellationToken.None));
+
+			var login = await RunningProgram.Until(authentication.ViewModel, "LoginViewModel", v => v != null);
+			await RunningProgram.Until(login, "Password", v => v is string);
+			await RunningProgram.Write(login, "Username", "clara_reads");
+			await RunningProgram.Write(login, "Password", "readwrite1");
+			await RunningProgram.Until(login, "Login", _ => RunningProgram.Tap(login, "Login").GetAwaiter().GetResult());
+			var deadline = DateTime.UtcNow + RunningProgram.Timeout;
+			while ((await container.GetInstance<IAuthenticationService>().GetCurrentUser(CancellationToken.None))?.Username != "clara_reads" && DateTime.UtcNow < deadline)
+			{
+				await Task.Delay(100);
+			}
+			await (await Controller()).ShowDiscover(CancellationToken.None);
+			await _program.WaitForPage<DiscoverPage>();
+		}
+
+		/// <summary>writingmyworks: the menu's My works opens the reader's works (or a new story when there are none).</summary>
+		[Fact]
+		public async Task MenuShowEditStories_OpensMyWorks()
+		{
+			await Controller();
+			Assert.True(await RunningProgram.Tap(await Menu(), "ShowEditStories"));
+
+			await WaitForEither<EditStoriesPage, EditStoryPage>();
+			await (await Controller()).ShowDiscover(CancellationToken.None);
+			await _program.WaitForPage<DiscoverPage>();
+		}
+
+		/// <summary>diagnostics: the shell's performance counters command shows Diagnostics; Performance hosts its two tools.</summary>
+		[Fact]
+		public async Task ShellPerformanceCounters_ShowsDiagnostics_WithPerformanceAndCacheTools()
+		{
+			await Controller();
+			var shell = await RunningProgram.OnUiThread(() => ((Shell)Window.Current.Content).DataContext);
+			Assert.True(await RunningProgram.Tap(shell, "PerformanceCountersCommand"));
+			var diagnostics = await _program.WaitForPage<DiagnosticsPage>();
+
+			Assert.True(await RunningProgram.Tap(diagnostics.ViewModel, "Show_DiagPerformance"));
+			var performance = await _program.WaitForPage<PerformancePage>();
+			// Each tool is given the page's view once the page has the element named after it.
+			var tool = (ViewModelBase)await RunningProgram.Until(performance.ViewModel, "PerformanceViewModel", v => v != null);
+			var cache = (ViewModelBase)await RunningProgram.Until(performance.ViewModel, "CacheViewModel", v => v != null);
+			await tool.View.WaitAsync(RunningProgram.Timeout);
+			await cache.View.WaitAsync(RunningProgram.Timeout);
+
+			await RunningProgram.Tap(performance.ViewModel, "NavigateBack");
+			await _program.WaitForPage<DiagnosticsPage>();
+			await RunningProgram.Tap(diagnostics.ViewModel, "NavigateBack");
+			await _program.WaitForPage<DiscoverPage>();
+		}
+
+		/// <summary>signinsocial: Facebook sign-in reaches the broker (the stand-in's answers that the user cancelled).</summary>
+		[Fact]
+		public async Task FacebookConnect_ReachesTheBroker()
+		{
+			await Controller();
+			var facebook = (await _program.Container()).GetInstance<IFacebookConnect>();
+
+			await facebook.Connect(CancellationToken.None).WaitAsync(RunningProgram.Timeout);
+		}
+
+		/// <summary>sharetombstone: sharing from the reader saves the reader as the activity to restore after a termination.</summary>
+		[Fact]
+		public async Task ShareFromReader_SavesTheReader_AndARestoreAfterTerminationStartsIt()
+		{
+			var controller = await Controller();
+			var container = await _program.Container();
+			var story = await container.GetInstance<IStoryService>().GetStory(CancellationToken.None, "103");
+			await RunningProgram.OnUiThread(() => controller.ShowStoryReading(CancellationToken.None, story)).Unwrap();
+			var reader = await _program.WaitForPage<StoryReadingPage>();
+			var tomb = container.GetInstance<IDataPersister<ZombieActivity>>();
+
+			Assert.True(await RunningProgram.Until(reader.ViewModel, "Share", v => v != null) is System.Windows.Input.ICommand);
+			await RunningProgram.Tap(reader.ViewModel, "Share");
+
+			var deadline = DateTime.UtcNow + RunningProgram.Timeout;
+			ZombieActivity saved = null;
+			while ((saved = await tomb.SafeLoad(CancellationToken.None)) == null && DateTime.UtcNow < deadline)
+			{
+				await Task.Delay(100);
+			}
+			Assert.Equal("StoryReading", saved?.Activity);
+			var zombie = (ZombieShareSourceContractService)container.GetInstance<IShareSourceContractService>();
+			Assert.True(await zombie.TryRestore(CancellationToken.None, new TerminatedLaunch()));
+			await _program.WaitForPage<StoryReadingPage>();
+
+			await controller.ShowDiscover(CancellationToken.None);
+			await _program.WaitForPage<DiscoverPage>();
+		}
+
+		/// <summary>A page opened again right after leaving it (its exit transition still running) is shown.</summary>
+		[Fact]
+		public async Task PageOpenedAgainWhileLeaving_IsShown()
+		{
+			var controller = await Controller();
+			await controller.ShowSettings(CancellationToken.None);
+			var settings = await _program.WaitForPage<SettingsPage>();
+			await Task.Delay(500);
+			await RunningProgram.Tap(settings.ViewModel, "NavigateBack");
+			await _program.WaitForPage<DiscoverPage>();
+
+			await controller.ShowSettings(CancellationToken.None).WaitAsync(RunningProgram.Timeout);
+			await _program.WaitForPage<SettingsPage>();
+			await controller.ShowDiscover(CancellationToken.None);
+			await _program.WaitForPage<DiscoverPage>();
+		}
+
+		/// <summary>A page covered by another stays in the stack but is no longer active: the top page is the only active one.</summary>
+		[Fact]
+		public async Task CoveredPage_IsNotActive()
+		{
+			var controller = await Controller();
+			await controller.ShowSettings(CancellationToken.None);
+			await _program.WaitForPage<SettingsPage>();
+
+			var actives = await RunningProgram.Until(controller, "", _ =>
+				controller.GetAndObserveStack(0).FirstAsync().Wait().Actives.Select(a => a.Activity.Name).SequenceEqual(new[] { "Settings" }));
+			var stack = await controller.GetAndObserveStack(0).FirstAsync();
+			Assert.Contains("Discover", stack.Stack.Select(a => a.Activity.Name));
+
+			await controller.ShowDiscover(CancellationToken.None);
+			await _program.WaitForPage<DiscoverPage>();
+		}
+
+		/// <summary>The page state the menu's visibility reads is the window's view state ("Small" here).</summary>
+		[Fact]
+		public async Task PageState_IsTheWindowsViewState()
+		{
+			await Controller();
+			var state = (await _program.Container()).GetInstance<IStateService<PageState>>();
+
+			Assert.Equal(PageState.Small, await state.ObserveState().FirstAsync().ToTask().WaitAsync(RunningProgram.Timeout));
+		}
+
+		private sealed class TerminatedLaunch : IActivatedEventArgs
+		{
+			public ActivationKind Kind => ActivationKind.Launch;
+
+			public ApplicationExecutionState PreviousExecutionState => ApplicationExecutionState.Terminated;
+
+			public SplashScreen SplashScreen => null;
+		}
+	}
+}
