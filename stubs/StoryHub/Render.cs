@@ -53,7 +53,7 @@ namespace StoryHub
 			var o = new JsonObject
 			{
 				["username"] = u.Username,
-				["name"] = u.ShowName || self ? u.Name ?? "" : "",
+				["name"] = brief ? u.Username : u.ShowName || self ? u.Name ?? "" : "",
 				["fullname"] = u.Name ?? "",
 				["id"] = u.Id.ToString(),
 				["avatar"] = Avatar(r, u),
@@ -277,7 +277,7 @@ namespace StoryHub
 				o["latestReplies"] = Reply.Array(replies.TakeLast(3), x => new JsonObject
 				{
 					["id"] = x.Id, ["body"] = x.Body, ["createDate"] = Reply.Date(x.CreateDate), ["from"] = FromJson(r, FindUser(x.From)),
-					["numReplies"] = 0, ["isReply"] = true, ["parentId"] = m.Id, ["isOffensive"] = false,
+					["numReplies"] = 0, ["isReply"] = true, ["parentId"] = m.Id, ["isOffensive"] = 0,
 				});
 			return o;
 		}
