@@ -35,6 +35,7 @@ namespace velneNex.Umbrella.Views.Services.ViewPresenters
 		private readonly Subject<Unit> _childrenChanged = new Subject<Unit>();
 		private readonly List<Func<THost, IDisposable>> _behaviors = new List<Func<THost, IDisposable>>();
 		private readonly CompositeDisposable _behaviorsSubscriptions = new CompositeDisposable();
+		private readonly HashSet<FrameworkElement> _leaving = new HashSet<FrameworkElement>();
 
 		private IViewReference<THost> _hostReference;
 		private THost _host;
@@ -229,6 +230,10 @@ namespace velneNex.Umbrella.Views.Services.ViewPresenters
 				return;
 			}
 
+			// A view leaving (its exit transition running) no longer covers the ones below.
+			lock (_leaving) _leaving.Add(view);
+			_childrenChanged.OnNext(Unit.Default);
+
 			if (index == children.Count - 1)
 			{
 				var below = index > 0 ? children[index - 1] as FrameworkElement : null;
@@ -239,6 +244,7 @@ namespace velneNex.Umbrella.Views.Services.ViewPresenters
 			}
 
 			children.Remove(view);
+			lock (_leaving) _leaving.Remove(view);
 			_childrenChanged.OnNext(Unit.Default);
 		}
 
@@ -261,7 +267,8 @@ namespace velneNex.Umbrella.Views.Services.ViewPresenters
 				.StartWith(_stateScheduler, Unit.Default)
 				.Select(_ =>
 				{
-					var children = Panel.Children;
+					List<FrameworkElement> children;
+					lock (_leaving) children = Panel.Children.Cast<FrameworkElement>().Where(child => child == view || !_leaving.Contains(child)).ToList();
 					var index = children.IndexOf(view);
 					return index < 0
 						? ViewState.Hidden
