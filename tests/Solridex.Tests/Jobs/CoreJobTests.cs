@@ -1,8 +1,12 @@
+using System;
 using System.Collections;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using velneNex.Umbrella.Presentation.Light.Extensions;
 using Solridex.Business.Contracts;
+using Solridex.Presentation.Activities;
+using velneNex.Umbrella.Presentation.Activities.ViewActivities;
 using Solridex.Presentation.Content.Discover;
 using Solridex.Tests.Framework;
 using Solridex.Tests.Start;
@@ -32,6 +36,7 @@ namespace Solridex.Tests.Jobs
 		public async Task DiscoverHome_ModulesLoad()
 		{
 			await _program.SignIn("clara_reads", "readwrite1");
+			await (await _program.Container()).GetInstance<IViewActivitiesController>().ShowDiscover(CancellationToken.None).WaitAsync(RunningProgram.Timeout);
 			var discover = await _program.WaitForPage<DiscoverPage>();
 			var modules = (IAsyncValueViewModel)await RunningProgram.Until(discover.ViewModel, "Home.Modules", v => v is IAsyncValueViewModel);
 			await RunningProgram.OnUiThread(() => { modules.ViewInitialized(); return 0; });

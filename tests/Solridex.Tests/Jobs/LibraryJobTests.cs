@@ -45,10 +45,11 @@ namespace Solridex.Tests.Jobs
 	/// controller, or a tap on the page shown), read and tapped through its bound values, dialogs
 	/// answered by their buttons, and compared with a second read of the server. A job that
 	/// changes the library does it on a story outside the seed library (added on the server and
-	/// the device first) and takes it off the server again; new reading lists are deleted.
+	/// the device first) and takes it off the server again; new reading lists are deleted. Each
+	/// test ends back on Discover.
 	/// </summary>
 	[Collection(ServerCollection.Name)]
-	public sealed class LibraryJobTests
+	public sealed class LibraryJobTests : IAsyncLifetime
 	{
 		private const string User = "clara_reads";
 		private static readonly string[] SeedLibrary = { "101", "103", "105" };
@@ -59,6 +60,37 @@ namespace Solridex.Tests.Jobs
 		public LibraryJobTests(StoryHubServer server, RunningProgram program)
 		{
 			_program = program;
+		}
+
+		public Task InitializeAsync() => Task.CompletedTask;
+
+		/// <summary>
+		/// Goes back (the pages' back command, out of manage mode first) until Discover shows, so
+		/// no page of these jobs stays beneath it; else shows Discover.
+		/// </summary>
+		public async Task DisposeAsync()
+		{
+			var container = await SignedIn();
+			var shown = await _program.WaitForPage<Windows.UI.Xaml.Controls.Page>();
+			for (var i = 0; i < 10 && !(shown.Page is DiscoverPage); i++)
+			{
+				var left = shown.ViewModel;
+				if (Equals(await RunningProgram.Read(left, "IsInManageMode"), true))
+				{
+					await RunningProgram.Tap(left, "ToggleManageMode");
+				}
+				await RunningProgram.Tap(left, "NavigateBack");
+				var deadline = DateTime.UtcNow.AddSeconds(5);
+				while ((shown = await _program.WaitForPage<Windows.UI.Xaml.Controls.Page>()).ViewModel == left && DateTime.UtcNow < deadline)
+				{
+					await Task.Delay(100);
+				}
+			}
+			if (!(shown.Page is DiscoverPage))
+			{
+				await container.GetInstance<IViewActivitiesController>().ShowDiscover(_ct).WaitAsync(RunningProgram.Timeout);
+			}
+			await _program.WaitForPage<DiscoverPage>();
 		}
 
 		/// <summary>librarylist (issues 14.1, 14.5): the library synced at sign-in shows the server's library, each story with a cover.</summary>
@@ -437,7 +469,7 @@ namespace Solridex.Tests.Jobs
 		}
 
 		/// <summary>
-		/// Answers the dialog shown (a popup whose view's data context is the dialog's view model):
+		/// Answers the dialog shown last (an open popup whose view's data context is the dialog's view model):
 		/// a prompt gets <paramref name="value"/>, then its Ok; a message box its confirming button,
 		/// or the other one.
 		/// </summary>
@@ -448,7 +480,7 @@ namespace Solridex.Tests.Jobs
 			var deadline = DateTime.UtcNow + RunningProgram.Timeout;
 			while (dialog == null && DateTime.UtcNow < deadline)
 			{
-				dialog = await RunningProgram.OnUiThread(() => ((IEnumerable)open.GetValue(null)).Cast<Popup>().Select(p => Dialog(p.Child)).FirstOrDefault(d => d != null));
+				dialog = await RunningProgram.OnUiThread(() => ((IEnumerable)open.GetValue(null)).Cast<Popup>().Where(p => p.IsOpen).Select(p => Dialog(p.Child)).LastOrDefault(d => d != null));
 				await Task.Delay(100);
 			}
 			if (dialog is PromptViewModel)

@@ -1,17 +1,23 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Linq;
+using System.Reactive.Concurrency;
+using System.Reactive.Disposables;
 using System.Reactive.Linq;
 using System.Reactive.Threading.Tasks;
 using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
+using velneNex.Umbrella;
+using velneNex.Umbrella.Concurrency;
 using velneNex.Umbrella.Patterns.Persistence;
 using velneNex.Umbrella.Presentation.Activities.ViewActivities;
 using velneNex.Umbrella.Presentation.Light;
 using velneNex.Umbrella.Presentation.Messaging.Show;
 using velneNex.Umbrella.Presentation.PageState;
 using velneNex.Umbrella.Services.Messaging;
+using velneNex.Umbrella.Views.Services.ViewPresenters;
 using velneNex.Umbrella.WinRT.Utilities.Services.Share;
 using ApplicationFramework.Contracts;
 using Solridex.Business.Contracts;
@@ -236,6 +242,138 @@ namespace Solridex.Tests.Jobs
 			var state = (await _program.Container()).GetInstance<IStateService<PageState>>();
 
 			Assert.Equal(PageState.Small, await state.ObserveState().FirstAsync().ToTask().WaitAsync(RunningProgram.Timeout));
+		}
+
+		/// <summary>
+		/// Signing in again right after a sign-out, while the Authentication page is still coming
+		/// in, takes the reader past it: the page leaves the stack and Discover is shown.
+		/// </summary>
+		[Fact]
+		public async Task LogInRightAfterALogOut_LeavesTheAuthenticationPage()
+		{
+			var controller = await Controller();
+			var auth = (await _program.Container()).GetInstance<IAuthenticationService>();
+			await controller.ShowDiscover(CancellationToken.None);
+			await _program.WaitForPage<DiscoverPage>();
+
+			await auth.Logout(CancellationToken.None);
+			try
+			{
+				await UntilStack(controller, stack => stack.Contains("Authentication"));
+				await auth.Login(CancellationToken.None, "clara_reads", "readwrite1");
+
+				await UntilStack(controller, stack => !stack.Contains("Authentication"));
+			}
+			finally
+			{
+				if ((await auth.GetCurrentUser(CancellationToken.None))?.Username != "clara_reads")
+				{
+					await auth.Login(CancellationToken.None, "clara_reads", "readwrite1");
+				}
+				await controller.ShowDiscover(CancellationToken.None);
+			}
+			await _program.WaitForPage<DiscoverPage>();
+		}
+
+		/// <summary>
+		/// The state of a page is read off the UI thread while the UI thread moves the pages of the
+		/// same panel: the read never fails (a failed read ended the page's layout, whose page
+		/// then stayed out of the stack).
+		/// </summary>
+		[Fact]
+		public async Task PageStates_ReadWhilePagesMove_DoNotFail()
+		{
+			await _program.Launch();
+			var presenter = await RunningProgram.OnUiThread(() => new ViewPresenter<Grid>(
+				new PanelViewPresenterAdapter(new Grid()), new ViewId("Pages", 0), (ct, p) => Task.FromResult(new Grid()), host => host, Schedulers.Default));
+			var pages = new List<IViewReference<Grid>>();
+			for (var i = 0; i < 3; i++)
+			{
+				var page = await presenter.Create(CancellationToken.None, new ViewId("Page" + i, 0), ct => Task.FromResult(new Grid()));
+				await page.BringIntoView(CancellationToken.None);
+				pages.Add(page);
+			}
+
+			var deadline = DateTime.UtcNow.AddSeconds(3);
+			var moves = Task.Run(async () =>
+			{
+				for (var i = 0; DateTime.UtcNow < deadline; i++)
+				{
+					await pages[i % 3].BringIntoView(CancellationToken.None);
+				}
+			});
+			while (DateTime.UtcNow < deadline)
+			{
+				await pages[0].GetAndObserveState().FirstAsync().ToTask().WaitAsync(RunningProgram.Timeout);
+			}
+			await moves;
+		}
+
+		/// <summary>
+		/// A page added to its panel while its first state is being read counts as shown once
+		/// added: the change is not lost between that read and the watch for changes.
+		/// </summary>
+		[Fact]
+		public async Task PageAddedWhileItsFirstStateIsRead_IsShown()
+		{
+			await _program.Launch();
+			var states = new StepScheduler();
+			var presenter = await RunningProgram.OnUiThread(() => new ViewPresenter<Grid>(
+				new PanelViewPresenterAdapter(new Grid()), new ViewId("Pages", 0), (ct, p) => Task.FromResult(new Grid()), host => host, states));
+			var page = await presenter.Create(CancellationToken.None, new ViewId("Page", 0), ct => Task.FromResult(new Grid()));
+			var shown = page.GetAndObserveState().Where(state => state == ViewState.Visible).FirstAsync().ToTask();
+
+			// The first state is read before the page is in its panel; the page is added after.
+			await page.BringIntoView(CancellationToken.None, (ct, view) => { states.RunNext(); return Task.FromResult<ActionAsync>(null); });
+			states.RunAll();
+
+			await shown.WaitAsync(TimeSpan.FromSeconds(5));
+		}
+
+		private static async Task UntilStack(IViewActivitiesController controller, Func<string[], bool> ok)
+		{
+			await RunningProgram.Until(controller, "", _ =>
+				ok(controller.GetAndObserveStack(0).FirstAsync().Wait().GlobalStack.Select(a => a.Activity.Name).ToArray()));
+		}
+
+		/// <summary>A scheduler that runs its work when told, one item at a time.</summary>
+		private sealed class StepScheduler : IScheduler
+		{
+			private readonly Queue<Action> _work = new Queue<Action>();
+
+			public DateTimeOffset Now => DateTimeOffset.UtcNow;
+
+			public IDisposable Schedule<TState>(TState state, Func<IScheduler, TState, IDisposable> action)
+			{
+				lock (_work) _work.Enqueue(() => action(this, state));
+				return Disposable.Empty;
+			}
+
+			public IDisposable Schedule<TState>(TState state, TimeSpan dueTime, Func<IScheduler, TState, IDisposable> action) => Schedule(state, action);
+
+			public IDisposable Schedule<TState>(TState state, DateTimeOffset dueTime, Func<IScheduler, TState, IDisposable> action) => Schedule(state, action);
+
+			public bool RunNext()
+			{
+				Action next;
+				lock (_work)
+				{
+					if (_work.Count == 0)
+					{
+						return false;
+					}
+					next = _work.Dequeue();
+				}
+				next();
+				return true;
+			}
+
+			public void RunAll()
+			{
+				while (RunNext())
+				{
+				}
+			}
 		}
 
 		private sealed class TerminatedLaunch : IActivatedEventArgs

@@ -263,6 +263,10 @@ namespace velneNex.Umbrella.Views.Activities.Layouting
 
 				var toRemove = update.ToRemove.Safe().OfType<ViewActivityInstance>().Where(i => i != update.Instance).Distinct().ToArray();
 
+				// Once the views change, the update is applied whole: a start cancelled meanwhile
+				// still gives its caller the instance shown, to stop it.
+				ct = CancellationToken.None;
+
 				await _layouts.Update(
 					ct,
 					update.Instance as ViewActivityInstance,

@@ -198,13 +198,17 @@ namespace velneNex.Umbrella.Views.Services.ViewPresenters
 				return;
 			}
 
-			if (oldIndex < 0)
+			// The children change under the lock that the state readers (off the UI thread) take.
+			lock (_leaving)
 			{
-				children.Add(view);
-			}
-			else
-			{
-				children.Move((uint)oldIndex, (uint)(children.Count - 1));
+				if (oldIndex < 0)
+				{
+					children.Add(view);
+				}
+				else
+				{
+					children.Move((uint)oldIndex, (uint)(children.Count - 1));
+				}
 			}
 
 			_childrenChanged.OnNext(Unit.Default);
@@ -243,8 +247,11 @@ namespace velneNex.Umbrella.Views.Services.ViewPresenters
 					: Transition?.Invoke(_host, panel, view, below, TransitionDirection.Backward));
 			}
 
-			children.Remove(view);
-			lock (_leaving) _leaving.Remove(view);
+			lock (_leaving)
+			{
+				children.Remove(view);
+				_leaving.Remove(view);
+			}
 			_childrenChanged.OnNext(Unit.Default);
 		}
 
@@ -263,8 +270,10 @@ namespace velneNex.Umbrella.Views.Services.ViewPresenters
 		private IObservable<ViewState> GetAndObserveState<TView>(TView view)
 			where TView : FrameworkElement
 		{
+			// The changes are observed before the first state is read, so a view added meanwhile
+			// is not missed.
 			var viewState = _childrenChanged
-				.StartWith(_stateScheduler, Unit.Default)
+				.Merge(Observable.Return(Unit.Default, _stateScheduler))
 				.Select(_ =>
 				{
 					List<FrameworkElement> children;

@@ -103,13 +103,13 @@ namespace Solridex.Business.Services
 			await PersistLibrary(ct, user, changes, storiesInLibrary.ToArray(), libraryResponse?.LastSyncTimestamp ?? 0);
 		}
 
+#if LEGACY_LIBRARY_VARIANT // LibraryService.cs builds PersistLibrary, the copy its callers there are written for: it replaces the whole library with the stories given, whatever the change list (an empty one from the device's files or an empty server library)
 		/// <summary>
 		/// Writes the user's library to storage, based on the type of change.
 		/// </summary>
 		/// <param name="ct">The CancellationToken.</param>
 		/// <param name="changes">The changelog(delta) for the library, if there is one.</param>
 		/// <param name="libraryStories">All stories in the library</param>
-#if LEGACY_LIBRARY_VARIANT // LibraryService.cs builds PersistLibrary, the copy its callers there are written for: it replaces the whole library with the stories given, whatever the change list (an empty one from the device's files or an empty server library)
 		private async Task PersistLibrary(CancellationToken ct, UserData user, LibraryChangesData changes, StoryData[] libraryStories, long lastLibrarySync)
 		{
 			// A non-null array always arrives from RefreshLibrary, so a null changes value always
