@@ -182,8 +182,8 @@ namespace Solridex.Tests.Jobs
 			var reader = await _program.WaitForPage<StoryReadingPage>();
 			var tomb = container.GetInstance<IDataPersister<ZombieActivity>>();
 
-			Assert.True(await RunningProgram.Until(reader.ViewModel, "Share", v => v != null) is System.Windows.Input.ICommand);
-			await RunningProgram.Tap(reader.ViewModel, "Share");
+			// A tap once the command is there and enabled.
+			await RunningProgram.Until(reader.ViewModel, "Share", v => v is System.Windows.Input.ICommand && RunningProgram.Tap(reader.ViewModel, "Share").GetAwaiter().GetResult());
 
 			var deadline = DateTime.UtcNow + RunningProgram.Timeout;
 			ZombieActivity saved = null;

@@ -82,7 +82,9 @@ namespace Solridex.Tests.Start
 			while (DateTime.UtcNow < deadline)
 			{
 				shown = await OnUiThread(() => ShownPages().Select(p => (p, p.DataContext)).ToArray());
-				if (shown.Length >= 1 && shown.Last().Page is TPage)
+				// The page's own view model: until the presenter sets it, the page inherits the one
+				// of the element holding it.
+				if (shown.Length >= 1 && shown.Last().Page is TPage && await OnUiThread(() => shown.Last().Page.ReadLocalValue(FrameworkElement.DataContextProperty) != DependencyProperty.UnsetValue))
 				{
 					return shown.Last();
 				}
@@ -151,17 +153,33 @@ namespace Solridex.Tests.Start
 			throw new XunitException(path + " stayed " + (value ?? "null"));
 		}
 
-		/// <summary>A tap on a control bound to the command at <paramref name="path"/>; false when the command is disabled.</summary>
-		public static Task<bool> Tap(object root, string path, object parameter = null) => OnUiThread(() =>
+		/// <summary>
+		/// A tap on a control bound to the command at <paramref name="path"/>, once the page has the
+		/// command and it is enabled, as a person waits for the button; false when it stays disabled.
+		/// </summary>
+		public static async Task<bool> Tap(object root, string path, object parameter = null)
 		{
-			var command = ReadPath(root, path) as System.Windows.Input.ICommand ?? throw new XunitException(path + " is not a command");
-			var can = command.CanExecute(parameter);
-			if (can)
+			var deadline = DateTime.UtcNow + Timeout;
+			while (true)
 			{
-				command.Execute(parameter);
+				var command = await OnUiThread(() => ReadPath(root, path) as System.Windows.Input.ICommand);
+				if (await OnUiThread(() => command != null && command.CanExecute(parameter) && Execute(command, parameter)))
+				{
+					return true;
+				}
+				if (DateTime.UtcNow > deadline)
+				{
+					return command != null ? false : throw new XunitException(path + " is not a command");
+				}
+				await Task.Delay(100);
 			}
-			return can;
-		});
+		}
+
+		private static bool Execute(System.Windows.Input.ICommand command, object parameter)
+		{
+			command.Execute(parameter);
+			return true;
+		}
 
 		/// <summary>Sets a two-way bound value, as an edit in the view would.</summary>
 		public static Task Write(object root, string path, object value) => OnUiThread(() =>
