@@ -158,6 +158,9 @@ namespace Solridex.Presentation
 			registration.Disposable = service.Register(builder =>
 			{
 				builder.ViewModelInstance = viewModel;
+				// Enabled from the registration on: the share UI opened below asks for the package
+				// at once (the default's first value comes later, on the background scheduler).
+				builder.IsEnabled = Observable.Return(true);
 				builder.PackageBuilderAction = async (ct, package) =>
 				{
 					package.SetTitle(title ?? string.Empty);
