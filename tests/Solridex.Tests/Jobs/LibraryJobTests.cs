@@ -324,6 +324,12 @@ namespace Solridex.Tests.Jobs
 			await controller.ShowDiscover(_ct).WaitAsync(RunningProgram.Timeout);
 			await _program.WaitForPage<DiscoverPage>();
 			await container.GetInstance<ISettingsService<string>>().SetValue("GetStartedShown", false).FirstOrDefaultAsync();
+			// Only Discover stays open, as for a reader who just signed in: the pages other tests
+			// left in the stack would each ask for a sign-in of their own.
+			foreach (var left in (await controller.GetAndObserveStack().FirstAsync()).GlobalStack.Where(i => i.Activity.Name != "Discover"))
+			{
+				await left.Context.Abort(CancellationToken.None);
+			}
 			await auth.Logout(_ct);
 			try
 			{
