@@ -144,13 +144,25 @@ namespace Solridex.Tests.Jobs
 			await RunningProgram.Until(discover, "Category", c => c == null);
 		}
 
-		/// <summary>A press of the phone's back button (the stand-in's event has no public raiser).</summary>
-		private static Task PressBack() => RunningProgram.OnUiThread(() =>
+		/// <summary>
+		/// A press of the phone's back button (the stand-in's event has no public raiser), pressed
+		/// again until the page handles it: Discover takes back over once its activity is active
+		/// in the controller's stack, which is published 200 ms after it settles.
+		/// </summary>
+		private static async Task PressBack()
 		{
-			var pressed = (Delegate)typeof(HardwareButtons).GetField("BackPressed", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
-			pressed?.DynamicInvoke(null, Activator.CreateInstance(typeof(BackPressedEventArgs), true));
-			return 0;
-		});
+			var deadline = DateTime.UtcNow + RunningProgram.Timeout;
+			while (!await RunningProgram.OnUiThread(() =>
+			{
+				var pressed = (Delegate)typeof(HardwareButtons).GetField("BackPressed", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+				var args = (BackPressedEventArgs)Activator.CreateInstance(typeof(BackPressedEventArgs), true);
+				pressed?.DynamicInvoke(null, args);
+				return args.Handled;
+			}) && DateTime.UtcNow < deadline)
+			{
+				await Task.Delay(100);
+			}
+		}
 
 		/// <summary>What an AsyncValuePresenter bound to the value does: tells it a view shows it.</summary>
 		private static async Task Bind(object vm, string path)
