@@ -38,8 +38,7 @@ namespace Solridex.Tests.Jobs
 			await _program.SignIn("clara_reads", "readwrite1");
 			await (await _program.Container()).GetInstance<IViewActivitiesController>().ShowDiscover(CancellationToken.None).WaitAsync(RunningProgram.Timeout);
 			var discover = await _program.WaitForPage<DiscoverPage>();
-			var modules = (IAsyncValueViewModel)await RunningProgram.Until(discover.ViewModel, "Home.Modules", v => v is IAsyncValueViewModel);
-			await RunningProgram.OnUiThread(() => { modules.ViewInitialized(); return 0; });
+			var modules = await RunningProgram.Bind(discover.ViewModel, "Home.Modules");
 
 			var state = (AsyncValueState)await RunningProgram.Until(modules, "CurrentFullState", v => ((AsyncValueState)v).State == AsyncValueDataState.ValuePresent);
 

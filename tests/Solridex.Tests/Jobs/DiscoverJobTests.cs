@@ -70,9 +70,9 @@ namespace Solridex.Tests.Jobs
 			var discover = await ShowDiscover();
 			var before = await RunningProgram.Read(discover, "Category");
 
-			await TapWhenEnabled(discover, "PickCategory");
+			await RunningProgram.TapWhenEnabled(discover, "PickCategory");
 			var picker = await _program.WaitForPage<DiscoverContextPickerPage>();
-			await TapWhenEnabled(picker.ViewModel, "CancelPicking");
+			await RunningProgram.TapWhenEnabled(picker.ViewModel, "CancelPicking");
 			await _program.WaitForPage<DiscoverPage>();
 
 			Assert.Same(before, await RunningProgram.Read(discover, "Category"));
@@ -93,7 +93,7 @@ namespace Solridex.Tests.Jobs
 			try
 			{
 				// The panel shows its first answer (for the empty term) before a person types.
-				await Bind(search, QuickSearchResults);
+				await RunningProgram.Bind(search, QuickSearchResults);
 				await RunningProgram.Until(search, QuickSearchResults + ".CurrentFullState", v => v is AsyncValueState a && (a.State == AsyncValueDataState.ValuePresent || a.State == AsyncValueDataState.Empty));
 				await RunningProgram.Write(search, "SearchTerm", "lan");
 				shown = (SearchComponentResultsViewModel)await UntilValue(search, QuickSearchResults, v => (v as SearchComponentResultsViewModel)?.SearchTerm == "lan");
@@ -123,19 +123,15 @@ namespace Solridex.Tests.Jobs
 		/// <summary>PickCategory, then a tap on the named category in the picker.</summary>
 		private async Task Pick(object discover, string name)
 		{
-			await TapWhenEnabled(discover, "PickCategory");
+			await RunningProgram.TapWhenEnabled(discover, "PickCategory");
 			var picker = (await _program.WaitForPage<DiscoverContextPickerPage>()).ViewModel;
-			await Bind(picker, "Items");
+			await RunningProgram.Bind(picker, "Items");
 			var groups = (IEnumerable)await UntilValue(picker, "Items", v => v != null);
 			var item = groups.Cast<IGrouping<string, SelectableItem<Category>>>().SelectMany(g => g).First(i => i.Item.Name == name);
-			await TapWhenEnabled(picker, "ChangeCategory", item);
+			await RunningProgram.TapWhenEnabled(picker, "ChangeCategory", item);
 			await _program.WaitForPage<DiscoverPage>();
 			await RunningProgram.Until(discover, "Category", c => (c as Category)?.Name == name);
 		}
-
-		/// <summary>A tap once the page has its command and the command is enabled.</summary>
-		private static Task TapWhenEnabled(object vm, string command, object parameter = null) =>
-			RunningProgram.Until(vm, command, c => c is ICommand && RunningProgram.Tap(vm, command, parameter).GetAwaiter().GetResult());
 
 		/// <summary>Back from a picked category to the root Discover's (none).</summary>
 		private static async Task BackToRoot(object discover)
@@ -164,13 +160,6 @@ namespace Solridex.Tests.Jobs
 			}
 		}
 
-		/// <summary>What an AsyncValuePresenter bound to the value does: tells it a view shows it.</summary>
-		private static async Task Bind(object vm, string path)
-		{
-			var value = (IAsyncValueViewModel)await RunningProgram.Until(vm, path, v => v is IAsyncValueViewModel);
-			await RunningProgram.OnUiThread(() => { value.ViewInitialized(); return 0; });
-		}
-
 		private static async Task<object> UntilValue(object vm, string path, Func<object, bool> ok)
 		{
 			var state = (AsyncValueState)await RunningProgram.Until(vm, path + ".CurrentFullState",
@@ -180,7 +169,7 @@ namespace Solridex.Tests.Jobs
 
 		private static async Task UntilSections(object discover, string[] titles)
 		{
-			await Bind(discover, "DiscoverSections.Items");
+			await RunningProgram.Bind(discover, "DiscoverSections.Items");
 			var deadline = DateTime.UtcNow + RunningProgram.Timeout;
 			string[] shown = null;
 			while (DateTime.UtcNow < deadline)

@@ -114,7 +114,7 @@ namespace Solridex.Tests.Jobs
 			var page = await ShowLibrary(await SignedIn());
 			var item = (await Items(page, "LibraryListContent.Items")).First(i => Id(i) == "101");
 
-			await TapWhenEnabled(page, "SelectStory", item);
+			await RunningProgram.TapWhenEnabled(page, "SelectStory", item);
 
 			var reader = (await _program.WaitForPage<StoryReadingPage>()).ViewModel;
 			var parts = await Items(reader, "Items");
@@ -132,8 +132,8 @@ namespace Solridex.Tests.Jobs
 			{
 				var page = await ShowLibrary(container);
 				await ManageLibrary(page);
-				await TapWhenEnabled(page, "SelectStory", (await Items(page, "LibraryListContent.Items", l => l.Any(i => Id(i) == "102"))).First(i => Id(i) == "102"));
-				await TapWhenEnabled(page, "Archive");
+				await RunningProgram.TapWhenEnabled(page, "SelectStory", (await Items(page, "LibraryListContent.Items", l => l.Any(i => Id(i) == "102"))).First(i => Id(i) == "102"));
+				await RunningProgram.TapWhenEnabled(page, "Archive");
 				await Answer(true);
 
 				await Items(page, "LibraryListContent.Items", l => l.Count > 0 && l.All(i => Id(i) != "102"));
@@ -179,8 +179,8 @@ namespace Solridex.Tests.Jobs
 			{
 				var page = await ShowLibrary(container);
 				await ManageLibrary(page);
-				await TapWhenEnabled(page, "SelectStory", (await Items(page, "LibraryListContent.Items", l => l.Any(i => Id(i) == "108"))).First(i => Id(i) == "108"));
-				await TapWhenEnabled(page, "Delete");
+				await RunningProgram.TapWhenEnabled(page, "SelectStory", (await Items(page, "LibraryListContent.Items", l => l.Any(i => Id(i) == "108"))).First(i => Id(i) == "108"));
+				await RunningProgram.TapWhenEnabled(page, "Delete");
 				await Answer(true);
 
 				var left = await Items(page, "LibraryListContent.Items", l => l.Count > 0 && l.All(i => Id(i) != "108"));
@@ -200,11 +200,11 @@ namespace Solridex.Tests.Jobs
 			var name = "Add to " + Guid.NewGuid().ToString("N").Substring(0, 8);
 			var page = await ShowLibrary(container);
 			await ManageLibrary(page);
-			await TapWhenEnabled(page, "SelectStory", (await Items(page, "LibraryListContent.Items")).First(i => Id(i) == "101"));
-			await TapWhenEnabled(page, "AddTo");
+			await RunningProgram.TapWhenEnabled(page, "SelectStory", (await Items(page, "LibraryListContent.Items")).First(i => Id(i) == "101"));
+			await RunningProgram.TapWhenEnabled(page, "AddTo");
 			var add = (await _program.WaitForPage<AddToReadingListsPage>()).ViewModel;
 			await Items(add, "Items");
-			await TapWhenEnabled(add, "Create");
+			await RunningProgram.TapWhenEnabled(add, "Create");
 			await Answer(true, name);
 
 			var created = (await Items(add, "Items", l => l.Any(i => Equals(Read(i, "Name"), name)))).Cast<ReadingListData>().First(l => l.Name == name);
@@ -212,7 +212,7 @@ namespace Solridex.Tests.Jobs
 			{
 				var selected = (IList)await RunningProgram.Read(add, "SelectedLists");
 				await RunningProgram.OnUiThread(() => { selected.Add(created); return 0; });
-				await TapWhenEnabled(add, "Submit");
+				await RunningProgram.TapWhenEnabled(add, "Submit");
 				await _program.WaitForPage<LibraryPage>();
 
 				Assert.Contains((await container.GetInstance<IReadingListService>().GetStories(_ct, created.Id)).Stories, s => s.Id == "101");
@@ -235,7 +235,7 @@ namespace Solridex.Tests.Jobs
 			await RunningProgram.Write(profile, "TabIndex", 2);
 			var tab = await RunningProgram.Until(profile, "UserProfileReadingListsViewModel", v => v != null);
 			await Items(tab, "Items", _ => true);
-			await TapWhenEnabled(tab, "CreateReadingList");
+			await RunningProgram.TapWhenEnabled(tab, "CreateReadingList");
 			await Answer(true, name);
 
 			var shown = await Items(tab, "Items", l => l.Any(i => Equals(Read(i, "Item.Name"), name)));
@@ -256,12 +256,12 @@ namespace Solridex.Tests.Jobs
 				await controller.ShowReadingListDetails(_ct, list).WaitAsync(RunningProgram.Timeout);
 				var details = (await _program.WaitForPage<ReadingListDetailsPage>()).ViewModel;
 				await Items(details, "Items", _ => true);
-				await TapWhenEnabled(details, "Show_AddStories", list);
+				await RunningProgram.TapWhenEnabled(details, "Show_AddStories", list);
 				var add = (await _program.WaitForPage<AddStoriesPage>()).ViewModel;
 				var library = await Items(add, "Items", l => l.Count >= SeedLibrary.Length);
 				var selected = (IList)await RunningProgram.Read(add, "SelectedStories");
 				await RunningProgram.OnUiThread(() => { selected.Add(library.First(s => Id(s) == "103")); return 0; });
-				await TapWhenEnabled(add, "Submit");
+				await RunningProgram.TapWhenEnabled(add, "Submit");
 				await _program.WaitForPage<ReadingListDetailsPage>();
 
 				await Items(details, "Items", l => l.Any(i => Id(i) == "103"));
@@ -283,7 +283,7 @@ namespace Solridex.Tests.Jobs
 			await server.AddStoriesToLibrary(_ct, User, "104");
 			try
 			{
-				await TapWhenEnabled(page, "RefreshLibrary");
+				await RunningProgram.TapWhenEnabled(page, "RefreshLibrary");
 
 				await Items(page, "LibraryListContent.Items", l => l.Any(i => Id(i) == "104"));
 			}
@@ -354,10 +354,6 @@ namespace Solridex.Tests.Jobs
 
 		private static object Read(object root, string path) => RunningProgram.Read(root, path).GetAwaiter().GetResult();
 
-		/// <summary>Taps the command once it is enabled.</summary>
-		private static Task TapWhenEnabled(object root, string path, object parameter = null) =>
-			RunningProgram.Until(root, path, _ => RunningProgram.Tap(root, path, parameter).GetAwaiter().GetResult());
-
 		/// <summary>
 		/// The items the async value at <paramref name="path"/> shows once <paramref name="ok"/>
 		/// holds (by default: some): its view is initialized as its presenter does, and a paged
@@ -365,8 +361,7 @@ namespace Solridex.Tests.Jobs
 		/// </summary>
 		private static async Task<List<object>> Items(object root, string path, Func<List<object>, bool> ok = null)
 		{
-			var avvm = (IAsyncValueViewModel)await RunningProgram.Until(root, path, v => v is IAsyncValueViewModel);
-			await RunningProgram.OnUiThread(() => { avvm.ViewInitialized(); return 0; });
+			var avvm = await RunningProgram.Bind(root, path);
 			var deadline = DateTime.UtcNow + RunningProgram.Timeout;
 			while (true)
 			{
@@ -407,7 +402,7 @@ namespace Solridex.Tests.Jobs
 			if (dialog is PromptViewModel)
 			{
 				await RunningProgram.Write(dialog, "Value", value);
-				await TapWhenEnabled(dialog, confirm ? "Ok" : "Cancel");
+				await RunningProgram.TapWhenEnabled(dialog, confirm ? "Ok" : "Cancel");
 				return;
 			}
 			var commands = (IEnumerable)await RunningProgram.Until(dialog ?? throw new XunitException("no dialog shown"), "Commands", v => v is IEnumerable c && c.Cast<object>().Any());

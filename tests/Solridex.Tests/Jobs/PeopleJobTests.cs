@@ -158,8 +158,7 @@ namespace Solridex.Tests.Jobs
 		/// </summary>
 		private static async Task<T[]> Items<T>(object viewModel, string path, Func<T[], bool> ok)
 		{
-			var value = (IAsyncValueViewModel)await RunningProgram.Until(viewModel, path, v => v != null);
-			await RunningProgram.OnUiThread(() => { value.ViewInitialized(); return 0; });
+			var value = await RunningProgram.Bind(viewModel, path);
 			var items = new T[0];
 			await Until(async () => ok(items = await RunningProgram.OnUiThread(() =>
 				((dynamic)value).CurrentFullState.ValueContext?.Value is IList list ? list.Cast<T>().ToArray() : new T[0])));

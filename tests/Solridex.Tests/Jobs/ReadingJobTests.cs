@@ -103,7 +103,7 @@ namespace Solridex.Tests.Jobs
 		/// <summary>The page's back command, as its back button taps it; waits until the page below shows.</summary>
 		private async Task Back(object page)
 		{
-			await RunningProgram.Until(page, "NavigateBack", _ => RunningProgram.Tap(page, "NavigateBack").GetAwaiter().GetResult());
+			await RunningProgram.TapWhenEnabled(page, "NavigateBack");
 			await Until(async () => (await _program.WaitForPage<Page>()).ViewModel, vm => vm != page);
 		}
 
@@ -113,8 +113,7 @@ namespace Solridex.Tests.Jobs
 		/// </summary>
 		private static async Task<object> Shown(object root, string path)
 		{
-			var avvm = (IAsyncValueViewModel)await RunningProgram.Until(root, path, v => v is IAsyncValueViewModel);
-			await RunningProgram.OnUiThread(() => { avvm.ViewInitialized(); return 0; });
+			var avvm = await RunningProgram.Bind(root, path);
 			await RunningProgram.Until(avvm, "CurrentState", v => Convert.ToInt32(v) >= 200);
 			var value = await RunningProgram.Read(avvm, "CurrentFullState.ValueContext.Value");
 			if (value is ISupportIncrementalLoading paged)

@@ -116,7 +116,7 @@ namespace Solridex.Tests.Jobs
 			await RunningProgram.Until(login, "Password", v => v is string);
 			await RunningProgram.Write(login, "Username", "clara_reads");
 			await RunningProgram.Write(login, "Password", "readwrite1");
-			await RunningProgram.Until(login, "Login", _ => RunningProgram.Tap(login, "Login").GetAwaiter().GetResult());
+			await RunningProgram.TapWhenEnabled(login, "Login");
 			var deadline = DateTime.UtcNow + RunningProgram.Timeout;
 			while ((await container.GetInstance<IAuthenticationService>().GetCurrentUser(CancellationToken.None))?.Username != "clara_reads" && DateTime.UtcNow < deadline)
 			{
@@ -183,7 +183,7 @@ namespace Solridex.Tests.Jobs
 			var tomb = container.GetInstance<IDataPersister<ZombieActivity>>();
 
 			// A tap once the command is there and enabled.
-			await RunningProgram.Until(reader.ViewModel, "Share", v => v is System.Windows.Input.ICommand && RunningProgram.Tap(reader.ViewModel, "Share").GetAwaiter().GetResult());
+			await RunningProgram.TapWhenEnabled(reader.ViewModel, "Share");
 
 			var deadline = DateTime.UtcNow + RunningProgram.Timeout;
 			ZombieActivity saved = null;

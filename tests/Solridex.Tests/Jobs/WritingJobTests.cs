@@ -52,7 +52,7 @@ namespace Solridex.Tests.Jobs
 			await RunningProgram.Until(part, "InitText", v => v != null);
 			await RunningProgram.Write(part, "Title", "The Mudflats");
 			await RunningProgram.Write(part, "Text", @"{\rtf1\ansi\deff0 \pard Boats lay on their sides.\par}");
-			await RunningProgram.Until(part, "SavePart", _ => RunningProgram.Tap(part, "SavePart").GetAwaiter().GetResult());
+			await RunningProgram.TapWhenEnabled(part, "SavePart");
 			await RunningProgram.Until(part, "IsSaveSuccess", v => v is true);
 
 			var saved = (await stories.GetUpdatedStory(_ct, story.Id)).Parts.Last();
@@ -83,7 +83,7 @@ namespace Solridex.Tests.Jobs
 			await RunningProgram.Until(part, "InitText", v => v != null);
 			await RunningProgram.Write(part, "Text", @"{\rtf1\ansi\deff0 \pard The sea kept its own hours.\par}");
 			await RunningProgram.Write(part, "PlainText", "The sea kept its own hours.");
-			await RunningProgram.Until(part, "Publish", _ => RunningProgram.Tap(part, "Publish").GetAwaiter().GetResult());
+			await RunningProgram.TapWhenEnabled(part, "Publish");
 			var missing = await ViewModelOf<EditStoryMissingInformationPage>();
 			await RunningProgram.Until(missing, "EditStoryTags", v => v != null);
 			await RunningProgram.Tap(missing, "EditStoryTags");
@@ -94,7 +94,7 @@ namespace Solridex.Tests.Jobs
 			await RunningProgram.Tap(tags, "CompletePicking");
 			await _program.WaitForPage<EditStoryMissingInformationPage>();
 			await RunningProgram.Until(missing, "Tags", t => ((string[])t)?.Length == 1);
-			await RunningProgram.Until(missing, "SaveChanges", _ => RunningProgram.Tap(missing, "SaveChanges").GetAwaiter().GetResult());
+			await RunningProgram.TapWhenEnabled(missing, "SaveChanges");
 
 			Assert.Same(edit, (await _program.WaitForPage<EditStoryPage>()).ViewModel);
 			var published = await stories.GetUpdatedStory(_ct, story.Id);
@@ -143,7 +143,7 @@ namespace Solridex.Tests.Jobs
 		private async Task Leave(object edit)
 		{
 			await _program.WaitForPage<EditStoryPage>();
-			await RunningProgram.Until(edit, "NavigateBack", _ => RunningProgram.Tap(edit, "NavigateBack").GetAwaiter().GetResult());
+			await RunningProgram.TapWhenEnabled(edit, "NavigateBack");
 			for (var i = 0; (await _program.WaitForPage<Page>()).Page is EditStoryPage; i++)
 			{
 				Assert.True(i < 200, "the story's page stays");

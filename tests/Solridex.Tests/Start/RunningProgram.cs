@@ -6,6 +6,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using CommonServiceLocator;
 using velneNex.Umbrella.Presentation.Light;
+using velneNex.Umbrella.Presentation.Light.Extensions;
 using Solridex.Business.Contracts;
 using Solridex.Views;
 using Solridex.Views.Pages.Discover;
@@ -17,6 +18,7 @@ using Windows.UI.Core;
 using Windows.UI.Xaml;
 using Windows.UI.Xaml.Controls;
 using Windows.UI.Xaml.Media;
+using Xunit;
 using Xunit.Sdk;
 
 namespace Solridex.Tests.Start
@@ -70,7 +72,7 @@ namespace Solridex.Tests.Start
 			var login = await Until(first.ViewModel, "LoginViewModel", v => v != null);
 			await Write(login, "Username", username);
 			await Write(login, "Password", password);
-			await Until(login, "Login", _ => Tap(login, "Login").GetAwaiter().GetResult());
+			await TapWhenEnabled(login, "Login");
 			await WaitForPage<DiscoverPage>();
 		}
 
@@ -173,6 +175,23 @@ namespace Solridex.Tests.Start
 				}
 				await Task.Delay(100);
 			}
+		}
+
+		/// <summary>A tap that has to happen: fails when the command stays missing or disabled.</summary>
+		public static async Task TapWhenEnabled(object root, string path, object parameter = null)
+		{
+			Assert.True(await Tap(root, path, parameter), path + " stayed disabled");
+		}
+
+		/// <summary>
+		/// What an AsyncValuePresenter bound to the async value at <paramref name="path"/> does:
+		/// once the value is there, tells it a view shows it.
+		/// </summary>
+		public static async Task<IAsyncValueViewModel> Bind(object root, string path)
+		{
+			var value = (IAsyncValueViewModel)await Until(root, path, v => v is IAsyncValueViewModel);
+			await OnUiThread(() => { value.ViewInitialized(); return 0; });
+			return value;
 		}
 
 		private static bool Execute(System.Windows.Input.ICommand command, object parameter)
