@@ -171,7 +171,10 @@ namespace Solridex.Tests.Jobs
 			await facebook.Connect(CancellationToken.None).WaitAsync(RunningProgram.Timeout);
 		}
 
-		/// <summary>sharetombstone: sharing from the reader saves the reader as the activity to restore after a termination.</summary>
+		/// <summary>
+		/// sharetombstone: sharing from the reader saves the reader as the activity to restore after a termination; with
+		/// Settings shown over it, a restore after a termination shows the reader again.
+		/// </summary>
 		[Fact]
 		public async Task ShareFromReader_SavesTheReader_AndARestoreAfterTerminationStartsIt()
 		{
@@ -192,6 +195,9 @@ namespace Solridex.Tests.Jobs
 				await Task.Delay(100);
 			}
 			Assert.Equal("StoryReading", saved?.Activity);
+			// Another page over the reader (not back from it: closing the reader disposes its share registration, which removes the save).
+			await controller.ShowSettings(CancellationToken.None);
+			await _program.WaitForPage<SettingsPage>();
 			var zombie = (ZombieShareSourceContractService)container.GetInstance<IShareSourceContractService>();
 			Assert.True(await zombie.TryRestore(CancellationToken.None, new TerminatedLaunch()));
 			await _program.WaitForPage<StoryReadingPage>();

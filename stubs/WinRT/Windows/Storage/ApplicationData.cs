@@ -37,7 +37,7 @@ namespace Windows.Storage
 
 		public ApplicationDataContainer RoamingSettings { get; }
 
-		private static string RootPath()
+		internal static string RootPath()
 		{
 			var configured = Environment.GetEnvironmentVariable("SOLRIDEX_DATA");
 			return string.IsNullOrWhiteSpace(configured)

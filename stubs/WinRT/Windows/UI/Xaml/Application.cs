@@ -1,5 +1,6 @@
 // Part of the stand-in for the Windows Runtime.
 using System;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using Windows.ApplicationModel;
@@ -10,8 +11,11 @@ namespace Windows.UI.Xaml
 {
 	/// <summary>
 	/// The app. <see cref="Start"/> plays the host: it creates the window and its UI thread, creates the app
-	/// there, calls OnWindowCreated and OnLaunched (a fresh launch), and returns when the window closes.
-	/// Errors thrown on the UI thread go to <see cref="UnhandledException"/>.
+	/// there, calls OnWindowCreated and OnLaunched, and returns when the window closes. The launch is a fresh one
+	/// (NotRunning) unless the last run with the same data folder was suspended (<see cref="Suspend"/> leaves a
+	/// "Suspended" note in ApplicationData's root): then it follows a termination (Terminated), as on the phone
+	/// after it ends a suspended app, and the note is removed. Errors thrown on the UI thread go to
+	/// <see cref="UnhandledException"/>.
 	/// </summary>
 	public class Application
 	{
@@ -56,7 +60,7 @@ namespace Windows.UI.Xaml
 				var app = _current ?? throw new InvalidOperationException("The initialization callback created no Application.");
 				app.OnWindowCreated(new WindowCreatedEventArgs(window));
 				var arguments = string.Join(" ", Environment.GetCommandLineArgs().Skip(1));
-				app.Activate(new LaunchActivatedEventArgs(arguments, ApplicationExecutionState.NotRunning));
+				app.Activate(new LaunchActivatedEventArgs(arguments, TakeSuspendedNote() ? ApplicationExecutionState.Terminated : ApplicationExecutionState.NotRunning));
 			});
 			try
 			{
@@ -125,12 +129,29 @@ namespace Windows.UI.Xaml
 			window.Dispatcher.Post(CoreDispatcherPriority.Normal, () => _current?.Activate(args));
 		}
 
-		/// <summary>Raises Suspending and waits (up to five seconds) for the deferrals taken to complete.</summary>
+		/// <summary>
+		/// Raises Suspending, waits (up to five seconds) for the deferrals taken to complete, and leaves the note
+		/// that the next launch follows a termination.
+		/// </summary>
 		internal void Suspend()
 		{
 			var operation = new SuspendingOperation(DateTimeOffset.Now.AddSeconds(5));
 			Suspending?.Invoke(this, new SuspendingEventArgs(operation));
 			operation.WaitForDeferrals(TimeSpan.FromSeconds(5));
+			Directory.CreateDirectory(Path.GetDirectoryName(SuspendedNotePath));
+			File.WriteAllText(SuspendedNotePath, string.Empty);
+		}
+
+		/// <summary>The note a suspension leaves in the data folder's root (ApplicationData's, SOLRIDEX_DATA).</summary>
+		private static string SuspendedNotePath => Path.Combine(Windows.Storage.ApplicationData.RootPath(), "Suspended");
+
+		/// <summary>Whether the last run was suspended (it left the note); the note is removed.</summary>
+		private static bool TakeSuspendedNote()
+		{
+			var path = SuspendedNotePath;
+			if (!File.Exists(path)) return false;
+			File.Delete(path);
+			return true;
 		}
 
 		/// <summary>Gives an error thrown on the UI thread to UnhandledException; unhandled ones are written to the error output.</summary>
