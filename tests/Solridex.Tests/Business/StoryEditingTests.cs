@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
@@ -69,6 +70,33 @@ namespace Solridex.Tests.Business
 			Assert.Equal(new[] { "The First Mile" }, asRead.Parts.Select(p => p.Title));
 			Assert.Equal(new[] { "The road was white with salt.", "Nobody walked it again." }, paragraphs.Select(p => p.Text));
 			Assert.Equal(ids, paragraphs.Select(p => p.Id));
+		}
+
+		/// <summary>
+		/// Issue 20: HasCreatedStories as the writing pages' condition watches it. A sign-out, and a
+		/// new reader's sign-up, tell it nothing (a false would send the condition to Discover over
+		/// the sign-in page, or over Get started); a writer's own deletion of the last story does.
+		/// </summary>
+		[Fact]
+		public async Task HasCreatedStories_ChangesOfUserTellNoFalse_DeletingTheLastStoryDoes()
+		{
+			await Session.SignIn(_core, "alice_writes");
+			var stories = _core.Resolve<IStoryService>();
+			var told = new List<bool>();
+			var first = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+			using (stories.GetAndObserveHasCreatedStories().Subscribe(has => { lock (told) told.Add(has); first.TrySetResult(has); }))
+			{
+				await first.Task.WaitAsync(TimeSpan.FromSeconds(20));
+				Session.SignOut(_core);
+				await Session.SignUpNew(_core);
+				var created = await stories.CreateStory(_ct, "Kept Briefly", new SimpleCategory("3", "Fantasy"), "Untitled Part 1", language: "1");
+				await stories.DeleteStory(_ct, created.Id);
+
+				lock (told)
+				{
+					Assert.Equal(new[] { true, false }, told);
+				}
+			}
 		}
 	}
 }

@@ -20,9 +20,12 @@ using Solridex.Presentation.Activities;
 using Solridex.Presentation.Content.Library;
 using Solridex.Presentation.Content.Story;
 using Solridex.Presentation.Entities;
+using Solridex.Presentation.Pages.GetStarted;
 using Solridex.Tests.Framework;
 using Solridex.Tests.Start;
+using Solridex.Views.Pages.Authentication;
 using Solridex.Views.Pages.Discover;
+using Solridex.Views.Pages.GetStarted;
 using Solridex.Views.Pages.Library;
 using Solridex.Views.Pages.Profile;
 using Solridex.Views.Pages.ReadingList;
@@ -307,6 +310,71 @@ namespace Solridex.Tests.Jobs
 		}
 
 		/// <summary>
+		/// signingetstarted (issues 14.1-14.3): from Discover, clara_reads signs out; a new reader
+		/// signs up on the Authentication page, on a device where get started was not shown yet,
+		/// picks three stories, which fill the library, and goes on past the sign-in; then
+		/// clara_reads signs in again through the login form.
+		/// </summary>
+		[Fact]
+		public async Task GetStarted_ThreeStoriesPicked_FillTheLibrary()
+		{
+			var container = await SignedIn();
+			var controller = container.GetInstance<IViewActivitiesController>();
+			var auth = container.GetInstance<IAuthenticationService>();
+			await controller.ShowDiscover(_ct).WaitAsync(RunningProgram.Timeout);
+			await _program.WaitForPage<DiscoverPage>();
+			await container.GetInstance<ISettingsService<string>>().SetValue("GetStartedShown", false).FirstOrDefaultAsync();
+			// Only Discover stays open, as for a reader who just signed in: the pages other tests
+			// left in the stack would each ask for a sign-in of their own.
+			foreach (var left in (await controller.GetAndObserveStack().FirstAsync()).GlobalStack.Where(i => i.Activity.Name != "Discover"))
+			{
+				await left.Context.Abort(CancellationToken.None);
+			}
+			await auth.Logout(_ct);
+			try
+			{
+				await Shown(controller, "Authentication", true);
+				var signUp = await RunningProgram.Until((await _program.WaitForPage<AuthenticationPage>()).ViewModel, "SignUpViewModel", v => v != null);
+				var name = "g" + Guid.NewGuid().ToString("N").Substring(0, 12);
+				await RunningProgram.Write(signUp, "Username", name);
+				await RunningProgram.Write(signUp, "Email", name + "@example.org");
+				await RunningProgram.Write(signUp, "Password", "readwrite1");
+				await RunningProgram.TapWhenEnabled(signUp, "SignUp");
+				await Shown(controller, "GetStarted", true);
+				var getStarted = (await _program.WaitForPage<GetStartedPage>()).ViewModel;
+				var picks = (await Items(getStarted, "Items", l => l.Count >= 3)).Take(3).Cast<RecommendedStoryViewModel>().ToArray();
+				foreach (var pick in picks)
+				{
+					await RunningProgram.TapWhenEnabled(getStarted, "ToggleSelectStory", pick);
+				}
+				await RunningProgram.TapWhenEnabled(getStarted, "AddToLibrary");
+
+				await Shown(controller, "GetStarted", false);
+				await _program.WaitForPage<DiscoverPage>();
+				Assert.Equal(picks.Select(p => p.Story.Id).OrderBy(id => id), (await container.GetInstance<ILibraryService>().GetStories(_ct)).Select(s => s.Id).OrderBy(id => id));
+			}
+			finally
+			{
+				await auth.Logout(_ct);
+				try
+				{
+					await Shown(controller, "Authentication", true);
+					var login = await RunningProgram.Until((await _program.WaitForPage<AuthenticationPage>()).ViewModel, "LoginViewModel", v => v != null);
+					await RunningProgram.Write(login, "Username", User);
+					await RunningProgram.Write(login, "Password", "readwrite1");
+					await RunningProgram.TapWhenEnabled(login, "Login");
+					await Shown(controller, "Authentication", false);
+				}
+				catch
+				{
+					// Signed in again all the same, for the tests after this one.
+					await auth.Login(_ct, User, "readwrite1");
+					throw;
+				}
+			}
+		}
+
+		/// <summary>
 		/// The program with clara_reads signed in. The tests of the app's services share its
 		/// settings and sign their own readers in and out, so the stored reader is checked, and
 		/// clara_reads signed in again through the program's authentication service if needed.
@@ -327,6 +395,23 @@ namespace Solridex.Tests.Jobs
 		{
 			await container.GetInstance<IViewActivitiesController>().ShowLibrary(_ct).WaitAsync(RunningProgram.Timeout);
 			return (await _program.WaitForPage<LibraryPage>()).ViewModel;
+		}
+
+		/// <summary>Waits until the controller's stack holds <paramref name="activity"/> (or no longer does).</summary>
+		private static async Task Shown(IViewActivitiesController controller, string activity, bool shown)
+		{
+			var deadline = DateTime.UtcNow + RunningProgram.Timeout;
+			var stack = new string[0];
+			while (DateTime.UtcNow < deadline)
+			{
+				stack = (await controller.GetAndObserveStack().FirstAsync()).GlobalStack.Select(a => a.Activity.Name).ToArray();
+				if (stack.Contains(activity) == shown)
+				{
+					return;
+				}
+				await Task.Delay(100);
+			}
+			throw new XunitException(activity + (shown ? " not shown" : " still shown") + "; stack: " + string.Join(",", stack));
 		}
 
 		/// <summary>Turns manage mode on (unless it is on already) on the library tab.</summary>

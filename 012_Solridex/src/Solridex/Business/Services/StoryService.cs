@@ -371,10 +371,12 @@ namespace Solridex.Business.Services
 
         public IObservable<bool> GetAndObserveHasCreatedStories()
         {
-            // The current value on each subscription (and each sign-in change), then the changes
-            // made through this service.
+            // The current value on each subscription, then the changes made through this service.
+            // A change of user (a sign-out among them) only tells a true value: the writing pages
+            // that rest on it closed with the sign-out, and a false one would leave the next page
+            // shown for Discover.
             return _authenticationService.GetAndObserveCurrentUser()
-                .Select(_ => Observable.FromAsync(SafeGetHasCreatedStories))
+                .Select((user, index) => Observable.FromAsync(SafeGetHasCreatedStories).Where(has => has || index == 0))
                 .Switch()
                 .Merge(_hasCreatedStoriesChanged)
                 .DistinctUntilChanged();
