@@ -333,14 +333,14 @@ namespace Solridex.Tests.Jobs
 			await auth.Logout(_ct);
 			try
 			{
-				await Shown(controller, "Authentication", true);
+				await RunningProgram.Shown(controller, "Authentication", true);
 				var signUp = await RunningProgram.Until((await _program.WaitForPage<AuthenticationPage>()).ViewModel, "SignUpViewModel", v => v != null);
 				var name = "g" + Guid.NewGuid().ToString("N").Substring(0, 12);
 				await RunningProgram.Write(signUp, "Username", name);
 				await RunningProgram.Write(signUp, "Email", name + "@example.org");
 				await RunningProgram.Write(signUp, "Password", "readwrite1");
 				await RunningProgram.TapWhenEnabled(signUp, "SignUp");
-				await Shown(controller, "GetStarted", true);
+				await RunningProgram.Shown(controller, "GetStarted", true);
 				var getStarted = (await _program.WaitForPage<GetStartedPage>()).ViewModel;
 				var picks = (await Items(getStarted, "Items", l => l.Count >= 3)).Take(3).Cast<RecommendedStoryViewModel>().ToArray();
 				foreach (var pick in picks)
@@ -349,7 +349,7 @@ namespace Solridex.Tests.Jobs
 				}
 				await RunningProgram.TapWhenEnabled(getStarted, "AddToLibrary");
 
-				await Shown(controller, "GetStarted", false);
+				await RunningProgram.Shown(controller, "GetStarted", false);
 				await _program.WaitForPage<DiscoverPage>();
 				Assert.Equal(picks.Select(p => p.Story.Id).OrderBy(id => id), (await container.GetInstance<ILibraryService>().GetStories(_ct)).Select(s => s.Id).OrderBy(id => id));
 			}
@@ -358,12 +358,12 @@ namespace Solridex.Tests.Jobs
 				await auth.Logout(_ct);
 				try
 				{
-					await Shown(controller, "Authentication", true);
+					await RunningProgram.Shown(controller, "Authentication", true);
 					var login = await RunningProgram.Until((await _program.WaitForPage<AuthenticationPage>()).ViewModel, "LoginViewModel", v => v != null);
 					await RunningProgram.Write(login, "Username", User);
 					await RunningProgram.Write(login, "Password", "readwrite1");
 					await RunningProgram.TapWhenEnabled(login, "Login");
-					await Shown(controller, "Authentication", false);
+					await RunningProgram.Shown(controller, "Authentication", false);
 				}
 				catch
 				{
@@ -395,23 +395,6 @@ namespace Solridex.Tests.Jobs
 		{
 			await container.GetInstance<IViewActivitiesController>().ShowLibrary(_ct).WaitAsync(RunningProgram.Timeout);
 			return (await _program.WaitForPage<LibraryPage>()).ViewModel;
-		}
-
-		/// <summary>Waits until the controller's stack holds <paramref name="activity"/> (or no longer does).</summary>
-		private static async Task Shown(IViewActivitiesController controller, string activity, bool shown)
-		{
-			var deadline = DateTime.UtcNow + RunningProgram.Timeout;
-			var stack = new string[0];
-			while (DateTime.UtcNow < deadline)
-			{
-				stack = (await controller.GetAndObserveStack().FirstAsync()).GlobalStack.Select(a => a.Activity.Name).ToArray();
-				if (stack.Contains(activity) == shown)
-				{
-					return;
-				}
-				await Task.Delay(100);
-			}
-			throw new XunitException(activity + (shown ? " not shown" : " still shown") + "; stack: " + string.Join(",", stack));
 		}
 
 		/// <summary>Turns manage mode on (unless it is on already) on the library tab.</summary>

@@ -265,10 +265,10 @@ namespace Solridex.Tests.Jobs
 			await auth.Logout(CancellationToken.None);
 			try
 			{
-				await UntilStack(controller, stack => stack.Contains("Authentication"));
+				await RunningProgram.Shown(controller, "Authentication", true);
 				await auth.Login(CancellationToken.None, "clara_reads", "readwrite1");
 
-				await UntilStack(controller, stack => !stack.Contains("Authentication"));
+				await RunningProgram.Shown(controller, "Authentication", false);
 			}
 			finally
 			{
@@ -334,12 +334,6 @@ namespace Solridex.Tests.Jobs
 			states.RunAll();
 
 			await shown.WaitAsync(TimeSpan.FromSeconds(5));
-		}
-
-		private static async Task UntilStack(IViewActivitiesController controller, Func<string[], bool> ok)
-		{
-			await RunningProgram.Until(controller, "", _ =>
-				ok(controller.GetAndObserveStack(0).FirstAsync().Wait().GlobalStack.Select(a => a.Activity.Name).ToArray()));
 		}
 
 		/// <summary>A scheduler that runs its work when told, one item at a time.</summary>

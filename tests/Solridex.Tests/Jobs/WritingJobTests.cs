@@ -43,11 +43,10 @@ namespace Solridex.Tests.Jobs
 			var stories = container.GetInstance<IStoryService>();
 			var story = await stories.CreateStory(_ct, "Low Water", new SimpleCategory("3", "Fantasy"), "Untitled part", description: "What the ebb leaves.", language: "1");
 			await container.GetInstance<IViewActivitiesController>().EditStory(_ct, story).WaitAsync(RunningProgram.Timeout);
-			var edit = await ViewModelOf<EditStoryPage>();
+			var edit = (await _program.WaitForPage<EditStoryPage>()).ViewModel;
 
-			await RunningProgram.Until(edit, "AddStoryPart", v => v != null);
-			await RunningProgram.Tap(edit, "AddStoryPart");
-			var part = await ViewModelOf<EditStoryPartPage>();
+			await RunningProgram.TapWhenEnabled(edit, "AddStoryPart");
+			var part = (await _program.WaitForPage<EditStoryPartPage>()).ViewModel;
 			await RunningProgram.Until(part, "IsBottomCommandBarVisible", v => v is true);
 			await RunningProgram.Until(part, "InitText", v => v != null);
 			await RunningProgram.Write(part, "Title", "The Mudflats");
@@ -75,19 +74,17 @@ namespace Solridex.Tests.Jobs
 			var stories = container.GetInstance<IStoryService>();
 			var story = await stories.CreateStory(_ct, "Tide Tables", new SimpleCategory("3", "Fantasy"), "Untitled part", description: "A keeper counts the tides.", language: "1");
 			await container.GetInstance<IViewActivitiesController>().EditStory(_ct, story).WaitAsync(RunningProgram.Timeout);
-			var edit = await ViewModelOf<EditStoryPage>();
+			var edit = (await _program.WaitForPage<EditStoryPage>()).ViewModel;
 
-			await RunningProgram.Until(edit, "ShowEditPart", v => v != null);
-			await RunningProgram.Tap(edit, "ShowEditPart", story.Parts[0]);
-			var part = await ViewModelOf<EditStoryPartPage>();
+			await RunningProgram.TapWhenEnabled(edit, "ShowEditPart", story.Parts[0]);
+			var part = (await _program.WaitForPage<EditStoryPartPage>()).ViewModel;
 			await RunningProgram.Until(part, "InitText", v => v != null);
 			await RunningProgram.Write(part, "Text", @"{\rtf1\ansi\deff0 \pard The sea kept its own hours.\par}");
 			await RunningProgram.Write(part, "PlainText", "The sea kept its own hours.");
 			await RunningProgram.TapWhenEnabled(part, "Publish");
-			var missing = await ViewModelOf<EditStoryMissingInformationPage>();
-			await RunningProgram.Until(missing, "EditStoryTags", v => v != null);
-			await RunningProgram.Tap(missing, "EditStoryTags");
-			var tags = await ViewModelOf<StoryTagsPickerPage>();
+			var missing = (await _program.WaitForPage<EditStoryMissingInformationPage>()).ViewModel;
+			await RunningProgram.TapWhenEnabled(missing, "EditStoryTags");
+			var tags = (await _program.WaitForPage<StoryTagsPickerPage>()).ViewModel;
 			await RunningProgram.Until(tags, "Tag", v => v != null);
 			await RunningProgram.Write(tags, "Tag", "tides");
 			await RunningProgram.Until(tags, "Tags", t => ((object[])t)?.Length == 1);
@@ -117,7 +114,7 @@ namespace Solridex.Tests.Jobs
 			var controller = container.GetInstance<IViewActivitiesController>();
 			var story = await container.GetInstance<IStoryService>().CreateStory(_ct, "Slack Tide", new SimpleCategory("3", "Fantasy"), "Untitled part", description: "Between the floods.", language: "1");
 			await controller.EditStory(_ct, story).WaitAsync(RunningProgram.Timeout);
-			var edit = await ViewModelOf<EditStoryPage>();
+			var edit = (await _program.WaitForPage<EditStoryPage>()).ViewModel;
 
 			for (var i = 0; i < 4; i++)
 			{
@@ -127,16 +124,6 @@ namespace Solridex.Tests.Jobs
 				Assert.Same(edit, (await _program.WaitForPage<EditStoryPage>()).ViewModel);
 			}
 			await Leave(edit);
-		}
-
-		/// <summary>
-		/// The page shown, once its view model is bound: a page is shown before the view model
-		/// becomes its data context, as a person sees the page before its controls are filled.
-		/// </summary>
-		private async Task<object> ViewModelOf<TPage>() where TPage : Page
-		{
-			var page = (await _program.WaitForPage<TPage>()).Page;
-			return await RunningProgram.Until(page, "DataContext", v => v != null);
 		}
 
 		/// <summary>Back from the story's page (shown again, nothing left to save) to the page the test found.</summary>

@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reactive.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
 using CommonServiceLocator;
+using velneNex.Umbrella.Presentation.Activities.ViewActivities;
 using velneNex.Umbrella.Presentation.Light;
 using velneNex.Umbrella.Presentation.Light.Extensions;
 using Solridex.Business.Contracts;
@@ -94,6 +96,23 @@ namespace Solridex.Tests.Start
 			}
 			throw new XunitException(string.Format("{0} was not shown within {1} s; shown: [{2}]",
 				typeof(TPage).Name, Timeout.TotalSeconds, string.Join(", ", shown.Select(s => s.Page.GetType().Name))));
+		}
+
+		/// <summary>Waits until the controller's stack holds <paramref name="activity"/> (or no longer does).</summary>
+		public static async Task Shown(IViewActivitiesController controller, string activity, bool shown)
+		{
+			var deadline = DateTime.UtcNow + Timeout;
+			var stack = new string[0];
+			while (DateTime.UtcNow < deadline)
+			{
+				stack = (await controller.GetAndObserveStack().FirstAsync()).GlobalStack.Select(a => a.Activity.Name).ToArray();
+				if (stack.Contains(activity) == shown)
+				{
+					return;
+				}
+				await Task.Delay(100);
+			}
+			throw new XunitException(activity + (shown ? " not shown" : " still shown") + "; stack: " + string.Join(",", stack));
 		}
 
 		/// <summary>The main window's container, as the shell's view model holds it.</summary>
