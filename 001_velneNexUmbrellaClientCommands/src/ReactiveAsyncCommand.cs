@@ -139,9 +139,9 @@ namespace velneNex.Umbrella.Client.Commands
 			params ICommand[] dependencies)
 			: this(name, executionScheduler, dispatcherScheduler, canExecute, sourceGetter, subscriber, onError, dependencies)
 		{
-			// Overwrites any subscription to dependencies made by the chained constructor, so only
-			// this one is disposed by Dispose.
-			_subscription = raiseCanExecute
+			// Combined with any subscription to dependencies made by the chained constructor, so
+			// both are disposed by Dispose.
+			_subscription = new CompositeDisposable(_subscription ?? Disposable.Empty, raiseCanExecute
 				.Subscribe(
 					_ => RaiseCanExecuteChanged(),
 						 ex =>
@@ -149,7 +149,7 @@ namespace velneNex.Umbrella.Client.Commands
 							 _canExecute = param => false;
 							 RaiseCanExecuteChanged();
 							 Log.Error("Can execute subscription failed (async - unit).", ex);
-						 });
+						 }));
 		}
 
 		public ReactiveAsyncCommand(string name, IScheduler executionScheduler, IScheduler dispatcherScheduler,
@@ -162,7 +162,7 @@ namespace velneNex.Umbrella.Client.Commands
 		{
 			// The latest pushed value replaces the predicate, so CanExecute then ignores the
 			// parameter; until the first value arrives, the command can execute.
-			_subscription = canExecute
+			_subscription = new CompositeDisposable(_subscription ?? Disposable.Empty, canExecute
 				.DistinctUntilChanged()
 				.Do(value => _canExecute = _ => value)
 				.Subscribe(
@@ -172,7 +172,7 @@ namespace velneNex.Umbrella.Client.Commands
 							 _canExecute = param => false;
 							 RaiseCanExecuteChanged();
 							 Log.Error("Can execute subscription failed (async - bool).", ex);
-						 });
+						 }));
 		}
 
 		public bool IsExecuting
@@ -259,10 +259,11 @@ namespace velneNex.Umbrella.Client.Commands
 					}
 				}
 				_tokenSource = new CancellationTokenSource();
+				var tokenSource = _tokenSource;
 				IsExecuting = true;
-				// The lambda reads _tokenSource when the scheduler runs it, not when Execute is
-				// called, so a quick second Execute may give both runs the newer source.
-				_scheduler.ScheduleTask((_, __) => ExecuteInternal(parameter, _tokenSource.Token, _tokenSource));
+				// The lambda uses the source captured when Execute is called, so each run keeps
+				// its own source.
+				_scheduler.ScheduleTask((_, __) => ExecuteInternal(parameter, tokenSource.Token, tokenSource));
 			}
 		}
 
