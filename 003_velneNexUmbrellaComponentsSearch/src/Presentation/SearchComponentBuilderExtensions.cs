@@ -138,7 +138,7 @@ namespace velneNex.Umbrella.Components.Search.Presentation
             {
                 var results = await builder.GetAndObserveSearchResults().Take(1).ToTask(ct);
 
-                var result = (T)results.Results.FirstOrDefault();
+                var result = results.Results.Cast<T>().FirstOrDefault();
 
                 await execute(ct, result);
             });
