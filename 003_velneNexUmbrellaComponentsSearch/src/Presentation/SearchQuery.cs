@@ -39,10 +39,9 @@ namespace velneNex.Umbrella.Components.Search.Presentation
 
         public async Task<TResult[]> Execute(CancellationToken ct, string searchTerm, SearchMode mode)
         {
-            // Only the first call sees 0, so only that call counts as an auto search. The flag is
-            // then left at 1. It is set back to 1 by any outside change to Items or the sticky
-            // items, and nothing resets it to 0.
-            var isAutoSearch = Interlocked.Exchange(ref _isAutoSearchFromExternalModificationToItems, 1) == 0;
+            // A call counts as an auto search only when an outside change to Items or the sticky
+            // items has set the flag to 1 since the last call. The flag is then reset to 0.
+            var isAutoSearch = Interlocked.Exchange(ref _isAutoSearchFromExternalModificationToItems, 0) == 1;
             var raiseItemsChanged = true;
             IEnumerable<TResult> items;
 
