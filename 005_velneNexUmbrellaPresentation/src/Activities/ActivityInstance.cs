@@ -88,7 +88,7 @@ namespace velneNex.Umbrella.Presentation.Activities
 		{
 			// With no validators there is nothing to combine, so a single empty summary is
 			// published instead of a sequence that never emits.
-			if (conditions.None()) return Observable.Return(ConditionsValidationSummary.Empty, scheduler).Publish();
+			if (conditions.None()) return Observable.Return(ConditionsValidationSummary.Empty, scheduler).Replay(1, scheduler);
 
 			// Restoring is allowed only while every added gate reports true; one closed gate
 			// blocks restoring for all conditions.
@@ -109,10 +109,10 @@ namespace velneNex.Umbrella.Presentation.Activities
 		public void Dispose()
 		{
 			// No need to revalidate activity condition anymore
-			_restoreGateCombiner.Dispose();
+			_restoreGateCombiner?.Dispose();
 
 			// Detach preconditions
-			_conditionsSubscription.Dispose();
+			_conditionsSubscription?.Dispose();
 		}
 	}
 }
