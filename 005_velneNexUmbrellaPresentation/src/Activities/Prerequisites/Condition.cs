@@ -38,7 +38,7 @@ namespace velneNex.Umbrella.Presentation.Activities.Prerequisites
 			_getAndObserveIsSatisfied = getAndObserveIsSatisfied;
 			// Acquisition is invoked under a lock, so the launch path and the validator's restore
 			// attempt never run it concurrently.
-			_acquire = acquire.LockInvocation();
+			_acquire = acquire?.LockInvocation();
 			// Memoized per service locator, so repeated launches with the same locator share one
 			// validator and one replayed result stream.
 			_getValidator = Funcs.Create<IServiceLocator, Validator>(GetValidatorCore).AsLockedMemoized();
