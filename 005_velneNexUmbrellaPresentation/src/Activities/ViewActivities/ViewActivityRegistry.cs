@@ -157,12 +157,13 @@ namespace velneNex.Umbrella.Presentation.Activities.ViewActivities
 			foreach (var activity in activities)
 			{
 				// Trim drops the nulls from dependencies not yet grouped; SingleOrDefault relies
-				// on groups staying disjoint. Duplicate group hits are not removed, so a group
-				// found twice is added onto itself.
+				// on groups staying disjoint. Duplicate group hits are collapsed, so each group
+				// appears at most once.
 				var relatedGroups = activity
 					.Flatten(a => a.Dependencies)
 					.Select(a => groups.SingleOrDefault(g => g.Contains(a, _activityComparer)))
 					.Trim()
+					.Distinct()
 					.ToArray();
 
 				if (relatedGroups.Length == 0)
