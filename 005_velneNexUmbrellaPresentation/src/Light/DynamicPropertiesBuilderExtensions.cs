@@ -656,11 +656,10 @@ namespace velneNex.Umbrella.Presentation.Light
                             var subscription = new CompositeDisposable(2);
                             observableBuilder().Select(v => new PropertyChangedMessage(builder, v)).Subscribe(s).DisposeWith(subscription);
                             // This follows the same echo filter as the plain observer overload.
-                            // SelectMany starts each write as it arrives, so writes are not
-                            // serialized and can complete out of order. An error is logged and
-                            // ends this subscription, so later changes are no longer passed to the
-                            // setter.
-                            s.Where(m => !ReferenceEquals(m.Source, builder)).Select(m => (T)(m.Value ?? default(T))).SelectMany(value => observerBuilder(value)).Subscribe(_ => { }, e => e.Log().Error("An error occured in the dynamic property", e)).DisposeWith(subscription);
+                            // Concat runs the writes one after another, in the order they arrive.
+                            // An error in a write is logged, and later changes are still passed to
+                            // the setter.
+                            s.Where(m => !ReferenceEquals(m.Source, builder)).Select(m => (T)(m.Value ?? default(T))).Select(value => Observable.Defer<Unit>(() => observerBuilder(value)).Catch<Unit, Exception>(e => { e.Log().Error("An error occured in the dynamic property", e); return Observable.Empty<Unit>(); })).Concat().Subscribe(_ => { }, e => e.Log().Error("An error occured in the dynamic property", e)).DisposeWith(subscription);
 
 
                             return subscription;
@@ -696,9 +695,9 @@ namespace velneNex.Umbrella.Presentation.Light
         {
             // Observable.Create defers the DoIf hook until subscription, so the default is pushed
             // to that subscriber's own observer. With defaultValueWhileWaiting, default(TResult)
-            // is emitted as each input arrives and before its selector task finishes. SelectMany
-            // does not cancel earlier tasks, so a slow older result can arrive after a newer one.
-            return builder.Attach(resultProperty, () => Observable.Create<TResult>(observer => property1.Value.DoIf(defaultValueWhileWaiting, _ => observer.OnNext(default(TResult))).SelectMany(selector).Subscribe(observer)), innerBuilder);
+            // is emitted as each input arrives and before its selector task finishes. Switch
+            // cancels the earlier task when a new input arrives, so only the latest result is kept.
+            return builder.Attach(resultProperty, () => Observable.Create<TResult>(observer => property1.Value.DoIf(defaultValueWhileWaiting, _ => observer.OnNext(default(TResult))).Select(v => Observable.FromAsync(ct => selector(v, ct))).Switch().Subscribe(observer)), innerBuilder);
         }
         public static IDynamicPropertiesViewModelBuilder AttachCalculated<TResult, T1, T2>(this IDynamicPropertiesViewModelBuilder builder,
             IDynamicProperty<TResult> resultProperty,
@@ -719,7 +718,7 @@ namespace velneNex.Umbrella.Presentation.Light
         {
             // CombineLatest emits nothing until both inputs have produced a value. After that,
             // every change on either input starts a new selector task.
-            return builder.Attach(resultProperty, () => Observable.Create<TResult>(observer => Observable.CombineLatest(property1.Value, property2.Value, Tuple.Create).DoIf(defaultValueWhileWaiting, _ => observer.OnNext(default(TResult))).SelectMany((x, ct) => selector(x.Item1, x.Item2, ct)).Subscribe(observer)), innerBuilder);
+            return builder.Attach(resultProperty, () => Observable.Create<TResult>(observer => Observable.CombineLatest(property1.Value, property2.Value, Tuple.Create).DoIf(defaultValueWhileWaiting, _ => observer.OnNext(default(TResult))).Select(x => Observable.FromAsync(ct => selector(x.Item1, x.Item2, ct))).Switch().Subscribe(observer)), innerBuilder);
         }
         public static IDynamicPropertiesViewModelBuilder AttachCalculated<TResult, T1, T2, T3>(this IDynamicPropertiesViewModelBuilder builder,
             IDynamicProperty<TResult> resultProperty,
@@ -738,7 +737,7 @@ namespace velneNex.Umbrella.Presentation.Light
             Func<T1, T2, T3, CancellationToken, Task<TResult>> selector,
             bool defaultValueWhileWaiting = false, Action<IDynamicPropertyBuilder> innerBuilder = null)
         {
-            return builder.Attach(resultProperty, () => Observable.Create<TResult>(observer => Observable.CombineLatest(property1.Value, property2.Value, property3.Value, Tuple.Create).DoIf(defaultValueWhileWaiting, _ => observer.OnNext(default(TResult))).SelectMany((x, ct) => selector(x.Item1, x.Item2, x.Item3, ct)).Subscribe(observer)), innerBuilder);
+            return builder.Attach(resultProperty, () => Observable.Create<TResult>(observer => Observable.CombineLatest(property1.Value, property2.Value, property3.Value, Tuple.Create).DoIf(defaultValueWhileWaiting, _ => observer.OnNext(default(TResult))).Select(x => Observable.FromAsync(ct => selector(x.Item1, x.Item2, x.Item3, ct))).Switch().Subscribe(observer)), innerBuilder);
         }
         public static IDynamicPropertiesViewModelBuilder AttachCalculated<TResult, T1, T2, T3, T4>(this IDynamicPropertiesViewModelBuilder builder,
             IDynamicProperty<TResult> resultProperty,
@@ -759,7 +758,7 @@ namespace velneNex.Umbrella.Presentation.Light
             Func<T1, T2, T3, T4, CancellationToken, Task<TResult>> selector,
             bool defaultValueWhileWaiting = false, Action<IDynamicPropertyBuilder> innerBuilder = null)
         {
-            return builder.Attach(resultProperty, () => Observable.Create<TResult>(observer => Observable.CombineLatest(property1.Value, property2.Value, property3.Value, property4.Value, Tuple.Create).DoIf(defaultValueWhileWaiting, _ => observer.OnNext(default(TResult))).SelectMany((x, ct) => selector(x.Item1, x.Item2, x.Item3, x.Item4, ct)).Subscribe(observer)), innerBuilder);
+            return builder.Attach(resultProperty, () => Observable.Create<TResult>(observer => Observable.CombineLatest(property1.Value, property2.Value, property3.Value, property4.Value, Tuple.Create).DoIf(defaultValueWhileWaiting, _ => observer.OnNext(default(TResult))).Select(x => Observable.FromAsync(ct => selector(x.Item1, x.Item2, x.Item3, x.Item4, ct))).Switch().Subscribe(observer)), innerBuilder);
         }
         internal static IDynamicPropertiesViewModelBuilder ConfigureViewLoadedProvider(this IDynamicPropertiesViewModelBuilder builder, Func<string, IObservable<Unit>> viewLoadedProvider)
         {
