@@ -145,7 +145,9 @@ namespace velneNex.Umbrella.Presentation.Light.Extensions.AVVM.Paging
                 {
                     if (_tryToNotReset)
                     {
-                        _collection.Update(items);
+                        _collection.Update(CreatePlaceHolders().Concat(items).ToArray());
+
+                        FirstLoadedItemIndex = _initialPage*_pageSize;
 
                         // The collection is updated in place rather than cleared, but the page
                         // window still moves the same way a reset would move it.
