@@ -624,8 +624,10 @@ namespace velneNex.Umbrella.Presentation.Light.Extensions {
 			}
 
 			// The stored value always comes from TResult results or from starting data typed
-			// TSource. The cast assumes it fits TResult.
-			_onRemoveValue?.Invoke((TResult) removed);
+			// TSource. Only values that fit TResult are passed to the callback.
+			if (removed is TResult result) {
+				_onRemoveValue?.Invoke(result);
+			}
 		}
 
 		public event EventHandler<FetchingEventArgs> Fetching;
