@@ -1,5 +1,6 @@
 using System;
 using System.Reactive;
+using System.Reflection;
 using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Web.Query.Cache;
 
@@ -20,35 +21,35 @@ namespace velneNex.Umbrella.Presentation.Light.Extensions
 
 			// Unboxing casts require the field types to match exactly; a bool field changed to
 			// another type throws InvalidCastException here.
-			IsDisposed = (bool)type.GetField("_disposed").GetValue(avvm);
+			IsDisposed = (bool)type.GetField("_disposed", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(avvm);
 			State = (AsyncValueDataState)type.GetProperty("CurrentState").GetValue(avvm);
 
 			// The stored value object must expose a public PeekLastValue method taking no
 			// arguments, otherwise GetMethod returns null and Invoke throws.
-			var value = type.GetField("_value").GetValue(avvm);
+			var value = type.GetField("_value", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(avvm);
 			LastValue = value.GetType().GetMethod("PeekLastValue").Invoke(value, null);
 
-			HasFirstValue = (bool)type.GetField("_gotFirstValue").GetValue(avvm);
+			HasFirstValue = (bool)type.GetField("_gotFirstValue", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(avvm);
 
 			// The "as" cast leaves Dependency null when no dependency was configured, instead of
 			// throwing.
-			Dependency = type.GetField("_dependency").GetValue(avvm) as IAsyncValueViewModel;
-			DependencyValuePresent = (bool)type.GetField("_dependencyValuePresent").GetValue(avvm);
-			LastDependencyValue = type.GetField("_lastDependencyValue").GetValue(avvm);
+			Dependency = type.GetField("_dependency", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(avvm) as IAsyncValueViewModel;
+			DependencyValuePresent = (bool)type.GetField("_dependencyValuePresent", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(avvm);
+			LastDependencyValue = type.GetField("_lastDependencyValue", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(avvm);
 
-			StartFromCache = (bool)type.GetField("_startFromCache").GetValue(avvm);
-			StartingData = type.GetField("_startingData").GetValue(avvm);
-			StartingDataIsFinal = (bool)type.GetField("_startingDataIsFinal").GetValue(avvm);
+			StartFromCache = (bool)type.GetField("_startFromCache", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(avvm);
+			StartingData = type.GetField("_startingData", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(avvm);
+			StartingDataIsFinal = (bool)type.GetField("_startingDataIsFinal", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(avvm);
 			// Nullable TimeSpan fields hold null when the matching feature is not configured, and
 			// the cast keeps that null.
-			AutoFetchDelayWhenInitialized = (TimeSpan?)type.GetField("_autoFetchDelayOnInitialized").GetValue(avvm);
-			AutoRefreshDelay = (TimeSpan?)type.GetField("_autoRefreshDelay").GetValue(avvm);
-			InitializationGate = (IInitializationGate)type.GetField("_initGate").GetValue(avvm);
-			CacheOnlyMaxAge = (TimeSpan?)type.GetField("_cacheOnlyMaxAge").GetValue(avvm);
-			RefreshCacheTTL = (TimeSpan?)type.GetField("_refreshCacheTtl").GetValue(avvm);
-			RefreshCachePolicy = (CachePolicy)type.GetField("_refreshCachePolicy").GetValue(avvm);
-			ShowErrorWhenValuePresent = (bool)type.GetField("_showErrorWhenValuePresent").GetValue(avvm);
-			IsRefreshTriggerSubscribed = (bool)type.GetField("_isRefreshTriggerSubscribed").GetValue(avvm);
+			AutoFetchDelayWhenInitialized = (TimeSpan?)type.GetField("_autoFetchDelayOnInitialized", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(avvm);
+			AutoRefreshDelay = (TimeSpan?)type.GetField("_autoRefreshDelay", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(avvm);
+			InitializationGate = (IInitializationGate)type.GetField("_initGate", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(avvm);
+			CacheOnlyMaxAge = (TimeSpan?)type.GetField("_cacheOnlyMaxAge", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(avvm);
+			RefreshCacheTTL = (TimeSpan?)type.GetField("_refreshCacheTtl", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(avvm);
+			RefreshCachePolicy = (CachePolicy)type.GetField("_refreshCachePolicy", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(avvm);
+			ShowErrorWhenValuePresent = (bool)type.GetField("_showErrorWhenValuePresent", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(avvm);
+			IsRefreshTriggerSubscribed = (bool)type.GetField("_isRefreshTriggerSubscribed", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(avvm);
 		}
 
 		public object LastValue { get; private set; }
