@@ -93,8 +93,8 @@ namespace velneNex.Umbrella.Presentation.Light.Extensions.LoadingOrchestration
 
 			if (!_canLoadSubjects.TryGetValue(name, out canLoadState))
 			{
-				// A name seen for the first time starts with the Any flag's current value; nothing
-				// is sent to its subject here.
+				// A name seen for the first time starts with the Any flag's current value, which is
+				// sent to its subject when true.
 				var defaultCanLoad = _anyViewNameLoadSubject.CanLoad;
 
 				canLoadState = new CanLoadState
@@ -102,6 +102,11 @@ namespace velneNex.Umbrella.Presentation.Light.Extensions.LoadingOrchestration
 					CanLoad = defaultCanLoad,
 					CanLoadSubject = new ReplayOneSubject<bool>(Schedulers.Default).DisposeWith(_subscriptions)
 				};
+
+				if (defaultCanLoad)
+				{
+					canLoadState.CanLoadSubject.OnNext(defaultCanLoad);
+				}
 
 				_canLoadSubjects[name] = canLoadState;
 			}
