@@ -25,7 +25,12 @@ namespace velneNex.Umbrella.Presentation.Light
         {
             // The same selector is appended to each child builder, so it applies at every nesting
             // depth, not just the top level.
-            registry.AppendViewModelBuilder(b => builderSelector(b).Children(cvmb => cvmb.AppendViewModelBuilder(builderSelector)));
+            registry.AppendViewModelBuilder(b => Cascade(b, builderSelector));
+        }
+
+        private static IViewModelBuilder Cascade(IViewModelBuilder builder, Func<IViewModelBuilder, IViewModelBuilder> builderSelector)
+        {
+            return builderSelector(builder).Children(cvmb => cvmb.AppendViewModelBuilder(b => Cascade(b, builderSelector)));
         }
     }
 }
