@@ -150,8 +150,12 @@ namespace velneNex.Umbrella.Presentation.Media
 
 		public static IMediaItemBuilder<T> PreviewImage<T>(this IMediaItemBuilder<T> builder, Func<T, Uri> urlSelector, IScheduler scheduler = null)
 		{
-			// A null Uri still sets a preview, holding content built from a null address.
-			builder.PreviewImageValue = AsyncValue.Return(new MediaItemContent(urlSelector(builder.Source).SelectOrDefault(u => u.OriginalString)), scheduler ?? Schedulers.Default);
+			// A null Uri is ignored and any earlier preview is kept.
+			var url = urlSelector(builder.Source);
+			if (url != null)
+			{
+				builder.PreviewImageValue = AsyncValue.Return(new MediaItemContent(url.OriginalString), scheduler ?? Schedulers.Default);
+			}
 			return builder;
 		}
 
