@@ -386,6 +386,8 @@ namespace velneNex.Umbrella.Presentation.Navigation
 						catch (Exception e)
 						{
 							_log.Error("Error navigating", e);
+							EventExtensions.Raise(NavigationFailed, this, EventArgs.Empty);
+							throw;
 						}
 					}, ct);
 				}
