@@ -232,8 +232,10 @@ namespace velneNex.Umbrella.Presentation.StructuredContent.Builders
 				var subForm = new StructuredContentSubFormBuilder(owner, name, subFormSource);
 				owner.Children.Add(subForm);
 
-				// subBuilder is not invoked on this branch; only the template is applied.
+				// The template is applied first, then subBuilder configures the sub-form.
 				subForm.Template(templateName);
+				if (subBuilder != null)
+					subBuilder(subForm);
 
 				return subForm;
 			}
