@@ -1,5 +1,6 @@
 using System;
 using System.Reactive.Concurrency;
+using Windows.UI.Core;
 using velneNex.Umbrella.Extensions;
 
 namespace velneNex.Umbrella.Concurrency
@@ -22,7 +23,10 @@ namespace velneNex.Umbrella.Concurrency
 
 			ThreadPool = Scheduler.Default.AsSafe(_onUnhandledException);
 			// Reads the current dispatcher, so it is meant to be built on the UI thread.
-			Dispatcher = CoreDispatcherScheduler.Current.AsSafe(_onUnhandledException);
+			if (requireDispatcher || CoreWindow.GetForCurrentThread() != null)
+			{
+				Dispatcher = CoreDispatcherScheduler.Current.AsSafe(_onUnhandledException);
+			}
 			// A decorator, when given, wraps the already-guarded scheduler; without one the
 			// guarded scheduler is used as is.
 			ThreadPool = threadPoolDecorator.SelectOrDefault(a => a(ThreadPool), ThreadPool);
