@@ -126,6 +126,7 @@ namespace velneNex.Umbrella.Concurrency
 				{
 					if (ExitIfEmpty)
 					{
+						CleanupThread();
 						break;
 					}
 					else
@@ -243,11 +244,17 @@ namespace velneNex.Umbrella.Concurrency
 				// because FIFO is supported in the same way it is in the TaskPoolScheduler
 				lock (_gate)
 				{
+					var items = new Stack<ScheduledItem>();
 					while (head != null)
 					{
-						_queue.Enqueue(head.Item);
+						items.Push(head.Item);
 
 						head = head.Previous;
+					}
+
+					while (items.Count > 0)
+					{
+						_queue.Enqueue(items.Pop());
 					}
 				}
 			}
