@@ -7,6 +7,7 @@ using Windows.Networking.Sockets;
 using Windows.Storage;
 using Windows.Storage.Streams;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 using velneNex.Umbrella.Logging;
 
@@ -36,6 +37,7 @@ namespace velneNex.Umbrella.Logging
         private static DatagramSocket _socket;
         private DataWriter _writer;
         private bool _isEnabled;
+        private readonly SemaphoreSlim _writeLock = new SemaphoreSlim(1, 1);
 
         #region Construct
         #region Legacy
@@ -77,7 +79,7 @@ namespace velneNex.Umbrella.Logging
         /// </summary>
         private async void BuildSocket()
         {
-            if (IsEnabled)
+            if (IsEnabled && !string.IsNullOrWhiteSpace(RemoteHost))
             {
                 _socket = new DatagramSocket();
                 // ConnectAsync on a datagram socket only fixes the default target, so StoreAsync
@@ -216,6 +218,7 @@ namespace velneNex.Umbrella.Logging
             // Entries are dropped while disabled or before the socket and writer exist.
             if (_isEnabled && _socket != null && _writer != null)
             {
+                await _writeLock.WaitAsync();
                 try
                 {
                     string message = _formatter.Format(loggingEvent);
@@ -225,6 +228,10 @@ namespace velneNex.Umbrella.Logging
                 }
                 catch
                 {
+                }
+                finally
+                {
+                    _writeLock.Release();
                 }
             }
 
