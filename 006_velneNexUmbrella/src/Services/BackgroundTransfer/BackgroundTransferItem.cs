@@ -47,6 +47,7 @@ namespace velneNex.Umbrella.Services.BackgroundTransfer
 			TransferPreference = transferPreference;
 			Priority = priority;
 			EnqueueDate = enqueueDate;
+			EnqueuedDate = enqueueDate;
 		}
 
 		public string Id { get; }
