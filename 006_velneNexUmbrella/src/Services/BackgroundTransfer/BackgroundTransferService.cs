@@ -23,6 +23,7 @@ namespace velneNex.Umbrella.Services.BackgroundTransfer
 		private readonly ReplayOneSubject<IBackgroundTransferItemInternal[]> _currentQueue;
 		private readonly IScheduler _backgroundScheduler;
 		private readonly IDataPersister<TransferQueueItem[]> _dataPersister;
+		private readonly SemaphoreSlim _queueGate = new SemaphoreSlim(1, 1);
 		private const string DOWNLOADS_FOLDER_NAME = "Downloads";
 
 		public BackgroundTransferService(
@@ -134,6 +135,10 @@ namespace velneNex.Umbrella.Services.BackgroundTransfer
 			}
 
 			var downloader = new BackgroundDownloader();
+			foreach (var header in item.Headers.Safe())
+			{
+				downloader.SetRequestHeader(header.Key, header.Value);
+			}
 			var download = downloader.CreateDownload(sourceUri, destinationFile);
 
 			var newItem = new BackgroundTransferItem(
@@ -165,10 +170,25 @@ namespace velneNex.Umbrella.Services.BackgroundTransfer
 
 		private async Task AddToQueue(CancellationToken ct, IBackgroundTransferItemInternal item, bool ignoreDuplicates = false)
 		{
-			var items = await _currentQueue.FirstAsync(ct);
-			var currentQueue = new List<IBackgroundTransferItemInternal>(items);
+			IBackgroundTransferItemInternal existingItem;
+			await _queueGate.WaitAsync(ct);
+			try
+			{
+				var items = await _currentQueue.FirstAsync(ct);
+				var currentQueue = new List<IBackgroundTransferItemInternal>(items);
 
-			var existingItem = currentQueue.FirstOrDefault(_ => _.Id.Equals(item.Id));
+				existingItem = currentQueue.FirstOrDefault(_ => _.Id.Equals(item.Id));
+				if (existingItem == null)
+				{
+					currentQueue.Add(item);
+					_currentQueue.OnNext(currentQueue.ToArray());
+				}
+			}
+			finally
+			{
+				_queueGate.Release();
+			}
+
 			if (existingItem != null)
 			{
 				this.Log().WarnIfEnabled(() => "A transfer was queued for a source that was already downloaded ({0}).".InvariantCultureFormat(item.Id));
@@ -187,22 +207,25 @@ namespace velneNex.Umbrella.Services.BackgroundTransfer
 					await AddToQueue(ct, item, true);
 				}
 			}
-			else
-			{
-				currentQueue.Add(item);
-				_currentQueue.OnNext(currentQueue.ToArray());
-			}
 		}
 
 		private async Task RemoveFromQueue(CancellationToken ct, IBackgroundTransferItemInternal item)
 		{
-			var items = await _currentQueue.FirstAsync(ct);
-			var currentQueue = new List<IBackgroundTransferItemInternal>(items);
+			await _queueGate.WaitAsync(ct);
+			try
+			{
+				var items = await _currentQueue.FirstAsync(ct);
+				var currentQueue = new List<IBackgroundTransferItemInternal>(items);
 
-			// Matching is by Id, so an item rebuilt from storage is removed even when it is a
-			// different instance.
-			currentQueue.Remove(i => i.Id == item.Id);
-			_currentQueue.OnNext(currentQueue.ToArray());
+				// Matching is by Id, so an item rebuilt from storage is removed even when it is a
+				// different instance.
+				currentQueue.Remove(i => i.Id == item.Id);
+				_currentQueue.OnNext(currentQueue.ToArray());
+			}
+			finally
+			{
+				_queueGate.Release();
+			}
 		}
 
 		private async Task<IBackgroundTransferItemInternal[]> BuildQueue(CancellationToken ct)

@@ -16,7 +16,14 @@ namespace Windows.Networking.BackgroundTransfer
 	{
 		private static readonly List<DownloadOperation> _downloads = new List<DownloadOperation>();
 
+		private readonly Dictionary<string, string> _headers = new Dictionary<string, string>();
+
 		public BackgroundTransferPriority Priority { get; set; }
+
+		public void SetRequestHeader(string headerName, string headerValue)
+		{
+			_headers[headerName] = headerValue;
+		}
 
 		public DownloadOperation CreateDownload(Uri uri, IStorageFile resultFile)
 		{
@@ -26,7 +33,7 @@ namespace Windows.Networking.BackgroundTransfer
 			{
 				throw new ArgumentException("Only http and https URIs can be downloaded.", nameof(uri));
 			}
-			var download = new DownloadOperation(uri, resultFile) { Priority = Priority };
+			var download = new DownloadOperation(uri, resultFile, new Dictionary<string, string>(_headers)) { Priority = Priority };
 			lock (_downloads) _downloads.Add(download);
 			return download;
 		}

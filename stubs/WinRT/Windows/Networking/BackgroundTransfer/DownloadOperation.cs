@@ -27,8 +27,11 @@ namespace Windows.Networking.BackgroundTransfer
 		private BackgroundDownloadProgress _progress;
 		private Task _run;
 
-		internal DownloadOperation(Uri requestedUri, IStorageFile resultFile)
+		private readonly IReadOnlyDictionary<string, string> _headers;
+
+		internal DownloadOperation(Uri requestedUri, IStorageFile resultFile, IReadOnlyDictionary<string, string> headers)
 		{
+			_headers = headers;
 			RequestedUri = requestedUri;
 			ResultFile = resultFile;
 			Guid = Guid.NewGuid();
@@ -139,7 +142,9 @@ namespace Windows.Networking.BackgroundTransfer
 			try
 			{
 				Set(BackgroundTransferStatus.Running);
-				using (var response = await Http.GetAsync(RequestedUri, HttpCompletionOption.ResponseHeadersRead, ct).ConfigureAwait(false))
+				var request = new HttpRequestMessage(HttpMethod.Get, RequestedUri);
+				foreach (var header in _headers) request.Headers.TryAddWithoutValidation(header.Key, header.Value);
+				using (var response = await Http.SendAsync(request, HttpCompletionOption.ResponseHeadersRead, ct).ConfigureAwait(false))
 				{
 					if (!response.IsSuccessStatusCode)
 					{
