@@ -25,7 +25,11 @@ namespace velneNex.Umbrella.Services.BackgroundTransfer.Legacy
 			{
 				try
 				{
-					tcs.SetResult(handle.WaitOne(timeout));
+					int index = WaitHandle.WaitAny(new[] { handle, ct.WaitHandle }, timeout);
+					if (index == 1)
+						tcs.SetCanceled();
+					else
+						tcs.SetResult(index == 0);
 				}
 				catch (Exception ex)
 				{
@@ -33,7 +37,7 @@ namespace velneNex.Umbrella.Services.BackgroundTransfer.Legacy
 					tcs.SetException(ex);
 				}
 				return;
-			}, ct, TaskCreationOptions.LongRunning, TaskScheduler.Default);
+			}, CancellationToken.None, TaskCreationOptions.LongRunning, TaskScheduler.Default);
 
 			return tcs.Task;
 		}
