@@ -158,8 +158,10 @@ namespace velneNex.Umbrella.Services.Concurrency
 							command.Invoke();
 						}
 					}
-					catch (Exception)
+					catch (Exception ex)
 					{
+						if (_onError != null)
+							_onError(ex);
 					}
 				}
 				else
