@@ -215,6 +215,13 @@ namespace velneNex.Umbrella.Services.Launchers
             if (ContainsOption(optionsBuilder, LauncherOptionsKeys.PreferredApplicationDisplayNameKey)) options.PreferredApplicationDisplayName = (string)optionsBuilder.FileLauncherOptions[LauncherOptionsKeys.PreferredApplicationDisplayNameKey];
             if (ContainsOption(optionsBuilder, LauncherOptionsKeys.PreferredApplicationPackageFamilyNameKey)) options.PreferredApplicationPackageFamilyName = (string)optionsBuilder.FileLauncherOptions[LauncherOptionsKeys.PreferredApplicationPackageFamilyNameKey];
             if (ContainsOption(optionsBuilder, LauncherOptionsKeys.TreatAsUntrustedKey)) options.TreatAsUntrusted = (bool)optionsBuilder.FileLauncherOptions[LauncherOptionsKeys.TreatAsUntrustedKey];
+            if (ContainsOption(optionsBuilder, LauncherOptionsKeys.LauncherUIOptionsKey))
+            {
+                var uiOptions = (LauncherUIOptions)optionsBuilder.FileLauncherOptions[LauncherOptionsKeys.LauncherUIOptionsKey];
+                options.UI.InvocationPoint = uiOptions.InvocationPoint;
+                options.UI.PreferredPlacement = uiOptions.PreferredPlacement;
+                options.UI.SelectionRect = uiOptions.SelectionRect;
+            }
 
             return options;
         }
