@@ -203,11 +203,11 @@ namespace velneNex.Umbrella.Services.Transfers.Background
 			await _queue.Update(ct, q => (q ?? ImmutableList<TransferData<T>>.Empty).Remove(transfer.Data, FuncEqualityComparer<TransferData<T>>.Create(d => d.Id)));
 
 			// Remove from in mem queue
-			if (_pendings.TryRemove(transfer.NativeId, out var removing))
+			if (_pendings.TryRemove(transfer.NativeId, out var removing) && removing == transfer)
 			{
 				this.Log().InfoFormat("Transfer '{0}' was removed from queue.", transfer.Id);
 			}
-			else if (removing != transfer)
+			else if (removing != null && removing != transfer)
 			{
 				// The entry is put back to keep the id occupied, so nothing else can reuse it
 				// while its native transfer is done.
