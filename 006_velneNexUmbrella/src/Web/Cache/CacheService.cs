@@ -47,7 +47,7 @@ namespace velneNex.Umbrella.Web.Cache
 				// object.
 				using (s.Value)
 				{
-					return new CacheItem<TResult>(key, DateTime.UtcNow, _serializer.Deserialize<TResult>(s.Value), s.Metadata);
+					return new CacheItem<TResult>(key, s.CreationDate, _serializer.Deserialize<TResult>(s.Value), s.Metadata);
 				}
 			})
 			.AsAsyncValue();
