@@ -195,10 +195,9 @@ namespace velneNex.Umbrella.Web.Cache
 		SynchronizedDictionary<string, CacheFile[]> _fileLists = new SynchronizedDictionary<string, CacheFile[]>();
 		SynchronizedDictionary<string, StorageFolder> _folderCache = new SynchronizedDictionary<string, StorageFolder>();
 		/// <summary>
-		/// Static, so every instance shares the first root resolved, even when it was created with
-		/// a different prefix.
+		/// Per instance, so each instance resolves the root for its own prefix.
 		/// </summary>
-		private static StorageFolder _cacheDirectory;
+		private StorageFolder _cacheDirectory;
 		
 		private async Task<StorageFolder> GetCacheRoot(CancellationToken ct)
 		{
@@ -307,7 +306,14 @@ namespace velneNex.Umbrella.Web.Cache
 								// so files over 2 GB are not supported. A single ReadAsync may
 								// return fewer bytes than requested.
 								var data = new byte[(int) stream.Size];
-								await stream.AsStreamForRead().ReadAsync(data, 0, (int) stream.Size, ct2);
+								var readStream = stream.AsStreamForRead();
+								var read = 0;
+								while (read < data.Length)
+								{
+									var n = await readStream.ReadAsync(data, read, data.Length - read, ct2);
+									if (n == 0) break;
+									read += n;
+								}
 
 								var cacheItem = new CacheItem<Stream>(key, file.CreationTime, new MemoryStream(data),
 									file.Metadata);
@@ -367,6 +373,8 @@ namespace velneNex.Umbrella.Web.Cache
 		{
 			using (Performance.Measure("HashedIsoStoreCache.WriteStream"))
 			{
+				// A retry copies again from where the first try started.
+				var start = stream.CanSeek ? stream.Position : 0;
 				await FuncExtensions.Retry(async ct2 =>
 				{
 					var plain = await DirectoryHash(key, ct2);
@@ -411,6 +419,7 @@ namespace velneNex.Umbrella.Web.Cache
 							{
 								// Copies from the stream's current position. The caller must
 								// rewind it, or only the remainder is stored.
+								if (stream.CanSeek) stream.Position = start;
 								stream.CopyTo(target);
 							}
 
@@ -420,10 +429,10 @@ namespace velneNex.Umbrella.Web.Cache
 					catch (Exception e)
 					{
 						_log.DebugFormat(e);
+						throw;
 					}
 
-					// The info file is saved even when the data write failed, so a key can exist
-					// whose data file is stale or missing.
+					// The info file is saved only after the data write succeeded.
 					file.Save();
 				}, ct, 3);
 			}
@@ -450,8 +459,8 @@ namespace velneNex.Umbrella.Web.Cache
 						var item = new CacheItem<Unit>(file.CacheKey, file.CreationTime, Unit.Default, file.Metadata);
 						// An entry is removed if the predicate matches or if CreationTime plus
 						// TimeToLive is earlier than the scheduler's UTC now. For example, an
-						// entry created at 10:00 with a one-hour TTL expires at 11:00. Only the
-						// info file is deleted here.
+						// entry created at 10:00 with a one-hour TTL expires at 11:00. The info
+						// file and its data file are deleted here.
 						if (predicate(item) || ((file.CreationTime + file.TimeToLive) < _cleanupScheduler.Now.ToUniversalTime()))
 						{
 							var infoFileName = await file.GetInfoFileName(ct);
@@ -460,6 +469,15 @@ namespace velneNex.Umbrella.Web.Cache
 
 							var toDeleteFile = await StorageFile.GetFileFromPathAsync(infoFileName).AsTask(ct);
 							await toDeleteFile.DeleteAsync(StorageDeleteOption.PermanentDelete).AsTask(ct);
+
+							try
+							{
+								var dataFile = await folder.GetFileAsync(file.UniqueId.ToString()).AsTask(ct);
+								await dataFile.DeleteAsync(StorageDeleteOption.PermanentDelete).AsTask(ct);
+							}
+							catch (FileNotFoundException)
+							{
+							}
 
 							var _fl = _fileLists;
 							var key = await DirectoryHash(file.CacheKey, ct);
