@@ -7,6 +7,7 @@ using System.Reactive;
 using System.Reactive.Concurrency;
 using System.Reactive.Disposables;
 using System.Reactive.Linq;
+using System.Runtime.CompilerServices;
 using System.Threading;
 using velneNex.Umbrella.Collections;
 using velneNex.Umbrella.Extensions;
@@ -41,6 +42,8 @@ namespace velneNex.Umbrella.Web.Cache
 
 		private readonly SynchronizedDictionary<string, WeakReference> _cache = new SynchronizedDictionary<string, WeakReference>();
 		private readonly List<ReferenceHolder> _referenceHolder = new List<ReferenceHolder>();
+		// Ties each holder's lifetime to its item, so the weak entry lives as long as the item is referenced.
+		private readonly ConditionalWeakTable<object, List<ReferenceHolder>> _holdersByItem = new ConditionalWeakTable<object, List<ReferenceHolder>>();
 		private readonly TimeSpan _timeToLive;
 		private readonly System.Threading.Timer _scavengeTimer;
 
@@ -113,6 +116,11 @@ namespace velneNex.Umbrella.Web.Cache
 				// comes from that clock.
 				var creationDate = EntityCache<T>.GetCreationTime(item) ?? _writeScheduler.Now;
 				var holder = new ReferenceHolder(_writeScheduler.Now, creationDate, item);
+				var itemHolders = _holdersByItem.GetOrCreateValue(item);
+				lock (itemHolders)
+				{
+					itemHolders.Add(holder);
+				}
 				
 				// Replacing a key leaves the earlier holder in _referenceHolder until it expires,
 				// so the old instance stays alive that long.
