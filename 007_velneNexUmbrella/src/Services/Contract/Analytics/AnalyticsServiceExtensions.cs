@@ -83,11 +83,11 @@ namespace velneNex.Umbrella.Services.Contract.Analytics
 		}
 
         /// <summary>
-        /// Subscribing with no handlers starts the call but leaves any error unobserved.
+        /// Subscribing starts the call; any error is observed and dropped, never rethrown.
         /// </summary>
         public static void LogLocation(this IAnalyticsService analytics, double latitude, double longitude, float accuracy)
         {
-            analytics.SetLocation(latitude, longitude, accuracy).Subscribe();
+            analytics.SetLocation(latitude, longitude, accuracy).Subscribe(_ => { }, e => { });
         }
 	}
 }
