@@ -133,7 +133,7 @@ namespace velneNex.Umbrella.Services.Contract.BackgroundTransfer
 
 		public bool Equals(BackgroundTransferState x, BackgroundTransferState y)
 		{
-			return Equals((object)y);
+			return object.Equals(x, y);
 		}
 
 		public int GetHashCode(BackgroundTransferState obj)
