@@ -149,7 +149,7 @@ namespace velneNex.Umbrella.Services.Contract.Transfers
 
 		public bool Equals(TransferProgress x, TransferProgress y)
 		{
-			return Equals((object)y);
+			return x?.Equals((object)y) ?? y == null;
 		}
 
 		public int GetHashCode(TransferProgress obj)
