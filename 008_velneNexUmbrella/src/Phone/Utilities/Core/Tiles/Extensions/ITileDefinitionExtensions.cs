@@ -14,8 +14,12 @@ namespace velneNex.Umbrella.Phone.Utilities.Core.Tiles.Extensions
         public static TProperty FindProperty<TProperty>(this ITileDefinition def, string propertyName)
         {
             var value = def.Properties.GetValueOrDefault(propertyName);
-            // A null value passes this check, so for a value type the cast below fails with a
-            // NullReferenceException rather than this message.
+            // An absent or null value yields default(TProperty), so the cast below only sees a
+            // non-null value of the requested type.
+            if (value == null)
+            {
+                return default(TProperty);
+            }
             if (value != null && !(value is TProperty))
             {
                 throw new InvalidOperationException("Property [{0}] in [{1}] is [{2}], should be [{3}]".InvariantCultureFormat(propertyName, def.Instance.TileId, value.SelectOrDefault(o => o.GetType().ToString(), "null"), typeof(TProperty)));
