@@ -207,7 +207,7 @@ namespace velneNex.Umbrella.Utilities.Tiles
                 _tilePinned
                     .Merge(_tileUnpinned, Schedulers.Default)
                     .SelectUnit()
-                    .Merge(_stateService.ApplicationVisibilityObservable.SelectUnit().SelectMany(x => Observable.Merge(Observable.Return(x, Schedulers.Default), Observable.Return(x, Schedulers.Default).Delay(TimeSpan.FromSeconds(1), Schedulers.Default), Schedulers.Default)).Finally(() => { }), _backgroundScheduler)
+                    .Merge((_stateService != null ? _stateService.ApplicationVisibilityObservable.SelectUnit() : Observable.Empty<Unit>()).SelectMany(x => Observable.Merge(Observable.Return(x, Schedulers.Default), Observable.Return(x, Schedulers.Default).Delay(TimeSpan.FromSeconds(1), Schedulers.Default), Schedulers.Default)).Finally(() => { }), _backgroundScheduler)
                     .SelectMany(_ => isPinned)
                     .StartWith(isPinned.AsAsyncValue());
         }
