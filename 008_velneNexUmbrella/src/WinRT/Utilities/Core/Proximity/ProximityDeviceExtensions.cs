@@ -100,7 +100,7 @@ namespace velneNex.Umbrella.WinRT.Utilities.Core.Proximity
 				_device = device;
 				// The builder delegate is invoked on the scheduler rather than at subscribe time,
 				// so the message content is read only when publishing really starts.
-				_scheduled = startPublishingScheduler.Schedule(() =>
+				var scheduled = startPublishingScheduler.Schedule(() =>
 				{
 					var messageData = messageBuilder.Invoke();
 
@@ -122,6 +122,13 @@ namespace velneNex.Umbrella.WinRT.Utilities.Core.Proximity
 					}
 					Log("NDEF message publication #" + _messageId);
 				});
+				lock (_gate)
+				{
+					if (_messageId == null)
+					{
+						_scheduled = scheduled;
+					}
+				}
 			}
 
 			private void Log(string msg)
@@ -171,7 +178,7 @@ namespace velneNex.Umbrella.WinRT.Utilities.Core.Proximity
 				_device = device;
 				// The publication is registered under the lock so a concurrent Dispose cannot run
 				// between clearing the handle and recording the id.
-				_scheduled = startPublishingScheduler.Schedule(() =>
+				var scheduled = startPublishingScheduler.Schedule(() =>
 				{
 					lock (_gate)
 					{
@@ -179,6 +186,13 @@ namespace velneNex.Umbrella.WinRT.Utilities.Core.Proximity
 						_messageId = device.PublishUriMessage(uri, (d, msgId) => observer.OnNext());
 					}
 				});
+				lock (_gate)
+				{
+					if (_messageId == null)
+					{
+						_scheduled = scheduled;
+					}
+				}
 			}
 
 			[SuppressMessage("velnenex.Usage", "NV0018:DoNotUseSynchronizationPrimitives", Justification = "Framework level code")]
@@ -212,7 +226,7 @@ namespace velneNex.Umbrella.WinRT.Utilities.Core.Proximity
 				_device = device;
 				// The subscription is registered under the same lock as Dispose, following the
 				// same pending-start or registered-id rule as the publishers.
-				_scheduled = startPublishingScheduler.Schedule(() =>
+				var scheduled = startPublishingScheduler.Schedule(() =>
 				{
 					lock (_gate)
 					{
@@ -225,6 +239,13 @@ namespace velneNex.Umbrella.WinRT.Utilities.Core.Proximity
 						});
 					}
 				});
+				lock (_gate)
+				{
+					if (_subscriptionId == null)
+					{
+						_scheduled = scheduled;
+					}
+				}
 			}
 
 			[SuppressMessage("velnenex.Usage", "NV0018:DoNotUseSynchronizationPrimitives", Justification = "Framework level code")]
