@@ -62,11 +62,12 @@ namespace velneNex.Umbrella.WinRT.Utilities.Core.Push
 		#region Builder management
 		private void ObserveEnabled()
 		{
-			// Each change of Enabled starts channel observation or unregisters; SelectMany keeps
-			// an earlier channel observation running after a later false value.
+			// Each change of Enabled starts channel observation or unregisters; Switch stops
+			// an earlier channel observation when a later value arrives.
 			_builder.Enabled
 				.ObserveOn(_registrationScheduler)
-				.SelectMany(isEnabled => isEnabled ? ObserveChannels() : UnregisterChannels())
+				.Select(isEnabled => isEnabled ? ObserveChannels() : UnregisterChannels())
+				.Switch()
 				.SubscribeOn(_initScheduler)
 				.Subscribe(_ => this.Log().DebugFormat("Push notification status changed."), e => this.Log().Error("Push notification observation failed", e))
 				.DisposeWith(_subscriptions);
@@ -86,17 +87,18 @@ namespace velneNex.Umbrella.WinRT.Utilities.Core.Push
 		/// </remarks>
 		private IObservable<Unit> ObserveChannels()
 		{
-			// Each item pairs the previous and current flag, so the first value has Previous null,
-			// which is treated as true.
+			// Each item pairs the previous and current flag, so the first value has Previous null;
+			// the current flag decides between registering and unregistering.
 			return _builder
 				.ApplicationPushEnabled
+				.DistinctUntilChanged()
 				.Scan(
 					new { Previous = (bool?) null, Current = (bool?) null},
 					(p, n) => new { Previous = p.Current, Current = (bool?) n })
-				.SelectMany(n =>
+				.Select(n =>
 				{
 					// Need to register more channels
-					if((n.Previous??true) && n.Current.Value)
+					if(n.Current.Value)
 					{
 						return ObserveChannel(async () => await PushNotificationChannelManager.CreatePushNotificationChannelForApplicationAsync());
 					}
@@ -105,7 +107,8 @@ namespace velneNex.Umbrella.WinRT.Utilities.Core.Push
 					{
 						return _builder.Registrar.UnregisterDevice();
 					}
-				});
+				})
+				.Switch();
 		}
 
 		private IObservable<Unit> ObserveChannel(Func<Task<PushNotificationChannel>> channelBuilder)
@@ -138,7 +141,11 @@ namespace velneNex.Umbrella.WinRT.Utilities.Core.Push
 							})
 						.Subscribe(
 							c => this.Log().DebugFormat("Channel uri updated [exp:{0}, {1}]", c.ExpirationTime, c.Uri),
-							e => this.Log().Error(e));
+							e =>
+							{
+								this.Log().Error(e);
+								observer.OnError(e);
+							});
 
 					// Run initial refresh
 					refresh();
