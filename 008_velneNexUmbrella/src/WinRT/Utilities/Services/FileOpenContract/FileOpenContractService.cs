@@ -72,10 +72,10 @@ namespace velneNex.Umbrella.WinRT.Utilities.Services.FileOpenContract
                 {
                     if (useCachefileUpdater)
                     {
-                        // ReplaceExisting means two source files with the same name overwrite one
-                        // another's local copy.
+                        // GenerateUniqueName gives each source file its own local copy, even when
+                        // two source files share a name.
                         var pickedFile = 
-                            await ApplicationData.Current.LocalFolder.CreateFileAsync(storageFile.Name, CreationCollisionOption.ReplaceExisting);
+                            await ApplicationData.Current.LocalFolder.CreateFileAsync(storageFile.Name, CreationCollisionOption.GenerateUniqueName);
                         var buffer = await FileIO.ReadBufferAsync(storageFile);
 
                         await FileIO.WriteBufferAsync(pickedFile, buffer);
