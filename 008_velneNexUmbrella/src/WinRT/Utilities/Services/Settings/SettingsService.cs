@@ -33,8 +33,8 @@ namespace velneNex.Umbrella.WinRT.Utilities.Services.Settings
         }
 
         /// <summary>
-        /// Emits (name, value) pairs to live GetValue subscribers; nothing in this class pushes to
-        /// it, so only disposal touches it here.
+        /// Emits (name, value) pairs to live GetValue subscribers; SetValue pushes to it after each
+        /// write.
         /// </summary>
         private readonly Subject<Tuple<string, object>> _settingsUpdate = new Subject<Tuple<string, object>>();
 
@@ -118,6 +118,8 @@ namespace velneNex.Umbrella.WinRT.Utilities.Services.Settings
 
                     _dataContainer.Values[name] = memory.ToArray();
                 }
+
+                _settingsUpdate.OnNext(Tuple.Create(name, (object)value));
 
                 return Unit.Default;
             }, _writeScheduler);
