@@ -162,8 +162,8 @@ namespace velneNex.Umbrella.WinRT.Utilities.Services.Share
 
 					// The handler returns before the data is built; the deferral taken above keeps
 					// the share request open until Complete runs at the end of this scheduled
-					// work. If an exception is thrown inside this lambda, Complete is skipped, and
-					// the surrounding catch does not see it.
+					// work. An exception from the package builder is logged; any other exception
+					// thrown inside this lambda skips Complete, and the surrounding catch does not see it.
 					_dispatcher.Schedule(
 						async ct =>
 						{
@@ -197,13 +197,20 @@ namespace velneNex.Umbrella.WinRT.Utilities.Services.Share
 							}
 							else
 							{
-								await
-								builder.PackageBuilderAction(
-									ct,
-									new ShareDataPackage(
-										args.Request.Data
-									)
-								);
+								try
+								{
+									await
+									builder.PackageBuilderAction(
+										ct,
+										new ShareDataPackage(
+											args.Request.Data
+										)
+									);
+								}
+								catch (Exception e)
+								{
+									_log.Error(e);
+								}
 							}
 
 							// Some assertions
@@ -245,7 +252,9 @@ namespace velneNex.Umbrella.WinRT.Utilities.Services.Share
 				// text explains why. If none has one, the request is left untouched.
 				var b = _builders
 					.Where(_ =>
-						_.IsActive &&
+						(_navController != null
+							? _.PageRequest == _navController.CurrentRequest
+							: _.IsActive) &&
 						!_.IsEnabled &&
 						!string.IsNullOrWhiteSpace(_.Builder.InnactiveText))
 					.FirstOrDefault();
@@ -268,10 +277,19 @@ namespace velneNex.Umbrella.WinRT.Utilities.Services.Share
 			// before Complete.
 			var deferral = p.GetDeferral();
 
-			object value = await task;
-			p.SetData(value);
-
-			deferral.Complete();
+			try
+			{
+				object value = await task;
+				p.SetData(value);
+			}
+			catch (Exception e)
+			{
+				_log.Error(e);
+			}
+			finally
+			{
+				deferral.Complete();
+			}
 		}
 #pragma warning restore 1998
 
