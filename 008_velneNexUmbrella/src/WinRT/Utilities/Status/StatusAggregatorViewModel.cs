@@ -285,6 +285,7 @@ namespace velneNex.Umbrella.WinRT.Utilities.Status
             : this(dispatcher, schedulers, performanceCounters, registerSourceScheduler, autoRegistrationsEnabled)
         {
             _errorOutputHandler = errorOutputHandler;
+            _registerSourceScheduler.Schedule(() => SubscribeToErrors());
         }
 
         public void AddBehavior(Func<IStatusAggregatorBuilder, IStatusAggregatorBuilder> vmFactory)
@@ -501,7 +502,7 @@ namespace velneNex.Umbrella.WinRT.Utilities.Status
                         if (ErrorActions != null)
                         {
                             isDeviceConnectedNoInternet = NoMessageBoxExceptions
-                            .Any(ignoredEx => ex.GetType().IsAssignableFrom(ignoredEx));
+                            .Any(ignoredEx => ignoredEx.IsAssignableFrom(ex.GetType()));
                         }
 
                         // Errors that are skipped here, or that arrive before any behavior is set,
