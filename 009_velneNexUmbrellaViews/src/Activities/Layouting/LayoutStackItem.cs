@@ -35,7 +35,7 @@ namespace velneNex.Umbrella.Views.Activities.Layouting
         public IEnumerable<ViewActivityInstance> ActiveOrActivable => _stack.Concat(_visibles).Distinct();
 
         public ViewActivityInstance FindPrevious() 
-            => _stack.Except(_visibles).FirstOrDefault();
+            => _stack.Except(_visibles).LastOrDefault();
 
         /// <summary>
         /// Prefers instances visible at this level, then the stack, skipping whatever the current
