@@ -25,7 +25,7 @@ namespace velneNex.Umbrella.Views.Behaviors
 			"AttachNearestAVP",
 			typeof(bool),
 			typeof(ActiveProgressRingBehavior),
-			new PropertyMetadata(null, HandleAttachNearestAVPChanged));
+			new PropertyMetadata(false, HandleAttachNearestAVPChanged));
 
 		/// <summary>
 		/// Gets the attached <see cref="AttachNearestAVPProperty"/> value for a <see cref="ProgressRing"/>.
