@@ -151,6 +151,16 @@ namespace velneNex.Umbrella.Views.Behaviors
 			_behaviorsSubscriptions.Clear();
 		}
 
+		protected override void ClearItems()
+		{
+			if (_isLoaded)
+			{
+				this.ForEach(DetachBehavior);
+			}
+
+			base.ClearItems();
+		}
+
 		protected override void OnCollectionChanged(System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
 		{
 			base.OnCollectionChanged(e);
