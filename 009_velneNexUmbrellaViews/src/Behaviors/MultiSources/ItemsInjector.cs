@@ -209,16 +209,16 @@ namespace velneNex.Umbrella.Views.Behaviors.MultiSources
                                 //no injected item yet
                                 innerItem = InjectedItemInfo.None;
 
-                                // This compares an outer index with the offset, while InitMappings
-                                // places the first gap at inner offset - 1, so the two can differ.
-                                gapIndex = _injectionOffset;
+                                // Before any injection outer and inner indexes agree, so the first
+                                // gap is at offset - 1 as in InitMappings; an offset below 1 never injects.
+                                gapIndex = _injectionOffset > 0 ? _injectionOffset - 1 : int.MaxValue;
                             }
                             else
                             {
                                 innerItem = _injectedItems.Last();
 
-                                // The next gap is interval + 1 slots after the last injected item.
-                                gapIndex = innerItem.OuterIndex + _injectionInterval + 1;
+                                // The next gap is interval + 2 slots after the last injected item.
+                                gapIndex = innerItem.OuterIndex + _injectionInterval + 2;
                                 itemNumber = innerItem.Number;
                             }
                             
