@@ -33,9 +33,12 @@ namespace velneNex.Umbrella.Views.Behaviors
         public static readonly DependencyProperty EnterCommandProperty =
             DependencyProperty.RegisterAttached("EnterCommand", typeof(System.Windows.Input.ICommand), typeof(TextBoxEnterCommand), new PropertyMetadata(default(System.Windows.Input.ICommand), EnterCommandChanged));
 
+        // Holds the current KeyUp subscription of a TextBox so it can be disposed when the command changes.
+        private static readonly DependencyProperty EnterCommandSubscriptionProperty =
+            DependencyProperty.RegisterAttached("EnterCommandSubscription", typeof(IDisposable), typeof(TextBoxEnterCommand), new PropertyMetadata(null));
+
         /// <summary>
-        /// Each change of the property adds another KeyUp subscription that is never disposed, so
-        /// setting the command twice makes Enter handled twice.
+        /// Each change of the property replaces the previous KeyUp subscription of the box.
         /// </summary>
         private static void EnterCommandChanged(object d, DependencyPropertyChangedEventArgs e)
         {
@@ -43,8 +46,11 @@ namespace velneNex.Umbrella.Views.Behaviors
             // Values set on anything other than a TextBox are ignored.
             if (box != null)
             {
+                var previous = box.GetValue(EnterCommandSubscriptionProperty) as IDisposable;
+                if (previous != null)
+                    previous.Dispose();
                 // Handle the UIElement.KeyUp event, filter on the Enter/Return key and raise Input.ICommand.
-                Observable
+                var subscription = Observable
                     .FromEventPattern<KeyEventHandler, KeyRoutedEventArgs>(
                         h => box.KeyUp += h,
                         h => box.KeyUp -= h,
@@ -54,6 +60,7 @@ namespace velneNex.Umbrella.Views.Behaviors
                     .Subscribe(_ => { }, err => 
                         { if (_log.Value.IsDebugEnabled) _log.Value.DebugFormat("{0}: TextBoxEnterCommand KeyUp EnterCommand error: {1} ; {2}",
                             box.Name, err.Message, err.StackTrace); });
+                box.SetValue(EnterCommandSubscriptionProperty, subscription);
             }
         }
 
