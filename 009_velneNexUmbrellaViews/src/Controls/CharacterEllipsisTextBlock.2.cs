@@ -262,11 +262,12 @@ namespace velneNex.Umbrella.Views.Controls
         /// <param name="availableWidth">The actual constrained available width.</param>
         private void OptimizeShortenedContent(string text, int length, int increment, Size unboundSize, double availableWidth)
         {
-            // Guards the Substring call. A length past the end shows the whole text, and a
-            // negative length shows nothing.
+            // Guards the Substring call. A length past the end restarts the search one character
+            // below the full text, which is already known to overflow, and a negative length
+            // shows nothing.
             if (length > text.Length)
             {
-                this._content.Text = text;
+                this.OptimizeShortenedContent(text, text.Length - 1, -1, unboundSize, availableWidth);
                 return;
             }
             else if (length < 0)
