@@ -24,7 +24,7 @@ namespace velneNex.Umbrella.Views.Controls
 	///		- keeping the original data context independently that the content is active or not
 	/// </remarks>
 	[ContentProperty(Name = "Content")]
-	public class ContentSwitcher : Control, IDataContextChanged<ContentSwitcher>
+	public partial class ContentSwitcher : Control, IDataContextChanged<ContentSwitcher>
 	{
 		public static readonly DependencyProperty IsActiveProperty = DependencyProperty.Register(
 			"IsActive",
