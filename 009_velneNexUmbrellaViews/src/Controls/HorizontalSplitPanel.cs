@@ -26,7 +26,7 @@ namespace velneNex.Umbrella.Views.Controls
 			// Measures every child at its share, then takes the tallest child as the panel height.
 			var h = Children.Cast<UIElement>().Do(item => item.Measure(itemSize)).Max(item => item.DesiredSize.Height);
 
-			return new Size(w, h);
+			return new Size(double.IsInfinity(w) ? Children.Cast<UIElement>().Max(item => item.DesiredSize.Width) * Children.Count : w, h);
 		}
 
 		protected override Size ArrangeOverride(Size finalSize)
