@@ -205,6 +205,7 @@ namespace velneNex.Umbrella.Views.Controls
 				else if (waitable2 != null)
 				{
 					_contentPresent = false;
+					_subscription.Disposable = null;
 					_delaySubscription.Disposable = null;
 					// Disposing this schedule cancels the token passed to WaitUntilReady; the null
 					// assignment first ends any earlier wait.
