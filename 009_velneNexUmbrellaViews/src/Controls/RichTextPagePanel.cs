@@ -284,6 +284,10 @@ namespace velneNex.Umbrella.Views.Controls
 				cover.PagesRemaining = this.ProcessOverflow(overflowPage, parentSize, cover.PageNumber, ref calculatedSize) + 1;
 
 			}
+			else
+			{
+				cover.PagesRemaining = 0;
+			}
 		}
 
 		private int ProcessOverflow(RichTextOverflowPage pageOverflow, Size parentSize, int pagesBefore, ref Size calculatedSize)
