@@ -88,7 +88,7 @@ namespace velneNex.Umbrella.Views.Controls
 
 			// The backward check runs only when the forward one did not, and only once the loaded
 			// range no longer starts at zero.
-			if (collection.FirstLoadedItemIndex > 0 && currentIndex - collection.FirstLoadedItemIndex <= remainingItems)
+			if (collection.FirstLoadedItemIndex > 0 && currentIndex >= 0 && currentIndex - collection.FirstLoadedItemIndex <= remainingItems)
 			{
 				_log.Debug("Reached of selector ItemsSource start");
 				collection.GetPreviousPage();
