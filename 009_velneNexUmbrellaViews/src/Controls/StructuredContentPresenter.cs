@@ -177,6 +177,9 @@ namespace velneNex.Umbrella.Views.Controls {
             // this value arrive synchronously during generation.
             var fullSpace = Observable.Return(Tuple.Create(0.0, 1.0), Scheduler.Immediate);
             FrameworkElement control = GenerateField(Source.ContentRoot, fullSpace);
+            var rootSubscription = GetListeningSubscription(control);
+            if (rootSubscription != null)
+                _subscriptions.Add(rootSubscription);
             _root.Content = control;
             // The root control is registered with the pool under _root, so that ReleaseToPool can
             // detach it later.
@@ -379,18 +382,22 @@ namespace velneNex.Umbrella.Views.Controls {
         private FrameworkElement GenerateContainer(string containerName, FrameworkElement innerControl) {
             var control = _pool.GenerateContentFromTemplate(containerName);
             var presenter = FindContentPresenter<ContentPresenter>(control);
-            if (presenter != null)
+            // The inner control's parent is registered as the ContentPresenter or ContentControl
+            // that hosts it.
+            if (presenter != null) {
                 presenter.Content = innerControl;
+                _pool.SetParent(innerControl, presenter);
+            }
             else {
                 var presenter2 = FindContentPresenter<ContentControl>(control);
-                if (presenter2 != null)
+                if (presenter2 != null) {
                     presenter2.Content = innerControl;
+                    _pool.SetParent(innerControl, presenter2);
+                }
                 else
                     throw new InvalidOperationException("No ContentPresenter or ContentControl found in template for container " + containerName);
             }
-            // The inner control's parent is registered as the ContentPresenter, even when a
-            // ContentControl was used to host it.
-            _pool.SetParent(innerControl, presenter);
+            SetListeningSubscription(control, GetListeningSubscription(innerControl));
             return control;
         }
 
@@ -426,8 +433,10 @@ namespace velneNex.Umbrella.Views.Controls {
             var control = d as StructuredContentPresenter;
             // The value is passed to the pool only when it is non-null, so clearing the property
             // leaves the pool's previous file in place.
-            if (control != null && control.TemplatesFile != null)
+            if (control != null && control.TemplatesFile != null) {
                 control._pool.TemplatesFile = (Uri)e.NewValue;
+                control.Initialize();
+            }
         }
 
         private bool IsTemplateFileReady() {
