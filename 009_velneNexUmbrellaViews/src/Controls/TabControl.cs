@@ -243,12 +243,19 @@ namespace velneNex.Umbrella.Views.Controls
         }
 
         /// <summary>
-        /// Does nothing until the template is applied or while no item is selected.
+        /// Does nothing until the template is applied; with no item selected the presenter is cleared.
         /// </summary>
         private void DisplayNewContent()
         {
-            if (_tabPresenter == null || SelectedItem == null)
+            if (_tabPresenter == null)
             {
+                return;
+            }
+
+            if (SelectedItem == null)
+            {
+                _tabPresenter.Content = null;
+                _tabPresenter.ContentTemplate = null;
                 return;
             }
 
