@@ -228,6 +228,11 @@ namespace velneNex.Umbrella.Views.Controls.VirtualizingPanel.Strategies
 		{
 			Configure(viewPortSize);
 
+			if (!_isReady)
+			{
+				return new Size();
+			}
+
 			var itemsCount = _items.Count;
 
 			// Only items whose position has already been computed are measured exactly. The rest
@@ -576,11 +581,11 @@ namespace velneNex.Umbrella.Views.Controls.VirtualizingPanel.Strategies
 
 		private Cell SizeToCellVertical(Size itemSize, Rect finalRect)
 		{
-			var scrollingIndex = (int)Math.Ceiling(finalRect.X / (itemSize.Width + WrappingAxisInterElementSpace));
-			var wrappingIndex = (int)Math.Ceiling(finalRect.Y / (itemSize.Height + ScrollingAxisInterElementSpace));
+			var wrappingIndex = (int)Math.Ceiling(finalRect.X / (itemSize.Width + WrappingAxisInterElementSpace));
+			var scrollingIndex = (int)Math.Ceiling(finalRect.Y / (itemSize.Height + ScrollingAxisInterElementSpace));
 
-			var scrollingAxisLength = (int)Math.Ceiling((finalRect.Width + WrappingAxisInterElementSpace) / (itemSize.Width + WrappingAxisInterElementSpace));
-			var wrappingAxisLength = (int)Math.Ceiling((finalRect.Height + ScrollingAxisInterElementSpace) / (itemSize.Height + ScrollingAxisInterElementSpace));
+			var wrappingAxisLength = (int)Math.Ceiling((finalRect.Width + WrappingAxisInterElementSpace) / (itemSize.Width + WrappingAxisInterElementSpace));
+			var scrollingAxisLength = (int)Math.Ceiling((finalRect.Height + ScrollingAxisInterElementSpace) / (itemSize.Height + ScrollingAxisInterElementSpace));
 
 			return new Cell(wrappingIndex, scrollingIndex, wrappingAxisLength, scrollingAxisLength);
 		}
