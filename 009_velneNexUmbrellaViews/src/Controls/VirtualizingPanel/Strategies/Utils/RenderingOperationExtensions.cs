@@ -14,9 +14,9 @@ namespace velneNex.Umbrella.Views.Controls.VirtualizingPanel.Strategies.Utils
         {
             var zone = operation.SimulatedZone;
 
-            // Only items wholly inside the zone pass the filter; a partly visible one stops the
-            // scan.
-            var results = new RelativeRenderingEnumerable<VirtualizedItem, Windows.Foundation.Rect>(items, measure, filter: i => i.X >= zone.Left && i.Top >= zone.Top && i.Right <= zone.Right && i.Bottom <= zone.Bottom, initialFrom: currentPosition.From, initialTo: currentPosition.To);
+            // Items that overlap the zone, even partly, pass the filter; an item outside it stops
+            // the scan.
+            var results = new RelativeRenderingEnumerable<VirtualizedItem, Windows.Foundation.Rect>(items, measure, filter: i => i.X < zone.Right && i.Top < zone.Bottom && i.Right > zone.Left && i.Bottom > zone.Top, initialFrom: currentPosition.From, initialTo: currentPosition.To);
 
             foreach (var result in results)
             {
@@ -56,7 +56,7 @@ namespace velneNex.Umbrella.Views.Controls.VirtualizingPanel.Strategies.Utils
             {
                 // The previous range is clamped to the current item count, since items may have
                 // been removed since.
-                var initialFrom = Math.Max(_initialFrom, 0);
+                var initialFrom = Math.Min(Math.Max(_initialFrom, 0), _items.Count);
                 var initialTo = Math.Min(_initialTo, _items.Count - 1);
                 var firstFound = false;
                 var initialLength = initialFrom;
