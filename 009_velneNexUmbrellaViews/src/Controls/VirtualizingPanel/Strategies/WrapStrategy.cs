@@ -80,7 +80,7 @@ namespace velneNex.Umbrella.Views.Controls.VirtualizingPanel.Strategies
             if (_lines.Count == 0) // is mostly here to complete strategy initialization.
             {
                 EagerLoadLines(_fewLines); // First lines are the most important ones.
-                if (_lines.Count == 0)
+                if (_lines.Count == 0 && GetOrCreate(0) == null)
                 {
                     this.Log().Error("Failed to generate some lines to initialize the strategy");
                     return new Windows.Foundation.Size();
@@ -233,7 +233,7 @@ namespace velneNex.Umbrella.Views.Controls.VirtualizingPanel.Strategies
         {
             // when removing last element, or inserting/removing the last element of last line
             // we don't want to change the size of anything!
-            if (modifiedLineIndex <= 0 || modifiedLineIndex > Math.Min(_lastLineWithSpecificSize, _lines.Count - 1))
+            if (modifiedLineIndex < 0 || modifiedLineIndex > Math.Min(_lastLineWithSpecificSize, _lines.Count - 1))
             {
                 return;
             }
@@ -306,7 +306,12 @@ namespace velneNex.Umbrella.Views.Controls.VirtualizingPanel.Strategies
 
         private int GetTotalLinesCount()
         {
-            // Requires at least one loaded line; callers ensure this.
+            // With no loaded line, every item fits on the final line, which is never stored.
+            if (_lines.Count == 0)
+            {
+                return _items.Count == 0 ? 0 : 1;
+            }
+
             LineInfo lastLine = _lines[_lines.Count - 1];
             double averageLineCount = (double)(lastLine.LastItemIndex + 1) / _lines.Count;
 
