@@ -22,12 +22,12 @@ namespace velneNex.Umbrella.Views.Converters
 
 			var cultureInfo = culture != null ? new CultureInfo(culture) : CultureInfo.CurrentCulture;
 			// A boxed double is used as is. Other values, such as an int 5, go through ToString
-			// and are parsed. NumberStyles.None accepts only plain digits, so "-3" or "1.5" throw.
+			// and are parsed. NumberStyles.Float accepts a sign and a decimal point, so "-3" or "1.5" parse.
 			if (value is double)
 			{
 				numberToFormat = (double)value;
 			}
-			else if (!double.TryParse(value.ToString(), NumberStyles.None, cultureInfo, out numberToFormat))
+			else if (!double.TryParse(value.ToString(), NumberStyles.Float, cultureInfo, out numberToFormat))
 			{
 				throw new ArgumentException("Value must either be null or of type double");
 			}
