@@ -26,7 +26,7 @@ namespace velneNex.Umbrella.Views.Converters.Legacy
         readonly List<Converter> _converters = new List<Converter>(2);
 
         /// <summary>
-        /// Stages run in the order they were added. ConvertBack runs in the same order as Convert.
+        /// Stages run in the order they were added. ConvertBack runs in the reverse order of Convert.
         /// </summary>
         public ICompositeConverter Add(Func<IValueConverter> converterFactory, Type convertInputType, Func<Type, object, object> convertParameterFactory = null, Type convertBackInputType = null, Func<Type, object, object> convertBackParameterFactory = null)
         {
@@ -72,12 +72,12 @@ namespace velneNex.Umbrella.Views.Converters.Legacy
         {
             var currentInput = value;
 
-            for (var i = 0; i < _converters.Count; i++)
+            for (var i = _converters.Count - 1; i >= 0; i--)
             {
                 _converters[i].ConverterInstance = _converters[i].ConverterInstance ?? _converters[i].ConverterFactory();
                 // A null ConvertBackInputType on the next stage is passed on to this stage as a
                 // null target type.
-                var inputType = i < _converters.Count - 1 ? _converters[i + 1].ConvertBackInputType : targetType;
+                var inputType = i > 0 ? _converters[i - 1].ConvertBackInputType : targetType;
                 var innerParameter = _converters[i].ConvertBackParameterFactory == null ? null : _converters[i].ConvertBackParameterFactory(inputType, parameter);
 
                 currentInput = _converters[i].ConverterInstance.ConvertBack(currentInput, inputType, innerParameter, culture);
