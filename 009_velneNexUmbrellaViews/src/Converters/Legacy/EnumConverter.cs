@@ -33,10 +33,10 @@ namespace velneNex.Umbrella.Views.Converters.Legacy
                     switch ((parameter ?? "").ToString().ToUpperInvariant())
                     {
                         case "U":
-                            result = result.ToUpper();
+                            result = result?.ToUpper();
                             break;
                         case "L":
-                            result = result.ToLower();
+                            result = result?.ToLower();
                             break;
                     }
                     return result;
