@@ -41,10 +41,10 @@ namespace velneNex.Umbrella.Views.Converters.Legacy
 
         public override void Insert(int index, T item)
         {
-            // The outside index is mapped back to the inner list, but the event reports the inner
+            // The outside index is mapped back to the inner list, and the event reports the outside
             // index.
             base.Insert(index - 1, item);
-            OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, item, index - 1));
+            OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, item, index));
         }
 
         public override void RemoveAt(int index)
@@ -52,8 +52,9 @@ namespace velneNex.Umbrella.Views.Converters.Legacy
             // Index 0 is the null entry and cannot be removed, so that request does nothing.
             if (index > 0)
             {
-                OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, base[index - 1], index - 1));
+                var removed = base[index - 1];
                 base.RemoveAt(index - 1);
+                OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, removed, index));
             }
         }
 
@@ -96,8 +97,11 @@ namespace velneNex.Umbrella.Views.Converters.Legacy
 
         public override bool Remove(T item)
         {
-            OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, item, base.IndexOf(item)));
-            return base.Remove(item);
+            var innerIndex = base.IndexOf(item);
+            if (!base.Remove(item))
+                return false;
+            OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, item, innerIndex + 1));
+            return true;
         }
 
         public event NotifyCollectionChangedEventHandler CollectionChanged;
