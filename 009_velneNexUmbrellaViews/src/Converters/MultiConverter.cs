@@ -46,6 +46,11 @@ namespace velneNex.Umbrella.Views.Converters
 				cvtValue = converter.Convert(cvtValue, typeof(object), parameter, language);
 			}
 
+			if (cvtValue == null)
+			{
+				return null;
+			}
+
 			var conversionTarget = targetType.GetTypeInfo();
 			var actualTarget = cvtValue.GetType().GetTypeInfo();
 
@@ -71,6 +76,11 @@ namespace velneNex.Umbrella.Views.Converters
 			for (int i = Converters.Count - 1; i >= 0; i--)
 			{
 				cvtValue = Converters[i].ConvertBack(cvtValue, targetType, parameter, language);
+			}
+
+			if (cvtValue == null)
+			{
+				return null;
 			}
 
 			var conversionTarget = targetType.GetTypeInfo();
