@@ -99,8 +99,7 @@ namespace velneNex.Umbrella.Views.Messaging.Strategies
         private async Task UpdateFrameCore(CancellationToken ct)
         {
             var previous = _active;
-            _active = this._stack.LastOrDefault();
-            var current = _active;
+            var current = this._stack.LastOrDefault();
             if (_currentPresenter != null)
             {
                 // The old view is removed only when the top changed. An empty stack then releases
@@ -120,6 +119,8 @@ namespace velneNex.Umbrella.Views.Messaging.Strategies
                     }
                 }
             }
+
+            _active = current;
 
             if (current != null)
             {
