@@ -33,7 +33,7 @@ namespace velneNex.Umbrella.Views.Panels {
             DependencyProperty.Register("StateSource", typeof(object), typeof(StateAwareStrategyPanel), new PropertyMetadata(null, StateSourceChanged));
 
         public IEnumObservableSource StateSource {
-            get { return (IEnumObservableSource)GetValue(StateSourceProperty); }
+            get { return GetValue(StateSourceProperty) as IEnumObservableSource; }
             set { SetValue(StateSourceProperty, value); }
         }
 
@@ -64,7 +64,7 @@ namespace velneNex.Umbrella.Views.Panels {
                 .Where(strategy => strategy != Strategy)
                 .SubscribeOn(Schedulers.Default)
                 .Finally(() => InitializeRegistrations())
-                .DoOnSubscribe(() => Strategy = null)
+                .DoOnSubscribe(() => InitializeRegistrations())
                 .SubscribeToElement(this,
                     newStrategy => Strategy = newStrategy,
                     ex => this.Log().Error("Error source.ConditionChanged", ex),
