@@ -116,7 +116,7 @@ namespace velneNex.Umbrella.Views.Panels.Strategies
                         });
                     }
                     // Content gets the height left below the measured header and above the footer.
-                    var freeSpace = new Size(resultWidth, resultHeight - (headerDesiredHeight + bottomMargin));
+                    var freeSpace = new Size(resultWidth, Math.Max(0, resultHeight - (headerDesiredHeight + bottomMargin)));
                     childrens[3].Measure(freeSpace.RemoveInnerMargin(ContentPadding));
 
                 },
@@ -183,7 +183,7 @@ namespace velneNex.Umbrella.Views.Panels.Strategies
                 content =>
                 {
                     // Content starts right below the clamped header height.
-                    var freeSpace = new Rect(0, titleControlFinalHeight, resultWidth, resultHeight - (titleControlFinalHeight + bottomMargin));
+                    var freeSpace = new Rect(0, titleControlFinalHeight, resultWidth, Math.Max(0, resultHeight - (titleControlFinalHeight + bottomMargin)));
                     content.Arrange(freeSpace.RemoveInnerMargin(ContentPadding));
                 },
                 footer =>
