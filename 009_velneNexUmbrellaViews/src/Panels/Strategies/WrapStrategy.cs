@@ -97,9 +97,9 @@ namespace velneNex.Umbrella.Views.Panels.Strategies
 
             foreach (UIElement uiElement in children)
             {
-                // A break moves to a new row before placing the child. If the previous child
-                // already wrapped, this adds a second row step.
-                if (GetIsWrappingBreak(uiElement))
+                // A break moves to a new row before placing the child, unless the previous child
+                // already wrapped and this child is at the start of a fresh row.
+                if (GetIsWrappingBreak(uiElement) && (xOffset > 0 || yOffset == 0))
                 {
                     xOffset = 0;
                     yOffset += ElementSize.Height + InterElementVerticalMargin;
