@@ -22,8 +22,8 @@ namespace velneNex.Umbrella.Views.Resources {
         /// </summary>
         public static string Show_DontAskAgain {
             get {
-                // The key is looked up without ResourcePrefix, exactly as it is written here.
-                return ResourceManager.GetValue("Show_DontAskAgain").ValueAsString;
+                // The key is looked up under ResourcePrefix.
+                return ResourceManager.GetValue(ResourcePrefix + "Show_DontAskAgain").ValueAsString;
             }
         }
     }
