@@ -47,7 +47,8 @@ namespace velneNex.Umbrella.Views.Services
             return _controller
                 .ObserveNavigated
                 .ObserveOn(_dispatcherScheduler)
-                .SelectMany((args, ct) => this.UpdateScreenProperties(ct, args))
+                .Select(args => Observable.FromAsync(ct => this.UpdateScreenProperties(ct, args)).SubscribeOn(_dispatcherScheduler))
+                .Concat()
                 .Subscribe(
                     _ => { },
                     error => this.Log().Error("Observing navigated for status bar update.", error)
