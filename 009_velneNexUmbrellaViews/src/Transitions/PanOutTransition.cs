@@ -11,13 +11,13 @@ namespace velneNex.Umbrella.Views.Transitions
 	public class PanOutTransition : Transition
 	{
         /// <summary>
-        /// The owner type passed here is SlideOutTransition rather than this class. The default
+        /// The owner type passed here is this class. The default
         /// edge is Left.
         /// </summary>
         public static readonly DependencyProperty EdgeProperty =
            DependencyProperty.Register(nameof(Edge),
                                        typeof(EdgeTransitionLocation),
-                                       typeof(SlideOutTransition),
+                                       typeof(PanOutTransition),
                                        new PropertyMetadata(EdgeTransitionLocation.Left));
 
         public EdgeTransitionLocation Edge
