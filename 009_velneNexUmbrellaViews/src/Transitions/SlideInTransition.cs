@@ -11,13 +11,13 @@ namespace velneNex.Umbrella.Views.Transitions
 	public class SlideInTransition : Transition
 	{
         /// <summary>
-        /// The owner type passed here is SlideOutTransition. The default edge is Right, unlike the
+        /// The owner type passed here is SlideInTransition. The default edge is Right, unlike the
         /// other transitions.
         /// </summary>
         public static readonly DependencyProperty EdgeProperty =
         DependencyProperty.Register(nameof(Edge),
                                     typeof(EdgeTransitionLocation),
-                                    typeof(SlideOutTransition),
+                                    typeof(SlideInTransition),
                                     new PropertyMetadata(EdgeTransitionLocation.Right));
 
         public EdgeTransitionLocation Edge
