@@ -20,7 +20,7 @@ namespace velneNex.Umbrella.Views.WinRT.Behaviors
         /// Every change builds a fresh view from the new value; the list view's own ItemsSource is
         /// overwritten each time.
         /// </summary>
-        public static readonly DependencyProperty ItemsSourceProperty = DependencyProperty.Register("ItemsSource", typeof(object), typeof(GroupedCollectionBehavior), new PropertyMetadata(null, (d, e) => new Builder((ListViewBase)d).UpdateSource()));
+        public static readonly DependencyProperty ItemsSourceProperty = DependencyProperty.RegisterAttached("ItemsSource", typeof(object), typeof(GroupedCollectionBehavior), new PropertyMetadata(null, (d, e) => new Builder((ListViewBase)d).UpdateSource()));
 
         public static object GetItemsSource(ListViewBase depobject)
         {
