@@ -343,14 +343,14 @@ namespace velneNex.Umbrella.Views.WinRT.Extensions
                 var viewHieght = _view.ActualHeight;
                 var bottom = Math.Min(Math.Max(position, 0), _bounds.Height);
                 var remainingSpace = _bounds.Height - bottom - viewHieght;
-                if (remainingSpace < 0 && position < _bounds.Height)
+                if (remainingSpace < 0 && position > 0)
                 {
-                    // Pushing the bottom margin up by the shortfall moves the view upward; for
+                    // Lowering the bottom margin by the shortfall moves the view downward; for
                     // example, with height 600, a view 200 tall and a pointer at y 500, bottom is
                     // 100 and remaining space is 300, so no retry is needed. With the pointer at y
-                    // 50, bottom is 550 and remaining space is -150, so the retry uses 700, which
-                    // clamps to 600 and then stops.
-                    var overFlow = position - remainingSpace;
+                    // 50, bottom is 550 and remaining space is -150, so the retry uses 400, which
+                    // gives a top margin of 0 and then stops.
+                    var overFlow = position + remainingSpace;
                     return MoveBottomTo(thickness, overFlow);
                 }                 
                 return new Thickness(
