@@ -109,12 +109,13 @@ namespace velneNex.Umbrella.Web.Query.Cache
             if (!string.IsNullOrWhiteSpace(cacheControlMetadata))
             {
                 // Pieces without exactly one "=" are dropped, for example "no-cache". A directive
-                // that appears twice makes ToDictionary throw ArgumentException.
+                // that appears twice keeps its first value.
                 var parameters = cacheControlMetadata
                     .Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries)
                     .Select(o => o.Split(new[] { '=' }, StringSplitOptions.RemoveEmptyEntries))
                     .Where(p => p.Length == 2)
-                    .ToDictionary(p => p[0].Trim(), p => p[1].Trim());
+                    .GroupBy(p => p[0].Trim())
+                    .ToDictionary(g => g.Key, g => g.First()[1].Trim());
 
                 var maxAgeValue = parameters.GetValueOrDefault("max-age");
 
