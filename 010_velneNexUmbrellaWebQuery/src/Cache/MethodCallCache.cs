@@ -87,6 +87,19 @@ namespace velneNex.Umbrella.Web.Query.Cache
 						}
 					}
 
+					// Entries whose holder was collected can no longer resolve, so their keys are dropped.
+					using (cache._cache.Lock.CreateReaderScope())
+					{
+						using (cache._cache.Lock.CreateWriterScope())
+						{
+							var deadKeys = cache._cache.Target.Where(e => !e.Value.IsAlive).Select(e => e.Key).ToList();
+							foreach (var deadKey in deadKeys)
+							{
+								cache._cache.Target.Remove(deadKey);
+							}
+						}
+					}
+
 					await Task.Delay(scavengerPeriod.Value);
 				}
 			});
