@@ -139,8 +139,10 @@ namespace velneNex.Umbrella.Web.Query
 
 				// Each part's stream is fetched through its factory only now, when the body is
 				// written, and copied from its current position to the end.
-				var contentStream = part.GetStream();
-				contentStream.CopyTo( resultStream );
+				using ( var contentStream = part.GetStream() )
+				{
+					contentStream.CopyTo( resultStream );
+				}
 			}
 
 			foreach ( var kvp in PayloadParameters )
