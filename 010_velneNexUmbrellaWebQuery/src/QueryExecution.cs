@@ -133,7 +133,7 @@ namespace velneNex.Umbrella.Web.Query
 										// the builder still allows redirects; a 201 Created
 										// response also carries Location but is not a redirect.
 										if (!handler.AllowAutoRedirect && _queryBuilder.AllowAutoRedirect && response.Headers.Location != null &&
-											response.StatusCode != HttpStatusCode.Created)
+											response.StatusCode != HttpStatusCode.Created && response.StatusCode != HttpStatusCode.Accepted)
 										{
 											// Bounds the manual loop by the handler's own limit.
 											// With a limit of 50, at most 50 requests are sent,
@@ -145,6 +145,7 @@ namespace velneNex.Umbrella.Web.Query
 												// Each hop rebuilds the message from the builder, so
 												// method, headers and body are sent again to the new
 												// location.
+												message.Content = null;
 												message.SafeDispose();
 												message = await BuildMessage(ct, response.Headers.Location).ConfigureAwait(continueOnCapturedContext: false);
 
@@ -157,6 +158,7 @@ namespace velneNex.Umbrella.Web.Query
 												response = await client.SendAsync(message, ct).ConfigureAwait(continueOnCapturedContext: false);
 											}
 											while (--numberRedirections > 0 && response.StatusCode == HttpStatusCode.MovedPermanently /* HTTP 301 */);
+											headers = response.Headers.ToDictionary(kvp => kvp.Key, kvp => kvp.Value);
 										}
 
 										if (!response.IsSuccessStatusCode)
