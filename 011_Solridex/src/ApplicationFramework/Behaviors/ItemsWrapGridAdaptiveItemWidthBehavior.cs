@@ -19,7 +19,7 @@ namespace ApplicationFramework.Behaviors
     public class ItemsWrapGridAdaptiveItemWidthBehavior : BehaviorBase<ItemsWrapGrid>
     {
         public static readonly DependencyProperty ItemMinWidthProperty =
-           DependencyProperty.Register(nameof(ItemMinWidth), typeof(double), typeof(ItemsWrapGridAdaptiveItemWidthBehavior), new PropertyMetadata(0, (o, e) =>
+           DependencyProperty.Register(nameof(ItemMinWidth), typeof(double), typeof(ItemsWrapGridAdaptiveItemWidthBehavior), new PropertyMetadata(0d, (o, e) =>
                ReAttachOnValueChanged(o, e)));
         /// <summary>
         /// This property must change if you want the behavior to be reevaluated.
@@ -114,7 +114,7 @@ namespace ApplicationFramework.Behaviors
             {
                 // Use floor to make sure the width that the WrapGrid gives us is not too large. I set -1 because
                 // there are still MeasureArrange issues sometimes.
-                double width = Math.Floor((parentWidth - AssociatedObject.Margin.Left - AssociatedObject.Margin.Right)/columnCount - 1);
+                double width = Math.Floor((parentWidth - AssociatedObject.Margin.Left - AssociatedObject.Margin.Right)/Math.Max(1, columnCount) - 1);
 
                 // Assigning only on change avoids an extra layout pass.
                 if (width != AssociatedObject.ItemWidth)
