@@ -44,19 +44,19 @@ namespace ApplicationFramework.Behaviors
         private static void OnItemsSourceChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             var listView = d as ListViewBase;
-            // The value is cast straight to object[], so a list or any other collection throws
+            // The value is copied into an object[], so a list or any other collection is accepted
             // here.
             if(e.NewValue != null && listView != null)
-                UpdateItemsSource((object[])e.NewValue, GetCurrentPageState(d), listView);
+                UpdateItemsSource(((System.Collections.IEnumerable)e.NewValue).Cast<object>().ToArray(), GetCurrentPageState(d), listView);
         }
 
         private static void OnCurrentPageStateChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             var currentItemsSourceProperty = GetItemsSource(d);
             var listView = d as ListViewBase;
-            // With "as", a source that is not an array arrives as null, and Take then throws.
+            // A source that is not an array is copied into an object[] before it is passed on.
             if (listView != null && currentItemsSourceProperty != null && e.NewValue != null)
-                UpdateItemsSource((GetItemsSource(d) as object[]), (PageState) e.NewValue, listView);
+                UpdateItemsSource(((System.Collections.IEnumerable)currentItemsSourceProperty).Cast<object>().ToArray(), (PageState) e.NewValue, listView);
         }
 
         private static void UpdateItemsSource(object[] itemsSource, PageState pageState, ListViewBase listView)
