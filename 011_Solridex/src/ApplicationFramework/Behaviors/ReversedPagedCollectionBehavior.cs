@@ -75,6 +75,7 @@ namespace ApplicationFramework.Behaviors
 
                 var viewChange = scrollViewer.ObserveViewChanged(Extensions.ControlOptions.Events.None)
                     .Throttle(ManipulationDelay)
+                    .ObserveOnEventLoop(DispatcherScheduler)
                     .Subscribe(_ =>
                     {
                         // The view counts as at the bottom within 30 pixels of the end. For
@@ -95,9 +96,9 @@ namespace ApplicationFramework.Behaviors
                 var manipulationStart = scrollViewer.ObserveManipulationStarting()
                     .Subscribe(_ =>
                     {
-                        // Starting a new manipulation clears the flag, so the next emission
-                        // scrolls to the end.
-                        isManipulated = false;
+                        // Starting a new manipulation sets the flag, so the view is not
+                        // scrolled to the end while the user scrolls.
+                        isManipulated = true;
                         observer.OnNext(isManipulated);
                     });
 
@@ -139,7 +140,7 @@ namespace ApplicationFramework.Behaviors
         /// This is the throttle on view-change events. Scroll position is only evaluated after this
         /// much quiet time.
         /// </summary>
-        public TimeSpan ManipulationDelay { get; set; } = TimeSpan.FromSeconds(90d);
+        public TimeSpan ManipulationDelay { get; set; } = TimeSpan.FromMilliseconds(90d);
 
         [Bindable]
         public class ReversedPagedCollection : IList, INotifyCollectionChanged, IDisposable
