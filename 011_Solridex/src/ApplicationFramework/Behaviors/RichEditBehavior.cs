@@ -165,6 +165,11 @@ namespace ApplicationFramework.Behaviors
 		private static void OnUnderlineChanged(DependencyObject dependencyObject, DependencyPropertyChangedEventArgs dependencyPropertyChangedEventArgs)
 		{
 			var behavior = dependencyObject as RichEditBehavior;
+			// Words underline already counts as underlined, so it is kept as it is.
+			if(behavior.IsUnderline && behavior.AssociatedObject?.Document.Selection.CharacterFormat.Underline == UnderlineType.Words)
+			{
+				return;
+			}
 			// Underline is set explicitly to Single or None rather than toggled, since
 			// UnderlineType has no toggle value.
 			behavior.ToggleStyle<UnderlineType>((t, f) => t.Underline = f, behavior.IsUnderline ? UnderlineType.Single : UnderlineType.None);
@@ -211,6 +216,7 @@ namespace ApplicationFramework.Behaviors
 			else
 			{
 				AssociatedObject.Document.SetText(TextSetOptions.None, string.Empty);
+				UpdateDefaultFormat(AssociatedObject.Document);
 			}
 
 			// Undo is turned back on only after loading, with a limit of 100 steps.
