@@ -94,10 +94,16 @@ namespace ApplicationFramework.Behaviors
                 if (e.OldValue != null && e.NewValue == null)
                 {
                     var oldParagraph = e.OldValue as Paragraph;
-                    // The plain brush is applied first. ClearValue is then called with this
-                    // behavior's ForegroundProperty, not with the paragraph's own property.
-                    oldParagraph.Foreground = behavior.Foreground;
-                    oldParagraph.ClearValue(ForegroundProperty);
+                    // The plain brush is applied when set. Otherwise the paragraph's own
+                    // Foreground is cleared so it reverts to its inherited value.
+                    if (behavior.Foreground != null)
+                    {
+                        oldParagraph.Foreground = behavior.Foreground;
+                    }
+                    else
+                    {
+                        oldParagraph.ClearValue(TextElement.ForegroundProperty);
+                    }
                 }
                 else if (e.OldValue == null && e.NewValue != null)
                 {
