@@ -110,6 +110,11 @@ namespace ApplicationFramework.Behaviors
 
         private IDisposable SubscribeToButtonsVisiblityChange(ListView parent)
         {
+            if (parent == null)
+            {
+                return Disposable.Empty;
+            }
+
             return ObservePointerEntered(parent)
                 .Merge(ObservePointerExited(parent))
                 .Subscribe(areVisible => AreButtonsVisible = areVisible,
