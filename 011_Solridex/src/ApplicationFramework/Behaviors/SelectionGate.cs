@@ -63,12 +63,12 @@ namespace ApplicationFramework.Behaviors
             {
                 // The items are assigned before the selection is restored, so the index or item
                 // can resolve against them.
+                var selIndex = GetSelectedIndex(selector);
+                var selItem = GetSelectedItem(selector);
                 selector.ItemsSource = e.NewValue;
 
                 if (e.NewValue != null)
                 {
-                    var selIndex = GetSelectedIndex(selector);
-                    var selItem = GetSelectedItem(selector);
 
                     // A stored index takes priority over a stored item. The item is used only when
                     // the index is -1.
@@ -110,6 +110,8 @@ namespace ApplicationFramework.Behaviors
                     // Clearing the items also clears the selection. The stored attached values are
                     // kept for the next items source.
                     selector.SelectedIndex = -1;
+                    SetSelectedIndex(selector, selIndex);
+                    SetSelectedItem(selector, selItem);
                 }
             });
         }
@@ -150,9 +152,8 @@ namespace ApplicationFramework.Behaviors
 
         private static void OnInnerSelectedIndexChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            // The first value pushed by a new binding, moving off the -1 default, is not copied
-            // back. Otherwise it would overwrite the stored wanted index before it is applied.
-            if ((int)e.OldValue != -1)
+            // A value that already matches the stored index is not copied back.
+            if ((int)e.NewValue != (int)d.GetValue(SelectedIndexProperty))
             {
                 (d as Selector).Maybe(selector => SetSelectedIndex(selector, (int)e.NewValue));
             }
@@ -193,9 +194,9 @@ namespace ApplicationFramework.Behaviors
 
         private static void OnInnerSelectedItemChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            // The first non-null value from the binding is skipped, for the same reason as the
-            // index. Later changes, including to null, are copied back.
-            if (e.OldValue != null)
+            // A value that already matches the stored item is skipped, as for the index. Other
+            // changes, including to null, are copied back.
+            if (!Equals(e.NewValue, d.GetValue(SelectedItemProperty)))
             {
                 (d as Selector).Maybe(selector => SetSelectedItem(selector, e.NewValue));
             }
