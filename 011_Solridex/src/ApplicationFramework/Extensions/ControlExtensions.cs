@@ -43,7 +43,7 @@ namespace ApplicationFramework.Extensions
                 var d = onGotFocus
                     .Merge(onLostFocus)
                     .Subscribe(
-                        evt => observer.OnNext((evt.EventArgs.OriginalSource as Control).FocusState),
+                        evt => observer.OnNext(control.FocusState),
                         ex => observer.Log().Error("focusChanged", ex)
                     );
 
