@@ -36,10 +36,11 @@ namespace ApplicationFramework.Views.Behaviors
 			// The event handlers cast AssociatedObject to Slider, so attaching this behavior to
 			// any other FrameworkElement fails when the subscription hooks the event.
 			var pointerEnteredLoaded = Observable
-				.FromEventPattern<PointerEventHandler, RoutedEventArgs>(
+				.FromEventPattern<PointerEventHandler, PointerRoutedEventArgs>(
 					h => ((Slider)AssociatedObject).PointerEntered += h,
 					h => ((Slider)AssociatedObject).PointerEntered -= h,
 					DispatcherScheduler)
+				.Where(ep => ep.EventArgs.Pointer.IsInContact)
 				.SelectUnit();
 
 			var pointerPressedLoaded = Observable
@@ -50,10 +51,11 @@ namespace ApplicationFramework.Views.Behaviors
 				.SelectUnit();
 
 			var pointerMovedLoaded = Observable
-				.FromEventPattern<PointerEventHandler, RoutedEventArgs>(
+				.FromEventPattern<PointerEventHandler, PointerRoutedEventArgs>(
 					h => ((Slider)AssociatedObject).PointerMoved += h,
 					h => ((Slider)AssociatedObject).PointerMoved -= h,
 					DispatcherScheduler)
+				.Where(ep => ep.EventArgs.Pointer.IsInContact)
 				.SelectUnit();
 
 			var pointerReleasedLoaded = Observable
@@ -70,7 +72,7 @@ namespace ApplicationFramework.Views.Behaviors
 					DispatcherScheduler)
 				.SelectUnit();
 
-			// Entering, pressing or moving the pointer marks the slider as being slid; the flag
+			// Pressing, or entering or moving the pointer while in contact, marks the slider as being slid; the flag
 			// stays true until a release or capture loss arrives.
 			Observable
 				.Merge(pointerEnteredLoaded, pointerPressedLoaded, pointerMovedLoaded)

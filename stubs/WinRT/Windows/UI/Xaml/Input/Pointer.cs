@@ -11,6 +11,8 @@ namespace Windows.UI.Xaml.Input
 		{
 		}
 
+		public bool IsInContact { get; }
+
 		public PointerDeviceType PointerDeviceType { get; }
 	}
 }
