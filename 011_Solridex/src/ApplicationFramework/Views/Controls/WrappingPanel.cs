@@ -116,11 +116,12 @@ namespace ApplicationFramework.Views.Controls
                     {
                         ++row;
 
-                        // Children beyond the limit are neither counted in the size nor given a
-                        // row, so they keep whatever RowProperty they had before.
+                        // Children beyond the limit are not counted in the size and are given a
+                        // row past the limit, so no visible row includes them.
                         if (row >= MaxNumberOfRowsOrColumns)
                         {
-                            break;
+                            child.SetValue(RowProperty, row);
+                            continue;
                         }
 
                         width = child.DesiredSize.Width;
@@ -164,6 +165,12 @@ namespace ApplicationFramework.Views.Controls
                         columnWidth = Math.Max(child.DesiredSize.Width, columnWidth);
                     }
                 }
+            }
+
+            // An unbounded width cannot be returned as a desired size, so the row width is used.
+            if (Orientation == Orientation.Horizontal && double.IsInfinity(finalSize.Width))
+            {
+                finalSize.Width = width;
             }
 
             // rowHeight and columnWidth hold the open last row or column, which has not been added
@@ -253,16 +260,17 @@ namespace ApplicationFramework.Views.Controls
             {
                 // Wrapping is based on finalSize from the arrange pass, which may differ from the
                 // size used during measure.
-                if (child.DesiredSize.Height + finalRect.Y > finalSize.Height)
+                if (maxVisibleColumnReached || child.DesiredSize.Height + finalRect.Y > finalSize.Height)
                 {
                     ++column;
 
                     if (column >= MaxNumberOfRowsOrColumns)
                     {
                         maxVisibleColumnReached = true;
-                        // The loop stops here, so the remaining children are never arranged in
-                        // vertical mode.
-                        break;
+                        // The remaining children are arranged to an empty rect so they do not
+                        // render in vertical mode.
+                        child.Arrange(new Rect(0, 0, 0, 0));
+                        continue;
                     }
                     else
                     {
@@ -304,15 +312,15 @@ namespace ApplicationFramework.Views.Controls
             {
                 // Row breaks are decided again here from X position plus width, which includes the
                 // alignment offset.
-                if (child.DesiredSize.Width + finalRect.X > finalSize.Width)
+                if (maxVisibleRowReached || child.DesiredSize.Width + finalRect.X > finalSize.Width)
                 {
                     ++row;
 
                     if (row >= MaxNumberOfRowsOrColumns)
                     {
                         // Overflowing children are arranged to an empty rect so they do not
-                        // render. Once the flag is set, later children skip arrange, keeping their
-                        // previous layout.
+                        // render. Once the flag is set, later children are also arranged to an
+                        // empty rect.
                         child.Arrange(new Rect(0, 0, 0, 0));
                         maxVisibleRowReached = true;
                     }
