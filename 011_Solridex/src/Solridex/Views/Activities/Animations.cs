@@ -41,7 +41,7 @@ namespace Solridex.Views.Activities
             var oldViewAnimation = new DoubleAnimation()
             {
                 To = (direction == TransitionDirection.Forward ? container.ActualWidth : -container.ActualWidth),
-                Duration = new Duration(TimeSpan.FromMilliseconds(1000)),
+                Duration = new Duration(TimeSpan.FromMilliseconds(500)),
                 EasingFunction = new QuadraticEase()
                 {
                     EasingMode = EasingMode.EaseInOut
@@ -79,8 +79,8 @@ namespace Solridex.Views.Activities
 
             return async (ct) =>
             {
-                // Both slides share this storyboard, so it ends only after the longer 1000 ms
-                // old-view slide, not the 500 ms new-view one.
+                // Both slides share this storyboard and last 500 ms, so it ends when both views
+                // have finished moving.
                 await storyBoard.Run(ct, StoryboardExtensions.SubscribeAction.WhenDelayed, StoryboardExtensions.DisposeAction.Complete);
 
                 // The old view's offset goes back to zero once the slide ends, so a later
