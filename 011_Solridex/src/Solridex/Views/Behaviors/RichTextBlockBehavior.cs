@@ -169,7 +169,7 @@ namespace Solridex.Views.Behaviors
         /// </summary>
         private static void ResizeInlineImageContainer(double parentWidth, double parentHeight, FrameworkElement imageContainer, Thickness parentMargin)
         {
-            imageContainer.Width = parentWidth - parentMargin.Left - parentMargin.Right;
+            imageContainer.Width = Math.Max(0d, parentWidth - parentMargin.Left - parentMargin.Right);
             imageContainer.MaxHeight = parentHeight * MaximumHeightPercentage;
         }
 
