@@ -52,7 +52,11 @@ namespace Solridex.Views.Behaviors
 			set { SetValue(BigStyleProperty, value); }
 		}
 
+#if WINDOWS_PHONE_APP
+		private bool _canHaveStatusBar = true;
+#else
 		private bool _canHaveStatusBar;
+#endif
 
 		/// <summary>
 		/// Attach always starts with the small with-status-bar style, whatever IsSmall is.
