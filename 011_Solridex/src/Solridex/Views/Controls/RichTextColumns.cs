@@ -129,7 +129,7 @@ namespace Solridex.Views.Controls
             var self = (RichTextColumns)d;
             if (self != null && self.Children.Any())
             {
-                self.UpdateLayout();
+                self.InvalidateMeasure();
             }
         }
 
