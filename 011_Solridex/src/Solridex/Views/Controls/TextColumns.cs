@@ -170,7 +170,7 @@ namespace Solridex.Views.Controls
         }
 
         public static readonly DependencyProperty ParagraphMarginProperty =
-            DependencyProperty.Register("ParagraphMargin", typeof(Thickness), typeof(TextColumns), new PropertyMetadata(null));
+            DependencyProperty.Register("ParagraphMargin", typeof(Thickness), typeof(TextColumns), new PropertyMetadata(default(Thickness)));
 
         public Thickness ParagraphMargin
         {
@@ -299,18 +299,19 @@ namespace Solridex.Views.Controls
 
         /// <summary>
         /// Offset divided by scrollable length, e.g. offset 300 with extent 1300 and viewport 700
-        /// gives 0.5. Content no larger than the viewport divides by zero and yields NaN or
-        /// infinity.
+        /// gives 0.5. Content no larger than the viewport yields 0.
         /// </summary>
         private double GetReadingPositionFromScrollViewer()
         {
             if (!HasColumns)
             {
-                return _scrollViewer.VerticalOffset / (_scrollViewer.ExtentHeight - _scrollViewer.ActualHeight);
+                var scrollableHeight = _scrollViewer.ExtentHeight - _scrollViewer.ActualHeight;
+                return scrollableHeight > 0 ? _scrollViewer.VerticalOffset / scrollableHeight : 0;
             }
             else // horizontal offset used to determine reading position, for columns layout
             {
-                return _scrollViewer.HorizontalOffset / (_scrollViewer.ExtentWidth - _scrollViewer.ActualWidth);
+                var scrollableWidth = _scrollViewer.ExtentWidth - _scrollViewer.ActualWidth;
+                return scrollableWidth > 0 ? _scrollViewer.HorizontalOffset / scrollableWidth : 0;
             }
         }
 
