@@ -29,7 +29,7 @@ namespace Solridex.Views.Converters
         {
             // Guards the cast below: a null value or one that is not defined in LibraryMode
             // becomes Collapsed instead of matching VisibleLibraryMode.
-            var isValueValid = Enum.IsDefined(typeof(LibraryMode), value);
+            var isValueValid = value != null && Enum.IsDefined(typeof(LibraryMode), value);
 
             return (isValueValid && (this.VisibleLibraryMode == (LibraryMode)value)) ? Visibility.Visible : Visibility.Collapsed;
         }
