@@ -15,7 +15,7 @@ namespace ApplicationFramework.Concurrency
 
 		ServiceRequests = 50,	
 
-		FileAndDatabase = 200,
+		FileAndDatabase = 100,
 Logging = 200,
 
 		// Lower Priority (200 - 255)
