@@ -124,8 +124,8 @@ namespace ApplicationFramework.Extensions
             if (heightToShrinkTo > 0 && height > heightToShrinkTo)
             {
                 // scale calculation
-                double factor = (double) heightToShrinkTo/imageProperties.Height;
-                width = (uint) (factor*imageProperties.Width);
+                double factor = (double) heightToShrinkTo/height;
+                width = (uint) (factor*width);
                 height = heightToShrinkTo;
             }
 
@@ -144,8 +144,10 @@ namespace ApplicationFramework.Extensions
 
                 if (heightToShrinkTo > 0)
                 {
-                    encoder.BitmapTransform.ScaledWidth = width;
-                    encoder.BitmapTransform.ScaledHeight = height;
+                    // scaling is applied before rotation, so sideways images take stored dimensions
+                    bool sideways = rotation == BitmapRotation.Clockwise90Degrees || rotation == BitmapRotation.Clockwise270Degrees;
+                    encoder.BitmapTransform.ScaledWidth = sideways ? height : width;
+                    encoder.BitmapTransform.ScaledHeight = sideways ? width : height;
                 }
 
                 // The encoder must flush before the in-memory stream is read, otherwise the stream
