@@ -79,7 +79,7 @@ namespace ApplicationFramework.Extensions
         /// </summary>
         private static void EnsureWithinSizeLimits(uint currentHeight, uint currentWidth, uint heightToShrinkTo, uint widthToShrinkTo, ref uint newWidth, ref uint newHeight)
         {
-            if (heightToShrinkTo > 0 || (widthToShrinkTo > 0 && (currentHeight > heightToShrinkTo || currentWidth > widthToShrinkTo)))
+            if ((heightToShrinkTo > 0 && currentHeight > heightToShrinkTo) || (widthToShrinkTo > 0 && currentWidth > widthToShrinkTo))
             {
                 uint heightAccordingToWidths = 0;
                 uint widthAccordingToHeights = 0;
