@@ -18,6 +18,8 @@ namespace Solridex.Business.Contracts
 		public string Read(JsonReader reader, char firstChar, out char? overChar, IStaticSerializerProvider staticSerializerProvider)
 		{
 			string textValue = (string)staticSerializerProvider.Get<string>().Deserialize(reader, firstChar, out overChar);
+			if (textValue == null)
+				return null;
 
 			var htmlDoc = new HtmlDocument();
 			// Parses the string as an HTML fragment.
