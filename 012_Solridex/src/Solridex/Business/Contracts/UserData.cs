@@ -163,15 +163,15 @@ namespace Solridex.Business.Contracts
 		}
 
 		/// <summary>
-		/// Copies another user under a new Id. FullName is not copied, so SafeFullName on the copy
-		/// falls back to Name. Arrays and nested objects are shared with the source, not
-		/// duplicated.
+		/// Copies another user under a new Id. Arrays and nested objects are shared with the
+		/// source, not duplicated.
 		/// </summary>
 		public UserData(UserData other, string id)
 		{
 			this.Id = id;
 			this.Username = other.Username;
 			this.Name = other.Name;
+			this.FullName = other.FullName;
 			this.BackgroundColour = other.BackgroundColour;
 			this.Description = other.Description;
 			this.Status = other.Status;
