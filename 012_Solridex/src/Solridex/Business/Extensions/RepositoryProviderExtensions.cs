@@ -1013,7 +1013,8 @@ namespace Solridex.Business.Extensions
 				.Get()
 				.AppendPath("v4/users/password_reset_email")
 				.Param("email", email)
-				.ToCachedData<PasswordResetEmailResponseData>(ct);
+				.DisableSystemCache()
+				.ToData<PasswordResetEmailResponseData>(ct);
 		}
 
 		public static Task<AddToArchiveResponseData> AddStoriesToArchive(this IRepositoryProvider repositoryProvider, CancellationToken ct, string username, params string[] storiesToAdd)
