@@ -65,14 +65,14 @@ namespace Solridex.Business.Helpers
             // The end of the string is added as a last boundary, so the text after the last \pard
             // still forms a section. With no \pard, the list holds only this boundary and the
             // output is empty.
-            paragraphuuids.Add(rtfString.Length - 1);
+            paragraphuuids.Add(rtfString.Length);
             var sb = new StringBuilder();
 
             for (int i = 1; i < paragraphuuids.Count; i++)
             {
-                // The length adds one so the character at the next boundary is included. This
-                // keeps the closing character of the last section.
-                var paragraphs = rtfString.Substring(paragraphuuids[i - 1], paragraphuuids[i] - paragraphuuids[i - 1] + 1).Trim().Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
+                // Each section runs up to, but not including, the next boundary. The last boundary
+                // is the string length, so the closing character of the last section is kept.
+                var paragraphs = rtfString.Substring(paragraphuuids[i - 1], paragraphuuids[i] - paragraphuuids[i - 1]).Trim().Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
 
                 foreach (var paragraph in paragraphs)
                 {
