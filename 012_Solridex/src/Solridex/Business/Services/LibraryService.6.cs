@@ -59,10 +59,15 @@ namespace Solridex.Business.Services
 				}
 				catch (SolridexClientException)
 				{
-					// On a failed full fetch the stories gathered so far still go to
-					// PersistLibrary below, with timestamp 0 because libraryResponse may be null
-					// or lack one.
+					// On a failed full fetch any stories gathered so far still go to
+					// PersistLibrary below, with timestamp 0; with none gathered, the persisted
+					// stories are kept.
 					MarkLibraryAsPersisted();
+					if (!storiesInLibrary.Any())
+					{
+						return;
+					}
+					libraryResponse = null;
 				}
 			}
 			// Delta
@@ -94,6 +99,7 @@ namespace Solridex.Business.Services
 					catch(SolridexClientException)
 					{
 						MarkLibraryAsPersisted();
+						return;
 					}
 				}
 			}
@@ -120,9 +126,8 @@ namespace Solridex.Business.Services
 			}
 			else if (changes != null && changes.Changes.Any())
 			{
-				// The new timestamp is saved before the transaction runs, so a failure inside it
-				// is not retried by the next delta.
-				await _settingsService.SetValue(LastSyncSettingsKey, changes.LastSyncTimestamp).ToTask(ct);
+				// The new timestamp is saved only after the transaction completes, so a failure
+				// inside it is retried by the next delta.
 
 				var transaction = _libraryPersister.CreateChangeTransaction();
 				{
@@ -135,6 +140,8 @@ namespace Solridex.Business.Services
 						await HandleUpdatedStories(ct, changes, transaction);
 					}
 				}
+
+				await _settingsService.SetValue(LastSyncSettingsKey, changes.LastSyncTimestamp).ToTask(ct);
 			}
 			else
 			{
