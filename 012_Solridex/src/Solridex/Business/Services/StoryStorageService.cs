@@ -82,7 +82,7 @@ namespace Solridex.Business.Services
 
         public async Task AddToRead(CancellationToken ct, string fileName, Stream file)
         {
-            StorageFolder folder = await ClearLibrary(ct);
+            StorageFolder folder = await EnsureUserReadStorageFolder(ct);
             StorageFile storageFile = await folder.CreateFileAsync(fileName, CreationCollisionOption.ReplaceExisting).AsTask(ct);
 
             using (Stream result = await storageFile.OpenStreamForWriteAsync())
