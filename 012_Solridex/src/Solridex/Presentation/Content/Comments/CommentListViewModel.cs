@@ -241,6 +241,11 @@ namespace Solridex.Presentation.Content.Comments
 			// when we get a notification to load a new page its because there is new data
 			// and the serverside paginator is behind (its looking for a new page that's not available on server)
 			// We use the modified list's count - the original list's count to indicate the current count
+			if (changes.LatestPagingInfo == null)
+			{
+				return;
+			}
+
 			if (changes.LatestPagingInfo.HasNextPageUrl)
 			{
 				// The server still has later pages, so only the net local change is applied to its
