@@ -43,7 +43,7 @@ namespace Solridex.Presentation.Content.Discover
 
 		private async Task<StoryData[]> GetStories(CancellationToken ct, int pageNumber, ISubject<string> pageUrlSubject)
 		{
-			var url = await pageUrlSubject.FirstAsync(ct);
+			var url = pageNumber == 0 ? Section.Url : await pageUrlSubject.FirstAsync(ct);
 			// An empty or whitespace URL, such as a missing NextUrl after the last page, or a null
 			// collection gives an empty page, which ends paging.
 			if (url.HasValueTrimmed())
