@@ -336,7 +336,7 @@ namespace Solridex.Presentation.Content.News
                         // re-inserted. If both match, it is dropped.
                         return item == null
                             || item.Item.HasUnread != messageToAdd.Item.HasUnread
-                            || !item.Item.RecentMessage.CreateDate.GetValueOrDefault().Equals(messageToAdd.Item.RecentMessage?.CreateDate);
+                            || !(item.Item.RecentMessage?.CreateDate).GetValueOrDefault().Equals(messageToAdd.Item.RecentMessage?.CreateDate);
                     })
                     .ToArray();
             }
@@ -366,9 +366,9 @@ namespace Solridex.Presentation.Content.News
                 ParentedItem<InboxMessageData, InboxViewModel>[] items =
                     await this.GetItemsFromPage(ct, messagesData, currentMessages.Empty());
 
-                // Any loaded conversation that is not among the fetched IDs is reported as
-                // deleted.
-                return currentMessages.Except(items).ToArray();
+                // Any loaded conversation within the requested count that is not among the
+                // fetched IDs is reported as deleted.
+                return currentMessages.Take(DefaultMaximumInboxMessagesById).Except(items).ToArray();
             }
             catch (Exception exception)
             {
