@@ -409,7 +409,7 @@ namespace Solridex.Presentation.Content.Story
                                                             index,
                                                             0,
                                                             1,
-                                                            storyData.Length,
+                                                            partData.Length,
                                                             readingPosition?.PartId == partData.Id ? readingPosition.Progress ?? 0 : 0,
                                                             IsReading.Value,
                                                             IsManuallySliding.Value,
