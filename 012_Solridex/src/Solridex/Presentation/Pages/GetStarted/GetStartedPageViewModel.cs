@@ -122,11 +122,11 @@ namespace Solridex.Presentation.Pages.GetStarted
 			story.IsSelected = !story.IsSelected;
 
 			var selectedStories = (await selectedStoriesSubject.FirstAsync(ct)).ToList();
-			// Membership is by view model reference. A story rebuilt by a refresh is a new
-			// instance, so it is not found here even if the same story was selected earlier.
-			if (selectedStories.Contains(story))
+			// Membership is by story Id, so a story rebuilt by a refresh is still found here if
+			// the same story was selected earlier.
+			if (selectedStories.Any(item => item.Story.Id == story.Story.Id))
 			{
-				selectedStories.Remove(story);
+				selectedStories.RemoveAll(item => item.Story.Id == story.Story.Id);
 			}
 			else
 			{
