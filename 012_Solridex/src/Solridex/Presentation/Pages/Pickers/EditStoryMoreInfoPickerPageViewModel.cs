@@ -83,7 +83,7 @@ namespace Solridex.Presentation.Pages.Pickers
                 (isCompleted, isMature, language, license) =>
                     MoreInfo.IsComplete != isCompleted
                     || MoreInfo.IsMature != isMature
-                    || MoreInfo.Language.Id != language?.Id
+                    || MoreInfo.Language?.Id != language?.Id
                     || MoreInfo.License != license
             );
         }
