@@ -233,7 +233,7 @@ namespace Solridex.Presentation.Pages.Profile
 			// Each loaded profile subscribes to ignore-state changes for that username. Any change
 			// becomes a plain signal that refreshes Content.
 			return Content.ObserveValues()
-				.SelectMany(user =>
+				.SelectManyDisposePrevious(user =>
 					this.BusinessServices ().Ignore.ObserveUserIsIgnoredStateChange(user.SafeUsername)
 				)
 				.SelectUnit();
@@ -288,11 +288,11 @@ namespace Solridex.Presentation.Pages.Profile
 					text: this.Resources ().GetString (null, "Profile_Mute_Text_StringFormat").InvariantCultureFormat (user.SafeUsername),
 					buttons: new MessagingButton[] {
 						   new CustomMessagingButton(this.Resources ().GetString(null, "General_Cancel"), MessagingButtonResult.No, MessagingResult.Cancel),
-						   new CustomMessagingButton(this.Resources ().GetString(null, "Profile_Mute_OkText"), MessagingButtonResult.No, MessagingResult.OK)
+						   new CustomMessagingButton(this.Resources ().GetString(null, "Profile_Mute_OkText"), MessagingButtonResult.Yes, MessagingResult.OK)
 					   }
 				).FirstAsync (ct);
 
-				if (result == MessagingButtonResult.No)
+				if (result == MessagingButtonResult.Yes)
 				{
 					await ToggleMute(ct, true);
 				}
