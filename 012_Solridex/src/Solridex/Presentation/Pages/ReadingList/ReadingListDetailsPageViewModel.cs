@@ -158,12 +158,11 @@ namespace Solridex.Presentation.Pages.ReadingList
 			var result = await this.Services().AsyncMessaging.Show(ServiceLocator,
 				this.Resources().GetString(null, "RemoveStory_Caption"),
 				this.Resources().GetString(null, "RemoveStory_Text"),
-				new CustomMessagingButton(this.Resources().GetString(null, "General_Cancel"), MessagingButtonResult.Stop, MessagingResult.Cancel),
+				new CustomMessagingButton(this.Resources().GetString(null, "General_Cancel"), MessagingButtonResult.Cancel, MessagingResult.Cancel),
 				new CustomMessagingButton(this.Resources().GetString(null, "RemoveStory_Ok"), MessagingButtonResult.Stop, MessagingResult.Continue)
 			).FirstAsync(ct);
 
-			// Both dialog buttons report Stop, so this check alone does not tell Cancel from
-			// Remove.
+			// Only the Remove button reports Stop; Cancel reports Cancel.
 			if (result == MessagingButtonResult.Stop)
 			{
 				var items = await SelectedStories;
@@ -219,11 +218,10 @@ namespace Solridex.Presentation.Pages.ReadingList
 			var result = await this.Services().AsyncMessaging.Show(ServiceLocator,
 				this.Resources().GetString(null, "RemoveStory_Caption"),
 				this.Resources().GetString(null, "RemoveStory_Text_StringFormat").InvariantCultureFormat(item.Title ?? ""),
-				new CustomMessagingButton(this.Resources().GetString(null, "General_Cancel"), MessagingButtonResult.Stop, MessagingResult.Cancel),
+				new CustomMessagingButton(this.Resources().GetString(null, "General_Cancel"), MessagingButtonResult.Cancel, MessagingResult.Cancel),
 				new CustomMessagingButton(this.Resources().GetString(null, "RemoveStory_Ok"), MessagingButtonResult.Stop, MessagingResult.Continue)).FirstAsync(ct);
 
-			// Both dialog buttons report Stop, so this check alone does not tell Cancel from
-			// Remove.
+			// Only the Remove button reports Stop; Cancel reports Cancel.
 			if (result == MessagingButtonResult.Stop)
 			{
 				await this.BusinessServices().ReadingList.DeleteStories(ct, ReadingList.Id, new[] { item.Id });
