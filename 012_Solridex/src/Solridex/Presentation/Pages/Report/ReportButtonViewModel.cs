@@ -48,8 +48,7 @@ namespace Solridex.Presentation.Pages.Report
 		/// </summary>
 		Task ToggleAction(CancellationToken ct)
 		{
-			// Only the "mute" action is handled; any other action returns a null Task rather than
-			// a completed one.
+			// Only the "mute" action is handled; any other action returns a completed Task.
 			var action = this.Node.Extras?[0]?.Action ?? string.Empty;
 			switch (action)
 			{
@@ -57,7 +56,7 @@ namespace Solridex.Presentation.Pages.Report
 					return this.ToggleMute(ct);
 			}
 
-			return null;
+			return Task.FromResult(0);
 		}
 
 		/// <summary>
