@@ -64,7 +64,11 @@ namespace Solridex.Presentation.Pages.Settings
                         () => (string)null)
                     .Attach(IsSaveSuccess,
                         () => false)
-                    .AttachUserCommand("UpdateProfile", ObserveCanSaveProfile, UpdateProfile)
+                    .AttachUserCommand("UpdateProfile", ObserveCanSaveProfile, async ct =>
+                    {
+                        await UpdateProfile(ct);
+                        savedSubject.OnNext(Unit.Default);
+                    })
                     .AttachUserCommand("EditDisplayName", EditDisplayName)
                     .AttachUserCommand("EditLocation", EditLocation)
                     .AttachUserCommand("EditAboutDescription", EditAboutDescription)
