@@ -373,13 +373,14 @@ namespace Solridex.Presentation.Pages.StoryEdit
                      })
                     .Subscribe(_ =>
                     {
-                        // IsTransferring is reset only after a result arrives; on error the
-                        // failure is logged and the flag is left as it is.
+                        // IsTransferring is reset once a result arrives, and also on error after
+                        // the failure is logged.
                         this.IsTransferring.Value.OnNext(false);
                     },
                     e =>
                     {
                         this.Log().Error("Uploading Image.", e);
+                        this.IsTransferring.Value.OnNext(false);
                     });
             }
         }
