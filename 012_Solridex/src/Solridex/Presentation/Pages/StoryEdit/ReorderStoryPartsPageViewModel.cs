@@ -199,11 +199,11 @@ namespace Solridex.Presentation.Pages.StoryEdit
                 selectedPartsCount == 1 ? this.Resources().GetString(null, "EditStory_Unpublish_Title_Single") : this.Resources().GetString(null, "EditStory_Unpublish_Title_Many"),
                 selectedPartsCount == 1 ? this.Resources().GetString(null, "EditStory_Unpublish_Body_Single") : this.Resources().GetString(null, "EditStory_Unpublish_Body_ManyFormat").InvariantCultureFormat(selectedPartsCount),
                 new MessagingButton[]{
-                        new CustomMessagingButton(this.Resources().GetString(null, "General_Cancel"), MessagingButtonResult.None, MessagingResult.Neutral),
+                        new CustomMessagingButton(this.Resources().GetString(null, "General_Cancel"), MessagingButtonResult.Cancel, MessagingResult.Neutral),
                         new CustomMessagingButton(this.Resources().GetString(null, "EditStory_UnpublishText"), MessagingButtonResult.None, MessagingResult.Positive)
                         }).FirstAsync(ct);
-            // Both dialog buttons are built with MessagingButtonResult.None, so this check does
-            // not tell Cancel apart from the Unpublish button.
+            // Only the Unpublish button is built with MessagingButtonResult.None, so this check
+            // tells Cancel apart from the Unpublish button.
             if (dialogResult == MessagingButtonResult.None)
             {
                 var story = this.BusinessServices().Story;
@@ -223,11 +223,11 @@ namespace Solridex.Presentation.Pages.StoryEdit
                 selectedPartsCount == 1 ? this.Resources().GetString(null, "EditStory_Publish_Title_Single") : this.Resources().GetString(null, "EditStory_Publish_Title_Many"),
                 selectedPartsCount == 1 ? this.Resources().GetString(null, "EditStory_Publish_Body_Single") : this.Resources().GetString(null, "EditStory_Publish_Body_ManyFormat").InvariantCultureFormat(selectedPartsCount),
                 new MessagingButton[]{
-                    new CustomMessagingButton(this.Resources().GetString(null, "General_Cancel"), MessagingButtonResult.None, MessagingResult.Neutral),
+                    new CustomMessagingButton(this.Resources().GetString(null, "General_Cancel"), MessagingButtonResult.Cancel, MessagingResult.Neutral),
                     new CustomMessagingButton(this.Resources().GetString(null, "EditStory_PublishText"), MessagingButtonResult.None, MessagingResult.Positive)
                 }).FirstAsync(ct);
-            // Both buttons carry MessagingButtonResult.None, so this branch is taken whichever
-            // button closes the dialog.
+            // Only the Publish button carries MessagingButtonResult.None, so this branch is taken
+            // only when that button closes the dialog.
             if (dialogResult == MessagingButtonResult.None)
             {
                 // A story counts as complete only with a title, a description, at least five tags
@@ -319,11 +319,11 @@ namespace Solridex.Presentation.Pages.StoryEdit
                 this.Resources().GetString(null, "EditStory_DeleteStory_Title"),
                 this.Resources().GetString(null, "EditStory_DeleteStory_Body"),
                 new MessagingButton[]{
-                        new CustomMessagingButton(this.Resources().GetString(null, "General_Cancel"), MessagingButtonResult.None, MessagingResult.Neutral),
+                        new CustomMessagingButton(this.Resources().GetString(null, "General_Cancel"), MessagingButtonResult.Cancel, MessagingResult.Neutral),
                         new CustomMessagingButton(this.Resources().GetString(null, "EditStory_DeleteText"), MessagingButtonResult.None, MessagingResult.Positive)
                         }).FirstAsync(ct);
-            // Cancel and Delete both return MessagingButtonResult.None here, so the result alone
-            // does not separate them.
+            // Cancel returns MessagingButtonResult.Cancel and Delete returns None here, so the
+            // result separates them.
             if (dialogResult == MessagingButtonResult.None)
             {
                 var story = this.BusinessServices().Story;
@@ -342,11 +342,11 @@ namespace Solridex.Presentation.Pages.StoryEdit
                 this.Resources().GetString(null, selectedPartsCount == 1 ? "EditStory_DeletePart_Title_Single" : "EditStory_DeletePart_Title_Many"),
                 this.Resources().GetString(null, selectedPartsCount == 1 ? "EditStory_DeletePart_Body_Single" : "EditStory_DeletePart_Body_ManyFormat").InvariantCultureFormat(selectedPartsCount),
                 new MessagingButton[]{
-                        new CustomMessagingButton(this.Resources().GetString(null, "General_Cancel"), MessagingButtonResult.None, MessagingResult.Neutral),
+                        new CustomMessagingButton(this.Resources().GetString(null, "General_Cancel"), MessagingButtonResult.Cancel, MessagingResult.Neutral),
                         new CustomMessagingButton(this.Resources().GetString(null, "EditStory_DeleteText"), MessagingButtonResult.None, MessagingResult.Positive)
                         }).FirstAsync(ct);
-            // Both buttons map to MessagingButtonResult.None, so this branch runs for either
-            // choice.
+            // Only the Delete button maps to MessagingButtonResult.None, so this branch runs only
+            // for that choice.
             if (dialogResult == MessagingButtonResult.None)
             {
                 int[] partIdsToDelete = partsToDelete.Select(p => p.Id).ToArray();
