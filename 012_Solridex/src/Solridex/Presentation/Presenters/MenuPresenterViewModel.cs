@@ -187,7 +187,7 @@ namespace Solridex.Presentation.Presenters
                 .GetAndObserveStack()
                 .Select(stack => stack.Actives.Safe().LastOrDefault())
                 .Trim()
-                .Where(t => t.View.LayoutingInfos.Presenter == "MenuPresenter")
+                .Where(t => t.View?.LayoutingInfos.Presenter == "MenuPresenter")
                 .DistinctUntilChanged(instance => instance.Activity.Name)
                 .SelectManyDisposePrevious((instance, ct) => GetRootPage(ct, instance));
         }
