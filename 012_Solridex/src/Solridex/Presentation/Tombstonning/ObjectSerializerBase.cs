@@ -302,12 +302,11 @@ namespace Solridex.Presentation.Tombstonning
 				return Enum.Parse(targetType, value, true);
 			}
 
-			// Compares against the open generic Nullable, so a closed nullable enum type does not
-			// pass this test and falls through to FromStringCore.
-			if (typeof(Nullable<>).IsAssignableFrom(targetType)
+			// A nullable enum type is parsed as its underlying enum type.
+			if (Nullable.GetUnderlyingType(targetType) != null
 				&& typeof(Enum).IsAssignableFrom(targetType.GenericTypeArguments[0]))
 			{
-				return Enum.Parse(targetType, value, true);
+				return Enum.Parse(targetType.GenericTypeArguments[0], value, true);
 			}
 
 			// complex type, offload to specific implementation.
@@ -395,10 +394,10 @@ namespace Solridex.Presentation.Tombstonning
 				return Enum.Parse(targetType, AsString(stream), true);
 			}
 
-			if (typeof(Nullable<>).IsAssignableFrom(targetType)
+			if (Nullable.GetUnderlyingType(targetType) != null
 				&& typeof(Enum).IsAssignableFrom(targetType.GenericTypeArguments[0]))
 			{
-				return Enum.Parse(targetType, AsString(stream), true);
+				return Enum.Parse(targetType.GenericTypeArguments[0], AsString(stream), true);
 			}
 
 			// complex type, offload to specific implementation.
