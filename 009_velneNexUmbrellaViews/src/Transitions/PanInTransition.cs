@@ -11,13 +11,13 @@ namespace velneNex.Umbrella.Views.Transitions
 	public class PanInTransition : Transition
 	{
         /// <summary>
-        /// The owner type passed here is SlideOutTransition rather than this class. The default
+        /// The owner type passed here is this class. The default
         /// edge is Left.
         /// </summary>
         public static readonly DependencyProperty EdgeProperty =
            DependencyProperty.Register(nameof(Edge),
                                        typeof(EdgeTransitionLocation),
-                                       typeof(SlideOutTransition),
+                                       typeof(PanInTransition),
                                        new PropertyMetadata(EdgeTransitionLocation.Left));
 
         public EdgeTransitionLocation Edge
