@@ -136,7 +136,7 @@ namespace velneNex.Umbrella.Views.Panels.Strategies
                 },
                 content =>
                 {
-                    var freeSpace = new Rect(0, topMargin, resultWidth, resultHeight - (topMargin + bottomMargin));
+                    var freeSpace = new Rect(0, topMargin, resultWidth, Math.Max(0, resultHeight - (topMargin + bottomMargin)));
                     content.Arrange(freeSpace.RemoveInnerMargin(ContentPadding));
                 },
                 footer =>
