@@ -125,9 +125,7 @@ namespace velneNex.Umbrella.Web.Query
 							HttpResponseMessage responseMessage = await client.SendRequestAsync(requestMessage, HttpCompletionOption.ResponseContentRead).AsTask(ct);
 
 							// Each header becomes a one-item sequence. The headers are captured
-							// from the first response and are not refreshed after manual
-							// redirects, so the returned headers can belong to the redirect
-							// response.
+							// again after manual redirects, so they belong to the final response.
 							var responseHeaders = responseMessage.Headers
 								.ToDictionary(
 								   kvp => kvp.Key,
@@ -135,10 +133,10 @@ namespace velneNex.Umbrella.Web.Query
 
 							if (baseFilter != null)
 							{
-								// A 201 Created also carries a Location header, but it is the
-								// final answer, so it must not be followed.
+								// A 201 Created or 202 Accepted also carries a Location header, but
+								// it is the final answer, so it must not be followed.
 								if (!baseFilter.AllowAutoRedirect && responseMessage.Headers.Location != null
-									&& responseMessage.StatusCode != HttpStatusCode.Created)
+									&& responseMessage.StatusCode != HttpStatusCode.Created && responseMessage.StatusCode != HttpStatusCode.Accepted)
 								{
 									// response is redirect because we disable AutoRedirect
 									int maxRedirect = 3;
@@ -149,11 +147,16 @@ namespace velneNex.Umbrella.Web.Query
 									// requests: the loop keeps going only while the status is 301.
 									do
 									{
+										requestMessage.Content = null;
 										requestMessage.SafeDispose();
 										requestMessage = await BuildMessage(ct, responseMessage.Headers.Location);
 										responseMessage = await client.SendRequestAsync(requestMessage, HttpCompletionOption.ResponseContentRead).AsTask(ct);
 									}
 									while (--maxRedirect > 0 && responseMessage.StatusCode == HttpStatusCode.MovedPermanently);
+									responseHeaders = responseMessage.Headers
+										.ToDictionary(
+										   kvp => kvp.Key,
+										   kvp => new[] {kvp.Value} as IEnumerable<string>);
 								}
 								// Without auto-redirect, a 307, 301 or 303 left after the manual
 								// redirects is passed to the caller as a response instead of being
