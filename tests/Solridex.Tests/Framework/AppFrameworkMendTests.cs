@@ -1,0 +1,149 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reactive.Concurrency;
+using System.Reactive.Linq;
+using System.Text;
+using System.Threading.Tasks;
+using ApplicationFramework.Behaviors;
+using Solridex.Presentation.Entities;
+using Solridex.Views.Converters;
+using velneNex.Umbrella.Patterns.IoC;
+using velneNex.Umbrella.Web.Query;
+using Windows.UI.Xaml;
+using Windows.UI.Xaml.Controls;
+using Windows.UI.Xaml.Data;
+using Xunit;
+
+namespace Solridex.Tests.Framework
+{
+	/// <summary>
+	/// Mends of the query layer's HTTP stacks (010) and of the app's view helpers (011): a
+	/// redirected POST, a 202 reply, a selection kept by SelectionGate and a library mode not yet
+	/// set.
+	/// </summary>
+	public sealed class AppFrameworkMendTests : IDisposable
+	{
+		private readonly IQueryBuilderFactory _factory = new QueryBuilderFactory(new Container(), TaskPoolScheduler.Default);
+		private readonly HttpListener _listener = new HttpListener();
+		private readonly List<string> _hits = new List<string>();
+		private readonly string _baseUri;
+
+		public AppFrameworkMendTests()
+		{
+			AppStart.Schedulers();
+			var port = new TcpListener(IPAddress.Loopback, 0);
+			port.Start();
+			_baseUri = "http://127.0.0.1:" + ((IPEndPoint)port.LocalEndpoint).Port + "/";
+			port.Stop();
+			_listener.Prefixes.Add(_baseUri);
+			_listener.Start();
+			Task.Run(Serve);
+		}
+
+		/// <summary>
+		/// /old moves the request to /new (307), /new echoes the body, /accepted answers 202 with
+		/// the location of a status page.
+		/// </summary>
+		private async Task Serve()
+		{
+			while (_listener.IsListening)
+			{
+				HttpListenerContext context;
+				try { context = await _listener.GetContextAsync(); }
+				catch (Exception) { return; }
+				var path = context.Request.Url.AbsolutePath;
+				lock (_hits) { _hits.Add(path); }
+				var body = new StreamReader(context.Request.InputStream).ReadToEnd();
+				var response = context.Response;
+				response.Headers["X-Hop"] = path;
+				switch (path)
+				{
+					case "/old":
+						response.StatusCode = 307;
+						response.RedirectLocation = _baseUri + "new";
+						break;
+					case "/accepted":
+						response.StatusCode = 202;
+						response.RedirectLocation = _baseUri + "status";
+						break;
+				}
+				var bytes = Encoding.UTF8.GetBytes(path == "/accepted" ? "queued" : body);
+				response.OutputStream.Write(bytes, 0, bytes.Length);
+				response.Close();
+			}
+		}
+
+		public void Dispose() => _listener.Close();
+
+		private static IQuery Run(IQueryBuilder builder, bool newStack) =>
+			newStack ? new QueryExecutionNewStack(builder) : builder.ToQuery(clientHandlerFactory: null);
+
+		private IQueryBuilder PostTo(string path) =>
+			_factory.Post(new Uri(_baseUri + path), new MemoryStream(Encoding.UTF8.GetBytes("{\"subject\":\"spam\"}")), "application/json");
+
+		/// <summary>
+		/// A POST moved by a 307 is sent again with its body, and the headers returned are those of
+		/// the final reply (issue: the rebuilt message wrapped the disposed request stream, and the
+		/// headers came from the redirect reply).
+		/// </summary>
+		[Theory]
+		[InlineData(false)]
+		[InlineData(true)]
+		public async Task RedirectedPost_SendsTheBodyAgainAndReturnsTheFinalHeaders(bool newStack)
+		{
+			var response = await Run(PostTo("old"), newStack).FirstAsync();
+
+			Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+			Assert.Equal("{\"subject\":\"spam\"}", new StreamReader(response.Stream).ReadToEnd());
+			Assert.Equal(new[] { "/new" }, response.Headers["X-Hop"]);
+		}
+
+		/// <summary>
+		/// A 202 Accepted with a Location is the answer to the POST: the POST is not sent again to
+		/// the status location.
+		/// </summary>
+		[Theory]
+		[InlineData(false)]
+		[InlineData(true)]
+		public async Task AcceptedPost_IsNotFollowedToItsLocation(bool newStack)
+		{
+			var response = await Run(PostTo("accepted"), newStack).FirstAsync();
+
+			Assert.Equal(HttpStatusCode.Accepted, response.StatusCode);
+			Assert.Equal("queued", new StreamReader(response.Stream).ReadToEnd());
+			Assert.Equal(new[] { "/accepted" }, _hits);
+		}
+
+		/// <summary>
+		/// The user's first pick in a list that had no selection reaches the SelectionGate's
+		/// SelectedIndex and SelectedItem (the properties a page binds to its view model).
+		/// </summary>
+		[Fact]
+		public void SelectionGate_FirstUserSelection_ReachesTheGate()
+		{
+			var list = new ListView();
+			var items = new[] { "Library", "Archive", "Reading lists" };
+			SelectionGate.SetItemsSource(list, items);
+
+			list.SelectedIndex = 1;
+
+			Assert.Equal(1, SelectionGate.GetSelectedIndex(list));
+			Assert.Equal("Archive", SelectionGate.GetSelectedItem(list));
+		}
+
+		/// <summary>
+		/// A library mode not yet set by the view model (null) collapses the element instead of
+		/// throwing.
+		/// </summary>
+		[Fact]
+		public void LibraryModeToVisibility_NullMode_IsCollapsed()
+		{
+			IValueConverter converter = new LibraryModeToVisibilityConverter { VisibleLibraryMode = LibraryMode.Library };
+
+			Assert.Equal(Visibility.Collapsed, converter.Convert(null, typeof(Visibility), null, "en-US"));
+		}
+	}
+}

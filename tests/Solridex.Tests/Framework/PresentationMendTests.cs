@@ -1,0 +1,116 @@
+using System;
+using System.Collections.Generic;
+using System.Reactive.Concurrency;
+using System.Reactive.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using velneNex.Umbrella.Client.Commands;
+using velneNex.Umbrella.Concurrency;
+using velneNex.Umbrella.Extensions;
+using velneNex.Umbrella.Presentation.Activities;
+using velneNex.Umbrella.Presentation.Activities.Building;
+using velneNex.Umbrella.Presentation.Activities.Prerequisites;
+using velneNex.Umbrella.Presentation.Activities.ViewActivities;
+using velneNex.Umbrella.Presentation.Light.Extensions.LoadingOrchestration;
+using Xunit;
+
+namespace Solridex.Tests.Framework
+{
+	/// <summary>
+	/// Commands (001) and presentation pieces (005): a replaced run of a command, loading
+	/// orchestration, activity registration and conditions.
+	/// </summary>
+	public sealed class PresentationMendTests
+	{
+		public PresentationMendTests()
+		{
+			AppStart.Schedulers();
+		}
+
+		[Fact]
+		public void AsyncCommand_ExecutedTwiceBeforeTheFirstRunStarts_OnlyTheLastRunCallsBack()
+		{
+			var pool = new HistoricalScheduler();
+			var results = new List<string>();
+			using (var provider = new CommandProvider2(new QueuedThreadPool(pool)))
+			{
+				var command = provider.GetAsync<string, string>("search", b => b
+					.Execute(async (p, ct) => { ct.ThrowIfCancellationRequested(); return p; })
+					.Callback(results.Add)
+					.Error(_ => { }));
+
+				command.Execute("old term");
+				command.Execute("new term");
+				pool.Start();
+
+				Assert.Equal(new[] { "new term" }, results);
+			}
+		}
+
+		[Fact]
+		public async Task LoadingManager_AnySetToLoad_LetsASectionObservedLaterLoad()
+		{
+			using (var manager = new ViewLoadingManager())
+			{
+				manager.SetCanLoad(ViewName.Any, true);
+
+				Assert.True(await manager.ObserveCanLoad("Stories").FirstAsync().Timeout(TimeSpan.FromSeconds(5)));
+			}
+		}
+
+		[Fact]
+		public void Registry_ActivityDependingOnAChain_KeepsEveryActivityOfTheChain()
+		{
+			var registry = new ViewActivityRegistry();
+			var home = Activity("Home", isHome: true);
+			var story = Activity("Story");
+			var part = Activity("Part", story);
+			var comments = Activity("Comments", part);
+			registry.Register(home).Register(story).Register(part).Register(comments);
+
+			Assert.NotNull(registry.FindActivity("Story"));
+			Assert.NotNull(registry.FindActivity("Part"));
+			Assert.NotNull(registry.FindActivity("Comments"));
+		}
+
+		[Fact]
+		public async Task Condition_WithoutAcquire_UnsatisfiedFailsTheLaunchAsNotSatisfied()
+		{
+			var condition = new Condition("HasCreatedStories", (ct, activity, svc) => Task.FromResult(false));
+
+			var error = await Assert.ThrowsAsync<InvalidOperationException>(() => condition.Invoke(CancellationToken.None, new ActivityLaunchingContext(null, null, null)));
+			Assert.Contains("not satisfied", error.Message);
+		}
+
+		private static IViewActivity Activity(string name, IViewActivity dependency = null, bool isHome = false)
+		{
+			var builder = new ContentViewActivityBuilder(typeof(object)) { Name = name };
+			if (dependency != null) builder.AddDependency(dependency);
+			if (isHome) builder.IsHome();
+			return (IViewActivity)((IActivityBuilder)builder).Build();
+		}
+
+		/// <summary>
+		/// Work sent to the thread pool waits until the test runs it, as when two taps come before
+		/// the pool starts the first run.
+		/// </summary>
+		private sealed class QueuedThreadPool : ISchedulers
+		{
+			private readonly IScheduler _pool;
+
+			public QueuedThreadPool(IScheduler pool) => _pool = pool;
+
+			public IScheduler Dispatcher => Scheduler.Immediate;
+
+			public IScheduler ThreadPool => _pool;
+
+			public IScheduler NewThread => _pool;
+
+			public IScheduler CurrentThread => Scheduler.CurrentThread;
+
+			public IScheduler Immediate => Scheduler.Immediate;
+
+			public IDisposableScheduler CreateEventLoop(Action<Exception> onUnhandledException = null, string name = null) => throw new NotSupportedException();
+		}
+	}
+}
