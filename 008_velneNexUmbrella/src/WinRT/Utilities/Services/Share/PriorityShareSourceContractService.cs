@@ -151,7 +151,7 @@ namespace velneNex.Umbrella.WinRT.Utilities.Services.Share
 				try
 				{
 					// The deferral keeps the share request open across the asynchronous work.
-					// Complete is reached only if the package action returns without throwing.
+					// Complete is reached also when the package action throws; the error is logged.
 					DataRequestDeferral deferral = args.Request.GetDeferral();
 
 					_dispatcher.Schedule(async ct =>
@@ -179,7 +179,14 @@ namespace velneNex.Umbrella.WinRT.Utilities.Services.Share
 								async p => await BuildProviderHandler(value(ct), p));
 						}
 
-						await builder.PackageBuilderAction(ct, new ShareDataPackage(args.Request.Data));
+						try
+						{
+							await builder.PackageBuilderAction(ct, new ShareDataPackage(args.Request.Data));
+						}
+						catch (Exception e)
+						{
+							_log.Error(e);
+						}
 
 						// Example: a package action taking 350 ms logs the warning. The stopwatch
 						// also covers provider registration.
@@ -201,7 +208,7 @@ namespace velneNex.Umbrella.WinRT.Utilities.Services.Share
 				// Shown only when nothing active is enabled. Among inactive-but-loaded
 				// registrations the last one with non-blank text supplies the message. With none,
 				// the request just ends with no data.
-				_builders.LastOrDefault(b => b.IsActive && !b.IsEnabled && !string.IsNullOrWhiteSpace(b.Builder.InnactiveText)).Maybe(last =>
+				_builders.LastOrDefault(b => (_navController != null ? b.PageRequest == _navController.CurrentRequest : b.IsActive) && !b.IsEnabled && !string.IsNullOrWhiteSpace(b.Builder.InnactiveText)).Maybe(last =>
 				{
 					args.Request.FailWithDisplayText(last.Builder.InnactiveText);
 				});
@@ -213,10 +220,20 @@ namespace velneNex.Umbrella.WinRT.Utilities.Services.Share
 			// deferral is required for async operations
 			DataProviderDeferral deferral = p.GetDeferral();
 			// The deferral stays open until the provider task ends. If the task throws, SetData
-			// and Complete are skipped.
-			var val = await task;
-			p.SetData(val);
-			deferral.Complete();
+			// is skipped, the error is logged and Complete still runs.
+			try
+			{
+				var val = await task;
+				p.SetData(val);
+			}
+			catch (Exception e)
+			{
+				_log.Error(e);
+			}
+			finally
+			{
+				deferral.Complete();
+			}
 		}
 
 		private class BuilderRegistration : IDisposable
