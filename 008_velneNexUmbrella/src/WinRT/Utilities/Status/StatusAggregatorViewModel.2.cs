@@ -30,6 +30,7 @@ namespace velneNex.Umbrella.WinRT.Utilities.Status
                     .GetInstance<IAsyncMessagingService>()
                     .Show(ServiceLocator, title, message, MessagingButton.Ok)
                     .SelectUnit();
+                _registerSourceScheduler.Schedule(() => SubscribeToErrors());
             }
         }
     }
