@@ -51,6 +51,10 @@ namespace Solridex.Support.Serialization
 			{
 				writer.WriteStringValue(nullableValue.Value.ToString());
 			}
+			else
+			{
+				writer.WriteNullValue();
+			}
 		}
 	}
 }
