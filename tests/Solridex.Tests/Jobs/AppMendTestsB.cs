@@ -1,0 +1,104 @@
+using System;
+using System.Collections.Generic;
+using System.Reactive.Linq;
+using System.Reactive.Threading.Tasks;
+using System.Reflection;
+using System.Threading;
+using System.Threading.Tasks;
+using ApplicationFramework.Extensions;
+using velneNex.Umbrella.Presentation.Activities.ViewActivities;
+using velneNex.Umbrella.Presentation.Light;
+using velneNex.Umbrella.Presentation.Navigation.Pickers;
+using Solridex.Business.Entities;
+using Solridex.Presentation.Activities;
+using Solridex.Presentation.Entities;
+using Solridex.Presentation.Tombstonning;
+using Solridex.Tests.Framework;
+using Solridex.Tests.Start;
+using Solridex.Views.Pages.Discover;
+using Solridex.Views.Pages.Pickers;
+using Windows.Phone.UI.Input;
+using Xunit;
+
+namespace Solridex.Tests.Jobs
+{
+	/// <summary>
+	/// Mends of part 012 (second half), through the running program signed in as clara_reads, or
+	/// through the serializer the program registers.
+	/// </summary>
+	[Collection(ServerCollection.Name)]
+	public sealed class AppMendTestsB : IAsyncLifetime
+	{
+		private readonly RunningProgram _program;
+		private readonly CancellationToken _ct = CancellationToken.None;
+		private bool _shown;
+
+		public AppMendTestsB(StoryHubServer server, RunningProgram program)
+		{
+			_program = program;
+		}
+
+		public Task InitializeAsync() => Task.CompletedTask;
+
+		public async Task DisposeAsync()
+		{
+			if (_shown)
+			{
+				await (await _program.Container()).GetInstance<IViewActivitiesController>().ShowDiscover(_ct).WaitAsync(RunningProgram.Timeout);
+				await _program.WaitForPage<DiscoverPage>();
+			}
+		}
+
+		/// <summary>
+		/// EditStoryMoreInfoPickerPageViewModel: a story with no language yet (EditStoryPage's
+		/// ShowMoreInfo opens the picker so), a flag changed and back pressed hands the change back.
+		/// </summary>
+		[Fact]
+		public async Task MoreInfoPicker_NoLanguage_BackSavesTheChange()
+		{
+			await _program.SignIn("clara_reads", "readwrite1");
+			_shown = true;
+			var picker = (await _program.Container()).GetInstance<IPickerService>();
+			var picked = picker.Pick<StoryMoreInfoData>(_ct, parameters: new[] { new KeyValuePair<string, object>("MoreInfo", new StoryMoreInfoData()) });
+			var page = (await _program.WaitForPage<EditStoryMoreInfoPickerPage>()).ViewModel;
+
+			await RunningProgram.Write(page, "IsMature", true);
+			// Its back handler takes over once the picker is the active page (the handler, registered
+			// on load, follows that state on the dispatcher), as when a person sees it.
+			await ((ViewModelBase)page).GetAndObserveIsActivityActive().FirstAsync(active => active).ToTask().WaitAsync(RunningProgram.Timeout);
+			await Task.Delay(1000);
+			await PressBack();
+
+			Assert.True((await picked.WaitAsync(RunningProgram.Timeout)).IsMature);
+		}
+
+		/// <summary>
+		/// ObjectSerializerBase, as the share tombstone uses it (Module's JsonReflectionObjectSerializer):
+		/// a nullable enum parameter saved by name is restored.
+		/// </summary>
+		[Fact]
+		public void TombstoneSerializer_NullableEnum_RoundTrips()
+		{
+			IObjectSerializer serializer = new JsonReflectionObjectSerializer();
+			LibraryMode? saved = LibraryMode.Archive;
+
+			Assert.Equal(saved, serializer.FromString(serializer.ToString(saved), typeof(LibraryMode?)));
+		}
+
+		/// <summary>A press of the phone's back button (the stand-in's event has no public raiser), until a page handles it.</summary>
+		private static async Task PressBack()
+		{
+			var deadline = DateTime.UtcNow + RunningProgram.Timeout;
+			while (!await RunningProgram.OnUiThread(() =>
+			{
+				var args = (BackPressedEventArgs)Activator.CreateInstance(typeof(BackPressedEventArgs), true);
+				((Delegate)typeof(HardwareButtons).GetField("BackPressed", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null))?.DynamicInvoke(null, args);
+				return args.Handled;
+			}))
+			{
+				Assert.True(DateTime.UtcNow < deadline, "back was not handled");
+				await Task.Delay(100);
+			}
+		}
+	}
+}
