@@ -1,0 +1,116 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Linq;
+using System.Reactive.Linq;
+using System.Reactive.Threading.Tasks;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+using CommonServiceLocator;
+using velneNex.Umbrella.Patterns.Serialization;
+using velneNex.Umbrella.Presentation.Activities.ViewActivities;
+using velneNex.Umbrella.Presentation.Light.Extensions;
+using Solridex.Business.Contracts;
+using Solridex.Presentation.Activities;
+using Solridex.Tests.Framework;
+using Solridex.Tests.Start;
+using Solridex.Views.Pages.Discover;
+using Windows.UI.Xaml.Data;
+using Xunit;
+
+namespace Solridex.Tests.Jobs
+{
+	/// <summary>
+	/// Mended faults of part 012 (first half) shown through the running program, signed in as
+	/// clara_reads: a discover section read again, a server reply with a null description, and the
+	/// text of a rich edit box turned back into chapter paragraphs.
+	/// </summary>
+	[Collection(ServerCollection.Name)]
+	public sealed class AppMendTests
+	{
+		private readonly RunningProgram _program;
+		private readonly CancellationToken _ct = CancellationToken.None;
+
+		public AppMendTests(StoryHubServer server, RunningProgram program)
+		{
+			_program = program;
+		}
+
+		/// <summary>DiscoverSectionStoriesViewModel: a section's stories fetched again start again at its first story.</summary>
+		[Fact]
+		public async Task DiscoverSection_FetchedAgain_StartsAtItsFirstStory()
+		{
+			var container = await SignedIn();
+			await container.GetInstance<IViewActivitiesController>().ShowDiscover(_ct).WaitAsync(RunningProgram.Timeout);
+			var discover = (await _program.WaitForPage<DiscoverPage>()).ViewModel;
+			await RunningProgram.Bind(discover, "DiscoverSections.Items");
+			var section = ((IEnumerable)await Present(discover, "DiscoverSections.Items", v => v is IEnumerable e && e.Cast<object>().Any())).Cast<object>().First();
+			var stories = await RunningProgram.Bind(section, "Items");
+
+			var first = await Ids(stories);
+			var reloaded = stories.FullState.SkipWhile(s => !s.State.IsWaiting()).FirstAsync(s => !s.State.IsWaiting()).ToTask();
+			await RunningProgram.TapWhenEnabled(stories, "Fetch");
+			await reloaded.WaitAsync(RunningProgram.Timeout);
+
+			Assert.Equal(first.First(), (await Ids(stories)).First());
+		}
+
+		/// <summary>HtmlDecodeSerizaliser: a user whose description is null is read, with a null description.</summary>
+		[Fact]
+		public async Task UserReply_WithANullDescription_IsRead()
+		{
+			var serializer = (await SignedIn()).GetInstance<ISerializer>();
+
+			var user = serializer.Deserialize<UserData>(new MemoryStream(Encoding.UTF8.GetBytes("{\"username\":\"dan_ink\",\"description\":null}")));
+
+			Assert.Equal("dan_ink", user.Username);
+			Assert.Null(user.Description);
+		}
+
+		/// <summary>RtfHelper: two paragraphs as a rich edit box writes them come back as those two paragraphs.</summary>
+		[Fact]
+		public async Task RichEditBoxText_OfTwoParagraphs_GivesTheTwoParagraphs()
+		{
+			var format = (await SignedIn()).GetInstance<IRichTextFormatService>();
+
+			var html = await format.GetHtmlFromRtf(_ct, "{\\rtf1\\pard\\ltrpar First\\par" + Environment.NewLine + "\\pard\\ltrpar Second\\par" + Environment.NewLine + "}");
+
+			Assert.Equal(new[] { "<p data-p-id=\"\">First</p>", "<p data-p-id=\"\">Second</p>" }, html.Split(Environment.NewLine, StringSplitOptions.RemoveEmptyEntries));
+		}
+
+		private async Task<IServiceLocator> SignedIn()
+		{
+			await _program.SignIn("clara_reads", "readwrite1");
+			return await _program.Container();
+		}
+
+		private static async Task<object> Present(object vm, string path, Func<object, bool> ok)
+		{
+			var state = (AsyncValueState)await RunningProgram.Until(vm, path + ".CurrentFullState",
+				s => s is AsyncValueState a && a.State == AsyncValueDataState.ValuePresent && ok(a.ValueContext?.Value));
+			return state.ValueContext.Value;
+		}
+
+		/// <summary>The ids of the stories a paged list shows, loaded as a list view asks for them.</summary>
+		private static async Task<string[]> Ids(IAsyncValueViewModel avvm)
+		{
+			var deadline = DateTime.UtcNow + RunningProgram.Timeout;
+			while (DateTime.UtcNow < deadline)
+			{
+				var list = (await RunningProgram.Read(avvm, "CurrentFullState.ValueContext.Value")) as IList;
+				var ids = list == null ? new string[0] : await RunningProgram.OnUiThread(() => Enumerable.Range(0, list.Count).Select(i => ((StoryData)list[i]).Id).ToArray());
+				if (ids.Length > 0)
+				{
+					return ids;
+				}
+				if (list is ISupportIncrementalLoading paged && await RunningProgram.OnUiThread(() => paged.HasMoreItems))
+				{
+					await RunningProgram.OnUiThread(() => { paged.LoadMoreItemsAsync(10); return 0; });
+				}
+				await Task.Delay(100);
+			}
+			throw new Xunit.Sdk.XunitException("the section's stories stayed empty");
+		}
+	}
+}
