@@ -201,7 +201,7 @@ namespace Solridex.Business.Services
 			}
 		}
 
-#if LEGACY_LIBRARY_VARIANT // LibraryService.3.cs builds ScheduleRemoveFromStorage: it also removes the stories from the persisted library and deletes their files through the storage service in the background
+#if LEGACY_LIBRARY_VARIANT // LibraryService.Archive.cs builds ScheduleRemoveFromStorage: it also removes the stories from the persisted library and deletes their files through the storage service in the background
 		private async Task ScheduleRemoveFromStorage(CancellationToken ct, string[] storiesId)
 		{
 			var folder = await _storyStorageService.EnsureStorageFolderForCurrentUser(ct);
@@ -224,7 +224,7 @@ namespace Solridex.Business.Services
 		}
 #endif
 
-#if LEGACY_LIBRARY_VARIANT // LibraryService.3.cs builds CancelArchivedTranfers on the transfer service the framework declares (GetQueue, CancelAndCleanUp); this one calls a Kill the service does not have
+#if LEGACY_LIBRARY_VARIANT // LibraryService.Archive.cs builds CancelArchivedTranfers on the transfer service the framework declares (GetQueue, CancelAndCleanUp); this one calls a Kill the service does not have
 		private async Task CancelArchivedTranfers(CancellationToken ct, string[] storiesId)
 		{
 			// Transfers without extra data are ignored; those that have it are expected to carry a
@@ -300,7 +300,7 @@ namespace Solridex.Business.Services
 			return localUrl;
 		}
 
-#if LEGACY_LIBRARY_VARIANT // LibraryService.4.cs builds GetStory: it reads the persister through Load(ct) once the library is persisted; this one calls a Get() the persister does not have
+#if LEGACY_LIBRARY_VARIANT // LibraryService.Stories.cs builds GetStory: it reads the persister through Load(ct) once the library is persisted; this one calls a Get() the persister does not have
 		public async Task<StoryData> GetStory(CancellationToken ct, string storyId)
 		{
 			var library = await _libraryPersister.Load(ct);
@@ -364,7 +364,7 @@ namespace Solridex.Business.Services
 			return result;
 		}
 
-#if LEGACY_LIBRARY_VARIANT // LibraryService.4.cs builds GetStoryTransfer; this one reads LookupDate and State.State, which transfer items do not have
+#if LEGACY_LIBRARY_VARIANT // LibraryService.Stories.cs builds GetStoryTransfer; this one reads LookupDate and State.State, which transfer items do not have
 		private async Task<IBackgroundTransferItem> GetStoryTransfer(CancellationToken ct, string storyId)
 		{
 			var queue = await _transferService.GetAndObserveQueue()

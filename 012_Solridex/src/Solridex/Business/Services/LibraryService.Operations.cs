@@ -30,7 +30,7 @@ namespace Solridex.Business.Services
 			_isLibraryPersisted.OnNext(true);
 		}
 
-#if LEGACY_LIBRARY_VARIANT // LibraryService.6.cs builds GetLastSyncTime from the settings, where PersistLibrary stores it; this one reads persister metadata that does not exist
+#if LEGACY_LIBRARY_VARIANT // LibraryService.Sync.cs builds GetLastSyncTime from the settings, where PersistLibrary stores it; this one reads persister metadata that does not exist
 		private async Task<long> GetLastSyncTime(CancellationToken ct)
 		{
 			var user = await _authenticationService.GetAndObserveCurrentUser().FirstAsync(ct);
@@ -41,7 +41,7 @@ namespace Solridex.Business.Services
 		}
 #endif
 
-#if LEGACY_LIBRARY_VARIANT // LibraryService.6.cs builds PersistFullLibrary (settings timestamp, ReplaceAllPersistedStories, download queue); this one calls a SyncData the persister does not have
+#if LEGACY_LIBRARY_VARIANT // LibraryService.Sync.cs builds PersistFullLibrary (settings timestamp, ReplaceAllPersistedStories, download queue); this one calls a SyncData the persister does not have
 		/// <summary>
 		/// Flags the library as persisted before the write is awaited, so observers of
 		/// _isLibraryPersisted see true even if SyncData later fails or is cancelled.
@@ -53,7 +53,7 @@ namespace Solridex.Business.Services
 		}
 #endif
 
-#if LEGACY_LIBRARY_VARIANT // LibraryService.6.cs builds HandleUpdatedStories: it fetches the changes marked UPDATE; this one re-reads the added ones
+#if LEGACY_LIBRARY_VARIANT // LibraryService.Sync.cs builds HandleUpdatedStories: it fetches the changes marked UPDATE; this one re-reads the added ones
 		private async Task HandleUpdatedStories(CancellationToken ct, LibraryChangesData changes, ChangeTransaction transaction)
 		{
 
@@ -122,7 +122,7 @@ namespace Solridex.Business.Services
 			ScheduleAddToDownload(serverAddedStories.Stories.ToArray());
 		}
 
-#if LEGACY_LIBRARY_VARIANT // LibraryService.7.cs builds AddToDownloadQueue; this one only calls ScheduleAddToDownload, which calls AddToDownloadQueue again, so it would never download
+#if LEGACY_LIBRARY_VARIANT // LibraryService.Downloads.cs builds AddToDownloadQueue; this one only calls ScheduleAddToDownload, which calls AddToDownloadQueue again, so it would never download
 		private async Task AddToDownloadQueue(CancellationToken ct, params StoryData[] stories)
 		{
 			ScheduleAddToDownload(stories);
@@ -150,7 +150,7 @@ namespace Solridex.Business.Services
 		{
 			return await _repoProvider.GetAllStoriesByUrl(ct, url);
 		}
-#if LEGACY_LIBRARY_VARIANT // LibraryService.7.cs builds CreateTransfers on the transfer service the framework declares (Create); this one calls an Init and a ProcessOperations it does not have
+#if LEGACY_LIBRARY_VARIANT // LibraryService.Downloads.cs builds CreateTransfers on the transfer service the framework declares (Create); this one calls an Init and a ProcessOperations it does not have
 		private async Task CreateTransfers(CancellationToken ct, StoryData[] storiesToDownload) 
 		{
 			var libraryOperations = Enumerable.Empty<IBackgroundTransferItem>();
@@ -271,7 +271,7 @@ namespace Solridex.Business.Services
 			return libraryResponse.LastReadBookId;
 		}
 
-#if LEGACY_LIBRARY_VARIANT // LibraryService.8.cs builds GetIsLibraryPersisted from the _isLibraryPersisted subject the constructor sets; this one asks the persister, which keeps no such flag
+#if LEGACY_LIBRARY_VARIANT // LibraryService.State.cs builds GetIsLibraryPersisted from the _isLibraryPersisted subject the constructor sets; this one asks the persister, which keeps no such flag
 		public async Task<Boolean> GetIsLibraryPersisted(CancellationToken ct)
 		{
 			var user = await _authenticationService.GetAndObserveCurrentUser().FirstAsync(ct);

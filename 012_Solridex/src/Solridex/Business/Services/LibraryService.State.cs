@@ -87,7 +87,7 @@ namespace Solridex.Business.Services
             await _settingsService.SetValue(LastSyncSettingsKey, 0L).ToTask(ct);
         }
 
-#if LEGACY_LIBRARY_VARIANT // not called; written for another story model (PartsList[0].Rendering.Text.ComputedValue) and another transfer builder (Identifier, URIToDownload, Folder, FileName); CreateTransfers (LibraryService.7.cs) queues the downloads
+#if LEGACY_LIBRARY_VARIANT // not called; written for another story model (PartsList[0].Rendering.Text.ComputedValue) and another transfer builder (Identifier, URIToDownload, Folder, FileName); CreateTransfers (LibraryService.Downloads.cs) queues the downloads
         private async Task DownloadStories(StoryData[] storiesToDownload, CancellationToken ct)
         {
             var storage = await _storyStorageService.EnsureUserLibraryStorageFolder(ct);

@@ -92,7 +92,7 @@ namespace Solridex.Business.Services
             }
         }
 
-#if LEGACY_LIBRARY_VARIANT // LibraryService.2.cs builds GetStoryContainersToDownload (the library pages up to the newest change); this one fetches each story web address as a list of stories
+#if LEGACY_LIBRARY_VARIANT // LibraryService.Operations.cs builds GetStoryContainersToDownload (the library pages up to the newest change); this one fetches each story web address as a list of stories
         private async Task<StoriesData[]> GetStoryContainersToDownload(CancellationToken ct, params StoryData[] stories)
         {
             // Each story gets one deferred task, and ToArrayAsync runs at most _maxConcurrentTasks
@@ -107,7 +107,7 @@ namespace Solridex.Business.Services
         }
 #endif
 
-#if LEGACY_LIBRARY_VARIANT // LibraryService.2.cs builds GetStoriesToDownload, which follows every next page; this one reads a Paging member that story lists do not have
+#if LEGACY_LIBRARY_VARIANT // LibraryService.Operations.cs builds GetStoriesToDownload, which follows every next page; this one reads a Paging member that story lists do not have
         public async Task<StoryData[]> GetStoriesToDownload(CancellationToken ct, params StoriesData[] stories)
         {
             // A container with no next page is passed through unchanged. Otherwise only the page
