@@ -24,8 +24,8 @@ namespace Solridex.Tests.Business
 	/// The library job through the library service (as the library page, the story picker and the
 	/// "add to reading lists" page call it), for a new user whose server library already holds two
 	/// stories (added from another device): the start-up sync brings them in, a story added and one
-	/// removed on the device show in the library, sorted as the user chose. Then the faults of
-	/// issue 14, each on a new user.
+	/// removed on the device show in the library, sorted as the user chose. Then the faults that
+	/// the library job rests on, each on a new user.
 	/// </summary>
 	[Collection(ServerCollection.Name)]
 	public sealed class LibraryTests : IDisposable
@@ -119,7 +119,7 @@ namespace Solridex.Tests.Business
 		}
 
 		/// <summary>
-		/// Issue 14.1: a launch with nobody signed in leaves the sync running, so the sign-up that
+		/// A launch with nobody signed in leaves the sync running, so the sign-up that
 		/// follows syncs the new reader's library.
 		/// </summary>
 		[Fact]
@@ -187,7 +187,7 @@ namespace Solridex.Tests.Business
 		}
 
 		/// <summary>
-		/// Issue 14.4: the files the downloads leave in LibraryStories are not a library kept on the
+		/// The files the downloads leave in LibraryStories are not a library kept on the
 		/// device, so a refresh keeps the synced library.
 		/// </summary>
 		[Fact]
@@ -212,7 +212,7 @@ namespace Solridex.Tests.Business
 		}
 
 		/// <summary>
-		/// Issue 14.5: a cover kept beside the library is found by its name in the local folder.
+		/// A cover kept beside the library is found by its name in the local folder.
 		/// </summary>
 		[Fact]
 		public async Task ACoverKeptBesideTheLibrary_IsTheLocalCover()
@@ -231,7 +231,7 @@ namespace Solridex.Tests.Business
 		}
 
 		/// <summary>
-		/// Issue 14.6: a refresh takes a story added on the server and drops one removed there.
+		/// A refresh takes a story added on the server and drops one removed there.
 		/// </summary>
 		[Fact]
 		public async Task ARefresh_TakesTheServersAdditionAndRemoval()
@@ -248,7 +248,7 @@ namespace Solridex.Tests.Business
 		}
 
 		/// <summary>
-		/// Issue 14.7: a story archived leaves the library for the archive, which lists it.
+		/// A story archived leaves the library for the archive, which lists it.
 		/// </summary>
 		[Fact]
 		public async Task AStoryArchived_IsListedInTheArchive()
@@ -263,7 +263,7 @@ namespace Solridex.Tests.Business
 		}
 
 		/// <summary>
-		/// Issue 14.8: the first transfer queued on a new transfer service (a story file, as the
+		/// The first transfer queued on a new transfer service (a story file, as the
 		/// library queues it after the sync) is downloaded.
 		/// </summary>
 		[Fact]

@@ -82,7 +82,7 @@ namespace Solridex.Tests.Business
 
 		/// <summary>
 		/// The Notifications tab marks them read as it goes away, with the token of a view model
-		/// that is being disposed (issue 16.5): the mark still reaches the server and clears the count.
+		/// that is being disposed: the mark still reaches the server and clears the count.
 		/// </summary>
 		[Fact]
 		public async Task MarkingRead_AsTheListGoesAway_ReachesTheServer()

@@ -96,7 +96,7 @@ namespace Solridex.Tests.Business
 			Assert.Equal("101", Assert.Single(tagged.Stories).Id);
 		}
 
-		/// <summary>Issue 13.4: the autocomplete reply is a bare JSON array, read by its own array wrapper.</summary>
+		/// <summary>The autocomplete reply is a bare JSON array, read by its own array wrapper.</summary>
 		[Fact]
 		public async Task QuickSearchResults_ReadTheAutocompleteArray()
 		{

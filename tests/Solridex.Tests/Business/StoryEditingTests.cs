@@ -73,7 +73,7 @@ namespace Solridex.Tests.Business
 		}
 
 		/// <summary>
-		/// Issue 20: HasCreatedStories as the writing pages' condition watches it. A sign-out, and a
+		/// HasCreatedStories as the writing pages' condition watches it. A sign-out, and a
 		/// new reader's sign-up, tell it nothing (a false would send the condition to Discover over
 		/// the sign-in page, or over Get started); a writer's own deletion of the last story does.
 		/// </summary>

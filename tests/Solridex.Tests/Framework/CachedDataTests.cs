@@ -15,8 +15,8 @@ using Xunit;
 namespace Solridex.Tests.Framework
 {
 	/// <summary>
-	/// The app's cached reads (QueryBuilderDataExtensions.ToCachedData) under a refresh policy
-	/// (issue 13, item 5): a refreshed list gives the source's answer, not the one the cache holds.
+	/// The app's cached reads (QueryBuilderDataExtensions.ToCachedData) under a refresh policy:
+	/// a refreshed list gives the source's answer, not the one the cache holds.
 	/// </summary>
 	[Collection(ServerCollection.Name)]
 	public sealed class CachedDataTests : IDisposable

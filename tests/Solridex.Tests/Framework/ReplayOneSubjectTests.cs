@@ -6,7 +6,7 @@ using Xunit;
 namespace Solridex.Tests.Framework
 {
 	/// <summary>
-	/// The one-value replay (issue 13, item 2): a subject made without a scheduler starts with
+	/// The one-value replay: a subject made without a scheduler starts with
 	/// default(T), as the notifications list reads it (null before a page with notifications has
 	/// been loaded).
 	/// </summary>

@@ -27,7 +27,7 @@ namespace Solridex.Tests.Framework
 
 		/// <summary>
 		/// Publishing a part from the missing-information page closes that page and the part's
-		/// page together (issue 15.6): the page below them is shown again.
+		/// page together: the page below them is shown again.
 		/// </summary>
 		[Fact]
 		public async Task TheTwoViewsOnTop_LeavingTogether_ShowTheOneBelow()

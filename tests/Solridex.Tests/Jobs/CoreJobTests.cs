@@ -16,7 +16,7 @@ using Xunit;
 namespace Solridex.Tests.Jobs
 {
 	/// <summary>
-	/// Framework faults that kept most pages from loading (issue 13): a paged list on a page loads.
+	/// Framework faults that kept most pages from loading: a paged list on a page loads.
 	/// </summary>
 	[Collection(ServerCollection.Name)]
 	public sealed class CoreJobTests

@@ -27,7 +27,7 @@ using Xunit.Sdk;
 namespace Solridex.Tests.Jobs
 {
 	/// <summary>
-	/// The discover jobs (issue 13) through the running program, signed in as clara_reads: the
+	/// The discover jobs through the running program, signed in as clara_reads: the
 	/// category picker of the Discover shown at the root, and quick search, each compared with a
 	/// second read of the story server.
 	/// </summary>
@@ -47,7 +47,7 @@ namespace Solridex.Tests.Jobs
 			_program = program;
 		}
 
-		/// <summary>Issue 13.8: a category's sections, back to the root's, and the picker's Home gives the root's.</summary>
+		/// <summary>A category's sections, back to the root's, and the picker's Home gives the root's.</summary>
 		[Fact]
 		public async Task PickCategory_Romance_ThenBack_ThenHome_ShowTheirSections()
 		{
@@ -63,7 +63,7 @@ namespace Solridex.Tests.Jobs
 			await BackToRoot(discover);
 		}
 
-		/// <summary>Issue 13.6: a cancelled picker is no choice; the category stays and it can be picked again.</summary>
+		/// <summary>A cancelled picker is no choice; the category stays and it can be picked again.</summary>
 		[Fact]
 		public async Task PickCategory_Cancelled_KeepsTheCategory_AndPicksAgain()
 		{
@@ -80,7 +80,7 @@ namespace Solridex.Tests.Jobs
 			await BackToRoot(discover);
 		}
 
-		/// <summary>Issue 13.3 and 13.4: a typed term shows the server's autocomplete for it.</summary>
+		/// <summary>A typed term shows the server's autocomplete for it.</summary>
 		[Fact]
 		public async Task QuickSearch_ATerm_ShowsTheServersAutocomplete()
 		{

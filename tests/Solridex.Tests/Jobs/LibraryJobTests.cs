@@ -40,7 +40,7 @@ using Xunit.Sdk;
 namespace Solridex.Tests.Jobs
 {
 	/// <summary>
-	/// The library jobs (issue 14) through the running program, signed in as clara_reads, whose
+	/// The library jobs through the running program, signed in as clara_reads, whose
 	/// seed library holds 101, 103 and 105: each page reached as the app reaches it (its activities
 	/// controller, or a tap on the page shown), read and tapped through its bound values, dialogs
 	/// answered by their buttons, and compared with a second read of the server. A job that
@@ -93,7 +93,7 @@ namespace Solridex.Tests.Jobs
 			await _program.WaitForPage<DiscoverPage>();
 		}
 
-		/// <summary>librarylist (issues 14.1, 14.5): the library synced at sign-in shows the server's library, each story with a cover.</summary>
+		/// <summary>librarylist: the library synced at sign-in shows the server's library, each story with a cover.</summary>
 		[Fact]
 		public async Task LibraryList_ShowsTheServersLibrary_WithCovers()
 		{
@@ -125,7 +125,7 @@ namespace Solridex.Tests.Jobs
 			Assert.NotEmpty(parts.OfType<StoryPartItemViewModel>());
 		}
 
-		/// <summary>librarymanage (issue 14.7): a story selected in manage mode and archived leaves the list for the server's archive.</summary>
+		/// <summary>librarymanage: a story selected in manage mode and archived leaves the list for the server's archive.</summary>
 		[Fact]
 		public async Task LibraryManage_ArchivesTheSelectedStory()
 		{
@@ -149,7 +149,7 @@ namespace Solridex.Tests.Jobs
 			}
 		}
 
-		/// <summary>libraryarchive (issue 14.7): the archive tab lists the stories archived, not the library.</summary>
+		/// <summary>libraryarchive: the archive tab lists the stories archived, not the library.</summary>
 		[Fact]
 		public async Task LibraryArchive_ListsTheArchivedStories()
 		{
@@ -195,7 +195,7 @@ namespace Solridex.Tests.Jobs
 			}
 		}
 
-		/// <summary>libraryaddto (issue 14.9): a reading list created on "Add to" shows in its lists, and takes the story selected.</summary>
+		/// <summary>libraryaddto: a reading list created on "Add to" shows in its lists, and takes the story selected.</summary>
 		[Fact]
 		public async Task LibraryAddTo_ACreatedList_ShowsAndTakesTheStory()
 		{
@@ -226,7 +226,7 @@ namespace Solridex.Tests.Jobs
 			}
 		}
 
-		/// <summary>ownreadinglists (issue 14.9): a reading list created on the profile's lists tab shows there.</summary>
+		/// <summary>ownreadinglists: a reading list created on the profile's lists tab shows there.</summary>
 		[Fact]
 		public async Task OwnReadingLists_ACreatedList_Shows()
 		{
@@ -275,7 +275,7 @@ namespace Solridex.Tests.Jobs
 			}
 		}
 
-		/// <summary>librarysync (issue 14.6): a story added to the library on the server (another device) shows after RefreshLibrary.</summary>
+		/// <summary>librarysync: a story added to the library on the server (another device) shows after RefreshLibrary.</summary>
 		[Fact]
 		public async Task LibrarySync_AStoryAddedOnTheServer_ShowsAfterRefresh()
 		{
@@ -297,7 +297,7 @@ namespace Solridex.Tests.Jobs
 			}
 		}
 
-		/// <summary>storydownload (issue 14.8): each story of the library synced at sign-in is downloaded.</summary>
+		/// <summary>storydownload: each story of the library synced at sign-in is downloaded.</summary>
 		[Fact]
 		public async Task StoryDownload_EachLibraryStory_IsSynced()
 		{
@@ -310,7 +310,7 @@ namespace Solridex.Tests.Jobs
 		}
 
 		/// <summary>
-		/// signingetstarted (issues 14.1-14.3): from Discover, clara_reads signs out; a new reader
+		/// signingetstarted: from Discover, clara_reads signs out; a new reader
 		/// signs up on the Authentication page, on a device where get started was not shown yet,
 		/// picks three stories, which fill the library, and goes on past the sign-in; then
 		/// clara_reads signs in again through the login form.

@@ -59,7 +59,7 @@ namespace Solridex.Tests.Jobs
 			await _program.WaitForPage<DiscoverPage>();
 		}
 
-		/// <summary>Issue 16.1: a story's user is read by its login ("name"), so one's own story is the current user's.</summary>
+		/// <summary>A story's user is read by its login ("name"), so one's own story is the current user's.</summary>
 		[Fact]
 		public async Task StoryDetails_OwnStory_IsTheCurrentUsers()
 		{
@@ -72,7 +72,7 @@ namespace Solridex.Tests.Jobs
 			await RunningProgram.Until(page.ViewModel, "IsCurrentUser", v => Equals(v, true));
 		}
 
-		/// <summary>Issue 16.3: a picked picture is sent with its bytes and becomes the avatar.</summary>
+		/// <summary>A picked picture is sent with its bytes and becomes the avatar.</summary>
 		[Fact]
 		public async Task ChangePicture_WithAPickedFile_ChangesTheAvatar()
 		{
@@ -90,7 +90,7 @@ namespace Solridex.Tests.Jobs
 			Assert.NotEqual(before, await Avatar("clara_reads"));
 		}
 
-		/// <summary>Issue 16.2: a public thread with a reply reads again (a reply's isOffensive is a number).</summary>
+		/// <summary>A public thread with a reply reads again (a reply's isOffensive is a number).</summary>
 		[Fact]
 		public async Task PublicThread_WithAReply_ShowsTheMessageAndTheReply()
 		{
@@ -109,7 +109,7 @@ namespace Solridex.Tests.Jobs
 		}
 
 		/// <summary>
-		/// Issue 16.5: the Notifications tab lists the board post (a private message is not a
+		/// The Notifications tab lists the board post (a private message is not a
 		/// notification), marks them read on the server as it shows them, and leaving it turns the
 		/// unread marker off.
 		/// </summary>

@@ -37,7 +37,7 @@ namespace Solridex.Tests.Jobs
 		}
 
 		/// <summary>
-		/// deletecomment (issue 13.7): deleting one's comment takes it out of the open list and
+		/// deletecomment: deleting one's comment takes it out of the open list and
 		/// its count, and off the server.
 		/// </summary>
 		[Fact]

@@ -47,7 +47,7 @@ using Xunit.Sdk;
 namespace Solridex.Tests.Jobs
 {
 	/// <summary>
-	/// The jobs of the menu, the shell, the page stack, activation and diagnostics (issue 15), tried
+	/// The jobs of the menu, the shell, the page stack, activation and diagnostics, tried
 	/// from the running program as a person reaches them: the menu's and the shell's commands, the
 	/// pages the controller shows, the host's activations.
 	/// </summary>

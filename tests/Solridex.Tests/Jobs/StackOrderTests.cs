@@ -17,7 +17,7 @@ using Xunit;
 namespace Solridex.Tests.Jobs
 {
 	/// <summary>
-	/// The stack lists the bottom first (issue 15.3): a continuation goes to the top page that can
+	/// The stack lists the bottom first: a continuation goes to the top page that can
 	/// take it, not to one beneath it.
 	/// </summary>
 	public sealed class StackOrderTests

@@ -14,9 +14,9 @@ using Xunit;
 namespace Solridex.Tests.Start
 {
 	/// <summary>
-	/// The program's start (issue 8): the host runs App.Main, App hands the activation to
+	/// The program's start: the host runs App.Main, App hands the activation to
 	/// Module.Init, which builds the shell and the container and shows the activation's screen,
-	/// each page with the view model that the container creates and the presenter sets (issue 7).
+	/// each page with the view model that the container creates and the presenter sets.
 	/// </summary>
 	[Collection(ServerCollection.Name)]
 	public sealed class LaunchTests

@@ -10,7 +10,7 @@ namespace Solridex.Tests.Framework
 	/// <summary>
 	/// Views of the framework (part 009): a page layout and a number converter on plain input.
 	/// </summary>
-	public class ViewsMendTestsB
+	public class LayoutAndConverterTests
 	{
 		/// <summary>
 		/// A page with a tall title in a short window still lays out: the content gets no height

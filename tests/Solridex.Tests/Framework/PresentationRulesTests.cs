@@ -20,9 +20,9 @@ namespace Solridex.Tests.Framework
 	/// Commands (001) and presentation pieces (005): a replaced run of a command, loading
 	/// orchestration, activity registration and conditions.
 	/// </summary>
-	public sealed class PresentationMendTests
+	public sealed class PresentationRulesTests
 	{
-		public PresentationMendTests()
+		public PresentationRulesTests()
 		{
 			AppStart.Schedulers();
 		}

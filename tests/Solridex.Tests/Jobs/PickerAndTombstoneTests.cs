@@ -23,17 +23,17 @@ using Xunit;
 namespace Solridex.Tests.Jobs
 {
 	/// <summary>
-	/// Mends of part 012 (second half), through the running program signed in as clara_reads, or
-	/// through the serializer the program registers.
+	/// The more-info picker, through the running program signed in as clara_reads, and the
+	/// tombstone serializer the program registers.
 	/// </summary>
 	[Collection(ServerCollection.Name)]
-	public sealed class AppMendTestsB : IAsyncLifetime
+	public sealed class PickerAndTombstoneTests : IAsyncLifetime
 	{
 		private readonly RunningProgram _program;
 		private readonly CancellationToken _ct = CancellationToken.None;
 		private bool _shown;
 
-		public AppMendTestsB(StoryHubServer server, RunningProgram program)
+		public PickerAndTombstoneTests(StoryHubServer server, RunningProgram program)
 		{
 			_program = program;
 		}

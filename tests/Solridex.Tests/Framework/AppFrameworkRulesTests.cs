@@ -20,18 +20,18 @@ using Xunit;
 namespace Solridex.Tests.Framework
 {
 	/// <summary>
-	/// Mends of the query layer's HTTP stacks (010) and of the app's view helpers (011): a
+	/// The query layer's HTTP stacks (010) and the app's view helpers (011): a
 	/// redirected POST, a 202 reply, a selection kept by SelectionGate and a library mode not yet
 	/// set.
 	/// </summary>
-	public sealed class AppFrameworkMendTests : IDisposable
+	public sealed class AppFrameworkRulesTests : IDisposable
 	{
 		private readonly IQueryBuilderFactory _factory = new QueryBuilderFactory(new Container(), TaskPoolScheduler.Default);
 		private readonly HttpListener _listener = new HttpListener();
 		private readonly List<string> _hits = new List<string>();
 		private readonly string _baseUri;
 
-		public AppFrameworkMendTests()
+		public AppFrameworkRulesTests()
 		{
 			AppStart.Schedulers();
 			var port = new TcpListener(IPAddress.Loopback, 0);
@@ -86,8 +86,8 @@ namespace Solridex.Tests.Framework
 
 		/// <summary>
 		/// A POST moved by a 307 is sent again with its body, and the headers returned are those of
-		/// the final reply (issue: the rebuilt message wrapped the disposed request stream, and the
-		/// headers came from the redirect reply).
+		/// the final reply (a rebuilt message must not wrap the disposed request stream, nor the
+		/// headers come from the redirect reply).
 		/// </summary>
 		[Theory]
 		[InlineData(false)]

@@ -22,17 +22,17 @@ using Xunit;
 namespace Solridex.Tests.Jobs
 {
 	/// <summary>
-	/// Mended faults of part 012 (first half) shown through the running program, signed in as
+	/// Rules of the app (012) shown through the running program, signed in as
 	/// clara_reads: a discover section read again, a server reply with a null description, and the
 	/// text of a rich edit box turned back into chapter paragraphs.
 	/// </summary>
 	[Collection(ServerCollection.Name)]
-	public sealed class AppMendTests
+	public sealed class AppRulesTests
 	{
 		private readonly RunningProgram _program;
 		private readonly CancellationToken _ct = CancellationToken.None;
 
-		public AppMendTests(StoryHubServer server, RunningProgram program)
+		public AppRulesTests(StoryHubServer server, RunningProgram program)
 		{
 			_program = program;
 		}

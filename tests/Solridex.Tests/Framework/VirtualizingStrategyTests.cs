@@ -12,7 +12,7 @@ namespace Solridex.Tests.Framework
 	/// The virtualizing panel's strategies (part 009): a first layout pass before the panel has a
 	/// size, and rendering after the item list changed or was scrolled.
 	/// </summary>
-	public class ViewsMendTests
+	public class VirtualizingStrategyTests
 	{
 		/// <summary>
 		/// The panel's first estimate comes with a zero viewport: the mosaic is not configured yet

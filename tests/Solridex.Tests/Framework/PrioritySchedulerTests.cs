@@ -9,10 +9,10 @@ using Xunit;
 namespace Solridex.Tests.Framework
 {
 	/// <summary>
-	/// Mends of the framework's core (parts 006–008): the priority scheduler that the program
+	/// The priority scheduler of the framework's core that the program
 	/// runs its background work on (Module.InitializeSchedulers).
 	/// </summary>
-	public class CoreMendTests
+	public class PrioritySchedulerTests
 	{
 		/// <summary>
 		/// Work scheduled at one priority while the runner is busy runs in the order it was
