@@ -74,8 +74,8 @@ namespace Solridex.Presentation.Content.Search
             {
                 try
                 {
-                    // Offset is pageNumber * 10; with paging starting at 1, page 1 skips the first
-                    // 10 results.
+                    // Offset is pageNumber * 10; paging starts at 0, so page 0 starts at the first
+                    // result.
                     var users = await this.BusinessServices().Search.FindPeople(ct, searchTerm, 10, pageNumber * 10);
                     return await this.CreateUserItems(ct, users);
                 }
