@@ -112,7 +112,7 @@ namespace velneNex.Umbrella.Views
 
 			// The callback receives only the changed element; the old and new values are not
 			// passed on.
-			var metadata = new PropertyMetadata((T)defaultValue, (obj, e) => callback(obj));
+			var metadata = new PropertyMetadata(defaultValue, (obj, e) => callback(obj));
 			return InternalPropertyFactory<T>(propertySelector, metadata, isAttachedProperty);
 		}
 
@@ -154,7 +154,7 @@ namespace velneNex.Umbrella.Views
 
 			// A null new value reaches the callback as default(T). Reference types then get null
 			// and value types get their zero value.
-			var metadata = new PropertyMetadata((T)defaultValue,
+			var metadata = new PropertyMetadata(defaultValue,
 					(obj, e) => callback(obj, (T)(e.NewValue ?? default(T))));
 
 			return InternalPropertyFactory<T>(propertySelector, metadata, isAttachedProperty);
@@ -265,7 +265,7 @@ namespace velneNex.Umbrella.Views
 			// The selector must have the shape () => Owner.SomeProperty. The checks below reject
 			// anything other than a static field typed DependencyProperty, and each one throws
 			// ArgumentException.
-			var body = ((LambdaExpression)propertySelector).Body as MemberExpression;
+			var body = propertySelector.Body as MemberExpression;
 			if (body == null)
 			{
 				throw new ArgumentException("You must pass a lambda selector of type ()=>MyDependencyProperty", "propertySelector");

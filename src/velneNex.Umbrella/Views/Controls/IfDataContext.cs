@@ -358,8 +358,7 @@ namespace velneNex.Umbrella.Views.Controls
 
 		void IDataContextChanged<IfDataContext>.OnDataContextChanged(IfDataContext sender, DataContextChangedEventArgs e)
 		{
-			var value = e.NewValue;
-			ProcessDataContextChanged(value);
+			ProcessDataContextChanged(e.NewValue);
 		}
 
 	}

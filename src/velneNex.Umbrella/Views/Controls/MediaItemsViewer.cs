@@ -377,8 +377,7 @@ namespace velneNex.Umbrella.Views.Controls
 
 			// Disposing this restores every app bar hidden here.
 			var disposables = new CompositeDisposable(2);
-			var _ = SlideShowInteractionOptions;
-			if (_.HasFlag(SlideShowInteractionOptions.HideBottomAppBar))
+			if (SlideShowInteractionOptions.HasFlag(SlideShowInteractionOptions.HideBottomAppBar))
 			{
 				HideAppBar(page.BottomAppBar).DisposeWith(disposables);
 			}

@@ -28,7 +28,7 @@ namespace velneNex.Umbrella.Views.Extensions
             // ImageFailed events are turned into exceptions that carry only the platform's error
             // message, so callers can merge them into an error path.
             return FrameworkElementExtensions.FromEventPattern<ExceptionRoutedEventHandler, ExceptionRoutedEventArgs>(h => bitmapImage.ImageFailed += h, h => bitmapImage.ImageFailed -= h, bitmapImage, options)
-                .Select(args => new Exception((args as EventPattern<Windows.UI.Xaml.ExceptionRoutedEventArgs>).EventArgs.ErrorMessage));
+                .Select(args => new Exception(args.EventArgs.ErrorMessage));
         }
 
         /// <summary>

@@ -1,5 +1,4 @@
 using System;
-using System.Linq.Expressions;
 using Windows.UI.Xaml;
 
 namespace velneNex.Umbrella.Views.Localization
@@ -19,7 +18,7 @@ namespace velneNex.Umbrella.Views.Localization
 		/// <summary>
 		/// The expression gives the property name to the factory; the default key is null.
 		/// </summary>
-		public static readonly DependencyProperty KeyProperty = DependencyPropertyFactory.RegisterAttached((Expression<Func<DependencyProperty>>)(() => KeyProperty), default(string), KeyObserver);
+		public static readonly DependencyProperty KeyProperty = DependencyPropertyFactory.RegisterAttached(() => KeyProperty, default(string), KeyObserver);
 
 		public static IObservable<DependencyPropertyChanged<string>> KeyObservable { get { return KeyObserver; } }
 

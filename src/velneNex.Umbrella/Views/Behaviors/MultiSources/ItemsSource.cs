@@ -295,9 +295,7 @@ namespace velneNex.Umbrella.Views.Behaviors.MultiSources
 		{
 			// Shifts a local change index into the combined list; for example, an earlier count of
 			// 3 turns index 2 into 5. The count is read when the event arrives.
-			var newArgs = new VectorChangedEventArgs(args.CollectionChange, (uint)_previous.Count + args.Index);
-
-			return newArgs;
+			return new VectorChangedEventArgs(args.CollectionChange, (uint)_previous.Count + args.Index);
 		}
 	}
 }

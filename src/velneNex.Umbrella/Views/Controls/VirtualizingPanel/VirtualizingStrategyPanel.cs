@@ -820,9 +820,7 @@ namespace velneNex.Umbrella.Views.Controls.VirtualizingPanel
             if (yDiff < 0)
                 return -1;
 
-            var distance = xDiff + yDiff;
-
-            return distance;
+            return xDiff + yDiff;
         }
 
         /// <summary>

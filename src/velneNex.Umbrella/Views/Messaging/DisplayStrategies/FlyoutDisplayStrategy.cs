@@ -74,8 +74,7 @@ namespace velneNex.Umbrella.Views.Messaging.DisplayStrategies
 
 				// Hosts are looked up by the view model's type name, so distinct types sharing a
 				// short name map to the same host.
-				var viewModel = context.GetType().Name;
-				return FlyoutHostBehavior.GetFlyoutHost(viewModel) ?? _rootPlacementTarget;
+				return FlyoutHostBehavior.GetFlyoutHost(context.GetType().Name) ?? _rootPlacementTarget;
 			}, _dispatcher);
 		}
 
