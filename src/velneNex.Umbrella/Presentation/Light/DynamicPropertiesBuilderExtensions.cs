@@ -363,9 +363,7 @@ namespace velneNex.Umbrella.Presentation.Light
             string name,
             Func<Task> execute, Action<IDynamicPropertyBuilder> innerBuilder = null)
         {
-            // The cast returns Execute's result as the builder type that AttachUserCommand
-            // expects.
-            return builder.AttachUserCommand<object, Unit>(name, b => (IAsyncCommandBuilder2<object, Unit>)b.Execute(() => execute()), innerBuilder);
+            return builder.AttachUserCommand<object, Unit>(name, b => b.Execute(() => execute()), innerBuilder);
         }
         public static IDynamicPropertiesViewModelBuilder AttachUserCommand(
             this IDynamicPropertiesViewModelBuilder builder,
@@ -393,7 +391,7 @@ namespace velneNex.Umbrella.Presentation.Light
             Func<IObservable<bool>> canExecute,
             Func<Task> execute, Action<IDynamicPropertyBuilder> innerBuilder = null)
         {
-            return builder.AttachUserCommand<object, Unit>(name, b => (IAsyncCommandBuilder2<object, Unit>)b.CanExecute(canExecute()).Execute(() => execute()), innerBuilder);
+            return builder.AttachUserCommand<object, Unit>(name, b => b.CanExecute(canExecute()).Execute(() => execute()), innerBuilder);
         }
         public static IDynamicPropertiesViewModelBuilder AttachUserCommand(
             this IDynamicPropertiesViewModelBuilder builder,

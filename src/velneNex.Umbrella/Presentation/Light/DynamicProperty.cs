@@ -115,7 +115,7 @@ namespace velneNex.Umbrella.Presentation.Light
 
 			public void OnError(Exception error)
 			{
-				_owner.Log().Error((object)error);
+				_owner.Log().Error(error);
 
 				_source.OnError(error);
 			}

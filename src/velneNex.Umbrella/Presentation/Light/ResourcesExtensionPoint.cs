@@ -35,13 +35,11 @@ namespace velneNex.Umbrella.Presentation.Light
 
 		public async Task<string> GetStringAsync(string id)
 		{
-			// Locals are captured before the await, so the lookup uses the service and id as they
-			// were at call time.
+			// The service is captured before the await, so the lookup uses it as it was at call
+			// time.
 			var resourcesService = _resourcesService;
-			var resourceId = id;
-			var viewTask = ExtendedValue.View;
-			var view = await viewTask;
-			return resourcesService.Get(resourceId, view, null);
+			var view = await ExtendedValue.View;
+			return resourcesService.Get(id, view, null);
 		}
 
 		public string GetString(string scope, string id)

@@ -126,9 +126,9 @@ namespace velneNex.Umbrella.Presentation.Light
 		[Legacy("NV0039")]
 		public static void DeclareProperty<T>(this ViewModelBase vm, Func<IDynamicProperty<T>> property)
 		{
-			// Attach takes the untyped IDynamicProperty, so the typed property is cast down, and T
-			// only decides the default(T) initial value.
-			vm.Build(vmb => vmb.Properties(pb => pb.Attach((IDynamicProperty)property(), () => default(T))));
+			// Attach takes the untyped IDynamicProperty; T only decides the default(T) initial
+			// value.
+			vm.Build(vmb => vmb.Properties(pb => pb.Attach(property(), () => default(T))));
 		}
 		#endregion
 

@@ -399,9 +399,7 @@ namespace velneNex.Umbrella.Presentation.Light
 			{
 				// Needs a public parameterless constructor; a type that is not a ViewModelBase
 				// yields null.
-				var item = Activator.CreateInstance(typeInstance) as ViewModelBase;
-
-				return item;
+				return Activator.CreateInstance(typeInstance) as ViewModelBase;
 			};
 		}
 

@@ -272,8 +272,7 @@ namespace velneNex.Umbrella.Presentation.Activities.ViewActivities
 				// of a stack overflow.
 				if (currentDepth >= 100)
 				{
-					var ex = new IndexOutOfRangeException("Depth level is too high. This is probabluy because you have a circular reference in your ViewActivities.");
-					throw ex;
+					throw new IndexOutOfRangeException("Depth level is too high. This is probabluy because you have a circular reference in your ViewActivities.");
 				}
 
 				// Depth is the longest dependency chain: no dependencies gives the current depth,

@@ -358,7 +358,7 @@ namespace velneNex.Umbrella.Presentation.Light.Extensions.DynamicProperties
                 // A faulted or cancelled task stops here, so no value is pushed.
                 message = await this.TaskBuilder(ct);
 
-                ((IObserver<PropertyChangedMessage>)((IDynamicProperty)this._registration).Value).OnNext(message);
+                this._registration.Value.OnNext(message);
             }
         }
 

@@ -221,7 +221,7 @@ namespace velneNex.Umbrella.Presentation.Light.Extensions.AVVM.Paging
 		/// <returns></returns>
 		public IEnumerator GetEnumerator()
 		{
-			return ((IEnumerable<object>)_viewSource.View).GetEnumerator();
+			return _viewSource.View.GetEnumerator();
 		}
 		#endregion
 
@@ -231,7 +231,7 @@ namespace velneNex.Umbrella.Presentation.Light.Extensions.AVVM.Paging
 		/// Returns a value that returns whether or not the specified item belongs to the collection.
 		/// </summary>
 		public bool Contains(object item)
-			=> ((ICollection<object>)_viewSource.View).Contains(item);
+			=> _viewSource.View.Contains(item);
 
 		/// <summary>
 		/// Sets the first item in the view as the <see cref="CurrentItem"/>.
@@ -446,41 +446,41 @@ namespace velneNex.Umbrella.Presentation.Light.Extensions.AVVM.Paging
 		/// item positions, not group positions.
 		/// </summary>
 		public int IndexOf(object item)
-			=> ((IList<object>)_viewSource.View).IndexOf(item);
+			=> _viewSource.View.IndexOf(item);
 
 		public void Insert(int index, object item)
-			=> ((IList<object>)_viewSource.View).Insert(index, item);
+			=> _viewSource.View.Insert(index, item);
 
 		public void RemoveAt(int index)
-			=> ((IList<object>)_viewSource.View).RemoveAt(index);
+			=> _viewSource.View.RemoveAt(index);
 
 		public object this[int index]
 		{
-			get { return ((IList<object>)_viewSource.View)[index]; }
-			set { ((IList<object>)_viewSource.View)[index] = value; }
+			get { return _viewSource.View[index]; }
+			set { _viewSource.View[index] = value; }
 		}
 
 		public void Add(object item)
-			=> ((ICollection<object>)_viewSource.View).Add(item);
+			=> _viewSource.View.Add(item);
 
 		public void Clear()
-			=> ((ICollection<object>)_viewSource.View).Clear();
+			=> _viewSource.View.Clear();
 
 		public void CopyTo(object[] array, int arrayIndex)
-			=> ((ICollection<object>)_viewSource.View).CopyTo(array, arrayIndex);
+			=> _viewSource.View.CopyTo(array, arrayIndex);
 
 		public int Count
-			=> ((ICollection<object>)_viewSource.View).Count;
+			=> _viewSource.View.Count;
 
 		public bool IsReadOnly
-			=> ((ICollection<object>)_viewSource.View).IsReadOnly;
+			=> _viewSource.View.IsReadOnly;
 
 		public bool Remove(object item)
-			=> ((ICollection<object>)_viewSource.View).Remove(item);
+			=> _viewSource.View.Remove(item);
 
 		IEnumerator<object> IEnumerable<object>.GetEnumerator()
 		{
-			return ((IEnumerable<object>)_viewSource.View).GetEnumerator();
+			return _viewSource.View.GetEnumerator();
 		}
 		#endregion
 
