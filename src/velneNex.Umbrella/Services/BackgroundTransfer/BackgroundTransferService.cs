@@ -43,8 +43,7 @@ namespace velneNex.Umbrella.Services.BackgroundTransfer
 		{
 			var builder = new BackgroundTransferItemBuilder();
 			buildAction(builder);
-			var item = await this.Enqueue(ct, builder.AsBackgroundTransferItem(this));
-			return item;
+			return await this.Enqueue(ct, builder.AsBackgroundTransferItem(this));
 		}
 
 		public IObservable<IBackgroundTransferItem[]> GetAndObserveQueue()

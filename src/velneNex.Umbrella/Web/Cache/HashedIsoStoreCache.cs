@@ -82,7 +82,7 @@ namespace velneNex.Umbrella.Web.Cache
 					}
 					return this;
 
-				}, ct, 3);
+				}, ct, CacheFileAccessTries);
 			}
 
 			private void ReadVersion1(BinaryReader reader)
@@ -152,7 +152,7 @@ namespace velneNex.Umbrella.Web.Cache
 					{
 						_log.DebugFormat(e);
 					}
-				}, ct, 3);
+				}, ct, CacheFileAccessTries);
 			}
 
 			public async Task<string> GetInfoFileName(CancellationToken ct)
@@ -252,8 +252,7 @@ namespace velneNex.Umbrella.Web.Cache
 
 		private async Task<StorageFolder> GetStore()
 		{
-				var dir = await ApplicationData.Current.LocalFolder.GetFolderAsync(CacheDirectoryPrefix);
-			return dir;
+			return await ApplicationData.Current.LocalFolder.GetFolderAsync(CacheDirectoryPrefix);
 		}
 
 		public async Task Remove(string key, CancellationToken ct = default(CancellationToken))
@@ -329,7 +328,7 @@ namespace velneNex.Umbrella.Web.Cache
 						_log.DebugFormat(e);
 						throw;
 					}
-				}, ct, 3);
+				}, ct, CacheFileAccessTries);
 			}
 		}
 
@@ -342,8 +341,7 @@ namespace velneNex.Umbrella.Web.Cache
 			{
 				cacheFiles = await InnerGetCacheEntry(directory, ct);
 			}
-			var infoFiles = cacheFiles.FirstOrDefault(f => f.CacheKey == key);
-			return infoFiles;
+			return cacheFiles.FirstOrDefault(f => f.CacheKey == key);
 		}
 
 		private async Task<CacheFile[]> InnerGetCacheEntry(string directory, CancellationToken ct)
@@ -434,7 +432,7 @@ namespace velneNex.Umbrella.Web.Cache
 
 					// The info file is saved only after the data write succeeded.
 					file.Save();
-				}, ct, 3);
+				}, ct, CacheFileAccessTries);
 			}
 		}
 
@@ -479,11 +477,10 @@ namespace velneNex.Umbrella.Web.Cache
 							{
 							}
 
-							var _fl = _fileLists;
 							var key = await DirectoryHash(file.CacheKey, ct);
 							// DirectoryHash gives the same full path used as the _fileLists key
 							// elsewhere, so this drops the folder's cached list.
-							_fl.Remove(key);
+							_fileLists.Remove(key);
 						}
 					}
 				}

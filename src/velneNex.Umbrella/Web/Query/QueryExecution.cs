@@ -185,8 +185,7 @@ namespace velneNex.Umbrella.Web.Query
 
 									// The body is copied into a MemoryStream because the response
 									// is disposed in the finally block below.
-									var returnedResponse = new QueryResponse(response.StatusCode, headers, new MemoryStream(stream.ReadBytes()), null);
-									return returnedResponse;
+									return new QueryResponse(response.StatusCode, headers, new MemoryStream(stream.ReadBytes()), null);
 								}
 								finally
 								{

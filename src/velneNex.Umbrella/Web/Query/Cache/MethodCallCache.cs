@@ -369,8 +369,7 @@ namespace velneNex.Umbrella.Web.Query.Cache
 					this.Log().DebugFormat("[METHOD_COALESCE] (Location: {0}:{1}, Params: {2})", _memberName, _sourceLineNumer, p);
 				}
 
-				var value = await tcs.Task;
-				return value;
+				return await tcs.Task;
 			}
 
 			private async Task<TResult> ProcessOriginalCall(CancellationToken ct, TParams p)

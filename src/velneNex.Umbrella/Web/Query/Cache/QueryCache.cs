@@ -47,7 +47,7 @@ namespace velneNex.Umbrella.Web.Query.Cache
 		public TimeSpan DefaultTimeToLive { get; private set; }
 
 		public ICacheService CacheService { get; private set; }
-		public CommonServiceLocator.IServiceLocator ServiceLocator => ((IServiceLocatorProvider)SourceQuery).ServiceLocator;
+		public CommonServiceLocator.IServiceLocator ServiceLocator => SourceQuery.ServiceLocator;
 
 		public ISchedulers Schedulers { get; private set; }
 

@@ -399,7 +399,7 @@ namespace velneNex.Umbrella.WinRT.Utilities.Status
             // Paged views are matched by service locator instead, so ServiceLocator must be set
             // before these views appear to catch them.
             var pagedCVs = AsyncValueViewModelPagingExtensions.NewPagedViewModels
-                .Where(p => ((IServiceLocatorProvider)p).ServiceLocator == ServiceLocator);
+                .Where(p => p.ServiceLocator == ServiceLocator);
             pagedCVs.Subscribe(x => RegisterAggregator(x), e => _log.Error(e)).DisposeWith(_subscriptions);           
         }
 
