@@ -61,7 +61,7 @@ namespace Solridex.Business
 			/// <summary>
 			/// Legacy endpoints report these codes as HTTP statuses.
 			/// </summary>
-			public static readonly int[] LegacyHttpStatusErrorCodes = { 428, Legacy.QueryParameterMissing, 463, 464, 465, 467, 470 };
+			public static readonly int[] LegacyHttpStatusErrorCodes = { 428, Legacy.QueryParameterMissing, 463, Legacy.InvalidSession, 465, 467, 470 };
 
 			public static class Legacy
 			{

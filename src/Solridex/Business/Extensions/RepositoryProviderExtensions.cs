@@ -88,8 +88,7 @@ namespace Solridex.Business.Extensions
 			// before the request runs, and caching would be back on.
 			using (new QueryCacheTransaction(CachePolicy.NoCache))
 			{
-				var result = await executeQuery(ct, repositoryProvider);
-				return result;
+				return await executeQuery(ct, repositoryProvider);
 			}
 		}
 

@@ -129,8 +129,8 @@ namespace Solridex.Business.Extensions
             // code anywhere) falls to default and returns false.
             switch (errorCode)
             {
-                case 1018:
-                case 1014:
+                case Constants.ErrorCodes.UserNotLoggedIn:
+                case Constants.ErrorCodes.UserNotFound:
                     return true;
 
                 default:

@@ -38,7 +38,7 @@ namespace Solridex.Business.Extensions
         public static IObservable<int> GetAndObserveFontSize(this ISettingsService<string> settingsService)
         {
             // Set default to be 20. Use regardless of whether font size will be changeable later on.
-            return settingsService.GetValue("FontSize", () => 20);
+            return settingsService.GetValue("FontSize", () => BusinessConstants.ReadingPreferences.DefaultFontSize);
         }
 
         /// <summary>

@@ -49,15 +49,13 @@ namespace Solridex.Business.Services
             // the sections; each call resolves it again, so a language change applies to the next
             // request.
             LanguageData language = await _languageService.GetCurrentLanguage(ct);
-            DiscoverSectionData[] discoverSectionData = await _repositoryProvider.GetDiscoverSections(ct, language.Id);
-            return discoverSectionData;
+            return await _repositoryProvider.GetDiscoverSections(ct, language.Id);
         }
 
         public async Task<DiscoverSectionData[]> GetSectionsByCategory(CancellationToken ct, string category)
         {
             LanguageData language = await _languageService.GetCurrentLanguage(ct);
-            DiscoverSectionData[] discoverSectionData = await _repositoryProvider.GetDiscoverSectionsByCategory(ct, category, language.Id);
-            return discoverSectionData;
+            return await _repositoryProvider.GetDiscoverSectionsByCategory(ct, category, language.Id);
         }
 
         /// <summary>
@@ -72,8 +70,7 @@ namespace Solridex.Business.Services
         public async Task<StoriesData> GetSectionStories(CancellationToken ct, string url)
         {
             LanguageData language = await _languageService.GetCurrentLanguage(ct);
-            StoriesData discoverSectionStories = await _repositoryProvider.GetAllStoriesByUrl(ct, url, language.Id);
-            return discoverSectionStories;
+            return await _repositoryProvider.GetAllStoriesByUrl(ct, url, language.Id);
         }
 
         public Task<CategoryData[]> GetSectionCategories(CancellationToken ct, string url)
@@ -85,8 +82,7 @@ namespace Solridex.Business.Services
         public async Task<UsersData> GetSectionUsers(CancellationToken ct, string url)
         {
             LanguageData language = await _languageService.GetCurrentLanguage(ct);
-            UsersData usersData = await _repositoryProvider.GetSectionUsers(ct, url, language.Id);
-            return usersData;
+            return await _repositoryProvider.GetSectionUsers(ct, url, language.Id);
         }
 
         public async Task<ModulesData> GetHomeModules(CancellationToken ct)

@@ -37,7 +37,7 @@ namespace Solridex.Business.Services
 			{
 				try
 				{
-					libraryResponse = await _repoProvider.GetStoriesInLibrary(ct, user.Username, 0, 100);
+					libraryResponse = await _repoProvider.GetStoriesInLibrary(ct, user.Username, 0, LibraryPageSize);
 
 					numStoriesInLibrary = libraryResponse.NumberOfStoriesInLibrary;
 					storiesInLibrary.AddRange(libraryResponse.StoriesInLibrary);

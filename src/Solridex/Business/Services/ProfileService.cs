@@ -264,7 +264,7 @@ namespace Solridex.Business.Services
             // pictures and the profile fields are not sent.
             if (avatar != null)
             {
-                var bytes = await avatar.GetImageBytes(ct, 800, true);
+                var bytes = await avatar.GetImageBytes(ct, BusinessConstants.MaximumImageHeight, true);
                 await _repositoryProvider.UpdateUserProfilePic(ct, Convert.ToBase64String(bytes));
             }
 
@@ -272,7 +272,7 @@ namespace Solridex.Business.Services
             // place while the profile fields stay unchanged.
             if (backgroundPicture != null)
             {
-                var bytes = await backgroundPicture.GetImageBytes(ct, 800, true);
+                var bytes = await backgroundPicture.GetImageBytes(ct, BusinessConstants.MaximumImageHeight, true);
                 await _repositoryProvider.UpdateUserBackground(ct, Convert.ToBase64String(bytes));
             }
 
@@ -330,7 +330,7 @@ namespace Solridex.Business.Services
         /// </summary>
         public async Task<UpdateImageResultData> UpdateBackground(CancellationToken ct, StorageFile image)
         {
-            var bytes = await image.GetImageBytes(ct, 800, true);
+            var bytes = await image.GetImageBytes(ct, BusinessConstants.MaximumImageHeight, true);
             var result = await _repositoryProvider.UpdateUserBackground(ct, Convert.ToBase64String(bytes));
 
             // Just like the profile picture, this notifies listeners whatever the result says,

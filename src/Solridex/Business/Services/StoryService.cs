@@ -116,8 +116,7 @@ namespace Solridex.Business.Services
 
         public async Task<VotesData> Vote(CancellationToken ct, string storyId, string partId)
         {
-            var result = await _repositoryProvider.Vote(ct, storyId, partId);
-            return result;
+            return await _repositoryProvider.Vote(ct, storyId, partId);
         }
 
         public async Task<VotesData> UnVote(CancellationToken ct, string storyId, string partId)
