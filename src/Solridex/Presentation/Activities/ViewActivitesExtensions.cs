@@ -42,8 +42,7 @@ namespace Solridex.Presentation.Activities
 			{
 				// The resource key for a browser page is the given key with "_Url" appended; new
 				// Uri then throws if the resource value is not an absolute URI.
-				var url = await GetResourceUri(ct, svc, resourceKey + "_Url");
-				return url;
+				return await GetResourceUri(ct, svc, resourceKey + "_Url");
 			}));
 			return builder;
 		}

@@ -108,10 +108,9 @@ namespace Solridex.Presentation.Content.Authentication
 			try
 			{
 				var auth = this.BusinessServices().Authentication;
-				var c = ct;
 				var username = await Username.GetAwaiter();
 				var password = await Password.GetAwaiter();
-				await auth.Login(c, username, password);
+				await auth.Login(ct, username, password);
 			}
 			catch (SolridexClientException exc)
 			{

@@ -55,16 +55,12 @@ namespace Solridex.Presentation.Content.Library
 
         private async Task<string> GetStoryCover(CancellationToken ct, StoryData story)
         {
-            string storyCover = await this.BusinessServices().Library.GetLocalCoverUrl(ct, story);
-
-            return storyCover;
+            return await this.BusinessServices().Library.GetLocalCoverUrl(ct, story);
         }
 
         public async Task<bool> GetIsSynced(CancellationToken ct)
         {
-            bool isSynced = await IsSynced;
-
-            return isSynced;
+            return await IsSynced;
         }
 
         private IObservable<bool> GetAndObserveIsSynced(StoryData story, bool isInLibrary)

@@ -49,9 +49,7 @@ namespace Solridex.Presentation.Content.News
             // A missing or empty cursor ends paging here, even if the previous page reported more.
             if (nextPageUrl.IsNullOrEmpty()) { return null; }
 
-            var result = await this.BusinessServices().News.GetFeeds(ct, 10, newestId: nextPageUrl);
-
-            return result;
+            return await this.BusinessServices().News.GetFeeds(ct, 10, newestId: nextPageUrl);
         }
 
         protected override async Task<ParentedFeedItem[]> GetItemsFromPage(CancellationToken ct, FeedsData pagedContent, bool isInitialPage)

@@ -34,8 +34,7 @@ namespace Solridex.Presentation.Pages.Media
 		private ParentedItem<MediaItem, MediaPageViewModel>[] GetItems()
 		{
 			// Each item carries this view model so the item template can reach ShowMediaViewer.
-			var photo = MediaItems.Select(item => new ParentedItem<MediaItem, MediaPageViewModel>(item, this)).ToArray();
-			return photo;
+			return MediaItems.Select(item => new ParentedItem<MediaItem, MediaPageViewModel>(item, this)).ToArray();
 		}
 
 		private async Task ShowMediaViewer(System.Threading.CancellationToken ct, MediaItem item)

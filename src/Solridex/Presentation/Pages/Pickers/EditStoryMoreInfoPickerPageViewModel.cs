@@ -109,11 +109,10 @@ namespace Solridex.Presentation.Pages.Pickers
         private async Task PickLanguage(CancellationToken ct)
         {
             var pickerService = this.Services().Picker;
-            var cancellationToken = ct;
             var entity = await Language.GetAwaiter();
             // The current language is passed as "Entity" so the picker can show it as selected. A
             // null result means the picker was dismissed, and the current value is kept.
-            var result = await pickerService.Pick<LanguageData>(cancellationToken, null, null, new KeyValuePair<string, object>("Entity", entity));
+            var result = await pickerService.Pick<LanguageData>(ct, null, null, new KeyValuePair<string, object>("Entity", entity));
 
             if (result != null)
             {
@@ -124,11 +123,10 @@ namespace Solridex.Presentation.Pages.Pickers
         private async Task PickLicense(CancellationToken ct)
         {
             var pickerService = this.Services().Picker;
-            var cancellationToken = ct;
             var entity = await License.GetAwaiter();
             // The licence picker returns a nullable kind so that dismissal (null) can be told
             // apart from a real choice.
-            var result = await pickerService.Pick<StoryLicenseKind?>(cancellationToken, null, null, new KeyValuePair<string, object>("StoryLicense", entity));
+            var result = await pickerService.Pick<StoryLicenseKind?>(ct, null, null, new KeyValuePair<string, object>("StoryLicense", entity));
             if (result != null)
             {
                 License.Value.OnNext(result.Value);

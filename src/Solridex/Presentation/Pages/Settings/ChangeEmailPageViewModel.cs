@@ -49,14 +49,13 @@ namespace Solridex.Presentation.Pages.Settings
         {
             var profile = this.BusinessServices().Profile;
 
-            var ct2 = ct;
             var newEmail = await NewEmail;
             var password = await Password;
             var confirmNewEmail = await ConfirmNewEmail;
 
-            // Arguments go in the order token, new email, password, confirmation, which differs
-            // from the order the fields are read above.
-            var result = await profile.UpdateEmail(ct2, newEmail, password, confirmNewEmail);
+            // Arguments go in the order token, new email, password, confirmation, which is the
+            // same order the fields are read above.
+            var result = await profile.UpdateEmail(ct, newEmail, password, confirmNewEmail);
 
             // A null result or a failed one leaves the page open so the user can correct the
             // input; only success closes the activity.

@@ -60,14 +60,13 @@ namespace Solridex.Presentation.Pages.Settings
         private async Task Submit(CancellationToken ct)
         {
             IProfileService service = this.BusinessServices().Profile;
-            CancellationToken cancellationToken = ct;
             // The values are read in the order NewPassword, Password, ConfirmNewPassword and
             // passed to UpdatePassword in that same order.
             string oldPass = await NewPassword;
             string password = await Password;
             string confirmNewPassword = await ConfirmNewPassword;
             UpdateResultData result
-                = await service.UpdatePassword(cancellationToken,
+                = await service.UpdatePassword(ct,
                                                oldPass, password, confirmNewPassword);
             // The screen closes only on a non-null, successful result. Otherwise it stays open
             // with the entered values intact.

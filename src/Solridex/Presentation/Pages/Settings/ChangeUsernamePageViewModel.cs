@@ -50,11 +50,10 @@ namespace Solridex.Presentation.Pages.Settings
         private async Task Submit(CancellationToken ct)
         {
             IProfileService service = this.BusinessServices().Profile;
-            CancellationToken cancellationToken = ct;
             // Username is passed to UpdateUsername first, then Password.
             string oldPass = await Username;
             string password = await Password;
-            UpdateResultData result = await service.UpdateUsername(cancellationToken, oldPass, password);
+            UpdateResultData result = await service.UpdateUsername(ct, oldPass, password);
             // A null or unsuccessful result leaves the screen open, and only success completes the
             // activity.
             if (result != null && result.IsSuccess)

@@ -205,7 +205,6 @@ namespace Solridex.Presentation.Pages.Settings
             try
             {
                 var profileService = this.BusinessServices().Profile;
-                var profileCt = ct;
                 // Empty text fields are sent as empty strings rather than null. The nulls passed
                 // to UpdateProfile below are left as they are for the fields this screen does not
                 // edit.
@@ -218,7 +217,7 @@ namespace Solridex.Presentation.Pages.Settings
                 var about = await editProfileItem.Description ?? string.Empty;
 
                 await profileService.UpdateProfile(
-                    profileCt,
+                    ct,
                     displayName,
                     isBirthdayPrivate,
                     birthday,

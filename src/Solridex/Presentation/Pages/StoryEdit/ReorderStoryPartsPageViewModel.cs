@@ -60,8 +60,7 @@ namespace Solridex.Presentation.Pages.StoryEdit
         private async Task<ObservableCollection<ReorderStoryPartItemViewModel>> GetObservableStoryParts(System.Threading.CancellationToken ct)
         {
             StoryData story = await Story;
-            ObservableCollection<ReorderStoryPartItemViewModel> result = CreateReorderStoryPartItemViewModels(story);
-            return result;
+            return CreateReorderStoryPartItemViewModels(story);
 
 
         }
