@@ -176,7 +176,7 @@ namespace Solridex.Tests.Framework
 			var announced = new List<IAsyncCommand2>();
 			var completed = false;
 			provider.NewRegisteredCommands.Subscribe(announced.Add, () => completed = true);
-			var command = (IAsyncCommand2)provider.GetAsync<object, int>("long", b => b.GlobalExecutionNotification(true)
+			var command = provider.GetAsync<object, int>("long", b => b.GlobalExecutionNotification(true)
 				.Execute(async (p, ct) => { token = ct; await Task.Delay(Timeout.Infinite, ct); return 0; }).Error(_errors.Add));
 
 			command.Execute(null);
