@@ -41,11 +41,11 @@ namespace Solridex.Tests.Jobs
 		[Fact]
 		public async Task DiscoverSection_FetchedAgain_StartsAtItsFirstStory()
 		{
-			var container = await SignedIn();
+			var container = await _program.SignedIn();
 			await container.GetInstance<IViewActivitiesController>().ShowDiscover(_ct).WaitAsync(RunningProgram.Timeout);
 			var discover = (await _program.WaitForPage<DiscoverPage>()).ViewModel;
 			await RunningProgram.Bind(discover, "DiscoverSections.Items");
-			var section = ((IEnumerable)await Present(discover, "DiscoverSections.Items", v => v is IEnumerable e && e.Cast<object>().Any())).Cast<object>().First();
+			var section = ((IEnumerable)await RunningProgram.UntilValue(discover, "DiscoverSections.Items", v => v is IEnumerable e && e.Cast<object>().Any())).Cast<object>().First();
 			var stories = await RunningProgram.Bind(section, "Items");
 
 			var first = await Ids(stories);
@@ -60,7 +60,7 @@ namespace Solridex.Tests.Jobs
 		[Fact]
 		public async Task UserReply_WithANullDescription_IsRead()
 		{
-			var serializer = (await SignedIn()).GetInstance<ISerializer>();
+			var serializer = (await _program.SignedIn()).GetInstance<ISerializer>();
 
 			var user = serializer.Deserialize<UserData>(new MemoryStream(Encoding.UTF8.GetBytes("{\"username\":\"dan_ink\",\"description\":null}")));
 
@@ -72,24 +72,11 @@ namespace Solridex.Tests.Jobs
 		[Fact]
 		public async Task RichEditBoxText_OfTwoParagraphs_GivesTheTwoParagraphs()
 		{
-			var format = (await SignedIn()).GetInstance<IRichTextFormatService>();
+			var format = (await _program.SignedIn()).GetInstance<IRichTextFormatService>();
 
 			var html = await format.GetHtmlFromRtf(_ct, "{\\rtf1\\pard\\ltrpar First\\par" + Environment.NewLine + "\\pard\\ltrpar Second\\par" + Environment.NewLine + "}");
 
 			Assert.Equal(new[] { "<p data-p-id=\"\">First</p>", "<p data-p-id=\"\">Second</p>" }, html.Split(Environment.NewLine, StringSplitOptions.RemoveEmptyEntries));
-		}
-
-		private async Task<IServiceLocator> SignedIn()
-		{
-			await _program.SignIn("clara_reads", "readwrite1");
-			return await _program.Container();
-		}
-
-		private static async Task<object> Present(object vm, string path, Func<object, bool> ok)
-		{
-			var state = (AsyncValueState)await RunningProgram.Until(vm, path + ".CurrentFullState",
-				s => s is AsyncValueState a && a.State == AsyncValueDataState.ValuePresent && ok(a.ValueContext?.Value));
-			return state.ValueContext.Value;
 		}
 
 		/// <summary>The ids of the stories a paged list shows, loaded as a list view asks for them.</summary>

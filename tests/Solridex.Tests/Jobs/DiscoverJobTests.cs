@@ -20,7 +20,6 @@ using Solridex.Presentation.Content.Search;
 using Solridex.Tests.Framework;
 using Solridex.Tests.Start;
 using Solridex.Views.Pages.Discover;
-using Windows.Phone.UI.Input;
 using Xunit;
 using Xunit.Sdk;
 
@@ -56,7 +55,7 @@ namespace Solridex.Tests.Jobs
 
 			await Pick(discover, "Romance");
 			await UntilSections(discover, await ServerTitles("v4/discover/category/4"));
-			await PressBack();
+			await RunningProgram.PressBack();
 			await UntilSections(discover, root);
 			await Pick(discover, BusinessConstants.RootCategoryName);
 			await UntilSections(discover, root);
@@ -84,7 +83,7 @@ namespace Solridex.Tests.Jobs
 		[Fact]
 		public async Task QuickSearch_ATerm_ShowsTheServersAutocomplete()
 		{
-			var container = await SignedIn();
+			var container = await _program.SignedIn();
 			var instance = await container.GetInstance<IViewActivitiesController>().ShowQuickSearch(_ct).WaitAsync(RunningProgram.Timeout);
 			var search = await instance.GetViewModel(_ct);
 			var server = JsonNode.Parse(await Http.GetStringAsync(_server.BaseUri + "/api/v3/autocomplete/mixed?term=lan")).AsArray().Select(x => (string)x["label"]);
@@ -96,7 +95,7 @@ namespace Solridex.Tests.Jobs
 				await RunningProgram.Bind(search, QuickSearchResults);
 				await RunningProgram.Until(search, QuickSearchResults + ".CurrentFullState", v => v is AsyncValueState a && (a.State == AsyncValueDataState.ValuePresent || a.State == AsyncValueDataState.Empty));
 				await RunningProgram.Write(search, "SearchTerm", "lan");
-				shown = (SearchComponentResultsViewModel)await UntilValue(search, QuickSearchResults, v => (v as SearchComponentResultsViewModel)?.SearchTerm == "lan");
+				shown = (SearchComponentResultsViewModel)await RunningProgram.UntilValue(search, QuickSearchResults, v => (v as SearchComponentResultsViewModel)?.SearchTerm == "lan");
 			}
 			finally
 			{
@@ -107,15 +106,9 @@ namespace Solridex.Tests.Jobs
 			Assert.Contains(shown.Results.Cast<QuickSearchResultViewModel>(), r => r.DocumentType == "story" && r.Value == "101");
 		}
 
-		private async Task<IServiceLocator> SignedIn()
-		{
-			await _program.SignIn("clara_reads", "readwrite1");
-			return await _program.Container();
-		}
-
 		private async Task<object> ShowDiscover()
 		{
-			var container = await SignedIn();
+			var container = await _program.SignedIn();
 			await container.GetInstance<IViewActivitiesController>().ShowDiscover(_ct).WaitAsync(RunningProgram.Timeout);
 			return (await _program.WaitForPage<DiscoverPage>()).ViewModel;
 		}
@@ -126,7 +119,7 @@ namespace Solridex.Tests.Jobs
 			await RunningProgram.TapWhenEnabled(discover, "PickCategory");
 			var picker = (await _program.WaitForPage<DiscoverContextPickerPage>()).ViewModel;
 			await RunningProgram.Bind(picker, "Items");
-			var groups = (IEnumerable)await UntilValue(picker, "Items", v => v != null);
+			var groups = (IEnumerable)await RunningProgram.UntilValue(picker, "Items", v => v != null);
 			var item = groups.Cast<IGrouping<string, SelectableItem<Category>>>().SelectMany(g => g).First(i => i.Item.Name == name);
 			await RunningProgram.TapWhenEnabled(picker, "ChangeCategory", item);
 			await _program.WaitForPage<DiscoverPage>();
@@ -136,35 +129,8 @@ namespace Solridex.Tests.Jobs
 		/// <summary>Back from a picked category to the root Discover's (none).</summary>
 		private static async Task BackToRoot(object discover)
 		{
-			await PressBack();
+			await RunningProgram.PressBack();
 			await RunningProgram.Until(discover, "Category", c => c == null);
-		}
-
-		/// <summary>
-		/// A press of the phone's back button (the stand-in's event has no public raiser), pressed
-		/// again until the page handles it: Discover takes back over once its activity is active
-		/// in the controller's stack, which is published 200 ms after it settles.
-		/// </summary>
-		private static async Task PressBack()
-		{
-			var deadline = DateTime.UtcNow + RunningProgram.Timeout;
-			while (!await RunningProgram.OnUiThread(() =>
-			{
-				var pressed = (Delegate)typeof(HardwareButtons).GetField("BackPressed", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
-				var args = (BackPressedEventArgs)Activator.CreateInstance(typeof(BackPressedEventArgs), true);
-				pressed?.DynamicInvoke(null, args);
-				return args.Handled;
-			}) && DateTime.UtcNow < deadline)
-			{
-				await Task.Delay(100);
-			}
-		}
-
-		private static async Task<object> UntilValue(object vm, string path, Func<object, bool> ok)
-		{
-			var state = (AsyncValueState)await RunningProgram.Until(vm, path + ".CurrentFullState",
-				s => s is AsyncValueState a && a.State == AsyncValueDataState.ValuePresent && ok(a.ValueContext?.Value));
-			return state.ValueContext.Value;
 		}
 
 		private static async Task UntilSections(object discover, string[] titles)

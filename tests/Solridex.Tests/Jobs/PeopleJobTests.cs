@@ -55,7 +55,7 @@ namespace Solridex.Tests.Jobs
 
 		public async Task DisposeAsync()
 		{
-			await (await SignedIn()).GetInstance<IViewActivitiesController>().ShowDiscover(_ct).WaitAsync(RunningProgram.Timeout);
+			await (await _program.SignedIn()).GetInstance<IViewActivitiesController>().ShowDiscover(_ct).WaitAsync(RunningProgram.Timeout);
 			await _program.WaitForPage<DiscoverPage>();
 		}
 
@@ -63,7 +63,7 @@ namespace Solridex.Tests.Jobs
 		[Fact]
 		public async Task StoryDetails_OwnStory_IsTheCurrentUsers()
 		{
-			var container = await SignedIn();
+			var container = await _program.SignedIn();
 			var story = await container.GetInstance<IStoryService>().GetStory(_ct, "104");
 
 			await container.GetInstance<IViewActivitiesController>().ShowStory(_ct, story).WaitAsync(RunningProgram.Timeout);
@@ -94,7 +94,7 @@ namespace Solridex.Tests.Jobs
 		[Fact]
 		public async Task PublicThread_WithAReply_ShowsTheMessageAndTheReply()
 		{
-			var container = await SignedIn();
+			var container = await _program.SignedIn();
 			var posted = await container.GetInstance<IProfileService>().PostPublicMessage(_ct, "dan_ink", "A thread to answer " + Guid.NewGuid().ToString("N"));
 			var id = posted.Id.ToString();
 			await container.GetInstance<IMessagesService>().PostReplyToPublicMessageThread(_ct, "An answer.", "dan_ink", id);
@@ -116,7 +116,7 @@ namespace Solridex.Tests.Jobs
 		[Fact]
 		public async Task Notifications_ShownThenLeft_AreReadAndTheMarkerGoesOff()
 		{
-			var container = await SignedIn();
+			var container = await _program.SignedIn();
 			var body = "Ben was here " + Guid.NewGuid().ToString("N");
 			await Hub(HttpMethod.Post, "api/v3/users/bookworm_ben/inbox/clara_reads", "bookworm_ben", "{\"body\":\"A private word.\"}");
 			await Hub(HttpMethod.Post, "v4/users/clara_reads/messages", "bookworm_ben", "{\"message\":\"" + body + "\"}");
@@ -134,15 +134,9 @@ namespace Solridex.Tests.Jobs
 			Assert.DoesNotContain(items, i => i.Content.Data?.Message?.Body == "A private word.");
 		}
 
-		private async Task<IServiceLocator> SignedIn()
-		{
-			await _program.SignIn("clara_reads", "readwrite1");
-			return await _program.Container();
-		}
-
 		private async Task<object> ShowProfile(string username)
 		{
-			var container = await SignedIn();
+			var container = await _program.SignedIn();
 			await container.GetInstance<IViewActivitiesController>().ShowProfile(_ct, username).WaitAsync(RunningProgram.Timeout);
 			var page = await _program.WaitForPage<ProfilePage>();
 			await RunningProgram.Until(page.ViewModel, "Username", v => Equals(v, username));

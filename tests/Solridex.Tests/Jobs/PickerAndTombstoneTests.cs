@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Reactive.Linq;
 using System.Reactive.Threading.Tasks;
-using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
 using ApplicationFramework.Extensions;
@@ -17,7 +16,6 @@ using Solridex.Tests.Framework;
 using Solridex.Tests.Start;
 using Solridex.Views.Pages.Discover;
 using Solridex.Views.Pages.Pickers;
-using Windows.Phone.UI.Input;
 using Xunit;
 
 namespace Solridex.Tests.Jobs
@@ -67,7 +65,7 @@ namespace Solridex.Tests.Jobs
 			// on load, follows that state on the dispatcher), as when a person sees it.
 			await ((ViewModelBase)page).GetAndObserveIsActivityActive().FirstAsync(active => active).ToTask().WaitAsync(RunningProgram.Timeout);
 			await Task.Delay(1000);
-			await PressBack();
+			await RunningProgram.PressBack();
 
 			Assert.True((await picked.WaitAsync(RunningProgram.Timeout)).IsMature);
 		}
@@ -83,22 +81,6 @@ namespace Solridex.Tests.Jobs
 			LibraryMode? saved = LibraryMode.Archive;
 
 			Assert.Equal(saved, serializer.FromString(serializer.ToString(saved), typeof(LibraryMode?)));
-		}
-
-		/// <summary>A press of the phone's back button (the stand-in's event has no public raiser), until a page handles it.</summary>
-		private static async Task PressBack()
-		{
-			var deadline = DateTime.UtcNow + RunningProgram.Timeout;
-			while (!await RunningProgram.OnUiThread(() =>
-			{
-				var args = (BackPressedEventArgs)Activator.CreateInstance(typeof(BackPressedEventArgs), true);
-				((Delegate)typeof(HardwareButtons).GetField("BackPressed", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null))?.DynamicInvoke(null, args);
-				return args.Handled;
-			}))
-			{
-				Assert.True(DateTime.UtcNow < deadline, "back was not handled");
-				await Task.Delay(100);
-			}
 		}
 	}
 }

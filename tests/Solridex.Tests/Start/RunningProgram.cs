@@ -15,6 +15,7 @@ using Solridex.Views.Pages.Discover;
 using Windows.ApplicationModel.Activation;
 using Windows.ApplicationModel.Core;
 using Windows.Foundation.Collections;
+using Windows.Phone.UI.Input;
 using Windows.Storage;
 using Windows.UI.Core;
 using Windows.UI.Xaml;
@@ -119,6 +120,13 @@ namespace Solridex.Tests.Start
 		public Task<IServiceLocator> Container() =>
 			OnUiThread(() => ((ViewModelBase)((Shell)Window.Current.Content).DataContext).ServiceLocator);
 
+		/// <summary>The program's container, once clara_reads is signed in.</summary>
+		public async Task<IServiceLocator> SignedIn()
+		{
+			await SignIn("clara_reads", "readwrite1");
+			return await Container();
+		}
+
 		/// <summary>
 		/// The host activates the app with the end of a file pick (no file picked) and the picker's
 		/// continuation data, as after the app was terminated while the picker ran. The stand-in's
@@ -172,6 +180,34 @@ namespace Solridex.Tests.Start
 				await Task.Delay(100);
 			}
 			throw new XunitException(path + " stayed " + (value ?? "null"));
+		}
+
+		/// <summary>The value of the async value at <paramref name="path"/>, once it is present and <paramref name="ok"/> holds.</summary>
+		public static async Task<object> UntilValue(object root, string path, Func<object, bool> ok)
+		{
+			var state = (AsyncValueState)await Until(root, path + ".CurrentFullState",
+				s => s is AsyncValueState a && a.State == AsyncValueDataState.ValuePresent && ok(a.ValueContext?.Value));
+			return state.ValueContext.Value;
+		}
+
+		/// <summary>
+		/// A press of the phone's back button (the stand-in's event has no public raiser), pressed
+		/// again until a page handles it: Discover takes back over once its activity is active in the
+		/// controller's stack, which is published 200 ms after it settles.
+		/// </summary>
+		public static async Task PressBack()
+		{
+			var deadline = DateTime.UtcNow + Timeout;
+			while (!await OnUiThread(() =>
+			{
+				var args = (BackPressedEventArgs)Activator.CreateInstance(typeof(BackPressedEventArgs), true);
+				((Delegate)typeof(HardwareButtons).GetField("BackPressed", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null))?.DynamicInvoke(null, args);
+				return args.Handled;
+			}))
+			{
+				Assert.True(DateTime.UtcNow < deadline, "back was not handled");
+				await Task.Delay(100);
+			}
 		}
 
 		/// <summary>
