@@ -153,7 +153,7 @@ namespace Solridex.Tests.Business
 		}
 
 		/// <summary>
-		/// Issues 14.2 and 14.3, Get started: the new reader's empty server library is persisted,
+		/// Get started: the new reader's empty server library is persisted,
 		/// and the three stories added then are announced to the library's observers.
 		/// </summary>
 		[Fact]
