@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Runtime.CompilerServices;
 using System.Threading;
 
 namespace Solridex.Tests
@@ -16,6 +17,17 @@ namespace Solridex.Tests
 	{
 		private readonly Process _process;
 
+		/// <summary>
+		/// The data folder is named before any test runs: the stand-in's ApplicationData takes
+		/// SOLRIDEX_DATA on its first use, which a test outside the server's collection can make
+		/// before the server starts (it then used the shared default folder of every run).
+		/// </summary>
+		[ModuleInitializer]
+		internal static void NameTheDataFolder()
+		{
+			Environment.SetEnvironmentVariable("SOLRIDEX_DATA", Path.Combine(Path.GetTempPath(), "Solridex.Tests." + Guid.NewGuid().ToString("N")));
+		}
+
 		public StoryHubServer()
 		{
 			var listener = new TcpListener(IPAddress.Loopback, 0);
@@ -24,7 +36,7 @@ namespace Solridex.Tests
 			listener.Stop();
 
 			BaseUri = "http://127.0.0.1:" + port;
-			DataFolder = Path.Combine(Path.GetTempPath(), "Solridex.Tests." + Guid.NewGuid().ToString("N"));
+			DataFolder = Environment.GetEnvironmentVariable("SOLRIDEX_DATA");
 			Directory.CreateDirectory(DataFolder);
 
 			var start = new ProcessStartInfo("dotnet")
@@ -61,7 +73,6 @@ namespace Solridex.Tests
 			}
 
 			Environment.SetEnvironmentVariable("SOLRIDEX_SERVER", BaseUri);
-			Environment.SetEnvironmentVariable("SOLRIDEX_DATA", DataFolder);
 		}
 
 		public string BaseUri { get; }
