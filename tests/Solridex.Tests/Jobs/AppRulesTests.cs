@@ -16,7 +16,6 @@ using Solridex.Presentation.Activities;
 using Solridex.Tests.Framework;
 using Solridex.Tests.Start;
 using Solridex.Views.Pages.Discover;
-using Windows.UI.Xaml.Data;
 using Xunit;
 
 namespace Solridex.Tests.Jobs
@@ -48,12 +47,12 @@ namespace Solridex.Tests.Jobs
 			var section = ((IEnumerable)await RunningProgram.UntilValue(discover, "DiscoverSections.Items", v => v is IEnumerable e && e.Cast<object>().Any())).Cast<object>().First();
 			var stories = await RunningProgram.Bind(section, "Items");
 
-			var first = await Ids(stories);
+			var first = RunningProgram.Id((await RunningProgram.Items(section, "Items")).First());
 			var reloaded = stories.FullState.SkipWhile(s => !s.State.IsWaiting()).FirstAsync(s => !s.State.IsWaiting()).ToTask();
 			await RunningProgram.TapWhenEnabled(stories, "Fetch");
 			await reloaded.WaitAsync(RunningProgram.Timeout);
 
-			Assert.Equal(first.First(), (await Ids(stories)).First());
+			Assert.Equal(first, RunningProgram.Id((await RunningProgram.Items(section, "Items")).First()));
 		}
 
 		/// <summary>HtmlDecodeSerizaliser: a user whose description is null is read, with a null description.</summary>
@@ -77,27 +76,6 @@ namespace Solridex.Tests.Jobs
 			var html = await format.GetHtmlFromRtf(_ct, "{\\rtf1\\pard\\ltrpar First\\par" + Environment.NewLine + "\\pard\\ltrpar Second\\par" + Environment.NewLine + "}");
 
 			Assert.Equal(new[] { "<p data-p-id=\"\">First</p>", "<p data-p-id=\"\">Second</p>" }, html.Split(Environment.NewLine, StringSplitOptions.RemoveEmptyEntries));
-		}
-
-		/// <summary>The ids of the stories a paged list shows, loaded as a list view asks for them.</summary>
-		private static async Task<string[]> Ids(IAsyncValueViewModel avvm)
-		{
-			var deadline = DateTime.UtcNow + RunningProgram.Timeout;
-			while (DateTime.UtcNow < deadline)
-			{
-				var list = (await RunningProgram.Read(avvm, "CurrentFullState.ValueContext.Value")) as IList;
-				var ids = list == null ? new string[0] : await RunningProgram.OnUiThread(() => Enumerable.Range(0, list.Count).Select(i => ((StoryData)list[i]).Id).ToArray());
-				if (ids.Length > 0)
-				{
-					return ids;
-				}
-				if (list is ISupportIncrementalLoading paged && await RunningProgram.OnUiThread(() => paged.HasMoreItems))
-				{
-					await RunningProgram.OnUiThread(() => { paged.LoadMoreItemsAsync(10); return 0; });
-				}
-				await Task.Delay(100);
-			}
-			throw new Xunit.Sdk.XunitException("the section's stories stayed empty");
 		}
 	}
 }

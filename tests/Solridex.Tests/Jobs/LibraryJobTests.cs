@@ -17,7 +17,6 @@ using Solridex.Business.Contracts;
 using Solridex.Business.Extensions;
 using Solridex.Business.Repositories;
 using Solridex.Presentation.Activities;
-using Solridex.Presentation.Content.Library;
 using Solridex.Presentation.Content.Story;
 using Solridex.Presentation.Entities;
 using Solridex.Presentation.Pages.GetStarted;
@@ -32,7 +31,6 @@ using Solridex.Views.Pages.ReadingList;
 using Solridex.Views.Pages.Story;
 using Windows.UI.Xaml;
 using Windows.UI.Xaml.Controls.Primitives;
-using Windows.UI.Xaml.Data;
 using Windows.UI.Xaml.Media;
 using Xunit;
 using Xunit.Sdk;
@@ -101,9 +99,9 @@ namespace Solridex.Tests.Jobs
 			var server = await container.GetInstance<IRepositoryProvider>().ExecuteNoCache(_ct, (ct, repo) => repo.GetStoriesInLibrary(ct, User));
 			var page = await ShowLibrary(container);
 
-			var items = await Items(page, "LibraryListContent.Items", l => l.Count >= SeedLibrary.Length);
+			var items = await RunningProgram.Items(page, "LibraryListContent.Items", l => l.Count >= SeedLibrary.Length);
 
-			Assert.Equal(server.StoriesInLibrary.Select(s => s.Id).OrderBy(id => id), items.Select(Id).OrderBy(id => id));
+			Assert.Equal(server.StoriesInLibrary.Select(s => s.Id).OrderBy(id => id), items.Select(RunningProgram.Id).OrderBy(id => id));
 			foreach (var item in items)
 			{
 				await RunningProgram.Until(item, "Cover", v => v is string cover && cover.Length > 0);
@@ -115,12 +113,12 @@ namespace Solridex.Tests.Jobs
 		public async Task LibraryOpen_ReadsTheStoryChosen()
 		{
 			var page = await ShowLibrary(await SignedIn());
-			var item = (await Items(page, "LibraryListContent.Items")).First(i => Id(i) == "101");
+			var item = (await RunningProgram.Items(page, "LibraryListContent.Items")).First(i => RunningProgram.Id(i) == "101");
 
 			await RunningProgram.TapWhenEnabled(page, "SelectStory", item);
 
 			var reader = (await _program.WaitForPage<StoryReadingPage>()).ViewModel;
-			var parts = await Items(reader, "Items");
+			var parts = await RunningProgram.Items(reader, "Items");
 			Assert.All(parts.OfType<StoryPartItemViewModel>(), part => Assert.Equal("101", part.StoryId));
 			Assert.NotEmpty(parts.OfType<StoryPartItemViewModel>());
 		}
@@ -135,11 +133,11 @@ namespace Solridex.Tests.Jobs
 			{
 				var page = await ShowLibrary(container);
 				await ManageLibrary(page);
-				await RunningProgram.TapWhenEnabled(page, "SelectStory", (await Items(page, "LibraryListContent.Items", l => l.Any(i => Id(i) == "102"))).First(i => Id(i) == "102"));
+				await RunningProgram.TapWhenEnabled(page, "SelectStory", (await RunningProgram.Items(page, "LibraryListContent.Items", l => l.Any(i => RunningProgram.Id(i) == "102"))).First(i => RunningProgram.Id(i) == "102"));
 				await RunningProgram.TapWhenEnabled(page, "Archive");
 				await Answer(true);
 
-				await Items(page, "LibraryListContent.Items", l => l.Count > 0 && l.All(i => Id(i) != "102"));
+				await RunningProgram.Items(page, "LibraryListContent.Items", l => l.Count > 0 && l.All(i => RunningProgram.Id(i) != "102"));
 				var archive = await container.GetInstance<IRepositoryProvider>().ExecuteNoCache(_ct, (ct, repo) => repo.GetStoriesInArchive(ct, User));
 				Assert.Contains(archive.StoriesInArchive, s => s.Id == "102");
 			}
@@ -161,9 +159,9 @@ namespace Solridex.Tests.Jobs
 				var page = await ShowLibrary(container);
 				await RunningProgram.Write(page, "CurrentLibraryMode", LibraryMode.Archive);
 
-				var archived = await Items(page, "ArchiveListContent.Items", l => l.Any(i => Id(i) == "107"));
+				var archived = await RunningProgram.Items(page, "ArchiveListContent.Items", l => l.Any(i => RunningProgram.Id(i) == "107"));
 
-				Assert.DoesNotContain(archived, i => SeedLibrary.Contains(Id(i)));
+				Assert.DoesNotContain(archived, i => SeedLibrary.Contains(RunningProgram.Id(i)));
 				await RunningProgram.Write(page, "CurrentLibraryMode", LibraryMode.Library);
 			}
 			finally
@@ -182,12 +180,12 @@ namespace Solridex.Tests.Jobs
 			{
 				var page = await ShowLibrary(container);
 				await ManageLibrary(page);
-				await RunningProgram.TapWhenEnabled(page, "SelectStory", (await Items(page, "LibraryListContent.Items", l => l.Any(i => Id(i) == "108"))).First(i => Id(i) == "108"));
+				await RunningProgram.TapWhenEnabled(page, "SelectStory", (await RunningProgram.Items(page, "LibraryListContent.Items", l => l.Any(i => RunningProgram.Id(i) == "108"))).First(i => RunningProgram.Id(i) == "108"));
 				await RunningProgram.TapWhenEnabled(page, "Delete");
 				await Answer(true);
 
-				var left = await Items(page, "LibraryListContent.Items", l => l.Count > 0 && l.All(i => Id(i) != "108"));
-				Assert.Equal(SeedLibrary, left.Select(Id).OrderBy(id => id));
+				var left = await RunningProgram.Items(page, "LibraryListContent.Items", l => l.Count > 0 && l.All(i => RunningProgram.Id(i) != "108"));
+				Assert.Equal(SeedLibrary, left.Select(RunningProgram.Id).OrderBy(id => id));
 			}
 			finally
 			{
@@ -203,14 +201,14 @@ namespace Solridex.Tests.Jobs
 			var name = "Add to " + Guid.NewGuid().ToString("N").Substring(0, 8);
 			var page = await ShowLibrary(container);
 			await ManageLibrary(page);
-			await RunningProgram.TapWhenEnabled(page, "SelectStory", (await Items(page, "LibraryListContent.Items")).First(i => Id(i) == "101"));
+			await RunningProgram.TapWhenEnabled(page, "SelectStory", (await RunningProgram.Items(page, "LibraryListContent.Items")).First(i => RunningProgram.Id(i) == "101"));
 			await RunningProgram.TapWhenEnabled(page, "AddTo");
 			var add = (await _program.WaitForPage<AddToReadingListsPage>()).ViewModel;
-			await Items(add, "Items");
+			await RunningProgram.Items(add, "Items");
 			await RunningProgram.TapWhenEnabled(add, "Create");
 			await Answer(true, name);
 
-			var created = (await Items(add, "Items", l => l.Any(i => Equals(Read(i, "Name"), name)))).Cast<ReadingListData>().First(l => l.Name == name);
+			var created = (await RunningProgram.Items(add, "Items", l => l.Any(i => Equals(Read(i, "Name"), name)))).Cast<ReadingListData>().First(l => l.Name == name);
 			try
 			{
 				var selected = (IList)await RunningProgram.Read(add, "SelectedLists");
@@ -237,11 +235,11 @@ namespace Solridex.Tests.Jobs
 			await RunningProgram.Until(profile, "IsCurrentUser", v => Equals(v, true));
 			await RunningProgram.Write(profile, "TabIndex", 2);
 			var tab = await RunningProgram.Until(profile, "UserProfileReadingListsViewModel", v => v != null);
-			await Items(tab, "Items", _ => true);
+			await RunningProgram.Items(tab, "Items", _ => true);
 			await RunningProgram.TapWhenEnabled(tab, "CreateReadingList");
 			await Answer(true, name);
 
-			var shown = await Items(tab, "Items", l => l.Any(i => Equals(Read(i, "Item.Name"), name)));
+			var shown = await RunningProgram.Items(tab, "Items", l => l.Any(i => Equals(Read(i, "Item.Name"), name)));
 
 			await container.GetInstance<IReadingListService>().Delete(_ct, ((ReadingListData)Read(shown.First(i => Equals(Read(i, "Item.Name"), name)), "Item")).Id);
 		}
@@ -258,16 +256,16 @@ namespace Solridex.Tests.Jobs
 				var controller = container.GetInstance<IViewActivitiesController>();
 				await controller.ShowReadingListDetails(_ct, list).WaitAsync(RunningProgram.Timeout);
 				var details = (await _program.WaitForPage<ReadingListDetailsPage>()).ViewModel;
-				await Items(details, "Items", _ => true);
+				await RunningProgram.Items(details, "Items", _ => true);
 				await RunningProgram.TapWhenEnabled(details, "Show_AddStories", list);
 				var add = (await _program.WaitForPage<AddStoriesPage>()).ViewModel;
-				var library = await Items(add, "Items", l => l.Count >= SeedLibrary.Length);
+				var library = await RunningProgram.Items(add, "Items", l => l.Count >= SeedLibrary.Length);
 				var selected = (IList)await RunningProgram.Read(add, "SelectedStories");
-				await RunningProgram.OnUiThread(() => { selected.Add(library.First(s => Id(s) == "103")); return 0; });
+				await RunningProgram.OnUiThread(() => { selected.Add(library.First(s => RunningProgram.Id(s) == "103")); return 0; });
 				await RunningProgram.TapWhenEnabled(add, "Submit");
 				await _program.WaitForPage<ReadingListDetailsPage>();
 
-				await Items(details, "Items", l => l.Any(i => Id(i) == "103"));
+				await RunningProgram.Items(details, "Items", l => l.Any(i => RunningProgram.Id(i) == "103"));
 			}
 			finally
 			{
@@ -282,13 +280,13 @@ namespace Solridex.Tests.Jobs
 			var container = await SignedIn();
 			var server = container.GetInstance<IRepositoryProvider>();
 			var page = await ShowLibrary(container);
-			await Items(page, "LibraryListContent.Items");
+			await RunningProgram.Items(page, "LibraryListContent.Items");
 			await server.AddStoriesToLibrary(_ct, User, "104");
 			try
 			{
 				await RunningProgram.TapWhenEnabled(page, "RefreshLibrary");
 
-				await Items(page, "LibraryListContent.Items", l => l.Any(i => Id(i) == "104"));
+				await RunningProgram.Items(page, "LibraryListContent.Items", l => l.Any(i => RunningProgram.Id(i) == "104"));
 			}
 			finally
 			{
@@ -303,7 +301,7 @@ namespace Solridex.Tests.Jobs
 		{
 			var page = await ShowLibrary(await SignedIn());
 
-			foreach (var item in (await Items(page, "LibraryListContent.Items", l => l.Count >= SeedLibrary.Length)).Where(i => SeedLibrary.Contains(Id(i))))
+			foreach (var item in (await RunningProgram.Items(page, "LibraryListContent.Items", l => l.Count >= SeedLibrary.Length)).Where(i => SeedLibrary.Contains(RunningProgram.Id(i))))
 			{
 				await RunningProgram.Until(item, "IsSynced", v => Equals(v, true));
 			}
@@ -342,7 +340,7 @@ namespace Solridex.Tests.Jobs
 				await RunningProgram.TapWhenEnabled(signUp, "SignUp");
 				await RunningProgram.Shown(controller, "GetStarted", true);
 				var getStarted = (await _program.WaitForPage<GetStartedPage>()).ViewModel;
-				var picks = (await Items(getStarted, "Items", l => l.Count >= 3)).Take(3).Cast<RecommendedStoryViewModel>().ToArray();
+				var picks = (await RunningProgram.Items(getStarted, "Items", l => l.Count >= 3)).Take(3).Cast<RecommendedStoryViewModel>().ToArray();
 				foreach (var pick in picks)
 				{
 					await RunningProgram.TapWhenEnabled(getStarted, "ToggleSelectStory", pick);
@@ -416,41 +414,7 @@ namespace Solridex.Tests.Jobs
 			return story;
 		}
 
-		/// <summary>The story id of a list item: a library item, a story, or a reading list's item.</summary>
-		private static string Id(object item) =>
-			(item as LibraryItemViewModel)?.Story.Id ?? (item as StoryData)?.Id ?? (item?.GetType().GetProperty("Item")?.GetValue(item) as StoryData)?.Id;
-
 		private static object Read(object root, string path) => RunningProgram.Read(root, path).GetAwaiter().GetResult();
-
-		/// <summary>
-		/// The items the async value at <paramref name="path"/> shows once <paramref name="ok"/>
-		/// holds (by default: some): its view is initialized as its presenter does, and a paged
-		/// list is asked for its first page as a list view asks it; read by index on the UI thread.
-		/// </summary>
-		private static async Task<List<object>> Items(object root, string path, Func<List<object>, bool> ok = null)
-		{
-			var avvm = await RunningProgram.Bind(root, path);
-			var deadline = DateTime.UtcNow + RunningProgram.Timeout;
-			while (true)
-			{
-				var value = await RunningProgram.Read(avvm, "CurrentFullState.ValueContext.Value");
-				var empty = Equals(await RunningProgram.Read(avvm, "CurrentFullState.State"), AsyncValueDataState.Empty);
-				var items = await RunningProgram.OnUiThread(() => value is IList list ? Enumerable.Range(0, list.Count).Select(i => list[i]).ToList() : ((value as IEnumerable) ?? new object[0]).Cast<object>().ToList());
-				if ((value != null || empty) && (ok ?? (l => l.Count > 0))(items))
-				{
-					return items;
-				}
-				if (DateTime.UtcNow > deadline)
-				{
-					throw new XunitException(path + " stayed " + items.Count + " items: " + string.Join(", ", items.Select(Id)));
-				}
-				if (value is ISupportIncrementalLoading paged && items.Count == 0 && await RunningProgram.OnUiThread(() => paged.HasMoreItems))
-				{
-					await RunningProgram.OnUiThread(() => { paged.LoadMoreItemsAsync(10); return 0; });
-				}
-				await Task.Delay(100);
-			}
-		}
 
 		/// <summary>
 		/// Answers the dialog shown last (an open popup whose view's data context is the dialog's view model):

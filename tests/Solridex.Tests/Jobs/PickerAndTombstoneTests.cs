@@ -54,9 +54,8 @@ namespace Solridex.Tests.Jobs
 		[Fact]
 		public async Task MoreInfoPicker_NoLanguage_BackSavesTheChange()
 		{
-			await _program.SignIn("clara_reads", "readwrite1");
+			var picker = (await _program.SignedIn()).GetInstance<IPickerService>();
 			_shown = true;
-			var picker = (await _program.Container()).GetInstance<IPickerService>();
 			var picked = picker.Pick<StoryMoreInfoData>(_ct, parameters: new[] { new KeyValuePair<string, object>("MoreInfo", new StoryMoreInfoData()) });
 			var page = (await _program.WaitForPage<EditStoryMoreInfoPickerPage>()).ViewModel;
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reactive.Linq;
@@ -10,6 +11,7 @@ using velneNex.Umbrella.Presentation.Activities.ViewActivities;
 using velneNex.Umbrella.Presentation.Light;
 using velneNex.Umbrella.Presentation.Light.Extensions;
 using Solridex.Business.Contracts;
+using Solridex.Presentation.Content.Library;
 using Solridex.Views;
 using Solridex.Views.Pages.Discover;
 using Windows.ApplicationModel.Activation;
@@ -20,6 +22,7 @@ using Windows.Storage;
 using Windows.UI.Core;
 using Windows.UI.Xaml;
 using Windows.UI.Xaml.Controls;
+using Windows.UI.Xaml.Data;
 using Windows.UI.Xaml.Media;
 using Xunit;
 using Xunit.Sdk;
@@ -188,6 +191,40 @@ namespace Solridex.Tests.Start
 			var state = (AsyncValueState)await Until(root, path + ".CurrentFullState",
 				s => s is AsyncValueState a && a.State == AsyncValueDataState.ValuePresent && ok(a.ValueContext?.Value));
 			return state.ValueContext.Value;
+		}
+
+		/// <summary>The story id of a list item: a library item, a story, or a reading list's item.</summary>
+		public static string Id(object item) =>
+			(item as LibraryItemViewModel)?.Story.Id ?? (item as StoryData)?.Id ?? (item?.GetType().GetProperty("Item")?.GetValue(item) as StoryData)?.Id;
+
+		/// <summary>
+		/// The items the async value at <paramref name="path"/> shows once <paramref name="ok"/>
+		/// holds (by default: some): its view is initialized as its presenter does, and a paged
+		/// list is asked for its first page as a list view asks it; read by index on the UI thread.
+		/// </summary>
+		public static async Task<List<object>> Items(object root, string path, Func<List<object>, bool> ok = null)
+		{
+			var avvm = await Bind(root, path);
+			var deadline = DateTime.UtcNow + Timeout;
+			while (true)
+			{
+				var value = await Read(avvm, "CurrentFullState.ValueContext.Value");
+				var empty = Equals(await Read(avvm, "CurrentFullState.State"), AsyncValueDataState.Empty);
+				var items = await OnUiThread(() => value is IList list ? Enumerable.Range(0, list.Count).Select(i => list[i]).ToList() : ((value as IEnumerable) ?? new object[0]).Cast<object>().ToList());
+				if ((value != null || empty) && (ok ?? (l => l.Count > 0))(items))
+				{
+					return items;
+				}
+				if (DateTime.UtcNow > deadline)
+				{
+					throw new XunitException(path + " stayed " + items.Count + " items: " + string.Join(", ", items.Select(Id)));
+				}
+				if (value is ISupportIncrementalLoading paged && items.Count == 0 && await OnUiThread(() => paged.HasMoreItems))
+				{
+					await OnUiThread(() => { paged.LoadMoreItemsAsync(10); return 0; });
+				}
+				await Task.Delay(100);
+			}
 		}
 
 		/// <summary>
