@@ -22,7 +22,7 @@ namespace velneNex.Umbrella.Concurrency
 			_onUnhandledException = onUnhandledException;
 
 			ThreadPool = Scheduler.Default.AsSafe(_onUnhandledException);
-			// Reads the current dispatcher, so it is meant to be built on the UI thread.
+			// Reads the current dispatcher when built on the UI thread, or when one is required.
 			if (requireDispatcher || CoreWindow.GetForCurrentThread() != null)
 			{
 				Dispatcher = CoreDispatcherScheduler.Current.AsSafe(_onUnhandledException);
