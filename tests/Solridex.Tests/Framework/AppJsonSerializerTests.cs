@@ -135,5 +135,21 @@ namespace Solridex.Tests.Framework
 			Assert.Equal(2, copy.NumParts);
 			Assert.True(copy.IsCompleted);
 		}
+
+		[Theory]
+		[InlineData(DateTimeKind.Utc)]
+		[InlineData(DateTimeKind.Local)]
+		[InlineData(DateTimeKind.Unspecified)]
+		public void NullableDate_IsReadBackWithItsMillisecondsAndKind(DateTimeKind kind)
+		{
+			var serializer = _container.Resolve<ISerializer>();
+			var date = new DateTime(2026, 5, 1, 10, 0, 0, 123, kind);
+
+			var copy = serializer.Deserialize<DateTime?>(serializer.Serialize<DateTime?>(date));
+
+			Assert.Equal<DateTime?>(date, copy);
+			Assert.Equal(kind, copy.Value.Kind);
+			Assert.Equal<DateTime?>(new DateTime(2026, 5, 1, 10, 0, 0), Parse<DateTime?>("\"05/01/2026 10:00:00\""));
+		}
 	}
 }

@@ -34,7 +34,7 @@ namespace Solridex.Support.Serialization
 			string s = reader.ReadString(firstChar, out overChar);
 			if (!string.IsNullOrWhiteSpace(s))
 			{
-				returnValue = DateTime.Parse(s, CultureInfo.InvariantCulture);
+				returnValue = DateTime.Parse(s, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind);
 			}
 			return returnValue;
 		}
@@ -49,7 +49,7 @@ namespace Solridex.Support.Serialization
 			var nullableValue = value;
 			if (nullableValue.HasValue)
 			{
-				writer.WriteStringValue(nullableValue.Value.ToString(CultureInfo.InvariantCulture));
+				writer.WriteStringValue(nullableValue.Value.ToString("o", CultureInfo.InvariantCulture));
 			}
 			else
 			{
