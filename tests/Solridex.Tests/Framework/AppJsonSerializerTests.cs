@@ -151,5 +151,20 @@ namespace Solridex.Tests.Framework
 			Assert.Equal(kind, copy.Value.Kind);
 			Assert.Equal<DateTime?>(new DateTime(2026, 5, 1, 10, 0, 0), Parse<DateTime?>("\"05/01/2026 10:00:00\""));
 		}
+
+		[Fact]
+		public void Dates_AreReadBackWithTheirMilliseconds()
+		{
+			var serializer = _container.Resolve<ISerializer>();
+			var date = new DateTime(2026, 5, 1, 10, 0, 0, 123, DateTimeKind.Utc);
+			var offsetDate = new DateTimeOffset(2026, 5, 1, 10, 0, 0, 123, TimeSpan.FromHours(2));
+
+			var copy = serializer.Deserialize<DateTime>(serializer.Serialize(date));
+
+			Assert.Equal(new object[] { date, DateTimeKind.Utc }, new object[] { copy, copy.Kind });
+			Assert.Equal(offsetDate, serializer.Deserialize<DateTimeOffset>(serializer.Serialize(offsetDate)));
+			Assert.Equal<DateTimeOffset?>(offsetDate, serializer.Deserialize<DateTimeOffset?>(serializer.Serialize<DateTimeOffset?>(offsetDate)));
+			Assert.Equal<DateTimeOffset?>(offsetDate.AddMilliseconds(-123), Parse<DateTimeOffset?>("\"05/01/2026 10:00:00 +02:00\""));
+		}
 	}
 }

@@ -49,7 +49,7 @@ namespace Solridex.Support.Serialization
 			var nullableValue = value;
 			if (nullableValue.HasValue)
 			{
-				writer.WriteStringValue(nullableValue.Value.ToString(CultureInfo.InvariantCulture));
+				writer.WriteStringValue(nullableValue.Value.ToString("o", CultureInfo.InvariantCulture));
 			}
 			else
 			{

@@ -374,7 +374,7 @@ namespace Solridex.Support.Serialization {
 		}
 		
 		public global::System.DateTime Deserialize(global::Umbrella.Web.Serialization.Json.JsonReader reader, char firstChar, out char? overChar) {
-			return global::System.DateTime.Parse(global::Umbrella.Web.Serialization.Json.JsonReaderExtension.ReadString(reader, firstChar, out overChar), global::System.Globalization.CultureInfo.InvariantCulture);
+			return global::System.DateTime.Parse(global::Umbrella.Web.Serialization.Json.JsonReaderExtension.ReadString(reader, firstChar, out overChar), global::System.Globalization.CultureInfo.InvariantCulture, global::System.Globalization.DateTimeStyles.RoundtripKind);
 		}
 		
 		void global::Umbrella.Web.Serialization.Json.IStaticSerializer.Serialize(global::Umbrella.Web.Serialization.Json.JsonWriter writer, object value) {
@@ -382,7 +382,7 @@ namespace Solridex.Support.Serialization {
 		}
 		
 		public void Serialize(global::Umbrella.Web.Serialization.Json.JsonWriter writer, global::System.DateTime value) {
-			writer.WriteStringValue(value.ToString(global::System.Globalization.CultureInfo.InvariantCulture));
+			writer.WriteStringValue(value.ToString("o", global::System.Globalization.CultureInfo.InvariantCulture));
 		}
 	}
 	
@@ -417,7 +417,7 @@ namespace Solridex.Support.Serialization {
 		}
 		
 		public void Serialize(global::Umbrella.Web.Serialization.Json.JsonWriter writer, global::System.DateTimeOffset value) {
-			writer.WriteStringValue(value.ToString(global::System.Globalization.CultureInfo.InvariantCulture));
+			writer.WriteStringValue(value.ToString("o", global::System.Globalization.CultureInfo.InvariantCulture));
 		}
 	}
 	
