@@ -53,20 +53,23 @@ namespace Solridex.Business.Services
 		}
 #endif
 
-#if LEGACY_LIBRARY_VARIANT // LibraryService.Sync.cs builds HandleUpdatedStories: it fetches the changes marked UPDATE; this one re-reads the added ones
+#if LEGACY_LIBRARY_VARIANT // LibraryService.Sync.cs builds HandleUpdatedStories: it also marks the library persisted and queues the stories with their reading positions; this one queues them as fetched
 		private async Task HandleUpdatedStories(CancellationToken ct, LibraryChangesData changes, ChangeTransaction transaction)
 		{
+			var updatedChanges = changes.Changes.Safe()
+				.Where(lc => lc.Parts?.FirstOrDefault()?.Operation?.ToUpperInvariant() == UpdateOperation)
+				.ToArray();
 
-			// Stories are fetched by the ids in AddedLibraryChanges; this handler reads the same
-			// list as HandleAddedStories.
+			// Stories are fetched by the ids of the changes whose first part is marked UPDATE.
 			var updatedStories = await _solridexR2Provider.GetStories(ct,
-				changes.AddedLibraryChanges.Select(lc => lc.Id));
+				updatedChanges.Select(lc => lc.Id));
 
 			// Each fetched story gets the part id and position of the first part in its matching
 			// change; with no match or no parts, both fall back to 0.
-			var updatedStoriesWithReadingPosition = GetUpdatedStoriesWithReadingPosition(changes.AddedLibraryChanges.ToArray(), updatedStories);
+			var updatedStoriesWithReadingPosition = GetUpdatedStoriesWithReadingPosition(updatedChanges, updatedStories);
 
-			await _libraryPersister.AddToPersistedStore(ct, transaction, updatedStoriesWithReadingPosition);
+			// The stories are already stored, so they replace their stored copies.
+			await _libraryPersister.UpdatePersistedStore(ct, transaction, updatedStoriesWithReadingPosition);
 			
 			// Downloads are queued from the stories as fetched, without the reading positions
 			// merged above.
