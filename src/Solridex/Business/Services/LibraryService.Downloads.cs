@@ -110,12 +110,12 @@ namespace Solridex.Business.Services
 #if LEGACY_LIBRARY_VARIANT // LibraryService.Operations.cs builds GetStoriesToDownload, which follows every next page; this one reads a Paging member that story lists do not have
         public async Task<StoryData[]> GetStoriesToDownload(CancellationToken ct, params StoriesData[] stories)
         {
-            // A container with no next page is passed through unchanged. Otherwise only the page
-            // at NextUrl is fetched and the first container's own stories are dropped.
+            // A container with no next page is passed through unchanged. Otherwise the page at
+            // NextUrl is fetched and its stories follow the container's own.
             var downloadTasks = stories.Trim()
                 .Select(c => (Func<CancellationToken, Task<StoriesData[]>>)(async t => c.Paging.NextUrl == null
                     ? new[] { c }
-                    : new[] { await _repoProvider.GetAllStoriesByUrl(t, c.Paging.NextUrl, null) }))
+                    : new[] { c, await _repoProvider.GetAllStoriesByUrl(t, c.Paging.NextUrl, null) }))
                 .ToArray();
 
             var containers = await downloadTasks.ToArrayAsync(_maxConcurrentTasks, ct);
