@@ -212,6 +212,35 @@ namespace Solridex.Tests.Business
 		}
 
 		/// <summary>
+		/// The library folder of earlier versions (a library file and a story file) holds a
+		/// story of the synced library that has no reading position yet: a refresh reads the
+		/// library from that folder.
+		/// </summary>
+		[Fact]
+		public async Task ARefresh_WithTheStoryFileOfAStoryNotReadYet_ReadsTheLibraryOnTheDevice()
+		{
+			var (library, _, _) = await SignUpWithServerLibrary("101");
+			using (await StartSync(library))
+			{
+				var folder = await ApplicationData.Current.LocalFolder.CreateFolderAsync(StoryConstants.LibraryFolderName, CreationCollisionOption.OpenIfExists);
+				try
+				{
+					File.WriteAllText(Path.Combine(folder.Path, string.Format(StoryConstants.LibraryFileFormat, 0)), "[{\"id\":\"101\",\"title\":\"The Lantern Keeper\"}]");
+					File.WriteAllText(Path.Combine(folder.Path, "101" + StoryConstants.StoryFileExtension), string.Empty);
+					Assert.Null((await library.GetStory(_ct, "101")).ReadingPosition);
+
+					await library.Refresh(_ct);
+
+					Assert.Equal(new[] { "101" }, (await library.GetStories(_ct)).Select(s => s.Id));
+				}
+				finally
+				{
+					await folder.DeleteAsync();
+				}
+			}
+		}
+
+		/// <summary>
 		/// A cover kept beside the library is found by its name in the local folder.
 		/// </summary>
 		[Fact]

@@ -478,7 +478,8 @@ namespace Solridex.Business.Services
 				.ToDictionary(k => k.DisplayName);
 
 			// Only stories that are both in the persisted library and present as a local story
-			// file get the user and modify date stamped below.
+			// file get the user and modify date stamped below (the date on a reading position
+			// only, as a story not read yet has none).
 			var localAvailableStory = dictionaryFiles
 				.Keys.Intersect(dictionaryLibrary.Keys)
 				.ToArray();
@@ -487,7 +488,7 @@ namespace Solridex.Business.Services
 			{
 				var story = dictionaryLibrary[storyId];
 				story.User = user.Clone();
-				story.ReadingPosition.StoryModifyDateUTC = story.ModifyDateUTC;
+				story.ReadingPosition?.StoryModifyDateUTC = story.ModifyDateUTC;
 			}
 
 			// Source order: any file in the library folder wins over the server. A stored
