@@ -612,12 +612,12 @@ namespace Solridex.Business.Services
 							if (positionsFolder != null)
 							{
 								// An existing positions folder receives the root one; otherwise
-								// the root folder keeps its name.
+								// the root folder moves, under its own name, into the user folder.
 								await readingPositionFile.MoveAsync(positionsFolder.Path);
 							}
 							else
 							{
-								await readingPositionFile.RenameAsync(StoryConstants.ReadingPositionFolderName);
+								await readingPositionFile.MoveAsync(userStorageFolder.Path);
 							}
 						}
 
