@@ -21,8 +21,8 @@ namespace Solridex.Tests.Framework
 {
 	/// <summary>
 	/// The query layer's HTTP stacks (010) and the app's view helpers (011): a
-	/// redirected POST, a 202 reply, a selection kept by SelectionGate and a library mode not yet
-	/// set.
+	/// redirected POST, a 202 reply, a PATCH with its body, a selection kept by SelectionGate and
+	/// a library mode not yet set.
 	/// </summary>
 	public sealed class AppFrameworkRulesTests : IDisposable
 	{
@@ -115,6 +115,22 @@ namespace Solridex.Tests.Framework
 			Assert.Equal(HttpStatusCode.Accepted, response.StatusCode);
 			Assert.Equal("queued", new StreamReader(response.Stream).ReadToEnd());
 			Assert.Equal(new[] { "/accepted" }, _hits);
+		}
+
+		/// <summary>
+		/// A query made by the factory's Patch is sent as a PATCH with its body.
+		/// </summary>
+		[Theory]
+		[InlineData(false)]
+		[InlineData(true)]
+		public async Task Patch_SendsTheBody(bool newStack)
+		{
+			var builder = _factory.Patch(new Uri(_baseUri + "new"), new MemoryStream(Encoding.UTF8.GetBytes("{\"subject\":\"spam\"}")), "application/json");
+
+			var response = await Run(builder, newStack).FirstAsync();
+
+			Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+			Assert.Equal("{\"subject\":\"spam\"}", new StreamReader(response.Stream).ReadToEnd());
 		}
 
 		/// <summary>

@@ -272,9 +272,10 @@ namespace velneNex.Umbrella.Web.Query
 			{
 				case "PUT":
 				case "POST":
+				case "PATCH":
 				case "DELETE":
-					// A body is attached only when a content type is set. Without one, PUT, POST
-					// and DELETE are sent with no content at all.
+					// A body is attached only when a content type is set. Without one, PUT, POST,
+					// PATCH and DELETE are sent with no content at all.
 					if (this._queryBuilder.ContentType.HasValue())
 					{
 						var toBeCleanedUp = this._queryBuilder.GetRequestStream();
@@ -308,9 +309,10 @@ namespace velneNex.Umbrella.Web.Query
 				case "HEAD": return HttpMethod.Head;
 				case "PUT": return HttpMethod.Put;
 				case "POST": return HttpMethod.Post;
+				case "PATCH": return new HttpMethod("PATCH");
 				case "DELETE": return HttpMethod.Delete;
 				case "GET": return HttpMethod.Get;
-				// Only the five methods listed are accepted, and their names must be upper-case
+				// Only the six methods listed are accepted, and their names must be upper-case
 				// exactly.
 				default: throw new NotSupportedException("This HTTP Method is not supported ({0})".InvariantCultureFormat(method));
 			}

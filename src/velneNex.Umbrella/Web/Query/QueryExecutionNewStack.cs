@@ -261,6 +261,7 @@ namespace velneNex.Umbrella.Web.Query
 			{
 				case "PUT":
 				case "POST":
+				case "PATCH":
 				case "DELETE":
 					if (_queryBuilder.ContentType.HasValue())
 					{
@@ -296,6 +297,7 @@ namespace velneNex.Umbrella.Web.Query
 				case "HEAD": return HttpMethod.Head;
 				case "PUT": return HttpMethod.Put;
 				case "POST": return HttpMethod.Post;
+				case "PATCH": return new HttpMethod("PATCH");
 				case "DELETE": return HttpMethod.Delete;
 				case "GET": return HttpMethod.Get;
 				default:
