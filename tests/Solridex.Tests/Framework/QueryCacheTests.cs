@@ -25,7 +25,8 @@ namespace Solridex.Tests.Framework
 {
 	/// <summary>
 	/// The query cache (010) in front of every cached read of the app (discover, search, stories,
-	/// profiles): its policies, expiry and cache keys, over a cache service kept in memory.
+	/// profiles): its policies, expiry and cache keys, over a cache service kept in memory; and the
+	/// disk cache under the app's cache service.
 	/// </summary>
 	public class QueryCacheTests
 	{
@@ -167,6 +168,26 @@ namespace Solridex.Tests.Framework
 			Assert.Equal(HttpStatusCode.Accepted, cached.StatusCode);
 			Assert.Equal(new[] { "2" }, cached.Headers["X-Page"]);
 			Assert.InRange(DateTimeOffset.UtcNow - cached.CreationTime.Value, TimeSpan.Zero, TimeSpan.FromMinutes(1));
+		}
+
+		/// <summary>
+		/// The disk cache finds an entry as soon as its write has completed: the entry's info file
+		/// is written before the write completes.
+		/// </summary>
+		[Fact]
+		public async Task DiskCache_FindsAnEntryRightAfterItsWrite()
+		{
+			var cache = new HashedIsoStoreCache(Scheduler.Immediate, Scheduler.Immediate, Scheduler.Immediate, "Cache" + Guid.NewGuid().ToString("N"), false);
+			for (var i = 0; i < 20; i++)
+			{
+				var key = _source.Uri + "&page=" + i;
+
+				await cache.WriteStream(key, new MemoryStream(Encoding.UTF8.GetBytes("reply " + i)), TimeSpan.FromHours(1));
+				var item = await cache.GetStream(key);
+
+				Assert.NotNull(item);
+				Assert.Equal("reply " + i, new StreamReader(item.Value).ReadToEnd());
+			}
 		}
 
 		[Fact]

@@ -108,10 +108,10 @@ namespace velneNex.Umbrella.Web.Cache
 			}
 
 			/// <summary>
-			/// async void: callers cannot await the save or see its failures. Errors are only
-			/// logged, and the info file may be written after WriteStream returns.
+			/// Errors are only logged, so callers cannot see a failed save. WriteStream awaits it,
+			/// so the info file is written before WriteStream returns.
 			/// </summary>
-			public async void Save(CancellationToken ct = default(CancellationToken))
+			public async Task Save(CancellationToken ct = default(CancellationToken))
 			{
 				var fileName = UniqueId.ToString() + MetadataExtension;
 				await FuncExtensions.Retry(async ct2 =>
@@ -431,7 +431,7 @@ namespace velneNex.Umbrella.Web.Cache
 					}
 
 					// The info file is saved only after the data write succeeded.
-					file.Save();
+					await file.Save();
 				}, ct, CacheFileAccessTries);
 			}
 		}
