@@ -4,14 +4,21 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Reactive.Concurrency;
+using System.Linq;
 using System.Reactive.Linq;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 using ApplicationFramework.Behaviors;
+using ApplicationFramework.Serialization;
 using Solridex.Presentation.Entities;
 using Solridex.Views.Converters;
 using velneNex.Umbrella.Patterns.IoC;
+using velneNex.Umbrella.Patterns.Persistence;
+using velneNex.Umbrella.Services.BackgroundTransfer;
+using velneNex.Umbrella.Services.Contract.BackgroundTransfer;
 using velneNex.Umbrella.Web.Query;
+using Windows.Storage;
 using Windows.UI.Xaml;
 using Windows.UI.Xaml.Controls;
 using Windows.UI.Xaml.Data;
@@ -20,9 +27,9 @@ using Xunit;
 namespace Solridex.Tests.Framework
 {
 	/// <summary>
-	/// The query layer's HTTP stacks (010) and the app's view helpers (011): a
-	/// redirected POST, a 202 reply, a PATCH with its body, a selection kept by SelectionGate and
-	/// a library mode not yet set.
+	/// The query layer's HTTP stacks (010), background transfers and the app's view helpers (011): a
+	/// redirected POST, a 202 reply, a PATCH with its body, a download attached again after a
+	/// restart, a selection kept by SelectionGate and a library mode not yet set.
 	/// </summary>
 	public sealed class AppFrameworkRulesTests : IDisposable
 	{
@@ -131,6 +138,33 @@ namespace Solridex.Tests.Framework
 
 			Assert.Equal(HttpStatusCode.OK, response.StatusCode);
 			Assert.Equal("{\"subject\":\"spam\"}", new StreamReader(response.Stream).ReadToEnd());
+		}
+
+		/// <summary>
+		/// A download the system kept running across a restart is attached again to the rebuilt
+		/// queue; until it reports progress its state is not known, and it has no content yet.
+		/// </summary>
+		[Fact]
+		public async Task ReattachedDownload_BeforeItsProgress_HasNoContent()
+		{
+			// Takes the download's request and never answers it.
+			var server = new TcpListener(IPAddress.Loopback, 0);
+			server.Start();
+			try
+			{
+				var resource = "Transfers" + Guid.NewGuid().ToString("N");
+				Func<IBackgroundTransferService> start = () => new BackgroundTransferService(TaskPoolScheduler.Default,
+					new StorageDataPersister<TransferQueueItem[]>(new JSonSerializer(), resource, async ct => ApplicationData.Current.LocalFolder));
+				await start().Create(CancellationToken.None, b => b.SourceUri("http://127.0.0.1:" + ((IPEndPoint)server.LocalEndpoint).Port + "/story.zip"));
+
+				var reattached = (await start().GetAndObserveQueue().FirstAsync()).Single();
+
+				Assert.Null(await reattached.GetDownloadContent(CancellationToken.None));
+			}
+			finally
+			{
+				server.Stop();
+			}
 		}
 
 		/// <summary>

@@ -77,9 +77,9 @@ namespace velneNex.Umbrella.Services.BackgroundTransfer
 		public async Task<IStreamProvider> GetDownloadContent(CancellationToken ct)
 		{
 			// Takes only the current state; content is returned only for a finished transfer,
-			// otherwise null.
+			// otherwise null. The state is null while it is not known yet.
 			var state = await GetAndObserveState().FirstAsync(ct);
-			if (state.State == TransferState.Complete)
+			if (state?.State == TransferState.Complete)
 			{
 				return await InnerGetContent(ct);
 			}
@@ -144,12 +144,14 @@ namespace velneNex.Umbrella.Services.BackgroundTransfer
 		{
 			// Each pushed operation is mapped afresh, so the state reflects its status at the
 			// moment it is pushed.
-			return _download.Select(download => download == null ? _initialValue : GetState(download));
+			return GetAndObserveDownloadOperation().Select(download => download == null ? _initialValue : GetState(download));
 		}
 
 		public IObservable<DownloadOperation> GetAndObserveDownloadOperation()
 		{
-			return _download;
+			// An item built by the first constructor has no subject and no download: it gives
+			// null, as a subject still holding its seed does.
+			return _download ?? Observable.Return<DownloadOperation>(null);
 		}
 
 		public async Task<IStreamProvider> InnerGetContent(CancellationToken ct)
