@@ -29,7 +29,8 @@ namespace Solridex.Tests.Framework
 	/// <summary>
 	/// The query layer's HTTP stacks (010), background transfers and the app's view helpers (011): a
 	/// redirected POST, a 202 reply, a PATCH with its body, a download attached again after a
-	/// restart, a selection kept by SelectionGate and a library mode not yet set.
+	/// restart or started with nothing received yet, a selection kept by SelectionGate and a
+	/// library mode not yet set.
 	/// </summary>
 	public sealed class AppFrameworkRulesTests : IDisposable
 	{
@@ -160,6 +161,39 @@ namespace Solridex.Tests.Framework
 				var reattached = (await start().GetAndObserveQueue().FirstAsync()).Single();
 
 				Assert.Null(await reattached.GetDownloadContent(CancellationToken.None));
+			}
+			finally
+			{
+				server.Stop();
+			}
+		}
+
+		/// <summary>
+		/// A download whose server has answered without a length, and sent nothing yet, is still
+		/// transferring, not complete.
+		/// </summary>
+		[Fact]
+		public async Task StartedDownload_WithNothingReceived_IsNotComplete()
+		{
+			var server = new TcpListener(IPAddress.Loopback, 0);
+			server.Start();
+			try
+			{
+				var service = new BackgroundTransferService(TaskPoolScheduler.Default, new StorageDataPersister<TransferQueueItem[]>(
+					new JSonSerializer(), "Transfers" + Guid.NewGuid().ToString("N"), async ct => ApplicationData.Current.LocalFolder));
+				var item = await service.Create(CancellationToken.None, b => b.SourceUri("http://127.0.0.1:" + ((IPEndPoint)server.LocalEndpoint).Port + "/story.zip"));
+
+				using (var client = await server.AcceptTcpClientAsync())
+				{
+					var stream = client.GetStream();
+					await stream.ReadAsync(new byte[4096], 0, 4096);
+					var head = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nConnection: close\r\n\r\n");
+					await stream.WriteAsync(head, 0, head.Length);
+
+					var state = await item.GetAndObserveState().Where(s => s.State != TransferState.Waiting).FirstAsync().Timeout(TimeSpan.FromSeconds(10));
+
+					Assert.Equal(TransferState.Transferring, state.State);
+				}
 			}
 			finally
 			{

@@ -227,9 +227,9 @@ namespace velneNex.Umbrella.Services.BackgroundTransfer
 				case BackgroundTransferStatus.Idle:
 					return BackgroundTransferState.CreateWaiting(WaitingReason.RequestedByUser);
 				case BackgroundTransferStatus.Running:
-					// Equal counts while Running count as complete early, including when both are
-					// zero.
-					if (download.Progress.BytesReceived == download.Progress.TotalBytesToReceive)
+					// Equal counts while Running count as complete early, once the total size is
+					// known; at zero of zero nothing has been received yet.
+					if (download.Progress.TotalBytesToReceive > 0 && download.Progress.BytesReceived == download.Progress.TotalBytesToReceive)
 					{
 						return BackgroundTransferState.CreateComplete();
 					}
