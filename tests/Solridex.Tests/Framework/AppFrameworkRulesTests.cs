@@ -28,7 +28,7 @@ namespace Solridex.Tests.Framework
 {
 	/// <summary>
 	/// The query layer's HTTP stacks (010), background transfers and the app's view helpers (011): a
-	/// redirected POST, a 202 reply, a PATCH with its body, a download attached again after a
+	/// redirected POST, a 202 reply, a PATCH with its body, an OPTIONS, a download attached again after a
 	/// restart or started with nothing received yet, a selection kept by SelectionGate and a
 	/// library mode not yet set.
 	/// </summary>
@@ -126,12 +126,13 @@ namespace Solridex.Tests.Framework
 		}
 
 		/// <summary>
-		/// A query made by the factory's Patch is sent as a PATCH with its body.
+		/// A query made by the factory's Patch is sent as a PATCH with its body; one made by its
+		/// Options is sent too.
 		/// </summary>
 		[Theory]
 		[InlineData(false)]
 		[InlineData(true)]
-		public async Task Patch_SendsTheBody(bool newStack)
+		public async Task PatchAndOptions_AreSent(bool newStack)
 		{
 			var builder = _factory.Patch(new Uri(_baseUri + "new"), new MemoryStream(Encoding.UTF8.GetBytes("{\"subject\":\"spam\"}")), "application/json");
 
@@ -139,6 +140,8 @@ namespace Solridex.Tests.Framework
 
 			Assert.Equal(HttpStatusCode.OK, response.StatusCode);
 			Assert.Equal("{\"subject\":\"spam\"}", new StreamReader(response.Stream).ReadToEnd());
+
+			Assert.Equal(HttpStatusCode.OK, (await Run(_factory.Options(new Uri(_baseUri + "new")), newStack).FirstAsync()).StatusCode);
 		}
 
 		/// <summary>

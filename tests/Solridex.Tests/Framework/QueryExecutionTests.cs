@@ -78,7 +78,8 @@ namespace Solridex.Tests.Framework
 		[InlineData(true)]
 		public async Task UnsupportedMethod_Fails(bool newStack)
 		{
-			var builder = _factory.Options(new Uri(_server.BaseUri + "/v4/discover"));
+			var builder = _factory.Get(new Uri(_server.BaseUri + "/v4/discover"));
+			builder.GetType().GetProperty("Method").SetValue(builder, "TRACE");
 
 			await Assert.ThrowsAsync<NotSupportedException>(async () => await Run(builder, newStack).FirstAsync());
 		}

@@ -310,9 +310,10 @@ namespace velneNex.Umbrella.Web.Query
 				case "PUT": return HttpMethod.Put;
 				case "POST": return HttpMethod.Post;
 				case "PATCH": return new HttpMethod("PATCH");
+				case "OPTIONS": return HttpMethod.Options;
 				case "DELETE": return HttpMethod.Delete;
 				case "GET": return HttpMethod.Get;
-				// Only the six methods listed are accepted, and their names must be upper-case
+				// Only the seven methods listed are accepted, and their names must be upper-case
 				// exactly.
 				default: throw new NotSupportedException("This HTTP Method is not supported ({0})".InvariantCultureFormat(method));
 			}

@@ -298,6 +298,7 @@ namespace velneNex.Umbrella.Web.Query
 				case "PUT": return HttpMethod.Put;
 				case "POST": return HttpMethod.Post;
 				case "PATCH": return new HttpMethod("PATCH");
+				case "OPTIONS": return new HttpMethod("OPTIONS");
 				case "DELETE": return HttpMethod.Delete;
 				case "GET": return HttpMethod.Get;
 				default:
