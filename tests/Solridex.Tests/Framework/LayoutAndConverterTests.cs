@@ -1,6 +1,8 @@
 using velneNex.Umbrella.Views.Converters;
 using velneNex.Umbrella.Views.Panels;
 using velneNex.Umbrella.Views.Panels.Strategies;
+using Solridex.Presentation.Layout;
+using Solridex.Views.Converters;
 using Windows.Foundation;
 using Windows.UI.Xaml.Controls;
 using Xunit;
@@ -8,7 +10,8 @@ using Xunit;
 namespace Solridex.Tests.Framework
 {
 	/// <summary>
-	/// Views of the framework (part 009): a page layout and a number converter on plain input.
+	/// Views of the framework (part 009): a page layout and a number converter on plain input;
+	/// a view of the app: a page state converter.
 	/// </summary>
 	public class LayoutAndConverterTests
 	{
@@ -41,6 +44,24 @@ namespace Solridex.Tests.Framework
 			var converter = new FromQuantityToPrettyStringConverter();
 
 			Assert.Equal("-3", converter.Convert(-3, typeof(string), null, "en-US"));
+		}
+
+		/// <summary>A tablet's page state gives the value set for it on the tablet.</summary>
+		[Theory]
+		[InlineData(PageState.Tablet | PageState.Landscape | PageState.Big, "tablet landscape")]
+		[InlineData(PageState.Tablet | PageState.Portrait | PageState.Big, "tablet big")]
+		[InlineData(PageState.Tablet | PageState.Portrait | PageState.Small, "tablet small")]
+		public void PageStateConverter_TabletState_GivesTheTabletValue(PageState state, string expected)
+		{
+			var converter = new PageStateToCustomValueConverter
+			{
+				TabletLandscapeValue = "tablet landscape",
+				TabletBigValue = "tablet big",
+				TabletSmallValue = "tablet small",
+				DefaultValue = "default",
+			};
+
+			Assert.Equal(expected, converter.Convert(state, typeof(object), null, "en-US"));
 		}
 	}
 }

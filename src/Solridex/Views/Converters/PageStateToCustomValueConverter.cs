@@ -90,8 +90,21 @@ namespace Solridex.Views.Converters
                 return this.PhoneLandscapeValue ?? this.DefaultValue;
             }
 
-            // Tablet states are never matched here, so TabletLandscapeValue, TabletBigValue and
-            // TabletSmallValue have no effect and tablets receive DefaultValue.
+            if ((state & PageState.Tablet) > 0 && (state & PageState.Landscape) > 0)
+            {
+                return this.TabletLandscapeValue ?? this.DefaultValue;
+            }
+
+            if ((state & PageState.Tablet) > 0 && (state & PageState.Big) > 0)
+            {
+                return this.TabletBigValue ?? this.DefaultValue;
+            }
+
+            if ((state & PageState.Tablet) > 0 && (state & PageState.Small) > 0)
+            {
+                return this.TabletSmallValue ?? this.DefaultValue;
+            }
+
             return this.DefaultValue;
         }
 
