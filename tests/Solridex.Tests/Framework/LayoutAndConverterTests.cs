@@ -1,9 +1,12 @@
+using velneNex.Umbrella.Views.Behaviors;
 using velneNex.Umbrella.Views.Converters;
 using velneNex.Umbrella.Views.Panels;
 using velneNex.Umbrella.Views.Panels.Strategies;
 using Solridex.Presentation.Layout;
+using Solridex.Views.Behaviors;
 using Solridex.Views.Converters;
 using Windows.Foundation;
+using Windows.UI.Xaml;
 using Windows.UI.Xaml.Controls;
 using Xunit;
 
@@ -11,7 +14,7 @@ namespace Solridex.Tests.Framework
 {
 	/// <summary>
 	/// Views of the framework (part 009): a page layout and a number converter on plain input;
-	/// a view of the app: a page state converter.
+	/// views of the app: a page state converter and a status bar style behavior.
 	/// </summary>
 	public class LayoutAndConverterTests
 	{
@@ -62,6 +65,19 @@ namespace Solridex.Tests.Framework
 			};
 
 			Assert.Equal(expected, converter.Convert(state, typeof(object), null, "en-US"));
+		}
+
+		/// <summary>A status bar style behavior set to big when it attaches gives its element the big style.</summary>
+		[Fact]
+		public void StatusBarStyleBehavior_AttachedWhileBig_AppliesTheBigStyle()
+		{
+			var big = new Style();
+			var behavior = new StatusBarPageStateStyleBehavior { SmallWithStatusBarStyle = new Style(), SmallWithoutStatusBarStyle = new Style(), BigStyle = big, IsSmall = false };
+			var element = new Border();
+
+			((IBehavior)behavior).AttachTo(element);
+
+			Assert.Same(big, element.Style);
 		}
 	}
 }

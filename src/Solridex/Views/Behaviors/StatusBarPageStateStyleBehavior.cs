@@ -59,11 +59,11 @@ namespace Solridex.Views.Behaviors
 #endif
 
 		/// <summary>
-		/// Attach always starts with the small with-status-bar style, whatever IsSmall is.
+		/// Attach applies the style that IsSmall and the status bar pick, as UpdateStyle does.
 		/// </summary>
 		protected override IDisposable Attach()
         {
-            AssociatedObject.Style = SmallWithStatusBarStyle;
+            UpdateStyle();
             return Disposable.Empty;
         }
 
