@@ -17,8 +17,10 @@ using velneNex.Umbrella.Presentation.Light;
 using velneNex.Umbrella.Presentation.Messaging.Show;
 using velneNex.Umbrella.Presentation.PageState;
 using velneNex.Umbrella.Services.Messaging;
+using velneNex.Umbrella.Views.Behaviors;
 using velneNex.Umbrella.Views.Services.ViewPresenters;
 using velneNex.Umbrella.WinRT.Utilities.Services.Share;
+using ApplicationFramework.Behaviors;
 using ApplicationFramework.Contracts;
 using Solridex.Business.Contracts;
 using Solridex.Business.Extensions;
@@ -334,6 +336,31 @@ namespace Solridex.Tests.Jobs
 			states.RunAll();
 
 			await shown.WaitAsync(TimeSpan.FromSeconds(5));
+		}
+
+		/// <summary>
+		/// Two lists, each with a multiple-selection behavior that binds no collection of its own:
+		/// an item selected in one list is not selected in the other.
+		/// </summary>
+		[Fact]
+		public async Task MultiSelectLists_WithoutBoundSelections_KeepTheirSelectionsApart()
+		{
+			await _program.Launch();
+			var (first, second) = await RunningProgram.OnUiThread(() =>
+			{
+				var lists = (new ListView(), new ListView());
+				lists.Item1.Items.Add("a");
+				lists.Item2.Items.Add("a");
+				((IBehavior)new MultiSelectBehavior()).AttachTo(lists.Item1);
+				((IBehavior)new MultiSelectBehavior()).AttachTo(lists.Item2);
+				return lists;
+			});
+
+			// Once the behaviors listen (their subscriptions start on the UI thread), "a" is selected in the first list.
+			await RunningProgram.OnUiThread(() => first.SelectedItem = "a");
+
+			Assert.Equal(new object[] { "a" }, await RunningProgram.OnUiThread(() => first.SelectedItems.ToArray()));
+			Assert.Empty(await RunningProgram.OnUiThread(() => second.SelectedItems.ToArray()));
 		}
 
 		/// <summary>A scheduler that runs its work when told, one item at a time.</summary>

@@ -22,6 +22,11 @@ namespace ApplicationFramework.Behaviors
         public static readonly DependencyProperty SelectedItemsProperty =
             DependencyProperty.Register(nameof(SelectedItems), typeof(object), typeof(MultiSelectBehavior),
                 new PropertyMetadata(new ObservableCollection<object>(), OnCollectionChanged));
+        public MultiSelectBehavior()
+        {
+            // Each behavior starts with a collection of its own, so lists that bind none do not share one.
+            SelectedItems = new ObservableCollection<object>();
+        }
         public object SelectedItems
         {
             get { return GetValue(SelectedItemsProperty); }
