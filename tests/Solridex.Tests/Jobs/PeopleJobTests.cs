@@ -5,6 +5,7 @@ using System.Linq;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Reactive.Linq;
+using System.Reactive.Threading.Tasks;
 using System.Text;
 using System.Text.Json.Nodes;
 using System.Threading;
@@ -17,6 +18,7 @@ using Solridex.Business.Entities;
 using Solridex.Presentation.Activities;
 using Solridex.Presentation.Content.Messages;
 using Solridex.Presentation.Content.News;
+using Solridex.Presentation.Content.Settings;
 using Solridex.Presentation.Pages.Profile;
 using Solridex.Tests.Framework;
 using Solridex.Tests.Start;
@@ -24,6 +26,7 @@ using Solridex.Views.Pages.Discover;
 using Solridex.Views.Pages.Messages;
 using Solridex.Views.Pages.News;
 using Solridex.Views.Pages.Profile;
+using Solridex.Views.Pages.Settings;
 using Solridex.Views.Pages.Story;
 using Windows.Storage;
 using Xunit;
@@ -88,6 +91,32 @@ namespace Solridex.Tests.Jobs
 			}
 
 			Assert.NotEqual(before, await Avatar("clara_reads"));
+		}
+
+		/// <summary>
+		/// The edit profile page of a reader whose gender is not given, opened without an edit, is
+		/// not different from the saved profile.
+		/// </summary>
+		[Fact]
+		public async Task EditProfile_OpenedWithoutAnEdit_IsNotDifferentFromTheSavedProfile()
+		{
+			var container = await _program.SignedIn();
+			var profile = container.GetInstance<IProfileService>();
+			// "X" is what the page saves for a gender not given.
+			await profile.UpdateProfile(_ct, gender: "X");
+			try
+			{
+				await container.GetInstance<IViewActivitiesController>().ShowEditProfile(_ct).WaitAsync(RunningProgram.Timeout);
+				var page = await _program.WaitForPage<EditProfilePage>();
+				await RunningProgram.Bind(page.ViewModel, "Content");
+				var item = (EditProfileItemViewModel)await RunningProgram.UntilValue(page.ViewModel, "Content", v => v is EditProfileItemViewModel e && e.User.Gender == "");
+
+				Assert.False(await item.GetAndObserveIsDifferentFromCurrentUser().FirstAsync().ToTask().WaitAsync(RunningProgram.Timeout));
+			}
+			finally
+			{
+				await profile.UpdateProfile(_ct, gender: "F");
+			}
 		}
 
 		/// <summary>A public thread with a reply reads again (a reply's isOffensive is a number).</summary>

@@ -98,10 +98,10 @@ namespace Solridex.Presentation.Content.Settings
         private IObservable<bool> GetAndObserveDescriptionChanged() => ObserveHasChanged( Description, description => description != User.Description );
 
         /// <summary>
-        /// The raw gender code is compared with the localized display text, so a stored gender such
-        /// as "Male" counts as changed whenever its label differs.
+        /// The shown text is compared with the text of the saved gender, as the property starts
+        /// from it.
         /// </summary>
-        private IObservable<bool> GetAndObserveGenderChanged() => ObserveHasChanged( Gender, gender => gender != User.Gender );
+        private IObservable<bool> GetAndObserveGenderChanged() => ObserveHasChanged( Gender, gender => gender != FormatGender( CancellationToken.None, User.Gender ).Result );
 
         private IObservable<bool> GetAndObserveWebsiteChanged() => ObserveHasChanged( Website, website => website != User.Website );
 
