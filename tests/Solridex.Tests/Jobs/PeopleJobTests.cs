@@ -18,7 +18,9 @@ using Solridex.Business.Entities;
 using Solridex.Presentation.Activities;
 using Solridex.Presentation.Content.Messages;
 using Solridex.Presentation.Content.News;
+using Solridex.Presentation.Content.Profile;
 using Solridex.Presentation.Content.Settings;
+using Solridex.Presentation.Extensions;
 using Solridex.Presentation.Pages.Profile;
 using Solridex.Tests.Framework;
 using Solridex.Tests.Start;
@@ -116,6 +118,31 @@ namespace Solridex.Tests.Jobs
 			finally
 			{
 				await profile.UpdateProfile(_ct, gender: "F");
+			}
+		}
+
+		/// <summary>A user list built while no reader is signed in leaves out no user.</summary>
+		[Fact]
+		public async Task UserList_BuiltWhileSignedOut_LeavesOutNoUser()
+		{
+			var container = await _program.SignedIn();
+			var auth = container.GetInstance<IAuthenticationService>();
+			await container.GetInstance<IViewActivitiesController>().ShowFollow(_ct, "alice_writes", true).WaitAsync(RunningProgram.Timeout);
+			var page = await _program.WaitForPage<FollowPage>();
+			var followers = (FollowersViewModel)await RunningProgram.Until(page.ViewModel, "FollowersViewModel", v => v != null);
+			var users = (await container.GetInstance<IProfileService>().GetFollowers(_ct, "alice_writes")).Users;
+			Assert.Contains("clara_reads", users.Select(u => u.Username));
+
+			await auth.Logout(_ct);
+			try
+			{
+				var items = await followers.CreateUserItems(_ct, users);
+
+				Assert.Equal(users.Select(u => u.Username), items.Select(i => i.User.Username));
+			}
+			finally
+			{
+				await auth.Login(_ct, "clara_reads", "readwrite1");
 			}
 		}
 

@@ -37,8 +37,8 @@ namespace Solridex.Presentation.Extensions
 
 		/// <summary>
 		/// Builds tracked item view models, excluding the current user by a case-insensitive
-		/// username match. If there is no current user or it has no username, every item is
-		/// filtered out and the result is empty; a null userDataItems also gives an empty array.
+		/// username match. If there is no current user or it has no username, no item is left
+		/// out; a null userDataItems gives an empty array.
 		/// </summary>
 		public static async Task<UserItemViewModel[]> CreateUserItems<T>
 		(
@@ -53,7 +53,7 @@ namespace Solridex.Presentation.Extensions
 			return userDataItems
 				.Safe()
 				.Where(userData =>
-					currentUser?.Username != null &&
+					currentUser?.Username == null ||
 					!currentUser.Username.Equals(userData.Username, StringComparison.OrdinalIgnoreCase)
 				)
 				.Select(userData => vm.CreateItemViewModelTracked(() => new UserItemViewModel(userData, vm.ListType)))
