@@ -12,13 +12,16 @@ using velneNex.Umbrella.Presentation.Activities.Building;
 using velneNex.Umbrella.Presentation.Activities.Prerequisites;
 using velneNex.Umbrella.Presentation.Activities.ViewActivities;
 using velneNex.Umbrella.Presentation.Light.Extensions.LoadingOrchestration;
+using velneNex.Umbrella.Presentation.Navigation.Pickers;
+using Solridex.Presentation.Services;
 using Xunit;
 
 namespace Solridex.Tests.Framework
 {
 	/// <summary>
 	/// Commands (001) and presentation pieces (005): a replaced run of a command, loading
-	/// orchestration, activity registration and conditions.
+	/// orchestration, activity registration and conditions, and the pickers' current
+	/// controller.
 	/// </summary>
 	public sealed class PresentationRulesTests
 	{
@@ -80,6 +83,18 @@ namespace Solridex.Tests.Framework
 
 			var error = await Assert.ThrowsAsync<InvalidOperationException>(() => condition.Invoke(CancellationToken.None, new ActivityLaunchingContext(null, null, null)));
 			Assert.Contains("not satisfied", error.Message);
+		}
+
+		[Fact]
+		public void PickerServices_NoPickRunning_CurrentControllerIsNull()
+		{
+			IPickerService inPlace = new InPlacePickerService<string>(null);
+			IPickerService activities = new ViewActivityPickerService(() => null);
+
+			Assert.False(inPlace.HasCurrentController);
+			Assert.Null(inPlace.CurrentController);
+			Assert.False(activities.HasCurrentController);
+			Assert.Null(activities.CurrentController);
 		}
 
 		private static IViewActivity Activity(string name, IViewActivity dependency = null, bool isHome = false)

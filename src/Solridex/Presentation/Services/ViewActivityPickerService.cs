@@ -41,19 +41,13 @@ namespace Solridex.Presentation.Services
 		}
 
 		/// <summary>
-		/// The picker activity running now.
+		/// The picker activity running now; null when no picker runs.
 		/// </summary>
 		public IPickerController CurrentController
 		{
 			get
 			{
-				var current = _current;
-				if (current == null)
-				{
-					throw new InvalidOperationException("There is no currently active picker");
-				}
-
-				return current;
+				return _current;
 			}
 		}
 

@@ -142,11 +142,6 @@ namespace velneNex.Umbrella.Presentation.Navigation.Pickers
     {
       get
       {
-        if (_controller == null)
-        {
-          throw new InvalidOperationException("There is no currently active picker");
-        }
-
         return _controller;
       }
     }
