@@ -2,17 +2,22 @@ using System;
 using System.Collections.Generic;
 using System.Reactive.Concurrency;
 using System.Reactive.Linq;
+using System.Reactive.Threading.Tasks;
 using System.Threading;
 using System.Threading.Tasks;
 using velneNex.Umbrella.Client.Commands;
 using velneNex.Umbrella.Concurrency;
 using velneNex.Umbrella.Extensions;
+using velneNex.Umbrella.Patterns.IoC;
 using velneNex.Umbrella.Presentation.Activities;
 using velneNex.Umbrella.Presentation.Activities.Building;
 using velneNex.Umbrella.Presentation.Activities.Prerequisites;
 using velneNex.Umbrella.Presentation.Activities.ViewActivities;
+using velneNex.Umbrella.Presentation.Light;
 using velneNex.Umbrella.Presentation.Light.Extensions.LoadingOrchestration;
 using velneNex.Umbrella.Presentation.Navigation.Pickers;
+using velneNex.Umbrella.Presentation.StructuredContent;
+using velneNex.Umbrella.Presentation.StructuredContent.Builders;
 using Solridex.Presentation.Services;
 using Xunit;
 
@@ -20,11 +25,13 @@ namespace Solridex.Tests.Framework
 {
 	/// <summary>
 	/// Commands (001) and presentation pieces (005): a replaced run of a command, loading
-	/// orchestration, activity registration and conditions, and the pickers' current
-	/// controller.
+	/// orchestration, activity registration and conditions, the pickers' current controller
+	/// and forced form checks.
 	/// </summary>
 	public sealed class PresentationRulesTests
 	{
+		private static readonly TimeSpan Timeout = TimeSpan.FromSeconds(5);
+
 		public PresentationRulesTests()
 		{
 			AppStart.Schedulers();
@@ -97,12 +104,76 @@ namespace Solridex.Tests.Framework
 			Assert.Null(activities.CurrentController);
 		}
 
+		[Fact]
+		public async Task CheckRulesPass_Forced_ValidatesAgainInsteadOfReusingTheLastResult()
+		{
+			var taken = new List<string> { "Dragons" };
+			using (var form = new StoryForm(f => f.CustomRule<IStructuredContentFieldBuilder<string>, string>(t => !taken.Contains(t), "Title taken", RuleOperationMode.Manual)))
+			{
+				var source = await form.Ready();
+				form.Title.Value.OnNext("Dragons");
+				// Saved after a pause, once the manual rule has seen the typing settle.
+				await Task.Delay(300);
+				Assert.False(await source.CheckRulesPass(CancellationToken.None).WaitAsync(Timeout));
+
+				// The other story was renamed: the title is free now.
+				taken.Clear();
+
+				Assert.True(await source.CheckRulesPass(CancellationToken.None, forced: true).WaitAsync(Timeout));
+			}
+		}
+
+		[Fact]
+		public async Task CheckRulesGetMessages_Forced_ValidatesAgainInsteadOfReusingTheLastResult()
+		{
+			var taken = new List<string>();
+			using (var form = new StoryForm(f => f.CustomRule<IStructuredContentFieldBuilder<string>, string>(t => !taken.Contains(t), "Title taken", RuleOperationMode.Manual)))
+			{
+				var source = await form.Ready();
+				form.Title.Value.OnNext("Dragons");
+				// Saved after a pause, once the manual rule has seen the typing settle.
+				await Task.Delay(300);
+				Assert.Empty(await source.CheckRulesGetMessages(CancellationToken.None).WaitAsync(Timeout));
+
+				// Another story took the title meanwhile.
+				taken.Add("Dragons");
+
+				Assert.Equal(new[] { "Title taken" }, await source.CheckRulesGetMessages(CancellationToken.None, forced: true).WaitAsync(Timeout));
+			}
+		}
+
 		private static IViewActivity Activity(string name, IViewActivity dependency = null, bool isHome = false)
 		{
 			var builder = new ContentViewActivityBuilder(typeof(object)) { Name = name };
 			if (dependency != null) builder.AddDependency(dependency);
 			if (isHome) builder.IsHome();
 			return (IViewActivity)((IActivityBuilder)builder).Build();
+		}
+
+		/// <summary>
+		/// A view model with a Title typed by the person and a form over it, the field's rules set
+		/// by the test.
+		/// </summary>
+		private sealed class StoryForm : ViewModelBase
+		{
+			public StoryForm(Action<IStructuredContentFieldBuilder<string>> rules)
+			{
+				Build(b => b
+					.Properties(pb => pb
+						.Attach(Title, () => (string)null)
+						.Attach(Form, () => (IStructuredContentSource)null))
+					.StructuredContent(Form, c => rules(c.Field(Title))));
+			}
+
+			public IDynamicProperty<string> Title => this.GetProperty<string>("Title");
+
+			public IDynamicProperty<IStructuredContentSource> Form => this.GetProperty<IStructuredContentSource>("Form");
+
+			public Task<IStructuredContentSource> Ready()
+			{
+				ServiceLocator = new Container();
+				return Form.Value.FirstAsync(f => f != null).ToTask().WaitAsync(Timeout);
+			}
 		}
 
 		/// <summary>

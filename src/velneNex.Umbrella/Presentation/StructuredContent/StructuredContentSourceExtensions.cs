@@ -11,12 +11,12 @@ namespace velneNex.Umbrella.Presentation.StructuredContent
     public static class StructuredContentSourceExtensions
     {
         /// <summary>
-        /// The forced flag and the ct token only feed ValidateRulesAndGetResults; forced is always
-        /// passed as false there. A null result list or no levels counts as passing.
+        /// The forced flag and the ct token only feed ValidateRulesAndGetResults. A null result list
+        /// or no levels counts as passing.
         /// </summary>
         public static async Task<bool> CheckRulesPass(this IStructuredContentSource structuredContentSource, CancellationToken ct, bool forced = false, RuleResultLevel passingLevel = RuleResultLevel.Success)
         {
-            var ruleValidationResults = await structuredContentSource.ContentRoot.ValidateRulesAndGetResults(ct, false);
+            var ruleValidationResults = await structuredContentSource.ContentRoot.ValidateRulesAndGetResults(ct, forced);
             var maxLevel = ruleValidationResults?.Trim().Select(x => x.Level).MaxOrDefault();
             // maxLevel is nullable, so null means no rule reported a level and the check passes.
             return maxLevel == null || maxLevel <= passingLevel;
@@ -30,7 +30,7 @@ namespace velneNex.Umbrella.Presentation.StructuredContent
 
         public static async Task<string[]> CheckRulesGetMessages(this IStructuredContentSource structuredContentSource, CancellationToken ct, bool forced = false, RuleResultLevel passingLevel = RuleResultLevel.Success)
         {
-            var ruleValidationResults = await structuredContentSource.ContentRoot.ValidateRulesAndGetResults(ct, false);
+            var ruleValidationResults = await structuredContentSource.ContentRoot.ValidateRulesAndGetResults(ct, forced);
             // Only results above passingLevel contribute messages; null entries are skipped and a
             // null list yields an empty array.
             return (ruleValidationResults?.Where(x => x != null && x.Level > passingLevel).Select(x => x.Message).ToArray()) ?? new string[0];
