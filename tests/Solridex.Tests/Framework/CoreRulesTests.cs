@@ -3,13 +3,17 @@ using System.Collections.Generic;
 using System.Reactive.Concurrency;
 using velneNex.Umbrella.Extensions;
 using velneNex.Umbrella.Observables;
+using velneNex.Umbrella.Services.Pickers;
+using WinRTPickers = velneNex.Umbrella.WinRT.Utilities.Services.Pickers;
+using static velneNex.Umbrella.WinRT.Utilities.Services.Pickers.FileTypeExtensions;
 using Xunit;
 
 namespace Solridex.Tests.Framework
 {
 	/// <summary>
 	/// Rules of the framework's core that every service and view model rests on: the one-value
-	/// replay that holds the current user, settings and query states, and the argument checks.
+	/// replay that holds the current user, settings and query states, the argument checks, and
+	/// the file types that pickers accept.
 	/// </summary>
 	public class CoreRulesTests
 	{
@@ -42,6 +46,15 @@ namespace Solridex.Tests.Framework
 			Assert.Equal(new[] { "ben" }, afterError);
 			Assert.Same(error, received);
 			Assert.DoesNotContain("ignored", early);
+		}
+
+		[Fact]
+		public void FileType_All_takes_every_file()
+		{
+			Assert.True(FileType.All.IsOfType("cover.png"));
+			Assert.True(FileType.All.IsOfType("notes"));
+			Assert.True(WinRTPickers.FileType.All.IsOfType("cover.png"));
+			Assert.True(WinRTPickers.FileType.All.IsOfType("notes"));
 		}
 
 		[Fact]

@@ -8,8 +8,9 @@ namespace velneNex.Umbrella.Services.Pickers
     {
         public static bool IsOfType(this FileType type, string filename)
         {
-            // Compares ignoring case. A name without an extension yields an empty string.
-            return type.Extensions.Contains(Path.GetExtension(filename), StringComparer.OrdinalIgnoreCase);
+            // Compares ignoring case. A name without an extension yields an empty string. ".*" (All)
+            // matches every name.
+            return type.Extensions.Contains(".*") || type.Extensions.Contains(Path.GetExtension(filename), StringComparer.OrdinalIgnoreCase);
         }
     }
 }

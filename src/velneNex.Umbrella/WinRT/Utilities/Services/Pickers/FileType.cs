@@ -32,7 +32,7 @@ namespace velneNex.Umbrella.WinRT.Utilities.Services.Pickers
             Images = new FileType("Image", ".jpg", ".jpeg", ".png", ".bmp", ".tif", ".gif");
             Music = new FileType("Music", ".mp3", ".wma", ".aac");
             Video = new FileType("Video", ".avi", ".mp4", ".wmv");
-            // ".*" is stored as a literal extension, so IsOfType never matches it.
+            // ".*" stands for any extension: IsOfType matches every file name against it.
             All = new FileType("All", ".*");
         }
 

@@ -16,8 +16,8 @@ namespace velneNex.Umbrella.WinRT.Utilities.Services.Pickers
 		public static bool IsOfType(this FileType type, string filename)
 		{
 			// "photo.JPG" matches Images. A name with no extension yields an empty string and does
-			// not match.
-			return type.Extensions.Contains(Path.GetExtension(filename), StringComparer.OrdinalIgnoreCase);
+			// not match, save against ".*" (All), which matches every name.
+			return type.Extensions.Contains(".*") || type.Extensions.Contains(Path.GetExtension(filename), StringComparer.OrdinalIgnoreCase);
 		}
 	}
 }
