@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reactive.Concurrency;
 using System.Reactive.Linq;
 using System.Reactive.Threading.Tasks;
@@ -18,6 +19,7 @@ using velneNex.Umbrella.Presentation.Light.Extensions.LoadingOrchestration;
 using velneNex.Umbrella.Presentation.Navigation.Pickers;
 using velneNex.Umbrella.Presentation.StructuredContent;
 using velneNex.Umbrella.Presentation.StructuredContent.Builders;
+using velneNex.Umbrella.Views.Services.ViewPresenters;
 using Solridex.Presentation.Services;
 using Xunit;
 
@@ -25,8 +27,8 @@ namespace Solridex.Tests.Framework
 {
 	/// <summary>
 	/// Commands (001) and presentation pieces (005): a replaced run of a command, loading
-	/// orchestration, activity registration and conditions, the pickers' current controller
-	/// and forced form checks.
+	/// orchestration, activity registration and conditions, the pickers' current controller,
+	/// forced form checks and the order of view ids.
 	/// </summary>
 	public sealed class PresentationRulesTests
 	{
@@ -140,6 +142,17 @@ namespace Solridex.Tests.Framework
 
 				Assert.Equal(new[] { "Title taken" }, await source.CheckRulesGetMessages(CancellationToken.None, forced: true).WaitAsync(Timeout));
 			}
+		}
+
+		[Fact]
+		public void ViewIds_OfDifferentPriorities_SortByPriority()
+		{
+			IViewId page = new ViewId("Page", 1);
+			IViewId dialog = new ViewId("Dialog", 2);
+
+			Assert.True(page.CompareTo(dialog) < 0);
+			Assert.True(dialog.CompareTo(page) > 0);
+			Assert.Equal(new[] { "Page", "Dialog" }, new[] { dialog, page }.OrderBy(id => id).Select(id => id.Value));
 		}
 
 		private static IViewActivity Activity(string name, IViewActivity dependency = null, bool isHome = false)

@@ -1,7 +1,7 @@
 namespace velneNex.Umbrella.Views.Services.ViewPresenters
 {
     /// <summary>
-    /// Holds a value and a priority, and CompareTo reports that priority.
+    /// Holds a value and a priority, and CompareTo orders ids by that priority.
     /// </summary>
     public class ViewId : IViewId
     {
@@ -17,7 +17,9 @@ namespace velneNex.Umbrella.Views.Services.ViewPresenters
 
         public int CompareTo(IViewId other)
         {
-            return _priority;
+            // An id of any other type compares as equal.
+            var otherId = other as ViewId;
+            return otherId == null ? 0 : _priority.CompareTo(otherId._priority);
         }
     }
 }
