@@ -20,12 +20,24 @@ namespace Solridex.Tests
 		/// <summary>
 		/// The data folder is named before any test runs: the stand-in's ApplicationData takes
 		/// SOLRIDEX_DATA on its first use, which a test outside the server's collection can make
-		/// before the server starts (it then used the shared default folder of every run).
+		/// before the server starts (it then used the shared default folder of every run). Tests
+		/// outside the collection use it until the last one ends, so it goes when the process ends.
 		/// </summary>
 		[ModuleInitializer]
 		internal static void NameTheDataFolder()
 		{
-			Environment.SetEnvironmentVariable("SOLRIDEX_DATA", Path.Combine(Path.GetTempPath(), "Solridex.Tests." + Guid.NewGuid().ToString("N")));
+			var folder = Path.Combine(Path.GetTempPath(), "Solridex.Tests." + Guid.NewGuid().ToString("N"));
+			Environment.SetEnvironmentVariable("SOLRIDEX_DATA", folder);
+			AppDomain.CurrentDomain.ProcessExit += (s, e) =>
+			{
+				try
+				{
+					Directory.Delete(folder, true);
+				}
+				catch (IOException)
+				{
+				}
+			};
 		}
 
 		public StoryHubServer()
@@ -87,14 +99,6 @@ namespace Solridex.Tests
 				_process.WaitForExit(10000);
 			}
 			catch (InvalidOperationException)
-			{
-			}
-
-			try
-			{
-				Directory.Delete(DataFolder, true);
-			}
-			catch (IOException)
 			{
 			}
 		}

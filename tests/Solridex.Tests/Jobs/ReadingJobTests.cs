@@ -90,7 +90,7 @@ namespace Solridex.Tests.Jobs
 
 			await RunningProgram.Tap(reader, "PickPart");
 			var picker = (await _program.WaitForPage<StoryPartPickerPage>()).ViewModel;
-			var parts = ((IEnumerable)await RunningProgram.Read(picker, "Parts")).Cast<PartData>().ToList();
+			var parts = ((IEnumerable)await RunningProgram.Until(picker, "Parts", v => v != null)).Cast<PartData>().ToList();
 			await RunningProgram.Tap(picker, "Pick", parts[1]);
 
 			await Until(async () => (await RunningProgram.Read(reader, "SelectedPart") as StoryPartItemViewModel)?.Part.Id, id => id == parts[1].Id);
