@@ -86,6 +86,11 @@ namespace Solridex.Tests.Framework
 
 		public void Dispose() => _listener.Close();
 
+		/// <summary>A transfer service whose queue is kept in <paramref name="resource"/> of the local folder.</summary>
+		private static IBackgroundTransferService Transfers(string resource) =>
+			new BackgroundTransferService(TaskPoolScheduler.Default,
+				new StorageDataPersister<TransferQueueItem[]>(new JSonSerializer(), resource, async ct => ApplicationData.Current.LocalFolder));
+
 		private static IQuery Run(IQueryBuilder builder, bool newStack) =>
 			newStack ? new QueryExecutionNewStack(builder) : builder.ToQuery(clientHandlerFactory: null);
 
@@ -157,11 +162,9 @@ namespace Solridex.Tests.Framework
 			try
 			{
 				var resource = "Transfers" + Guid.NewGuid().ToString("N");
-				Func<IBackgroundTransferService> start = () => new BackgroundTransferService(TaskPoolScheduler.Default,
-					new StorageDataPersister<TransferQueueItem[]>(new JSonSerializer(), resource, async ct => ApplicationData.Current.LocalFolder));
-				await start().Create(CancellationToken.None, b => b.SourceUri("http://127.0.0.1:" + ((IPEndPoint)server.LocalEndpoint).Port + "/story.zip"));
+				await Transfers(resource).Create(CancellationToken.None, b => b.SourceUri("http://127.0.0.1:" + ((IPEndPoint)server.LocalEndpoint).Port + "/story.zip"));
 
-				var reattached = (await start().GetAndObserveQueue().FirstAsync()).Single();
+				var reattached = (await Transfers(resource).GetAndObserveQueue().FirstAsync()).Single();
 
 				Assert.Null(await reattached.GetDownloadContent(CancellationToken.None));
 			}
@@ -182,9 +185,7 @@ namespace Solridex.Tests.Framework
 			server.Start();
 			try
 			{
-				var service = new BackgroundTransferService(TaskPoolScheduler.Default, new StorageDataPersister<TransferQueueItem[]>(
-					new JSonSerializer(), "Transfers" + Guid.NewGuid().ToString("N"), async ct => ApplicationData.Current.LocalFolder));
-				var item = await service.Create(CancellationToken.None, b => b.SourceUri("http://127.0.0.1:" + ((IPEndPoint)server.LocalEndpoint).Port + "/story.zip"));
+				var item = await Transfers("Transfers" + Guid.NewGuid().ToString("N")).Create(CancellationToken.None, b => b.SourceUri("http://127.0.0.1:" + ((IPEndPoint)server.LocalEndpoint).Port + "/story.zip"));
 
 				using (var client = await server.AcceptTcpClientAsync())
 				{
