@@ -2,9 +2,11 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
 using velneNex.Umbrella.Concurrency;
+using velneNex.Umbrella.Views.Controls;
 using velneNex.Umbrella.Views.Services.ViewPresenters;
 using Solridex.Tests.Start;
 using Solridex.Views.Activities;
+using Windows.UI.Xaml;
 using Windows.UI.Xaml.Controls;
 using Xunit;
 
@@ -12,7 +14,7 @@ namespace Solridex.Tests.Framework
 {
 	/// <summary>
 	/// The presenter that holds the app's pages (a panel of a host, with the app's page transition),
-	/// on the running program's UI thread.
+	/// and a loading indicator shown in the window, on the running program's UI thread.
 	/// </summary>
 	[Collection(ServerCollection.Name)]
 	public sealed class ViewPresenterTests
@@ -50,6 +52,24 @@ namespace Solridex.Tests.Framework
 			await Task.WhenAll(references[2].Destroy(_ct), references[1].Destroy(_ct));
 
 			Assert.Equal(1d, await RunningProgram.OnUiThread(() => views[0].Opacity));
+		}
+
+		/// <summary>An active loading indicator shown in the window runs.</summary>
+		[Fact]
+		public async Task LoadingIndicator_ActiveInTheWindow_Runs()
+		{
+			await _program.Launch();
+			var indicator = await RunningProgram.OnUiThread(() => new LoadingIndicator { Width = 40, Height = 40, IsActive = true });
+			var root = await RunningProgram.OnUiThread(() => (Panel)((UserControl)Window.Current.Content).Content);
+			await RunningProgram.OnUiThread(() => { root.Children.Add(indicator); return 0; });
+			try
+			{
+				await RunningProgram.Until(indicator, "IsRunning", running => (bool)running);
+			}
+			finally
+			{
+				await RunningProgram.OnUiThread(() => root.Children.Remove(indicator));
+			}
 		}
 	}
 }

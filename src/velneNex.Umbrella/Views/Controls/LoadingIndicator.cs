@@ -72,6 +72,13 @@ namespace velneNex.Umbrella.Views.Controls
 		
 		bool _isLoaded = false;
 		
+		public LoadingIndicator()
+		{
+			_isRunningUpdateProcess = new SerialDisposable();
+			Loaded += O_Loaded;
+			Unloaded += O_Unloaded;
+		}
+
 		private void O_Loaded(object snd, RoutedEventArgs e)
 		{
 			_isLoaded = true;
