@@ -309,7 +309,7 @@ namespace velneNex.Umbrella.Web.Query
 				case "HEAD": return HttpMethod.Head;
 				case "PUT": return HttpMethod.Put;
 				case "POST": return HttpMethod.Post;
-				case "PATCH": return new HttpMethod("PATCH");
+				case "PATCH": return HttpMethod.Patch;
 				case "OPTIONS": return HttpMethod.Options;
 				case "DELETE": return HttpMethod.Delete;
 				case "GET": return HttpMethod.Get;
